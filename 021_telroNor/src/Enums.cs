@@ -1,0 +1,14 @@
+namespace telroNor
+{
+    public enum PageOrientation
+    {
+        Portrait,
+        Paysage
+    }
+
+    public enum TypeServer
+    {
+        Web,
+        Ftp
+    }
+}

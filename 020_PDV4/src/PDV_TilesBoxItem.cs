@@ -1,0 +1,14 @@
+namespace PDV4
+{
+    /// <summary>
+    /// A tile of PDV_TilesBox; its layout ("SMALL" or another) decides how tiles share a
+    /// sub-group.
+    /// </summary>
+    public class PDV_TilesBoxItem : PTBUserControl
+    {
+        public PDV_TilesBoxItem()
+            : base()
+        {
+        }
+    }
+}

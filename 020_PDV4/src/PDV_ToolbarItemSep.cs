@@ -1,0 +1,14 @@
+namespace PDV4
+{
+    /// <summary>
+    /// A separator between the buttons of a PDV_ToolbarBar, keyed "__________SEP__________n" by
+    /// PDV_ToolbarBox.PDV_AddItemSep.
+    /// </summary>
+    public class PDV_ToolbarItemSep : PTBUserControl
+    {
+        public PDV_ToolbarItemSep()
+            : base()
+        {
+        }
+    }
+}

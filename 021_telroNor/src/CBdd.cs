@@ -1139,9 +1139,9 @@ namespace telroNor
             // Timeout is read, but the string always uses Connect Timeout=30.
             Timeout = conf.GetAppSettings("SqlTimeOut", "20");
 
-            // DBMSSOCN forces TCP/IP. MARS allows more than one open reader on a connection, which
+            // TCP is the only transport. MARS allows more than one open reader on a connection, which
             // matters because readers here are not always closed.
-            string s = "Data Source=" + Server + ";" + "Initial Catalog=" + _database_name + ";" + "User ID=" + User + ";" + "Password=" + Pwd + ";" + "Network Library=DBMSSOCN;" + "Connect Timeout=30;"
+            string s = "Data Source=" + Server + ";" + "Initial Catalog=" + _database_name + ";" + "User ID=" + User + ";" + "Password=" + Pwd + ";" + "Connect Timeout=30;"
             + "Trusted_Connection=False; MultipleActiveResultSets=True;";
 
             return (s);

@@ -857,9 +857,9 @@ namespace BeltaRo
         public String GetConnctionString()
         {
             // MultipleActiveResultSets=True lets the shared connection run further commands while
-            // a reader opened by ExistTable or GetSchemaTable is still open; DBMSSOCN selects the
-            // TCP/IP network library.
-            var myConnString = "Data Source=" + mySession.Conf.SqlConnection.Server + ";Initial Catalog=" + mySession.Conf.SqlConnection.DataBaseName + ";User ID=" + mySession.Conf.SqlConnection.User + ";Password=" + mySession.Conf.SqlConnection.PassWord + ";Network Library=DBMSSOCN;Connect Timeout=" + mySession.Conf.SqlConnection.TimeOut + ";Trusted_Connection=False; MultipleActiveResultSets=True;";
+            // a reader opened by ExistTable or GetSchemaTable is still open; TCP/IP is the only
+            // transport, so no Network Library is named.
+            var myConnString = "Data Source=" + mySession.Conf.SqlConnection.Server + ";Initial Catalog=" + mySession.Conf.SqlConnection.DataBaseName + ";User ID=" + mySession.Conf.SqlConnection.User + ";Password=" + mySession.Conf.SqlConnection.PassWord + ";Connect Timeout=" + mySession.Conf.SqlConnection.TimeOut + ";Trusted_Connection=False; MultipleActiveResultSets=True;";
             return myConnString;
         }
 
@@ -939,9 +939,8 @@ namespace BeltaRo
             try
             {
                 DataRow row = GetDataRow("SELECT MAX ([" + SqlEscapeName(Field) + "]) FROM [" + SqlEscapeName(Table) + "]");
-                if (row == null) return -1;
-                // MAX over an empty table still returns one row holding DBNull, so the -1 branch
-                // needs no row at all; parsing the empty string throws and is rethrown wrapped.
+                // MAX over an empty table returns one row holding DBNull: no id yet, -1.
+                if (row == null || row[0] == DBNull.Value) return -1;
                 return int.Parse(row[0].ToString());
             }
             catch (Exception errTmp)

@@ -23,7 +23,7 @@ CREATE TABLE [Clients] (
     [nom_cli] [nvarchar](50) NULL,
     [prenom_cli] [nvarchar](50) NULL,
     [naissance_cli] [datetime] NULL,
-    [age_cli] [int] NULL,
+    [age_cli] AS (datediff(year,[naissance_cli],getdate())),
     [fete_cli] [datetime] NULL,
     [adresse_cli] [nvarchar](100) NULL,
     [adresse_2_cli] [nvarchar](100) NULL,

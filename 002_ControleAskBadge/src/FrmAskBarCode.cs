@@ -16,7 +16,10 @@ namespace ControleAskBadge
         public enum ShowFidelites
         {
             Show,
-            Hide
+            Hide,
+            All = Show,
+            Authorize = Hide,
+            No = Hide
         }
         /// <summary>
         /// Filled by the dialog and read by the caller after it closes.
@@ -61,6 +64,12 @@ namespace ControleAskBadge
             _show_fidel=ShowFidel;
 
             _client = objClient;
+        }
+
+        public FrmAskBarCode(Client objClient, bool ShowFidel) : this(objClient, ShowFidel ? ShowFidelites.Show : ShowFidelites.Hide)
+        {
+            // SetFidelisations peut être appelé avant le Load
+            _fenetre = new BeltaRo.Fenetres(this);
         }
 
         private void InitLoad()
@@ -120,7 +129,7 @@ namespace ControleAskBadge
 
 
 
-                _fenetre.CentrerControlSurParent(pnlFidel, Fenetres.CentrerControl.avecX);
+                _fenetre.CentrerControlSurParent(pnlFidel, Fenetres.CentrerControl.Horizontal);
 
                 //On crée un bouton par type de fidélisation
                 int top = lblFidel.Top + lblFidel.Height + 10;
@@ -230,7 +239,7 @@ namespace ControleAskBadge
 
                     // Only EAN13 or unrecognised codes get past this test; checksum and shop
                     // checks follow.
-                    if (CB.TypeCode != TypeCodeBarre.Unknown && CB.TypeCode != TypeCodeBarre.EAN13)
+                    if (CB.TypeCode != TypeCodeBarre.Unknwown && CB.TypeCode != TypeCodeBarre.Normal)
                     {
                         throw new Exception("1 : Le code barre scanné n'est pas valide ");                        
                     }

@@ -15,6 +15,7 @@ using ControleHistoriques;
 using ControleChampsPersos;
 using ControleClientFidelisation;
 using ControleFicheClient;
+using ControleSaisieBorne;
 using BeltaRo;
 
 namespace FicheClient
@@ -419,7 +420,7 @@ namespace FicheClient
             catch { }
 
             if (sender == txtPortable)
-                _gsm = new Telephone(txtPortable.Text, _pays.Indicatif, Telephone.TypeNumero.PORTABLE_FR);
+                _gsm = new Telephone(txtPortable.Text, _pays.Indicatif, Telephone.TypeNumero.Portable);
 
             // Called with ShowMessage false, so it shows nothing and only refreshes
             // btSave.Enabled.
@@ -488,7 +489,7 @@ namespace FicheClient
 
             // Column 0 is id_pays from the query in InitCbo.
             int.TryParse(drv[0].ToString(), out Res);
-            _pays = new Pays(Res, Pays.GetBy.BY_CODE);
+            _pays = new Pays(Res, Pays.GetBy.Index);
 
             // Shows the dialling code in the form "+33(0)".
             if (_pays.Index > 0)
@@ -1294,7 +1295,7 @@ namespace FicheClient
 
                 // Address, mail and mobile are checked only when the settings make them mandatory,
                 // and the mobile only when something was typed.
-                if (mySession.ParamsCommuns.ChampsObl.CmpOblAdresse && Setting != Adresse.AdresseInvalid.Valide)
+                if (mySession.ParamsCommuns.ChampsObl.CmpOblAdresse && Setting != Adresse.AdresseInvalid.Valid)
                 {
                     switch (Setting)
                     {
@@ -1315,7 +1316,7 @@ namespace FicheClient
                 }
 
                 _mail = new AdresseMail(txtMail.Text);
-                if (mySession.ParamsCommuns.ChampsObl.CmpOblMail && _mail.IsAdresseMailValid != AdresseMail.AdresseMailInvalid.Valide)
+                if (mySession.ParamsCommuns.ChampsObl.CmpOblMail && _mail.IsAdresseMailValid != AdresseMail.AdresseMailInvalid.Valid)
                 {
                     ctlCheck = txtMail;
                     CtrlIncorrects.Add("L'adresse e-mail est incorrecte (" + _mail.IsAdresseMailValid.ToString() + ")");
@@ -1323,8 +1324,8 @@ namespace FicheClient
 
                 if (BeltaRo.mySession.ParamsCommuns.ChampsObl.CmpOblPortable && txtPortable.Text.Trim() != "")
                 {
-                    _gsm = new Telephone(txtPortable.Text, _pays.Indicatif, Telephone.TypeNumero.PORTABLE_FR);
-                    if (_gsm.IsNumeroPortableValid != Telephone.NumeroInvalid.Valide)
+                    _gsm = new Telephone(txtPortable.Text, _pays.Indicatif, Telephone.TypeNumero.Portable);
+                    if (_gsm.IsNumeroPortableValid != Telephone.NumeroInvalid.Valid)
                     {
                         ctlCheck = txtPortable;
                         CtrlIncorrects.Add("Le numéro de portable est incorrect");

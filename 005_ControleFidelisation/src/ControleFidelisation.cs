@@ -5,6 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using ControleMessageBox;
+using ControleAskBadge;
 using BeltaRo;
 
 namespace ControleFidelisation
@@ -66,7 +67,7 @@ namespace ControleFidelisation
                 Result.CodeRetour = TypeCodeRetour.ClientTrouvePV_ok;
             }
             // Quatero : pas de fidélisation pour les badges n'appartenant pas à l'etab
-            else if (Return.Client.CB.TypeCode == TypeCodeBarre.Etablissement || Return.Client.CB.TypeCode == TypeCodeBarre.Staff)
+            else if (Return.Client.CB.TypeCode == TypeCodeBarre.Normal || Return.Client.CB.TypeCode == TypeCodeBarre.Special)
             {
                 // When this client must not be credited, the record is shown instead.
                 if (!Return.Client.Fidelite.ClientDoitFidéliser)
@@ -159,13 +160,13 @@ namespace ControleFidelisation
             // other card opens the spending dialog.
             if (Return.Client.Fidelite.IsPassage)
             {
-                Return.Client.Fidelite.FideliserDepensePassage(DateTime.Now, 0F, BeltaRo.Fidelite.TypeHis.PassageEtablissement);
+                Return.Client.Fidelite.FideliserDepensePassage(DateTime.Now, 0F, BeltaRo.Fidelite.TypeHis.Passage);
                 ctlResumeFidelsation.ShowResumeFidelisation(Return.Client);
                 Result.CodeBarre = Return.Client.CB.BarCode;
                 Result.TypeCode = Return.Client.CB.TypeCode;
                 Result.PrenomClient = Return.Client.Prenom;
                 Result.NomClient = Return.Client.Nom;
-                Result.CodeRetour = TypeCodeRetour.OperationEnCours;
+                Result.CodeRetour = TypeCodeRetour.FidelisationPassage;
             }
             else
             {
@@ -317,22 +318,22 @@ namespace ControleFidelisation
                     case TypeCodeBarre.ProSante:
                         SearchClient();
                         break;
-                    case TypeCodeBarre.AutrePV:
+                    case TypeCodeBarre.AutrePv:
                         EnvoyerFidAutrePV();
                         break;
-                    case TypeCodeBarre.Etablissement:
+                    case TypeCodeBarre.Normal:
                         FideliserEtab();
                         break;
-                    case TypeCodeBarre.Staff:
+                    case TypeCodeBarre.Special:
                         FideliserEtab();
                         break;
-                    case TypeCodeBarre.CNIL:
+                    case TypeCodeBarre.Cnil:
                         TreatCnil();
                         break;
-                    case TypeCodeBarre.Chequier:
+                    case TypeCodeBarre.CourrierChequier:
                         TreatChequier();
                         break;
-                    case TypeCodeBarre.ParrainageClient:
+                    case TypeCodeBarre.Parrainage:
                         TreatParrainage();
                         break;
                     case TypeCodeBarre.Cheque:

@@ -264,7 +264,7 @@ namespace ControleFidelisation
 
                     Result.NomClient = tmpClient.Nom;
                     Result.PrenomClient = tmpClient.Prenom;
-                    Result.TypeCode = TypeCodeBarre.Fidelite;
+                    Result.TypeCode = TypeCodeBarre.Normal;
                     Result.CodeBarre = tmpClient.CB.BarCode;
                     Result.Montant = 0;
                     Result.Points = tmpClient.PointsDepense;
@@ -272,20 +272,20 @@ namespace ControleFidelisation
                     double.TryParse(lblValeur.Text, out Result.Montant);
                     // Only the exact text "Fidélité" gives Fidelite. Any other gift text gives
                     // Anniversaire unless it contains the campaign marker.
-                    Result.CodeRetour = lblKdo.Text == "Fidélité" ? TypeCodeRetour.Fidelite : TypeCodeRetour.Anniversaire;
+                    Result.CodeRetour = lblKdo.Text == "Fidélité" ? TypeCodeRetour.ChequeFidelite : TypeCodeRetour.ChequeAnniversaire;
                     if (lblKdo.Text.IndexOf(Names.RAD_SQL_CAMPAGNES) > -1)
                     {
                         // The text after the marker's length is shown, which assumes the marker
                         // starts the text.
                         lblKdo.Text = lblKdo.Text.Substring(Names.RAD_SQL_CAMPAGNES.Length);
-                        Result.CodeRetour = TypeCodeRetour.Campagne;
+                        Result.CodeRetour = TypeCodeRetour.CampagneCourrier;
                     }
                 }
 
                 // A used voucher returns before any database write.
                 if (_estDejaUtilise)
                 {
-                    Result.CodeRetour = TypeCodeRetour.Deja_Utilise;
+                    Result.CodeRetour = TypeCodeRetour.ChequeUtilise;
                     return;
                 }
 
@@ -296,7 +296,7 @@ namespace ControleFidelisation
                     string messageError = "Attention, le chèque est périmé, souhaitez-vous néanmoins accepter cette remise ?" + Environment.NewLine + "Si oui, ce retour sera comptabilisé dans vos statistiques.";
                     if (_fenetre.ShowMessage(messageError, "Attention", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                     {
-                        Result.CodeRetour = TypeCodeRetour.Perime;
+                        Result.CodeRetour = TypeCodeRetour.ChequePerime;
                         return;
                     }
                 }
@@ -372,13 +372,13 @@ namespace ControleFidelisation
 
                 Result.NomClient = tmpClient.Nom;
                 Result.PrenomClient = tmpClient.Prenom;
-                Result.TypeCode = TypeCodeBarre.Fidelite;
+                Result.TypeCode = TypeCodeBarre.Normal;
                 Result.CodeBarre = tmpClient.CB.BarCode;
                 Result.Montant = rdbFidel.Checked ? _valeur_cheque : 0;
                 // This overwrites the line above with the parsed label text. The label was written
                 // with the same culture, so the value round-trips.
                 double.TryParse(lblValeur.Text, out Result.Montant);
-                Result.CodeRetour = lblKdo.Text == "Fidélité" ? TypeCodeRetour.Fidelite : TypeCodeRetour.Anniversaire;
+                Result.CodeRetour = lblKdo.Text == "Fidélité" ? TypeCodeRetour.ChequeFidelite : TypeCodeRetour.ChequeAnniversaire;
 
                 // On l'insère dans Cheques.
                 using (SqlCommand SqlComSelect = new SqlCommand())

@@ -22,7 +22,7 @@ namespace ControleFidelisation
             _fenetres = new BeltaRo.Fenetres(this);
             _fenetres.CenterForm(true);
 
-            _fenetres.CentrerControlSurParent(pnlCont, BeltaRo.Fenetres.CentrerControl.Horizontalement);
+            _fenetres.CentrerControlSurParent(pnlCont, BeltaRo.Fenetres.CentrerControl.Horizontal);
 
             //Si affichage non tactile
             if (!BeltaRo.mySession.Conf.ConfTactile.IsTactile)

@@ -7,7 +7,7 @@ namespace 	ControleFidelisation
 {
     public partial class FrmAskCodeBarForChequier : Form
     {
-        private BeltaRo.Error _error = new BeltaRo.Error("Errors", BeltaRo.TypeWritingLogAndError.File);
+        private BeltaRo.Error _error = new BeltaRo.Error("Errors", BeltaRo.TypeWritingLogAndError.WriteErrorOnly);
         private BeltaRo.csConfiguration _conf = new BeltaRo.csConfiguration();
         private BeltaRo.CodeBarre _code_barre_cheque;
         private BeltaRo.Fenetres _fenetres;
@@ -123,7 +123,7 @@ namespace 	ControleFidelisation
 
                     // The prefix written before the designation depends on the type of the scanned
                     // voucher code.
-                    if (_code_barre_cheque.TypeCode == BeltaRo.TypeCodeBarre.ChequierKDOPourLeBlanc)
+                    if (_code_barre_cheque.TypeCode == BeltaRo.TypeCodeBarre.CourrierChequier)
                         PrefixeFields = BeltaRo.Names.RAD_SQL_CAMPAGNES;
                     else
                         PrefixeFields = BeltaRo.Names.RAD_SQL_PROSPECTS;
@@ -221,7 +221,7 @@ namespace 	ControleFidelisation
                 if (client == null)
                     Erreur = "Ce badge ne correspond pas à un client de l'établissement";
                 // Both checks write Erreur, so when both fail, this message is the one shown.
-                if (cb.TypeCode != BeltaRo.TypeCodeBarre.Personnel && cb.TypeCode != BeltaRo.TypeCodeBarre.Client)
+                if (cb.TypeCode != BeltaRo.TypeCodeBarre.Special && cb.TypeCode != BeltaRo.TypeCodeBarre.Normal)
                     Erreur = "Ce code barre ne correspond pas à un badge";
 
                 if (Erreur != "")

@@ -313,7 +313,8 @@ namespace ControleSearchClient {
         }
 
         private void DisplayClient(int IdCli) {
-            MyClient = new Client(IdCli, displaySheet: true);
+            MyClient = new Client(IdCli, true);
+            new ControleFicheClient.ControleFicheClient().ShowFicheClient(MyClient, ControleFicheClient.FromForm.Saisie);
             // When opened from a name search, the window closes once a client is shown, unless its
             // Code is -1. The caller then reads MyClient.
             if (_search_from == SearchClientFrom.Radical && MyClient.Code != -1) {
@@ -433,7 +434,7 @@ namespace ControleSearchClient {
 
                 if (!ctlClavier.Visible) {
                     ctlClavier.Visible = true;
-                    btShowClavier.Image = ControleSearchClient.Properties.Resources.Clavier_ON;
+                    btShowClavier.Image = global::ControleSearchClient.Properties.Resources.Clavier_ON;
                     // Docking is dropped so the panel can be sized to leave room for the keyboard
                     // docked at the bottom. On a 600-pixel form with the 259-pixel keyboard the
                     // panel is 341 high.
@@ -443,7 +444,7 @@ namespace ControleSearchClient {
                     pnlCont.Width = this.Width;
                     pnlCont.Height = this.Height - ctlClavier.Height;
                 } else {
-                    btShowClavier.Image = ControleSearchClient.Properties.Resources.Clavier;
+                    btShowClavier.Image = global::ControleSearchClient.Properties.Resources.Clavier;
                     ctlClavier.Visible = false;
                     this.pnlCont.Dock = DockStyle.Fill;
                 }

@@ -5,8 +5,6 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Text.RegularExpressions;
 
-using ToolBox.Data;
-using ToolBox.Protocole;
 
 namespace telroNor
 {

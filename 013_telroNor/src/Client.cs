@@ -4,11 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
-using utils.sqlServer;
-using telroNor.Effectifs;
-using WebCameUpload;
-using ToolBox.DataBases;
-using CodeBarre = telroNor.Effectifs.CodeBarre;
 
 namespace telroNor
 {

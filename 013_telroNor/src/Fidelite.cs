@@ -2,7 +2,6 @@ using System;
 using System.Data ;
 using System.Data.SqlClient ;
 using System.Windows.Forms;
-using AppDataSettings ;
 
 namespace telroNor
 {
@@ -23,7 +22,10 @@ namespace telroNor
             Mail = 14,
             Entree = 20,
             SmsMail = 99,
-            Tous = 100
+            Tous = 100,
+            Conso = Creation,
+            ConsoAnnu = Depense,
+            MessageInterne = Visite
         }
 
         /// <summary>

@@ -9,7 +9,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using FidelTools;
 using BeltaRo;
-using WOToolsGraphic;
 using Image = System.Drawing.Image;
 using Rectangle = System.Drawing.Rectangle;
 

@@ -1,15 +1,9 @@
 using System;
 using System.Data;
-using ControleDeCaisseIP;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using BeltaRo;
-using AppDataSettings;
-using ControleMediasCaisse;
-using ToolBox;
-using WebCame;
-using CameraSnapshot;
 
 
 namespace telroNor
@@ -260,11 +254,12 @@ namespace telroNor
 
                 // Used vouchers stop here, before the update. Expired ones go on only if staff
                 // confirm.
-                if (deja_utilise) return;
+                // The refusal code is set again here, as the client lookup above replaced it.
+                if (deja_utilise) { ResultScan.CodeRetour = TypeCodeRetour.ChequeDejaUtilise; return; }
                 if (perime)
                 {
                     string msgPerime = "Attention, le chèque est périmé, souhaitez-vous néanmoins accepter cette remise ?" + Environment.NewLine + "Si oui, ce retour sera comptabilisé dans vos statistiques.";
-                    if (MessageBox.Show(msgPerime, "Attention", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
+                    if (MessageBox.Show(msgPerime, "Attention", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) { ResultScan.CodeRetour = TypeCodeRetour.ChequePerime; return; }
                 }
 
                 // Checked again just before marking, so a voucher already recorded by another shop

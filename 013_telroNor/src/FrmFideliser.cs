@@ -72,7 +72,7 @@ namespace telroNor
                 AfficherMiniInfosClient();
                 SetDelayTimer();
                 _active_control = txtMontantDep;
-                controleMedias1.InitControle(_client.Code.ToString(), TypeHis.Annulation);
+                controleMedias1.InitControle(_client.Code.ToString(), TypeHis.Tous);
                 // Saisie ouverte
                 txtMontantDep.Focus();
             }

@@ -84,7 +84,7 @@ namespace telroNor
                 InitHistoriques();
                 // The lists are reloaded once after all deletions, then the calling form's media
                 // control is refreshed for this client.
-                _frm_org.controleMedias1.InitControle(_client.Code.ToString(), TypeHis.MEDIA);
+                _frm_org.controleMedias1.InitControle(_client.Code.ToString(), TypeHis.Tous);
             }
             catch (Exception ex)
             {
@@ -116,14 +116,14 @@ namespace telroNor
                 String sql = "SELECT id_his, date_his,type_his, infos_his as Objet, infos_his, utilise_his "
                     + " FROM historique "
                     + " WHERE client_his=" + _client.Code.ToString() + " "
-                        + (_fid.IsDepense && !_fid.IsPassage ? "AND type_his <= " + ((Int32)TypeHis.DEPENSES).ToString() + " " : "")
-                        + (!_fid.IsDepense && _fid.IsPassage ? "AND type_his <= " + ((Int32)TypeHis.PASSAGE).ToString() + " " : "")
-                        + (_fid.IsDepense && _fid.IsPassage ? "AND (type_his <= " + ((Int32)TypeHis.DEPENSES).ToString() + " OR type_his = " + ((Int32)TypeHis.CREDIT).ToString() + ") " : "")
+                        + (_fid.IsDepense && !_fid.IsPassage ? "AND type_his <= " + ((Int32)TypeHis.Depense).ToString() + " " : "")
+                        + (!_fid.IsDepense && _fid.IsPassage ? "AND type_his <= " + ((Int32)TypeHis.Passage).ToString() + " " : "")
+                        + (_fid.IsDepense && _fid.IsPassage ? "AND (type_his <= " + ((Int32)TypeHis.Depense).ToString() + " OR type_his = " + ((Int32)TypeHis.Entree).ToString() + ") " : "")
                     + " ORDER BY date_his DESC;";
 
                 // The three history filters are mutually exclusive, so at most one AND clause is
-                // added. Spending only keeps types up to DEPENSES, visits only keeps types up to
-                // PASSAGE, and both keeps types up to DEPENSES plus CREDIT. With neither, every
+                // added. Spending only keeps types up to Depense, visits only keeps types up to
+                // Passage, and both keeps types up to Depense plus Entree. With neither, every
                 // type is listed. infos_his is selected twice so that Objet can be overwritten
                 // with a label while Infos keeps the raw text.
                 DataTable dtHis = CBdd.GetDataTableEnvenEmpty(sql);
@@ -157,15 +157,15 @@ namespace telroNor
                 // text.
                 foreach (DataGridViewRow dgvRow in dgvHisto.Rows)
                 {
-                    if (dgvRow.Cells[2].Value.ToString() == ((Int32)TypeHis.DEPOT).ToString())
+                    if (dgvRow.Cells[2].Value.ToString() == ((Int32)TypeHis.Creation).ToString())
                         dgvRow.Cells[3].Value = "Création";
-                    if (dgvRow.Cells[2].Value.ToString() == ((Int32)TypeHis.DEPENSES).ToString())
+                    if (dgvRow.Cells[2].Value.ToString() == ((Int32)TypeHis.Depense).ToString())
                         dgvRow.Cells[3].Value = "Dépense";
-                    if (dgvRow.Cells[2].Value.ToString() == ((Int32)TypeHis.PASSAGE).ToString())
+                    if (dgvRow.Cells[2].Value.ToString() == ((Int32)TypeHis.Passage).ToString())
                         dgvRow.Cells[3].Value = "Passage";
-                    if (dgvRow.Cells[2].Value.ToString() == ((Int32)TypeHis.CAISSE).ToString())
+                    if (dgvRow.Cells[2].Value.ToString() == ((Int32)TypeHis.Visite).ToString())
                         dgvRow.Cells[3].Value = "Visite";
-                    if (dgvRow.Cells[2].Value.ToString() == ((Int32)TypeHis.CREDIT).ToString())
+                    if (dgvRow.Cells[2].Value.ToString() == ((Int32)TypeHis.Entree).ToString())
                         dgvRow.Cells[3].Value = "Entrée";
                 }
                 #endregion
@@ -226,8 +226,8 @@ namespace telroNor
                 sql = "SELECT id_his, date_his,type_his, infos_his as Media, infos_his, utilise_his "
                     + " FROM historique "
                     + " WHERE client_his=" + _client.Code.ToString() + " "
-                        + " AND (type_his = " + ((Int32)TypeHis.HISTO_SMS).ToString() + " "
-                        + " OR type_his = " + ((Int32)TypeHis.HISTO_MAIL).ToString() + ") "
+                        + " AND (type_his = " + ((Int32)TypeHis.Sms).ToString() + " "
+                        + " OR type_his = " + ((Int32)TypeHis.Mail).ToString() + ") "
                     + " ORDER BY date_his DESC;";
 
                 DataTable dt = CBdd.GetDataTableEnvenEmpty(sql);
@@ -245,7 +245,7 @@ namespace telroNor
                 {
                     // Média shows SMS or Mail from the type. Every "CAMPAGNE:" in Infos is
                     // removed.
-                    row.Cells[3].Value = (row.Cells[2].Value.ToString() == ((Int32)TypeHis.HISTO_SMS).ToString()
+                    row.Cells[3].Value = (row.Cells[2].Value.ToString() == ((Int32)TypeHis.Sms).ToString()
                         ? "SMS" : "Mail");
 
                     row.Cells[4].Value = row.Cells[4].Value.ToString().Replace("CAMPAGNE:", "");

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
-using ToolBox;
 
 
 namespace telroNor

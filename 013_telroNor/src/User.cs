@@ -1,5 +1,4 @@
 using System;
-using WOLib;
 using System.Data;
 
 namespace telroNor

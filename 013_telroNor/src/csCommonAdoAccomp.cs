@@ -2,9 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
-using ControleMedias;
-using Ressources;
-using WebCam;
 using System.Data.SqlClient;
 using System.IO;
 
@@ -183,7 +180,7 @@ namespace telroNor
             try
             {
                 
-                string ScanFile = (tpImg == csAdoAccomp.TypeImage.ADOIdDoc) ? adoAccomp.ScannerId : adoAccomp.ScannerSign;
+                string ScanFile = (tpImg == csAdoAccomp.TypeImage.Identity) ? adoAccomp.ScannerId : adoAccomp.ScannerSign;
                 string path = "";
                 if (path == "") return false;
                 FrmScanAdoShowImage Frm = new FrmScanAdoShowImage(path);

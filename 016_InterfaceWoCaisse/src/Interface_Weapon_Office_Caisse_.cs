@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using FidelTools;
 using telroNor;
 using BeltaRo;
+using Fidelite = telroNor.Fidelite;
 
 
 namespace InterfaceWoCaisse

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using BeltaRo;
 using AppDataSettingsSpace;
 using telroNor;
+using Fenetres = BeltaRo.Fenetres;
+using RegEdit = BeltaRo.RegEdit;
 
 
 namespace InterfaceWoCaisse

@@ -5,6 +5,13 @@ using System.Windows.Forms;
 using BeltaRo;
 using telroNor;
 using InterfaceWoCaisse.Properties;
+using Fenetres = BeltaRo.Fenetres;
+using Fidelite = telroNor.Fidelite;
+using User = telroNor.User;
+using Names = telroNor.Names;
+using Error = telroNor.Error;
+using csConfiguration = BeltaRo.csConfiguration;
+using FrmFideliserCarteAutrePV = ControleFidelisation.FrmFideliserCarteAutrePV;
 
 namespace InterfaceWoCaisse
 {

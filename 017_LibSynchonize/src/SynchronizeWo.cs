@@ -10,7 +10,7 @@ using System.Globalization;
 
 namespace LibSynchonize
 {
-    public class SynchronizeWo
+    public partial class SynchronizeWo
     {
         private Error _error_sync = new Error("Errors");
         private Journal _journal_log = new Journal("Journal");
@@ -256,10 +256,10 @@ namespace LibSynchonize
 
                 foreach (DataRow row in rows)
                 {
-                    if (row["type_job"].ToString() != Convert.ToInt32(Names.TypeJobManual.SMS_FIDELITE).ToString())
+                    if (row["type_job"].ToString() != Convert.ToInt32(Names.TypeJobManual.SmsFid).ToString())
                         continue;
 
-                    row["type_job"] = Convert.ToInt32(Names.TypeJobManual.SMS).ToString();
+                    row["type_job"] = Convert.ToInt32(Names.TypeJobManual.Sms).ToString();
                     txt_sms = row[4].ToString();
                     _journal_log.WriteJouralLog("SetFileJobsInTemp", "Envoie SMS fidelité - " + mySession.ParamsCommuns.CodeEtablissement.ToString() + " : " + txt_sms.ToString());
                 }
@@ -1128,7 +1128,7 @@ namespace LibSynchonize
                                 MyCmd.CommandText = "INSERT INTO historique(client_his, date_his, type_his, infos_his, valeur_his, valeur_point_his, poste_his) VALUES(@id, @date, @type, @infos, @valeur, @valeur_point_his, @poste)";
                                 MyCmd.Parameters.Add(new SqlParameter("@date", d));
                                 MyCmd.Parameters.Add(new SqlParameter("@id", idClient));
-                                MyCmd.Parameters.Add(new SqlParameter("@type", (int)(HistoriqueItem.HistoriqueEvent.FidelitePoint)));
+                                MyCmd.Parameters.Add(new SqlParameter("@type", (int)(TypeHis.Depense)));
                                 MyCmd.Parameters.Add(new SqlParameter("@infos", "Autre PV (" + row["PV"] + ") : " + (valueToAdd).ToString("0.00") + "€ dépensés : +" + (valueToAdd).ToString("0") + " points, +" + (eur).ToString("0.00") + "€"));
                                 MyCmd.Parameters.Add(new SqlParameter("@valeur", valueToAdd));
                                 MyCmd.Parameters.Add(new SqlParameter("@valeur_point_his", recup_points));

@@ -4,19 +4,8 @@ using BeltaRo;
 
 namespace LibSynchonize
 {
-    public class csAuoMaj 
+    public partial class csAuoMaj 
     {
         public bool IsActive = false;
-
-        /// <summary>
-        /// Only toggles the flags; clearing thread.IsActive releases mThread.Stop.
-        /// </summary>
-        public void DoJobSync(mThread thread)
-        {
-            IsActive = true;
-            thread.IsActive = false;
-            IsActive = false;
-        }
-
     }
 }

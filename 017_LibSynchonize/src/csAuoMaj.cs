@@ -8,7 +8,7 @@ using BeltaRo;
 
 namespace LibSynchonize
 {
-    public class csAuoMaj
+    public partial class csAuoMaj
     {
         private FTPUtilities _ftp;
         /// <summary>

@@ -4,18 +4,8 @@ using BeltaRo;
 
 namespace LibSynchonize
 {
-    public class csBackup 
+    public partial class csBackup 
     {
         public bool IsActive = false;
-
-        /// <summary>
-        /// Only toggles the flags; clearing thread.IsActive releases mThread.Stop.
-        /// </summary>
-        public void DoJobSync(mThread thread)
-        {
-            IsActive = true;           
-            thread.IsActive = false;
-            IsActive = false;
-        }
     }
 }

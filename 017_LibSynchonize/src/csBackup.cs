@@ -6,7 +6,7 @@ using BeltaRo;
 
 namespace LibSynchonize
 {
-    class csBackup
+    partial class csBackup
     {
         enum BackupState { Ignored, Succeed, Failed };
 

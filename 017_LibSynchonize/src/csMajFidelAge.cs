@@ -6,7 +6,7 @@ using BeltaRo;
 
 namespace LibSynchonize
 {
-    internal class csMajFidelAge
+    public partial class csMajFidelAge
     {
         public void DoJobSync(mThread ParentThread)
         {

@@ -5,7 +5,6 @@ using System.Text;
 using System.Net;
 using System.IO;
 
-using AppDataSettings;
 
 namespace telroNor
 {
@@ -441,19 +440,19 @@ namespace telroNor
         {
             get
             {
-                string actif = AppDataSettings.Settings.GetValueFromParamCommun("ServeurFtp1Actif", "parametres_communs");
+                string actif = Settings.GetValueFromParamCommun("ServeurFtp1Actif", "parametres_communs");
                 _index_server = (actif == "" || actif == "1") ? FtpServeur.Un : FtpServeur.Deux;
-                string ft_ip_serv = AppDataSettings.Settings.GetValueFromParamCommun("ServeurFtp1", "parametres_communs");
+                string ft_ip_serv = Settings.GetValueFromParamCommun("ServeurFtp1", "parametres_communs");
                 if (ft_ip_serv == "")
                 {
                     ft_ip_serv = FtpServerDistant;
-                    AppDataSettings.Settings.SetValueToParamCommun("ServeurFtp1", FtpServerDistant, "parametres_communs");
-                    AppDataSettings.Settings.SetValueToParamCommun("ServeurFtp2", FtpServerDistant, "parametres_communs");
+                    Settings.SetValueToParamCommun("ServeurFtp1", FtpServerDistant, "parametres_communs");
+                    Settings.SetValueToParamCommun("ServeurFtp2", FtpServerDistant, "parametres_communs");
                 }
                 if (_index_server == FtpServeur.Deux)
-                    return AppDataSettings.Settings.GetValueFromParamCommun("ServeurFtp2", "parametres_communs");
+                    return Settings.GetValueFromParamCommun("ServeurFtp2", "parametres_communs");
                 else
-                    return AppDataSettings.Settings.GetValueFromParamCommun("ServeurFtp1", "parametres_communs");
+                    return Settings.GetValueFromParamCommun("ServeurFtp1", "parametres_communs");
 
             }
         }
@@ -474,7 +473,7 @@ namespace telroNor
         {
             get
             {
-                string pwd = AppDataSettings.Settings.GetValueFromParamCommun("PassWordFtp1", "parametres_communs");
+                string pwd = Settings.GetValueFromParamCommun("PassWordFtp1", "parametres_communs");
                 if (pwd == "") pwd = FtpServerPwd;
                 return pwd;
                 

@@ -152,8 +152,11 @@ namespace telroNor
         {
             FrmNouveauClient,
             FrmFideliser,
-            FrmGenSms
-
+            FrmGenSms,
+            Client,
+            CnilWhithoutNewClient,
+            FromFidelTools,
+            FromMenuPrincipal
         }
 
 
@@ -433,7 +436,10 @@ namespace telroNor
             Modified = 0,
             Create = 1,
             Delete = 2,
-            Credited = 3
+            Credited = 3,
+            Quit = 4,
+            // fin de FrmFideliser après une fidélisation enregistrée
+            TRAITEMENT_OK = Quit
         }
 
         public enum TypeJobManual
@@ -447,7 +453,9 @@ namespace telroNor
         public enum TagWindow
         {
             MustRefreshSource,
-            DoNothing
+            DoNothing,
+            FromClick,
+            FromFidelTools
         }
     }
 
@@ -532,7 +540,7 @@ namespace telroNor
                     {
                         if (!HeaderOk)
                         {
-                            strCols += WO.tradChampsBDD[colInRow.ColumnName].ToString().Replace(";", " ") + ";";
+                            strCols += BeltaRo.mySession.Cbdd.tradChampsBDD[colInRow.ColumnName].ToString().Replace(";", " ") + ";";
                         }
 
                         strRow += dRow[colInRow.ColumnName].ToString().Replace(";", " ") + ";";

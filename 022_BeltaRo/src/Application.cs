@@ -1,7 +1,7 @@
 namespace BeltaRo
 {
-    public enum OpenClavierVirtuel { Open, Close };
-    public enum ApplicationFrom { WeaponOffice, ModuleCaisse };
+    public enum OpenClavierVirtuel { Open, Close, Yes = Open, No = Close };
+    public enum ApplicationFrom { WeaponOffice, ModuleCaisse, Ctx, QuateroFidelisationCaisse, QuateroFidelisationPV, Wo = WeaponOffice };
 
     /// <summary>
     /// Gérer l'écriture dans le fichier paramètre
@@ -65,7 +65,21 @@ namespace BeltaRo
         /// <summary>
         /// Chèque reçu mais périmé
         /// </summary>
-        ChequePerime
+        ChequePerime,
+        /// <summary>
+        /// Client trouvé (point de vente)
+        /// </summary>
+        ClientTrouvePV_ok,
+        /// <summary>
+        /// Chèque inconnu
+        /// </summary>
+        ChequeInconnu,
+        /// <summary>
+        /// Codes retour de l'interface caisse
+        /// </summary>
+        NonTraite, ASK_CODE, CANCEL, CLIENT_DEVALIDE, CONTINUE_ASK, STOP_OPERATION, Valide,
+        Ok = FidelisationOk, FIDELISE = FidelisationOk, ERROR = Erreur,
+        Cheque_Inconnu = ChequeInconnu, ChequeDejaUtilise = ChequeUtilise, ChequeAniv = ChequeAnniversaire
     }
 
 }

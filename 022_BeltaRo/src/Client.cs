@@ -82,7 +82,7 @@ namespace BeltaRo
             // text and leaves loyalty init off.
             if (Init == InitFrom.AccompIdentity)
                 ClientAccomp(int.Parse(Code));
-            else if (Init == InitFrom.Cnil)
+            else if (Init == InitFrom.Cnil || Init == InitFrom.CodeBarre)
                 ClientCnil(Code);
         }
 
@@ -453,7 +453,7 @@ namespace BeltaRo
                 CodeBarre cb = new CodeBarre(Badge);
 
                 // Only normal and special badges can be assigned.
-                if (cb.TypeCode != TypeCodeBarre.Code_Badge_Normal && cb.TypeCode != TypeCodeBarre.Special)
+                if (cb.TypeCode != TypeCodeBarre.Normal && cb.TypeCode != TypeCodeBarre.Special)
                 {
                     throw new Exception("Le code barre ne correspond pas à un badge valide");
                 }
@@ -835,7 +835,8 @@ namespace BeltaRo
         {
             TableClient,
             AccompIdentity,
-            Cnil
+            Cnil,
+            CodeBarre
         }
 
         public class Result

@@ -589,7 +589,10 @@ namespace BeltaRo
         {
             Horizontal,
             Vertical,
-            Both
+            Both,
+            All = Both,
+            // noms de l'interface caisse : CentrerVertical = centré sur l'axe vertical (gauche/droite)
+            Les_Deux = Both, CentrerVertical = Horizontal
         }
 
         /// <summary>

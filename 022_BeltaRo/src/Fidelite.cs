@@ -18,7 +18,9 @@ namespace BeltaRo
             Creation = 0,
             Passage = 1,
             Depense = 2,
+            Correction = 3,
             Visite = 5,
+            Carte = Visite,
             Parrainage = 6,
             Anniversaire = 11,
             Fidelite = 12,
@@ -32,7 +34,9 @@ namespace BeltaRo
         public enum TypeTicket
         {
             Passage = 0,
-            Depense = 1
+            Depense = 1,
+            Cheque = 2,
+            Cnil = 3
         }
         public enum TypeJobManual
         {

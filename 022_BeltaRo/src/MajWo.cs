@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using ControleMessageBox;
-using mySession;
 
 namespace BeltaRo
 {

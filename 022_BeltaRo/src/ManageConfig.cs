@@ -6,11 +6,9 @@ using System.Net.NetworkInformation;
 using Microsoft.Win32;
 using System.Security.Cryptography;
 using System.IO;
-using ControleClavierAlpha;
+using AppDataSettingsSpace;
 using ControleMessageBox;
 using ControleWaitProcess;
-using telroNor.Controles;
-using JalvitecLibDLL;
 
 namespace BeltaRo
 {

@@ -65,7 +65,7 @@ namespace BeltaRo
             {   // est depuis le 25/12/09 en dur c:/WO_Temp
                 try
                 {
-                    string pathTemp = "c:\\WO_Temp";
+                    string pathTemp = Path.GetFullPath("c:\\WO_Temp");
                     if (!Directory.Exists(pathTemp))
                     {
                         Directory.CreateDirectory(pathTemp);
@@ -176,7 +176,7 @@ namespace BeltaRo
             {
                 // Keeps everything before the last backslash of the executable path, which is the
                 // folder of the executable.
-                string path = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+                string path = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
                 if (!Directory.Exists(path))
                     Directory.CreateDirectory(path);
                 return path;
@@ -224,7 +224,10 @@ namespace BeltaRo
             Create,
             Delete,
             Credited,
-            Unknowned
+            Unknowned,
+            Modifier = Modified,
+            Supprimer = Delete,
+            Aucune = Unknowned
         }
 
         public enum TypeCampagne
@@ -235,6 +238,15 @@ namespace BeltaRo
             Web = 1,
             Courrier,
             Prospect
+        }
+
+        /// <summary>
+        /// valeurs de TypeCampage_camp dans la table Campagnes (2 = défaut de la colonne)
+        /// </summary>
+        public enum TypeCampagneBdd
+        {
+            WEB_RETOURS = 1,
+            CANAL = 2
         }
 
         /// <summary>

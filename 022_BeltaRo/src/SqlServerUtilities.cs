@@ -34,7 +34,7 @@ namespace BeltaRo
                     // becomes C:\SQL\MSSQL. Backup and restore paths are then built from that
                     // root.
                     if (Directory.ToUpper().EndsWith("DATA"))
-                        Directory = Directory.Replace("\\DATA", "");
+                        Directory = Directory.Replace(Path.DirectorySeparatorChar + "DATA", "");
                     return Directory;
                 }
                 catch (Exception ex)

@@ -60,6 +60,12 @@ namespace BeltaRo
         /// <summary>
         /// Tous les types
         /// </summary>
-        Tous = 100
+        Tous = 100,
+
+        // noms des filtres des médias
+        CHEQUE_CADEAU = 101,
+        CAMPAGNE = 102,
+        SMS = Sms, MAIL = Mail, SMS_MAIL = SmsMail, TOUS = Tous, MEDIA = Tous, na = Tous,
+        SMS_RECU = Sms, MAIL_RECU = Mail, CHQ_ANNIVERSAIRE = Anniversaire, CHQ_COURRIER = Fidelite
     }
 }

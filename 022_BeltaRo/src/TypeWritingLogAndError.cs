@@ -38,6 +38,15 @@ namespace BeltaRo
         /// <summary>
         /// Dataset et évènement
         /// </summary>
-        DatasetAdnEvent = 6
+        DatasetAdnEvent = 6,
+
+        /// <summary>
+        /// Tâches journalières : base de données
+        /// </summary>
+        Everyday = 7,
+
+        File = WriteErrorOnly,
+        Write = WriteErrorOnly,
+        WriteOnly = WriteErrorOnly
     }
 }

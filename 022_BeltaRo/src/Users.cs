@@ -2,8 +2,7 @@ using System;
 using System.Windows.Forms;
 using ControleMessageBox;
 using System.Data;
-using ControleClavierAlpha;
-using AppDataSettings;
+using AppDataSettingsSpace;
 
 namespace BeltaRo
 {

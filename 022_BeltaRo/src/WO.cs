@@ -70,7 +70,26 @@ namespace BeltaRo
         /// <summary>
         /// CB CNIL via le web
         /// </summary>
-        WebCnil = 13
+        WebCnil = 13,
+        /// <summary>
+        /// Carte professionnel de santé
+        /// </summary>
+        ProSante = 14,
+        /// <summary>
+        /// Bon d'achat
+        /// </summary>
+        BonsDAchat = 15,
+        /// <summary>
+        /// Client sans badge
+        /// </summary>
+        SansBadge = 16,
+        /// <summary>
+        /// Cartes EAN d'autres enseignes et codes rendus à la caisse
+        /// </summary>
+        EAN13 = 17, EAN8 = 18, Frequence = 19, FideliteExterne = 20, PriceMinister = 23, CHEQUIER_CNIL = 24,
+        AUTRE_PV_WO = AutrePv, NON_DEFINI = Unknwown, CHEQUIER = CourrierChequier, CHEQUIER_RISTOURNE = Cnil,
+        // interface caisse : carte de l'établissement, carte d'un autre point de vente
+        Interne = Normal, Internet = AutrePv
     }
 
     public class WO

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.ServiceProcess;
 using ControleWaitProcess;
 using System.Data.SqlClient;
-using OTools_Create_VTable;
 
 namespace BeltaRo
 {

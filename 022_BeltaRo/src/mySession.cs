@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using AppDataSettingsSpace;
 
 namespace BeltaRo
 {
@@ -118,6 +119,22 @@ namespace BeltaRo
                 throw new Exception("InitSession", ex);
             }
 
+        }
+
+        /// <summary>
+        /// Copie le fichier de configuration local dans parametres_communs ("" = ce poste)
+        /// </summary>
+        public static void SaveConfigFileInTable(string Poste)
+        {
+            Conf.SaveLocalSettingsInTable(Poste);
+        }
+
+        /// <summary>
+        /// Réécrit le fichier de configuration local depuis parametres_communs ("" = ce poste)
+        /// </summary>
+        public static void SaveConfigFileFromTable(string Poste)
+        {
+            Conf.GetLocalSettingsFromTable(Poste);
         }
 
         private static void InitListColonnes()

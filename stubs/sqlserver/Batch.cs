@@ -31,10 +31,17 @@ namespace SqlServerStandIn
                 "CREATE DATABASE IF NOT EXISTS master",
                 "CREATE TABLE IF NOT EXISTS master.sys_types (name VARCHAR(60) PRIMARY KEY)",
                 "INSERT IGNORE INTO master.sys_types VALUES ('bit'),('tinyint'),('smallint'),('int'),('bigint'),('decimal'),('money'),('float'),('real'),('datetime'),('smalldatetime'),('date'),('time'),('nvarchar'),('nchar'),('ntext'),('image'),('varbinary'),('binary')",
-                "CREATE TABLE IF NOT EXISTS master.sys_extended_properties (db VARCHAR(64), tbl VARCHAR(64), col VARCHAR(64), name VARCHAR(128), value LONGTEXT, PRIMARY KEY (db, tbl, col, name))"
+                "CREATE TABLE IF NOT EXISTS master.sys_extended_properties (db VARCHAR(64), tbl VARCHAR(64), col VARCHAR(64), name VARCHAR(128), value LONGTEXT, PRIMARY KEY (db, tbl, col, name))",
+                "CREATE TABLE IF NOT EXISTS master.sys_computed (db VARCHAR(64), tbl VARCHAR(64), col VARCHAR(64), expr LONGTEXT, PRIMARY KEY (db, tbl, col))"
             })
                 new MySqlCommand(q, my).ExecuteNonQuery();
+            using var r = new MySqlCommand("SELECT db, tbl, col, expr FROM master.sys_computed", my).ExecuteReader();
+            while (r.Read()) Computed.Add(new[] { r.GetString(0), r.GetString(1), r.GetString(2), r.GetString(3) });
         }
+
+        /// Computed columns (db, table, column, MariaDB expression): MariaDB can't compute one from the current
+        /// date, so each is a plain column set again from its expression before a statement that may read it.
+        public static readonly List<string[]> Computed = new List<string[]>();
     }
 
     class Batch
@@ -225,16 +232,41 @@ namespace SqlServerStandIn
             if ((x = Regex.Match(s, @"^DROP\s+(PROC|PROCEDURE|TRIGGER|FUNCTION)\s+(\S+)", I)).Success)
                 throw new SqlError(3701, "Cannot drop the " + x.Groups[1].Value.ToLowerInvariant() + " '" + Id(x.Groups[2].Value) + "', because it does not exist or you do not have permission.");
 
+            // CREATE TABLE t (..., name AS (expr)): a plain column, remembered with its expression
+            string[] computed = null;
+            if ((x = Regex.Match(s, @"^CREATE\s+TABLE\s+(?:\S+\.)?(" + Translator.IdRx + @")", I)).Success
+                && Regex.Match(s, @"([(,]\s*)(" + Translator.IdRx + @")\s+AS\s*\(", I) is var cm && cm.Success)
+            {
+                int open = cm.Index + cm.Length - 1, close = Translator.Close(s, open);
+                string expr = Translator.Unmask(m, Translator.Translate("SELECT " + s.Substring(open, close - open + 1)), c.Dmy).Substring(7);
+                computed = new[] { c.Db.ToLowerInvariant(), Id(x.Groups[1].Value).ToLowerInvariant(), Id(cm.Groups[2].Value), expr };
+                s = s.Substring(0, cm.Index) + cm.Groups[1].Value + cm.Groups[2].Value + " int NULL" + s.Substring(close + 1);
+            }
+            string plain = Translator.Unmask(m, s, c.Dmy);
+            lock (Catalog.Computed)
+                foreach (var k in Catalog.Computed.Where(k => k[0].Equals(c.Db, StringComparison.OrdinalIgnoreCase) && plain.IndexOf(k[1], StringComparison.OrdinalIgnoreCase) >= 0))
+                    try { Raw(c, "UPDATE `" + k[1] + "` SET `" + k[2] + "` = " + k[3] + " WHERE NOT (`" + k[2] + "` <=> " + k[3] + ")"); }
+                    catch (MySqlException) { } // the table is being created or dropped
+
             string t2 = Translator.Translate(s);
             // INSERT INTO t VALUES (...) without a column list leaves out the identity column, as SQL Server does
             if ((x = Regex.Match(t2, @"^\s*INSERT\s+(?:INTO\s+)?(" + Translator.IdRx + @")\s*VALUES\b", I)).Success)
             {
                 var cols = Query("SELECT COLUMN_NAME FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = '" + Id(x.Groups[1].Value).Replace("'", "''") + "' AND EXTRA NOT LIKE '%auto_increment%' ORDER BY ORDINAL_POSITION", false);
+                lock (Catalog.Computed) cols.Rows.RemoveAll(r => Catalog.Computed.Any(k => k[0].Equals(c.Db, StringComparison.OrdinalIgnoreCase) && k[1].Equals(Id(x.Groups[1].Value), StringComparison.OrdinalIgnoreCase) && k[2].Equals(r[0].ToString(), StringComparison.OrdinalIgnoreCase)));
                 string list = string.Join(", ", cols.Rows.Select(r => "`" + r[0] + "`"));
                 t2 = t2.Substring(0, x.Groups[1].Index + x.Groups[1].Length) + " (" + list + ") " + t2.Substring(x.Groups[1].Index + x.Groups[1].Length);
             }
             int cur = W == "INSERT" ? 0xC3 : W == "UPDATE" ? 0xC5 : W == "DELETE" ? 0xC4 : W == "SELECT" ? 0xC1 : 0;
             RunMy(Translator.Unmask(m, t2, c.Dmy), cur);
+            if (computed != null)
+            {
+                using var cmd = new MySqlCommand("REPLACE INTO master.sys_computed VALUES (@d, @t, @c, @e)", c.My);
+                cmd.Parameters.AddWithValue("@d", computed[0]); cmd.Parameters.AddWithValue("@t", computed[1]);
+                cmd.Parameters.AddWithValue("@c", computed[2]); cmd.Parameters.AddWithValue("@e", computed[3]);
+                cmd.ExecuteNonQuery();
+                lock (Catalog.Computed) { Catalog.Computed.RemoveAll(k => k[0] == computed[0] && k[1] == computed[1] && k[2] == computed[2]); Catalog.Computed.Add(computed); }
+            }
             // a dropped table takes its column descriptions with it
             if ((x = Regex.Match(s, @"^DROP\s+TABLE\s+(?:IF\s+EXISTS\s+)?(?:\S+\.)?(" + Translator.IdRx + @")\s*$", I)).Success)
                 Exists("DELETE FROM master.sys_extended_properties WHERE db = DATABASE() AND tbl = LOWER(@t) AND @c = @n", Id(x.Groups[1].Value), "", "");

@@ -163,6 +163,7 @@ namespace ControleConfigWO
             // gpBDD
             // 
             this.gpBDD.Controls.Add(this.btDelRegistre);
+            this.gpBDD.Controls.Add(this.btImportPhotos);
             this.gpBDD.Controls.Add(this.btDelDoublons);
             this.gpBDD.Controls.Add(this.btRequest);
             this.gpBDD.Controls.Add(this.button7);
@@ -188,6 +189,17 @@ namespace ControleConfigWO
             this.btDelRegistre.Text = "Supprimer infos registres";
             this.btDelRegistre.UseVisualStyleBackColor = true;
             this.btDelRegistre.Click += new System.EventHandler(this.btDelRegistre_Click);
+            // 
+            // btImportPhotos
+            // 
+            this.btImportPhotos.ForeColor = System.Drawing.Color.DarkRed;
+            this.btImportPhotos.Location = new System.Drawing.Point(268, 204);
+            this.btImportPhotos.Name = "btImportPhotos";
+            this.btImportPhotos.Size = new System.Drawing.Size(178, 24);
+            this.btImportPhotos.TabIndex = 10;
+            this.btImportPhotos.Text = "Importer les photos";
+            this.btImportPhotos.UseVisualStyleBackColor = true;
+            this.btImportPhotos.Click += new System.EventHandler(this.btImportPhotos_Click);
             // 
             // btDelDoublons
             // 

@@ -9,9 +9,8 @@ using System.IO.Ports;
 using Microsoft.Win32;
 using ControleMessageBox;
 using ControleAskIp;
-using ControleRtb;
 using ControleJournaux;
-using AppDataSettings;
+using KeyValuePair = BeltaRo.WO.KeyValuePair;
 
 namespace ControleConfigWO
 {
@@ -142,16 +141,16 @@ namespace ControleConfigWO
             try
             {
                 Type oCommon = Type.GetTypeFromCLSID(new Guid("850D1D11-70F3-4BE5-9A11-77AA6B2BB201"));      //  get the type associated with the guid
-                WIA.ICommonDialog oWiaCommonDialog = (WIA.CommonDialog)Activator.CreateInstance(oCommon);   //  create an instance of the type & cast it to the vs type
+                dynamic oWiaCommonDialog = Activator.CreateInstance(oCommon);   //  create an instance of the type (late bound: no WIA interop assembly here)
                 // With CancelError false, cancelling the dialog returns null instead of throwing,
                 // and that case goes to the message below.
-                WIA.Device oWiaDevice = oWiaCommonDialog.ShowSelectDevice(WIA.WiaDeviceType.UnspecifiedDeviceType, true, false);
+                dynamic oWiaDevice = oWiaCommonDialog.ShowSelectDevice(0 /* WiaDeviceType.UnspecifiedDeviceType */, true, false);
                 if (oWiaDevice != null)
                 {
                     // WIA collections are 1-based. Reading Items[1] throws if the device exposes
                     // no item, so the label is set only for devices with at least one item.
-                    WIA.Item item = oWiaDevice.Items[1];
-                    lbl.Text = oWiaDevice.DeviceID;
+                    dynamic item = oWiaDevice.Items[1];
+                    lbl.Text = (string)oWiaDevice.DeviceID;
                     toolTip1.SetToolTip(lbl, lbl.Text);
                 }else{
                     ctlMessageBox.ShowMessage("Aucun scanner n'a été sélectionné", "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

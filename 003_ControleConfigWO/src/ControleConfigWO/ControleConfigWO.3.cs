@@ -9,6 +9,7 @@ using System.IO;
 using System.ServiceProcess;
 using System.Windows.Forms.VisualStyles;
 using ControleMessageBox;
+using KeyValuePair = BeltaRo.WO.KeyValuePair;
 
 namespace ControleConfigWO
 {
@@ -672,10 +673,10 @@ namespace ControleConfigWO
                         lsv.Columns.Add("ticket", 0);
                         intNbCol = 5;
                     }
-                    // TexteRtf holds flat ';'-separated cells, intNbCol per row. For example,
-                    // "10;1;20;2" in fidel_depense_liste gives the rows (10, 1) and (20, 2). The
+                    // TexteRtf (str_param for fidel_depense_liste) holds flat ';'-separated cells,
+                    // intNbCol per row. For example, "10;1;20;2" gives the rows (10, 1) and (20, 2). The
                     // cell count must be a multiple of intNbCol.
-                    string[] strVals = textrtf.Split(new Char[] { ';' });
+                    string[] strVals = (textrtf == "" ? value : textrtf).Split(new Char[] { ';' });
                     for (int intIdx = 0; intIdx < strVals.Length; intIdx += intNbCol)
                     {
                         // A single element means there is no separator, so no rows are added.

@@ -8,6 +8,8 @@ using System.ServiceProcess;
 using System.Data.SqlClient;
 using System.Drawing.Imaging;
 using ControleAskIp;
+using KeyValuePair = BeltaRo.WO.KeyValuePair;
+using TypeTicket = BeltaRo.Fidelite.TypeTicket;
 
 namespace ControleConfigWO
 {
@@ -83,6 +85,12 @@ namespace ControleConfigWO
                     }
                     else if (c is ListView)
                     {
+                        //  Les paliers (montant;points;...) vont dans str_param, où OneFidelite les lit
+                        if (strValue == "fidel_depense_liste")
+                        {
+                            foreach (ListViewItem item in ((ListView)c).Items) strParam += item.Text + ";" + item.SubItems[1].Text + ";";
+                            if (strParam.Length > 0) strParam = strParam.Substring(0, strParam.Length - 1);
+                        }
                         //  Lecture / écriture dans la table des Cadeaux seulement
                         if (strValue == "fidel_passage_cadeau_liste" || strValue == "fidel_depense_cadeau_liste")
                         {

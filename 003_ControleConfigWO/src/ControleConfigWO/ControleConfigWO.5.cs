@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Web;
 using BeltaRo;
-using AppDataSettings;
+using TypeTicket = BeltaRo.Fidelite.TypeTicket;
 
 namespace ControleConfigWO
 {

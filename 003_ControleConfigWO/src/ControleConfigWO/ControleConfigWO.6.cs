@@ -1,17 +1,15 @@
+using ControleAskIp;
+using ControleJournaux;
+using ControleMessageBox;
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Net.Mail;
+using System.Windows.Forms;
+using BeltaRo;
+
 namespace ControleConfigWO
 {
-    using AppDataSettings;
-    using ControleAskIp;
-    using ControleJournaux;
-    using ControleMessageBox;
-    using ControleRTB;
-    using System;
-    using System.ComponentModel;
-    using System.Drawing;
-    using System.Net.Mail;
-    using System.Windows.Forms;
-    using BeltaRo;
-
     public partial class ControleConfigWO : UserControl
     {
         /// <summary>
@@ -563,6 +561,7 @@ namespace ControleConfigWO
             this.btSupHis = new Button();
             this.gpBDD = new GroupBox();
             this.btDelRegistre = new Button();
+            this.btImportPhotos = new Button();
             this.btDelDoublons = new Button();
             this.btRequest = new Button();
             this.button7 = new Button();

@@ -7,7 +7,6 @@ using ControleMessageBox;
 using BeltaRo;
 using System.ServiceProcess;
 using System.Web;
-using AppSettingsMgt;
 
 namespace ControleConfigWO
 {

@@ -15,11 +15,18 @@ using BeltaRo;
 using ControleMessageBox;
 using System.Web;
 using System.Drawing;
+using TypeTicket = BeltaRo.Fidelite.TypeTicket;
 
 namespace ControleConfigWO
 {
     public partial class ControleConfigWO : UserControl
     {
+        public enum FromApplication { BackOffice, WeaponOffice, WOCAISSE }
+        public delegate void ExitApplicationHandler(object sender, EventArgs e);
+        public delegate void InscriptionWebHandler(object sender, EventArgs e);
+        private const string _TICKET_INIT = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\fs28 [@lib_kdo@]\par}";
+        private string _STR_SQL = "";
+
         private ControleMessageBox.ControleMessageBox ctlMessageBox = new ControleMessageBox.ControleMessageBox();
         public event ExitApplicationHandler ExitApplication_Submit;
         public event InscriptionWebHandler InscriptionWeb_Submit = null;
@@ -59,14 +66,14 @@ namespace ControleConfigWO
             pnlNewUtilisateur.Top = (pnlConfigUtilisateurs.Height - pnlNewUtilisateur.Height) / 2;
             
             //Perso Ref Client
-            lblChampAssocie.Visible = lstChampsAssocies.Visible = (BeltaRo.WO.mySession.Cbdd.GetColumnDefinition("Clients", "perso_0_cli") != null);
+            lblChampAssocie.Visible = lstChampsAssocies.Visible = (BeltaRo.mySession.Cbdd.GetColumnDefinition("Clients", "perso_0_cli") != null);
             pnlTactile.Visible = false; //Pas besoin du tactile en WO.
             grpAdoAccomp.Visible = false; //pas besoin detecter l'Ado Accompagna
             // Panneau de fidélisation sur les parrains.
             grpParrinageValCheque.Location = grpFidelPassage.Location;
             grpParrinageValCheque.Size = grpFidelPassage.Size;
             txtStopSms.Enabled = false;
-            if (BeltaRo.WO.mySession.ParamsCommuns.GetValueFromParamCommun("aut_ado_accomp", "") == "" || BeltaRo.WO.mySession.ParamsCommuns.GetValueFromParamCommun("aut_ado_accomp", "") == "0")
+            if (BeltaRo.mySession.ParamsCommuns.GetValueFromParamCommun("aut_ado_accomp", "") == "" || BeltaRo.mySession.ParamsCommuns.GetValueFromParamCommun("aut_ado_accomp", "") == "0")
                 (tabControlConfig).TabPages.Remove(tabPageAdoAccomp);
             GetDateSupHis();
         }
@@ -75,14 +82,14 @@ namespace ControleConfigWO
         {
             try
             {
-                BeltaRo.WO.mySession.Cbdd.ExecuteNonQuery("UPDATE clients SET need_sync_cli=1;");
-                BeltaRo.WO.mySession.Conf.GetLocalSettingsFromTable("");
-                BeltaRo.WO.mySession.Common.NeedSynchronise();
+                BeltaRo.mySession.Cbdd.ExecuteNonQuery("UPDATE clients SET need_sync_cli=1;");
+                BeltaRo.mySession.Conf.GetLocalSettingsFromTable("");
+                BeltaRo.mySession.Common.NeedSynchronise();
                 ctlMessageBox.ShowMessage("La mise à jour a bien été effectuée.", "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
-                ctlMessageBox.ShowMessage("Erreur UpDateClientsTable : " + BeltaRo.WO.mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ctlMessageBox.ShowMessage("Erreur UpDateClientsTable : " + BeltaRo.mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 
@@ -104,8 +111,8 @@ namespace ControleConfigWO
                 return;
             SetProgressBare(true);
             this.Cursor = Cursors.WaitCursor;
-            string SqlUser = BeltaRo.WO.mySession.Conf.LocalSettings.GetParameter("SqlUser", "sa");
-            string SqlPwd = BeltaRo.WO.mySession.Conf.LocalSettings.GetParameter("SqlPwd", "SQL_PASSWORD_PLACEHOLDER");
+            string SqlUser = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlUser", "sa");
+            string SqlPwd = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlPwd", "SQL_PASSWORD_PLACEHOLDER");
             if (!SqlServerUtilities.BackupBdd("telroNor", SqlUser, SqlPwd, null))
                 ctlMessageBox.ShowMessage("La sauvegarde de vos données n'a pas pu être effectuée.", "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Error);
             else
@@ -144,7 +151,7 @@ namespace ControleConfigWO
                 this.Enabled = true;
                 fw.Cacher();
                 this.Cursor = Cursors.Default;
-                ctlMessageBox.ShowMessage("Erreur : " + BeltaRo.WO.mySession.Error.GetFullErrorMessage(Ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ctlMessageBox.ShowMessage("Erreur : " + BeltaRo.mySession.Error.GetFullErrorMessage(Ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return "";
             }
         }
@@ -153,7 +160,7 @@ namespace ControleConfigWO
         {
                 try
                 {
-                    string UploadDirectory = BeltaRo.WO.mySession.Cbdd.SqlServerDirectory + "\\backup";
+                    string UploadDirectory = BeltaRo.mySession.Cbdd.SqlServerDirectory + "\\backup";
                     string Src = "";
                     if (!RestoreFTP)
                     {
@@ -185,8 +192,8 @@ namespace ControleConfigWO
 
                     SetProgressBare(true);
                     this.Cursor = Cursors.WaitCursor;
-                    string SqlUser = BeltaRo.WO.mySession.Conf.LocalSettings.GetParameter("SqlUser", "sa");
-                    string SqlPwd = BeltaRo.WO.mySession.Conf.LocalSettings.GetParameter("SqlPwd", "SQL_PASSWORD_PLACEHOLDER");
+                    string SqlUser = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlUser", "sa");
+                    string SqlPwd = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlPwd", "SQL_PASSWORD_PLACEHOLDER");
                     this.Cursor = Cursors.Default;
                     bool Ok = SqlServerUtilities.RestoreBdd("telroNor", SqlUser, SqlPwd, prgbBackupBdd);
                     SetProgressBare(false);
@@ -197,8 +204,8 @@ namespace ControleConfigWO
                         return false;
                     }
                     ctlMessageBox.ShowMessage("La restauration de la base de données s'est bien effectuée." + Environment.NewLine + "Le programme va se fermer.", "Fin de sauvegarde", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    WO.mySession.Conf.LocalSettings.SetParameter("maj_wo", "0.0.0.0");
-                    WO.mySession.Conf.SaveLocalSettingsInTable();
+                    mySession.Conf.LocalSettings.SetParameter("maj_wo", "0.0.0.0");
+                    mySession.Conf.SaveLocalSettingsInTable();
                     if (ExitApplication_Submit!=null)
                     {
                         ExitApplication_Submit(this, new EventArgs());
@@ -208,7 +215,7 @@ namespace ControleConfigWO
                 }
                 catch (Exception Ex)
                 {
-                    ctlMessageBox.ShowMessage("Erreur : " + BeltaRo.WO.mySession.Error.GetFullErrorMessage(Ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    ctlMessageBox.ShowMessage("Erreur : " + BeltaRo.mySession.Error.GetFullErrorMessage(Ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return false;
                 }
         }
@@ -231,14 +238,14 @@ namespace ControleConfigWO
 
         private void GetModeleMail(string Option, string Modele, ComboBox Cbo, CheckBox Chk)
         {
-            string Mail = WO.mySession.ParamsCommuns.GetValueFromParamCommun(Option, "");
+            string Mail = mySession.ParamsCommuns.GetValueFromParamCommun(Option, "");
             Cbo.DisplayMember = "Value";
             Cbo.ValueMember = "Key";
             if (Mail == "1")
             {
                 Chk.Checked = true;
                 Cbo.Enabled = true;
-                Mail = WO.mySession.ParamsCommuns.GetValueFromParamCommun(Modele, "");
+                Mail = mySession.ParamsCommuns.GetValueFromParamCommun(Modele, "");
                 if (Mail != "")
                 {
                     for (int i=0; i<Cbo.Items.Count; i++)
@@ -257,12 +264,12 @@ namespace ControleConfigWO
         #region TabUtilitaires
         private void InitTabUtilitaires()
         {
-            bool IsClient = (WO.mySession.Conf.LocalSettings.GetParameter("is_client", "") == "1");
+            bool IsClient = (mySession.Conf.LocalSettings.GetParameter("is_client", "") == "1");
             btBackup.Enabled = !IsClient;
             btRestoreLocal.Enabled = !IsClient;
 
-            txtValCheque.Text = WO.mySession.ParamsCommuns.GetValueFromParamCommun("fidel_valeur_cheque", "");
-            txtValPoint.Text = WO.SetDecimalSeparator(WO.mySession.ParamsCommuns.GetValueFromParamCommun("fidel_pts_vers_euros_pts", ""));
+            txtValCheque.Text = mySession.ParamsCommuns.GetValueFromParamCommun("fidel_valeur_cheque", "");
+            txtValPoint.Text = WO.SetDecimalSeparator(mySession.ParamsCommuns.GetValueFromParamCommun("fidel_pts_vers_euros_pts", ""));
         }
 
         #endregion
@@ -308,7 +315,7 @@ namespace ControleConfigWO
             }
             catch (Exception ex)
             {
-                ctlMessageBox.ShowMessage("Erreur InitTabmails : " + BeltaRo.WO.mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ctlMessageBox.ShowMessage("Erreur InitTabmails : " + BeltaRo.mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             finally {
                 this.Cursor = Cursors.Default;
@@ -334,16 +341,16 @@ namespace ControleConfigWO
                 string username = cmbUserNames.Text;
                 if (username.Trim() == "")
                     return;
-                string strpwd = WO.mySession.Crypt.GenerateMD5(Pwd);
-                string strSQL = "UPDATE utilisateurs SET pass_user = " + WO.mySession.Cbdd.SqlText(strpwd) + " WHERE UPPER (nom_user) = " + WO.mySession.Cbdd.SqlText(username).ToUpper();
-                WO.mySession.Cbdd.ExecuteNonQuery(strSQL);
+                string strpwd = mySession.Crypt.GenerateMD5(Pwd);
+                string strSQL = "UPDATE utilisateurs SET pass_user = " + mySession.Cbdd.SqlText(strpwd) + " WHERE UPPER (nom_user) = " + mySession.Cbdd.SqlText(username).ToUpper();
+                mySession.Cbdd.ExecuteNonQuery(strSQL);
                 ctlMessageBox.ShowMessage("Le mot de passe pour l'utilisateur '" + username + "' a été modifié.", "Enregistrement", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 SendConfigToPeer(strSQL, true);
                 pnlNewUtilisateur.Visible = false;
             }
             catch (Exception ex)
             {
-                ctlMessageBox.ShowMessage("Erreur SaveUtilisateurNew : " + WO.mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ctlMessageBox.ShowMessage("Erreur SaveUtilisateurNew : " + mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
         private void DeleteUtilisateur(string username)
@@ -353,26 +360,26 @@ namespace ControleConfigWO
                 if (username.Trim() == "")
                     return;
                 if (ctlMessageBox.ShowMessage("Voulez-vous supprimer l'utilisateur '" + username + "' ?", "Suppression", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
-                string strSQL = "DELETE FROM utilisateurs WHERE UPPER (nom_user) = " + WO.mySession.Cbdd.SqlText(username).ToUpper();
-                WO.mySession.Cbdd.ExecuteNonQuery(strSQL);
+                string strSQL = "DELETE FROM utilisateurs WHERE UPPER (nom_user) = " + mySession.Cbdd.SqlText(username).ToUpper();
+                mySession.Cbdd.ExecuteNonQuery(strSQL);
                 ctlMessageBox.ShowMessage("L'utilisateur '" + username + "' a été supprimé.", "Suppression", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 SendConfigToPeer(strSQL, true);
                 InitTabUtilisateurs();
             }
             catch (Exception ex)
             {
-                ctlMessageBox.ShowMessage("Erreur DeleteUtilisateur : " + WO.mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ctlMessageBox.ShowMessage("Erreur DeleteUtilisateur : " + mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
         private void SaveUtilisateurNew(string user)
         {
             try
             {
-                string index = (WO.mySession.Cbdd.GetLastId("utilisateurs", "id_user") + 1).ToString();
-                string strpwx = WO.mySession.Crypt.GenerateMD5(user);
-                string strSQL = "SELECT nom_user FROM utilisateurs WHERE UPPER (nom_user) = " + WO.mySession.Cbdd.SqlText(user).ToUpper();
+                string index = (mySession.Cbdd.GetLastId("utilisateurs", "id_user") + 1).ToString();
+                string strpwx = mySession.Crypt.GenerateMD5(user);
+                string strSQL = "SELECT nom_user FROM utilisateurs WHERE UPPER (nom_user) = " + mySession.Cbdd.SqlText(user).ToUpper();
                 // Ajout du test d'existance de l'utilisateur pour éviter les doublons.
-                if (WO.mySession.Cbdd.ExistRow(strSQL))
+                if (mySession.Cbdd.ExistRow(strSQL))
                 {
                     ctlMessageBox.ShowMessage("Il existe déjà un utilisateur avec ce nom.", "Attention", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
@@ -381,13 +388,13 @@ namespace ControleConfigWO
                 {
                     try
                     {
-                        strSQL = "INSERT INTO utilisateurs (nom_user, mode_caissier, pass_user) VALUES (" + WO.mySession.Cbdd.SqlText(user) + ", 1, " + WO.mySession.Cbdd.SqlText(strpwx) + ")";
-                        WO.mySession.Cbdd.ExecuteNonQuery(strSQL);
+                        strSQL = "INSERT INTO utilisateurs (nom_user, mode_caissier, pass_user) VALUES (" + mySession.Cbdd.SqlText(user) + ", 1, " + mySession.Cbdd.SqlText(strpwx) + ")";
+                        mySession.Cbdd.ExecuteNonQuery(strSQL);
                     }
                     catch
                     {
-                        strSQL = "INSERT INTO utilisateurs (id_user, nom_user, mode_caissier, pass_user) VALUES (" + index + ", " + WO.mySession.Cbdd.SqlText(user) + ", 1, " + WO.mySession.Cbdd.SqlText(strpwx) + ")";
-                        WO.mySession.Cbdd.ExecuteNonQuery(strSQL);        
+                        strSQL = "INSERT INTO utilisateurs (id_user, nom_user, mode_caissier, pass_user) VALUES (" + index + ", " + mySession.Cbdd.SqlText(user) + ", 1, " + mySession.Cbdd.SqlText(strpwx) + ")";
+                        mySession.Cbdd.ExecuteNonQuery(strSQL);        
                     }
                     ctlMessageBox.ShowMessage("L'utilisateur '" + user + "' a été ajouté.", "Enregistrement", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     SendConfigToPeer(strSQL, true);
@@ -398,7 +405,7 @@ namespace ControleConfigWO
             }
             catch (Exception ex)
             {
-                ctlMessageBox.ShowMessage("Erreur SaveUtilisateurNew : " + WO.mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ctlMessageBox.ShowMessage("Erreur SaveUtilisateurNew : " + mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
         private void ClearControlsUtilisateur()
@@ -428,14 +435,14 @@ namespace ControleConfigWO
                     if (!(ctrl is CheckBox))
                         continue;
                     if (ctrl.Tag.ToString() == "str_user") ctrl.Tag = "str_user";
-                    string strSQL = "UPDATE utilisateurs SET " + ctrl.Tag.ToString() + "= " + (((CheckBox)ctrl).Checked ? "1" : "0") + " WHERE UPPER (nom_user) = " + WO.mySession.Cbdd.SqlText(username).ToUpper();
-                    WO.mySession.Cbdd.ExecuteNonQuery(strSQL);
+                    string strSQL = "UPDATE utilisateurs SET " + ctrl.Tag.ToString() + "= " + (((CheckBox)ctrl).Checked ? "1" : "0") + " WHERE UPPER (nom_user) = " + mySession.Cbdd.SqlText(username).ToUpper();
+                    mySession.Cbdd.ExecuteNonQuery(strSQL);
                     _STR_SQL += strSQL + Environment.NewLine;
                 }
             }
             catch (Exception ex)
             {
-                ctlMessageBox.ShowMessage("Erreur SaveConfigUtilisateurs : " + WO.mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ctlMessageBox.ShowMessage("Erreur SaveConfigUtilisateurs : " + mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
         private void InitTabUtilisateurs()
@@ -450,7 +457,7 @@ namespace ControleConfigWO
             try
             {
                 string strSQL = "SELECT nom_user FROM utilisateurs";
-                DataRowCollection drc = WO.mySession.Cbdd.GetDataRows(strSQL);
+                DataRowCollection drc = mySession.Cbdd.GetDataRows(strSQL);
                 cmbUserNames.Items.Clear();
                 if (drc != null)
                 {
@@ -462,7 +469,7 @@ namespace ControleConfigWO
             }
             catch (Exception ex)
             {
-                ctlMessageBox.ShowMessage("Erreur InitTabUtilisateurs : " + WO.mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ctlMessageBox.ShowMessage("Erreur InitTabUtilisateurs : " + mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
         private bool CheckValueChangedUtilisateurs(string username, Control CtrlOrg)
@@ -472,8 +479,8 @@ namespace ControleConfigWO
 
         private void DisplayConfigUtilisateurs(string username, Control CtrlOrg)
         {
-            string strSQL = "SELECT * FROM utilisateurs WHERE nom_user LIKE " + WO.mySession.Cbdd.SqlText(username);
-            DataTable dt = WO.mySession.Cbdd.GetDataTable(strSQL);
+            string strSQL = "SELECT * FROM utilisateurs WHERE nom_user LIKE " + mySession.Cbdd.SqlText(username);
+            DataTable dt = mySession.Cbdd.GetDataTable(strSQL);
             foreach (Control ctrl in CtrlOrg.Controls)
             {
                 if (ctrl.HasChildren) DisplayConfigUtilisateurs(username, ctrl);
@@ -534,8 +541,8 @@ namespace ControleConfigWO
             if (cboTypeFidelisation.Items.Count > 0) TypeFidel = cboTypeFidelisation.Text;
             string strSQL = "SELECT * FROM " + _conf_table_name + " ";
             if (TypeFidel != "")
-                strSQL += "WHERE TypeFidel = " + WO.mySession.Cbdd.SqlText(TypeFidel);
-            DataRowCollection drc = WO.mySession.Cbdd.GetDataRows(strSQL);
+                strSQL += "WHERE TypeFidel = " + mySession.Cbdd.SqlText(TypeFidel);
+            DataRowCollection drc = mySession.Cbdd.GetDataRows(strSQL);
             if (drc == null)
             {
                 ctlMessageBox.ShowMessage("Problème pour le paramétrage de la fidélisation '" + cboTypeFidelisation.Text + "'.", "Attention", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -556,15 +563,15 @@ namespace ControleConfigWO
         {
             string Tex = "";
             string strSQL = "SELECT TexteRtf FROM " + _conf_table_name + " WHERE nom_param LIKE 'fidel_local_bon_cnil'";
-            DataRow drc = WO.mySession.Cbdd.GetDataRow(strSQL);
+            DataRow drc = mySession.Cbdd.GetDataRow(strSQL);
             if (drc != null)
                 Tex = drc[0].ToString();
             if (Tex == "")
             {
                 Tex = Names.TexteCnil;
                 strSQL = "DELETE FROM parametres_communs WHERE nom_param = 'fidel_local_bon_cnil'";
-                strSQL += "INSERT INTO parametres_communs (nom_param, str_param, poste, TypeFidel, TexteRtf) VALUES ('fidel_local_bon_cnil', NULL, 'ALL', NULL, " + WO.mySession.Cbdd.SqlText(Names.TexteCnil) + ")";
-                WO.mySession.Cbdd.ExecuteNonQuery(strSQL);
+                strSQL += "INSERT INTO parametres_communs (nom_param, str_param, poste, TypeFidel, TexteRtf) VALUES ('fidel_local_bon_cnil', NULL, 'ALL', NULL, " + mySession.Cbdd.SqlText(Names.TexteCnil) + ")";
+                mySession.Cbdd.ExecuteNonQuery(strSQL);
                 rtbCnil.Text = Tex;
                 rtbCnil.Font = new System.Drawing.Font("Arial", 14);
                 Tex = rtbCnil.Rtf;
@@ -575,8 +582,8 @@ namespace ControleConfigWO
         private void DisplayAgeFid(string TypeFidel)
         {
             lblAgeFid.Visible = false;
-            string strSQL = "SELECT str_param FROM " + _conf_table_name + " WHERE TypeFidel = " + WO.mySession.Cbdd.SqlText(TypeFidel) + " AND nom_param LIKE 'perso_fidel_valeur_%'";
-            DataRow drc = WO.mySession.Cbdd.GetDataRow(strSQL);
+            string strSQL = "SELECT str_param FROM " + _conf_table_name + " WHERE TypeFidel = " + mySession.Cbdd.SqlText(TypeFidel) + " AND nom_param LIKE 'perso_fidel_valeur_%'";
+            DataRow drc = mySession.Cbdd.GetDataRow(strSQL);
             if (drc == null)
                 return;
             lblAgeFid.Visible = true;
@@ -598,8 +605,8 @@ namespace ControleConfigWO
             {
                 string TypeFidel = txtNewTypeFidel.Text.Trim();
                 string strSQL = "INSERT INTO " + _conf_table_name + " (nom_param, str_param, img_param, Poste, TypeFidel)";
-                strSQL += " VALUES ('fidel_creation_pts', '0', NULL, 'ALL', " + WO.mySession.Cbdd.SqlText(TypeFidel) + ")";
-                WO.mySession.Cbdd.ExecuteNonQuery(strSQL);
+                strSQL += " VALUES ('fidel_creation_pts', '0', NULL, 'ALL', " + mySession.Cbdd.SqlText(TypeFidel) + ")";
+                mySession.Cbdd.ExecuteNonQuery(strSQL);
                 _STR_SQL = strSQL;
                 _STR_SQL += ";" + Environment.NewLine + WO.DeleteFidelGenerale();
                 SendConfigToPeer(_STR_SQL, true);
@@ -607,7 +614,7 @@ namespace ControleConfigWO
             }
             catch (Exception ex)
             {
-                ctlMessageBox.ShowMessage("Erreur à la création : " + WO.mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ctlMessageBox.ShowMessage("Erreur à la création : " + mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             finally
             {
@@ -623,27 +630,27 @@ namespace ControleConfigWO
                 string Msg = "ATTENTION ! " + Environment.NewLine + Environment.NewLine + "La suppression de ce type de fidélisation entrainera la réinitialisation des client qui lui sont affectés !";
                 Msg += Environment.NewLine + "Etes-vous sur de vouloir la supprimer ?";
                 if (ctlMessageBox.ShowMessage(Msg, "ATTENTION", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
-                string strSQL = "DELETE FROM " + _conf_table_name + " WHERE TypeFidel = " + WO.mySession.Cbdd.SqlText(cboTypeFidelisation.Text);
-                WO.mySession.Cbdd.ExecuteNonQuery(strSQL);
+                string strSQL = "DELETE FROM " + _conf_table_name + " WHERE TypeFidel = " + mySession.Cbdd.SqlText(cboTypeFidelisation.Text);
+                mySession.Cbdd.ExecuteNonQuery(strSQL);
                 _STR_SQL += strSQL + Environment.NewLine;
-                strSQL = "UPDATE [" + _client_table_name + "] SET need_sync_cli = 1, TypeFidel_cli = " + WO.mySession.Cbdd.SqlText(Names.TYPE_FIDELISATION_GENERAL) + " WHERE TypeFidel_cli = " + WO.mySession.Cbdd.SqlText(cboTypeFidelisation.Text);
-                WO.mySession.Cbdd.ExecuteNonQuery(strSQL);
+                strSQL = "UPDATE [" + _client_table_name + "] SET need_sync_cli = 1, TypeFidel_cli = " + mySession.Cbdd.SqlText(Names.TYPE_FIDELISATION_GENERAL) + " WHERE TypeFidel_cli = " + mySession.Cbdd.SqlText(cboTypeFidelisation.Text);
+                mySession.Cbdd.ExecuteNonQuery(strSQL);
                 _STR_SQL += strSQL + Environment.NewLine;
-                DataTable dt = WO.mySession.Cbdd.GetDataTableEnvenEmpty("SELECT TOP 1 * FROM [" + _client_table_name + "]");
+                DataTable dt = mySession.Cbdd.GetDataTableEnvenEmpty("SELECT TOP 1 * FROM [" + _client_table_name + "]");
                 foreach (DataColumn dc in dt.Columns)
                 {
                     if (!dc.ColumnName.StartsWith("fidel_" + cboTypeFidelisation.Text.GetHashCode().ToString().Replace("-", "_")))
                         continue;
                     strSQL = "ALTER TABLE clients DROP COLUMN " + dc.ColumnName;
                     _STR_SQL += strSQL + Environment.NewLine;
-                    WO.mySession.Cbdd.ExecuteNonQuery(strSQL);
+                    mySession.Cbdd.ExecuteNonQuery(strSQL);
                 }
                 SendConfigToPeer(_STR_SQL, true);
                 DisplayFidelite();
             }
             catch (Exception ex)
             {
-                ctlMessageBox.ShowMessage("Erreur à la suppression : " + WO.mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ctlMessageBox.ShowMessage("Erreur à la suppression : " + mySession.Error.GetFullErrorMessage(ex), "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
         #endregion

@@ -8,6 +8,10 @@ namespace FidelTools
 
     using BeltaRo;
     using telroNor;
+    using Client = BeltaRo.Client;
+    using CodeBarre = BeltaRo.CodeBarre;
+    using Fenetres = BeltaRo.Fenetres;
+    using csConfiguration = BeltaRo.csConfiguration;
 
     public class FrmAskBarCode : Form
     {
@@ -367,7 +371,8 @@ namespace FidelTools
         public enum ShowFidelites
         {
             Show = 0,
-            Hide = 1
+            Hide = 1,
+            FidelitesDispo = Show
         }
     }
 }

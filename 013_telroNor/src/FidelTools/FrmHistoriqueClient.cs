@@ -12,7 +12,7 @@ namespace FidelTools
     public class FrmHistoriqueClient : Form
     {
 
-        private frmClientCaisse _frm_org;
+        private FicheClient.frmFicheClient _frm_org;
         private Client _client;
         private Fidelite _fid;
         private Fenetres _fenetre;
@@ -35,7 +35,7 @@ namespace FidelTools
         private Panel panel2;
         private Splitter splitter2;
 
-        public FrmHistoriqueClient(Client Client, frmClientCaisse FrmNouveau)
+        public FrmHistoriqueClient(Client Client, FicheClient.frmFicheClient FrmNouveau)
         {
             InitializeComponent();
 

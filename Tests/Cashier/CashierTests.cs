@@ -1,0 +1,263 @@
+// The back-office start and the cashier module (010 → 005 → 002), through the real forms under Xvfb on the
+// SQL Server stand-in: a scripted driver runs on the forms' own thread (a WinForms timer ticks inside every
+// modal loop), types into the scan field and answers the dialogs the scan opens.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BeltaRo;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Forms")]
+    public class CashierTests
+    {
+        static readonly object _init_lock = new object();
+        static bool _init_done;
+        static int _serial = new Random().Next(10000, 90000);
+        static readonly List<string> Messages = new List<string>();
+
+        public CashierTests()
+        {
+            lock (_init_lock)
+            {
+                if (_init_done) return;
+                mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
+                ManageConfig.AlterConfigOld();
+                // Deux fidélités : une au passage (10 points) et une à la dépense (1 point par euro).
+                if (mySession.Cbdd.GetDataRow("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)
+                {
+                    Param("perso_fidel_1_cli", "PASSAGE", null);
+                    Param("perso_fidel_2_cli", "DEPENSE", null);
+                    Param("fidel_passage", "1", "PASSAGE");
+                    Param("fidel_passage_pts", "10", "PASSAGE");
+                    Param("fidel_depense", "1", "DEPENSE");
+                    Param("fidel_depense_sans_palier", "1", "DEPENSE");
+                    Param("fidel_depense_pts_par_euro", "1", "DEPENSE");
+                    Param("fidel_valeur_cheque", "10", "PASSAGE");
+                    // Les champs persos associés aux fidélités (colonnes que crée l'éditeur de champs persos).
+                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_1_cli bit NOT NULL DEFAULT 0");
+                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_2_cli bit NOT NULL DEFAULT 0");
+                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab, Share_cheque_etab) VALUES (777, 'Autre PV', 0)");
+                }
+                mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
+                mySession.User = new User("Caisse", "caisse");
+                _init_done = true;
+            }
+        }
+
+        static void Param(string nom, string valeur, string typeFidel)
+        {
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES ("
+                + mySession.Cbdd.SqlText(nom) + ", " + mySession.Cbdd.SqlText(valeur) + ", 'ALL', " + (typeFidel == null ? "NULL" : mySession.Cbdd.SqlText(typeFidel)) + ")");
+        }
+
+        #region codes et clients
+        static string Ean(string douze)
+        {
+            int total = 0;
+            for (int i = douze.Length; i >= 1; i--)
+                total += (douze[i - 1] - '0') * (i % 2 == 0 ? 3 : 1);
+            return douze + ((10 - total % 10) % 10).ToString();
+        }
+        static string Badge(int etab = -1) { return Ean("20" + (etab == -1 ? mySession.ParamsCommuns.CodeEtablissement : etab).ToString("00000") + (_serial++).ToString("00000")); }
+
+        static int NewClient(string typeFidel, string badge)
+        {
+            DataTable dt = mySession.Cbdd.GetDataTable("INSERT INTO Clients (nom_cli, prenom_cli, badge_cli, TypeFidel_cli, creation_cli) VALUES ('TEST', 'Caisse', "
+                + mySession.Cbdd.SqlText(badge) + ", " + mySession.Cbdd.SqlText(typeFidel) + ", GETDATE()); SELECT @@IDENTITY");
+            return Convert.ToInt32(dt.Rows[0][0]);
+        }
+        static DataRow Row(string sql) { return mySession.Cbdd.GetDataRow(sql); }
+        #endregion
+
+        #region pilote des formulaires
+        class Step { public Func<bool> Ready; public Action Act; }
+        readonly List<Step> _steps = new List<Step>();
+
+        CashierTests On(Func<bool> ready, Action act) { _steps.Add(new Step { Ready = ready, Act = act }); return this; }
+
+        static Form Open(string typeName)
+        {
+            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName && f.Visible);
+        }
+        static T Ctl<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
+        static void Raise(Control c, string method, EventArgs e)
+        {
+            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+        static void Key(Control c, Keys k) { Raise(c, "OnKeyDown", new KeyEventArgs(k)); Raise(c, "OnKeyUp", new KeyEventArgs(k)); }
+        static void Click(Control c) { Raise(c, "OnClick", EventArgs.Empty); }
+
+        /// <summary>Boîte de message ouverte (MessageBox de Mono) : texte relevé puis réponse.</summary>
+        CashierTests Answer(DialogResult answer)
+        {
+            return On(() => Open("MessageBoxForm") != null, () =>
+            {
+                Form m = Open("MessageBoxForm");
+                FieldInfo fi = m.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                lock (Messages) Messages.Add(m.Text + " : " + (fi == null ? "" : fi.GetValue(m)));
+                m.DialogResult = answer;
+            });
+        }
+        CashierTests Scan(string code)
+        {
+            return On(() => Open("FrmModuleCaissier") != null && Application.OpenForms.Cast<Form>().Last(f => f.Visible).GetType().Name == "FrmModuleCaissier", () =>
+            {
+                TextBox txt = Ctl<TextBox>(Open("FrmModuleCaissier"), "txtRechBadge");
+                txt.Text = code;
+                Key(txt, Keys.Return);
+            });
+        }
+        CashierTests Type(string form, string box, string text, Keys k = Keys.Return)
+        {
+            return On(() => Open(form) != null, () => { TextBox t = Ctl<TextBox>(Open(form), box); t.Text = text; Key(t, k); });
+        }
+        CashierTests CloseCaisse()
+        {
+            return On(() => Open("FrmModuleCaissier") != null && Application.OpenForms.Cast<Form>().Last(f => f.Visible).GetType().Name == "FrmModuleCaissier",
+                () => Click(Ctl<Control>(Open("FrmModuleCaissier"), "picLogin")));
+        }
+
+        /// <summary>Lance start sur un thread STA et joue les étapes dans les boucles modales qu'il ouvre.</summary>
+        void Run(Action start, int timeoutMs = 90000)
+        {
+            Exception error = null;
+            int next = 0;
+            Thread th = new Thread(() =>
+            {
+                System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
+                DateTime limit = DateTime.Now.AddMilliseconds(timeoutMs);
+                tmr.Tick += (s, e) =>
+                {
+                    try
+                    {
+                        if (DateTime.Now > limit)
+                        {
+                            tmr.Stop();
+                            error = new TimeoutException("étape " + next + " jamais prête; messages : " + string.Join(" | ", Messages));
+                            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) { f.Tag = "LOGIN"; f.Close(); }
+                            return;
+                        }
+                        if (next >= _steps.Count || !_steps[next].Ready()) return;
+                        Step st = _steps[next++];
+                        st.Act();
+                    }
+                    catch (Exception ex) { error = ex; }
+                };
+                tmr.Start();
+                try { start(); } catch (Exception ex) { error = ex; }
+                tmr.Stop();
+            });
+            th.SetApartmentState(ApartmentState.STA);
+            th.Start();
+            Assert.True(th.Join(timeoutMs + 30000), "formulaires bloqués");
+            if (error != null) throw new Exception("pilote", error);
+            Assert.Equal(_steps.Count, next);
+        }
+
+        void RunCaisse() { Run(() => new ControleModuleCaissier.ControleModuleCaissier().ShowFrmCaisse(false)); }
+        #endregion
+
+        [Fact]
+        public void Scan_badge_visite_credite_le_passage()
+        {
+            string badge = Badge();
+            int id = NewClient("PASSAGE", badge);
+            Scan(badge).Answer(DialogResult.OK).CloseCaisse();
+            RunCaisse();
+            Assert.NotNull(Row("SELECT id_his FROM historique WHERE client_his = " + id + " AND type_his = 1"));
+            Assert.Equal("10", Row("SELECT points_entree_cli FROM Clients WHERE id_cli = " + id)[0].ToString());
+        }
+
+        [Fact]
+        public void Scan_badge_depense_credite_le_montant_saisi()
+        {
+            string badge = Badge();
+            int id = NewClient("DEPENSE", badge);
+            Scan(badge).Type("FrmFideliserDepense", "txtMontant", "25,50")
+                .On(() => Open("FrmFideliserDepense") != null, () => Click(Ctl<Button>(Open("FrmFideliserDepense"), "btnOK"))).CloseCaisse();
+            RunCaisse();
+            DataRow his = Row("SELECT valeur_his FROM historique WHERE client_his = " + id + " AND type_his = 2");
+            Assert.Equal(25.5, Convert.ToDouble(his[0]), 3);
+            Assert.Equal("25", Row("SELECT points_cli FROM Clients WHERE id_cli = " + id)[0].ToString());
+        }
+
+        [Fact]
+        public void Scan_carte_autre_pv_enregistre_la_depense()
+        {
+            mySession.InitAllAutresPV();
+            string badge = Badge(777);
+            Scan(badge).Type("FrmFideliserCarteAutrePV", "txtMontantDep", "12").CloseCaisse();
+            RunCaisse();
+            DataRow r = Row("SELECT montant_hap, Id_Etab_hap FROM HistoriqueAutrePv WHERE badge_hap = " + mySession.Cbdd.SqlText(badge));
+            Assert.NotNull(r);
+            Assert.Equal(12.0, Convert.ToDouble(r[0]), 3);
+            Assert.Equal("777", r[1].ToString());
+        }
+
+        [Fact]
+        public void Scan_cheque_cadeau_marque_utilise_puis_refuse()
+        {
+            int id = NewClient("PASSAGE", Badge());
+            long num = 1000000 + _serial++;
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO Cheques (date_chq, client_chq, date_validite_chq, cadeau_chq, valeur_chq, real_id_chq, utilise_chq) VALUES (GETDATE(), "
+                + id + ", DATEADD(day, 30, GETDATE()), 'Fidélité', '10', " + num + ", 0)");
+            string code = Ean("23" + num.ToString("0000000000"));
+            Form visu = null;
+            string alerte1 = null, alerte2 = null;
+            Scan(code).On(() => (visu = Open("FrmChequeVisu")) != null && Ctl<Label>(visu, "lblAlerte").Text != "", () => { alerte1 = Ctl<Label>(visu, "lblAlerte").Text; visu.Close(); })
+                .Scan(code).On(() => (visu = Open("FrmChequeVisu")) != null && Ctl<Label>(visu, "lblAlerte").Text != "", () => { alerte2 = Ctl<Label>(visu, "lblAlerte").Text; visu.Close(); })
+                .CloseCaisse();
+            RunCaisse();
+            Assert.Equal("VALIDE", alerte1);
+            Assert.Equal("DEJA UTILISÉ", alerte2);
+            Assert.Equal("1", Row("SELECT utilise_chq FROM Cheques WHERE real_id_chq = " + num)[0].ToString());
+        }
+
+        [Fact]
+        public void Scan_retour_chequier_attache_le_cheque_de_campagne()
+        {
+            string badge = Badge();
+            int id = NewClient("PASSAGE", badge);
+            int camp = 100 + _serial % 800;
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO Campagnes (Numero_camp, Date_camp, Date_validite_camp, Designation_camp, Valeur_camp) VALUES ("
+                + camp + ", DATEADD(day, -1, GETDATE()), DATEADD(day, 30, GETDATE()), 'Campagne test', '5')");
+            string code = Ean("24" + mySession.ParamsCommuns.CodeEtablissement.ToString("00000") + camp.ToString("00000"));
+            Scan(code).Type("FrmAskCodeBarForChequier", "txtBadge", badge).Answer(DialogResult.OK).CloseCaisse();
+            RunCaisse();
+            Assert.NotNull(Row("SELECT id_chq FROM Cheques WHERE client_chq = " + id + " AND cadeau_chq LIKE '%Campagne test%'"));
+        }
+
+        [Fact]
+        public void Scan_coupon_cnil_cree_le_client_et_demande_un_badge()
+        {
+            string cnil = Ean("21" + mySession.ParamsCommuns.CodeEtablissement.ToString("00000") + (_serial++).ToString("00000"));
+            string badge = Badge();
+            Scan(cnil).On(() => Open("FrmAskBarCode") != null, () =>
+            {
+                Form f = Open("FrmAskBarCode");
+                Ctl<TextBox>(f, "txtBarCode").Text = badge;
+                Click(Ctl<Panel>(f, "pnlFidel").Controls.OfType<Button>().First(b => b.Text == "PASSAGE"));
+            }).CloseCaisse();
+            RunCaisse();
+            DataRow r = Row("SELECT badge_cli, TypeFidel_cli FROM Clients WHERE cnil_cli = " + mySession.Cbdd.SqlText(cnil));
+            Assert.NotNull(r);
+            Assert.Equal(badge, r[0].ToString());
+            Assert.Equal("PASSAGE", r[1].ToString());
+        }
+
+        [Fact]
+        public void Scan_badge_inconnu_est_signale()
+        {
+            lock (Messages) Messages.Clear();
+            Scan(Badge()).Answer(DialogResult.OK).CloseCaisse();
+            RunCaisse();
+            Assert.Contains(Messages, m => m.Contains("aucun client"));
+        }
+    }
+}

@@ -1,0 +1,346 @@
+// The client record (004 frmFicheClient through ControleFicheClient), its medias (008), the client list (012
+// FrmListeClients through ControleSearchClient) and the filter editor (006 frmCtlFiltres through ControleFiltre),
+// run as real forms under Xvfb on the SQL Server stand-in. A WinForms timer drives the forms from inside every modal
+// loop: it answers each message box with Yes and plays the steps of the test in order.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BeltaRo;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Forms")]
+    public class ClientRecordTests
+    {
+        static readonly object _init_lock = new object();
+        static bool _init_done;
+        static int _serial = new Random().Next(10000, 90000);
+        readonly List<string> _messages = new List<string>();
+
+        public ClientRecordTests()
+        {
+            lock (_init_lock)
+            {
+                if (_init_done) return;
+                CoreSession.Ensure();
+                mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
+                ManageConfig.AlterConfigOld();
+                mySession.Conf.LocalSettings.SetParameter("champs_visibles", "nom_cli,prenom_cli,cp_cli,ville_cli");
+                // Two loyalty types (a child link needs the child in another type than its parent).
+                if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)
+                {
+                    Param("perso_fidel_1_cli", "PASSAGE", null);
+                    Param("perso_fidel_2_cli", "DEPENSE", null);
+                    Param("fidel_passage", "1", "PASSAGE");
+                    Param("fidel_passage_pts", "10", "PASSAGE");
+                    Param("fidel_depense", "1", "DEPENSE");
+                    Param("fidel_depense_sans_palier", "1", "DEPENSE");
+                    Param("fidel_depense_pts_par_euro", "1", "DEPENSE");
+                    Param("fidel_valeur_cheque", "10", "PASSAGE");
+                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_1_cli bit NOT NULL DEFAULT 0");
+                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_2_cli bit NOT NULL DEFAULT 0");
+                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab, Share_cheque_etab) VALUES (777, 'Autre PV', 0)");
+                }
+                // The postcode table is loaded at start from CodePostaux.csv when one is shipped; here one row.
+                if (!mySession.Cbdd.TableExists("CodePostaux"))
+                    mySession.Cbdd.ExecuteNonQuery("CREATE TABLE [dbo].[CodePostaux]([Ville] [varchar](100) NOT NULL,[CodePostal] [varchar](20) NOT NULL,[Departement] [varchar](100) NOT NULL,[CoideInsee] [varchar](10) NOT NULL)");
+                if (Row("SELECT Ville FROM CodePostaux WHERE CodePostal = '99999'") == null)
+                {
+                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO CodePostaux (Ville, CodePostal, Departement, CoideInsee) VALUES ('VILLE TEST', '99999', 'TEST', '99999')");
+                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO CodePostaux (Ville, CodePostal, Departement, CoideInsee) VALUES ('AUTRE VILLE', '99999', 'TEST', '99998')");
+                }
+                mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
+                mySession.User = new User("Caisse", "caisse");
+                _init_done = true;
+            }
+        }
+
+        #region données
+        static void Param(string nom, string valeur, string typeFidel)
+        {
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES ("
+                + Q(nom) + ", " + Q(valeur) + ", 'ALL', " + (typeFidel == null ? "NULL" : Q(typeFidel)) + ")");
+        }
+        static string Q(string s) { return mySession.Cbdd.SqlText(s); }
+        static DataRow Row(string sql) { return mySession.Cbdd.GetDataRow(sql); }
+        static string Ean(string douze)
+        {
+            int total = 0;
+            for (int i = douze.Length; i >= 1; i--)
+                total += (douze[i - 1] - '0') * (i % 2 == 0 ? 3 : 1);
+            return douze + ((10 - total % 10) % 10).ToString();
+        }
+        static string Badge() { return Ean("20" + mySession.ParamsCommuns.CodeEtablissement.ToString("00000") + (_serial++).ToString("00000")); }
+        static string Nom() { return "FC" + (_serial++).ToString(); }
+
+        static int NewClient(string nom, string typeFidel = "PASSAGE", string prenom = "Jean")
+        {
+            DataTable dt = mySession.Cbdd.GetDataTable("INSERT INTO Clients (civilite_cli, nom_cli, prenom_cli, badge_cli, TypeFidel_cli, creation_cli) VALUES (1, "
+                + Q(nom) + ", " + Q(prenom) + ", " + Q(Badge()) + ", " + Q(typeFidel) + ", GETDATE()); SELECT @@IDENTITY");
+            return Convert.ToInt32(dt.Rows[0][0]);
+        }
+        #endregion
+
+        #region pilote des formulaires
+        class Step { public Func<bool> Ready; public Action Act; }
+        readonly List<Step> _steps = new List<Step>();
+
+        ClientRecordTests On(Func<bool> ready, Action act) { _steps.Add(new Step { Ready = ready, Act = act }); return this; }
+        ClientRecordTests On(string form, Action<Form> act) { return On(() => Top() != null && Top().GetType().Name == form, () => act(Top())); }
+
+        /// <summary>The form on top: the last visible one opened.</summary>
+        static Form Top() { return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible); }
+        static T Ctl<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
+        static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+        }
+        static void Click(Form f, string button) { Ctl<Button>(f, button).PerformClick(); }
+
+        /// <summary>Runs start on an STA thread; the timer answers message boxes with Yes and plays the steps.</summary>
+        void Run(Action start, int timeoutMs = 60000)
+        {
+            Exception error = null;
+            int next = 0;
+            Thread th = new Thread(() =>
+            {
+                System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
+                DateTime limit = DateTime.Now.AddMilliseconds(timeoutMs);
+                tmr.Tick += (s, e) =>
+                {
+                    try
+                    {
+                        Form top = Top();
+                        if (DateTime.Now > limit)
+                        {
+                            tmr.Stop();
+                            error = new TimeoutException("étape " + next + " jamais prête (" + (top == null ? "-" : top.GetType().Name) + "); messages : " + string.Join(" | ", _messages));
+                            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
+                            return;
+                        }
+                        if (top != null && top.GetType().Name == "MessageBoxForm")
+                        {
+                            FieldInfo fi = top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                            _messages.Add(top.Text + " : " + (fi == null ? "" : fi.GetValue(top)));
+                            top.DialogResult = DialogResult.Yes;
+                            return;
+                        }
+                        if (next >= _steps.Count || !_steps[next].Ready()) return;
+                        _steps[next++].Act();
+                    }
+                    catch (Exception ex) { error = ex; }
+                };
+                tmr.Start();
+                try { start(); } catch (Exception ex) { error = ex; }
+                tmr.Stop();
+            });
+            th.SetApartmentState(ApartmentState.STA);
+            th.Start();
+            Assert.True(th.Join(timeoutMs + 30000), "formulaires bloqués");
+            if (error != null) throw new Exception("pilote; messages : " + string.Join(" | ", _messages), error);
+            Assert.Equal(_steps.Count, next);
+        }
+
+        /// <summary>Opens the record as the cashier module does (ControleFicheClient).</summary>
+        void RunFiche(int id)
+        {
+            Run(() => new ControleFicheClient.ControleFicheClient().ShowFicheClient(new Client(id, true), ControleFicheClient.FromForm.Saisie));
+        }
+
+        /// <summary>Opens the client list as the record and the cashier module do (ControleSearchClient).</summary>
+        Client RunListe(string radical, ControleSearchClient.SearchClientFrom from = ControleSearchClient.SearchClientFrom.Manager)
+        {
+            Client c = null;
+            Run(() => c = new ControleSearchClient.ControleSearchClient().SearchClient(radical, from));
+            return c;
+        }
+
+        static List<string> Noms(Form liste)
+        {
+            DataGridView dgv = Ctl<DataGridView>(liste, "dgvListeClients");
+            if (dgv.DataSource == null) return new List<string>();
+            return ((DataTable)dgv.DataSource).Rows.Cast<DataRow>().Select(r => r[1].ToString()).ToList();
+        }
+        #endregion
+
+        [Fact]
+        public void Record_edited_is_saved_with_the_new_values()
+        {
+            int id = NewClient(Nom());
+            string nom = Nom();
+            On("frmFicheClient", f =>
+            {
+                Ctl<TextBox>(f, "txtNom").Text = nom;
+                Ctl<TextBox>(f, "txtAdresse").Text = "3 rue des Tests";
+                Click(f, "btSave");
+            });
+            RunFiche(id);
+            DataRow r = Row("SELECT nom_cli, adresse_cli FROM Clients WHERE id_cli = " + id);
+            Assert.Equal(nom, r[0].ToString());
+            Assert.Equal("3 rue des Tests", r[1].ToString());
+        }
+
+        [Fact]
+        public void Record_deleted_is_gone_and_archived()
+        {
+            int id = NewClient(Nom());
+            On("frmFicheClient", f => Click(f, "btDeleteClient"));
+            RunFiche(id);
+            Assert.Null(Row("SELECT id_cli FROM Clients WHERE id_cli = " + id));
+            Assert.NotNull(Row("SELECT client_del FROM clients_supprimes WHERE client_del = " + id));
+        }
+
+        [Fact]
+        public void Record_deactivated_for_30_days_sets_date_devalide()
+        {
+            int id = NewClient(Nom());
+            On("frmFicheClient", f =>
+            {
+                ComboBox cbo = Ctl<ComboBox>(f, "cboStatutClient");
+                cbo.SelectedIndex = cbo.Items.Cast<KeyValuePair<int, string>>().ToList().FindIndex(kv => kv.Key == 30);
+            }).On("frmFicheClient", f => Click(f, "btQuit1"));
+            RunFiche(id);
+            DateTime devalide = Convert.ToDateTime(Row("SELECT date_devalide FROM Clients WHERE id_cli = " + id)[0]);
+            Assert.InRange((devalide - DateTime.Now).TotalDays, 29.9, 30.1);
+            Assert.True(new Client(id, true).Devalidated);
+        }
+
+        [Fact]
+        public void Record_postcode_fills_the_city_list()
+        {
+            int id = NewClient(Nom());
+            List<string> villes = null;
+            On("frmFicheClient", f => Ctl<TextBox>(f, "txtCodePostal").Text = "99999")
+            .On(() => true, () =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().First(x => x.GetType().Name == "frmFicheClient");
+                villes = Ctl<ComboBox>(f, "cboVille").Items.Cast<DataRowView>().Select(v => v["Ville"].ToString()).ToList();
+                f.Hide();
+            });
+            RunFiche(id);
+            Assert.Equal(new[] { "AUTRE VILLE", "VILLE TEST" }, villes.OrderBy(v => v));
+        }
+
+        [Fact]
+        public void Record_child_link_is_saved()
+        {
+            int parent = NewClient(Nom(), "PASSAGE");
+            string nomEnfant = Nom();
+            int enfant = NewClient(nomEnfant, "DEPENSE", "Petit");
+            On("frmFicheClient", f => Click(f, "btAddEnfantGen"))
+            .On("FrmListeClients", f =>
+            {
+                Ctl<TextBox>(f, "txtRechClient").Text = nomEnfant;
+                Call(f, "InitDgvClients", false, null);
+                Ctl<DataGridView>(f, "dgvListeClients").Rows[0].Selected = true;
+                Call(f, "dgvListeClients_CellDoubleClick", null, new DataGridViewCellEventArgs(1, 0));
+            })
+            .On("frmFicheClient", f => Click(f, "btQuit1"))        // the child's record opened from the list
+            .On("FrmListeClients", f => Click(f, "btQuit"))
+            .On("frmFicheClient", f => Click(f, "btQuit1"));
+            RunFiche(parent);
+            Assert.NotNull(Row("SELECT IdParent FROM IdsParentsEnfants WHERE IdParent = " + parent + " AND IdEnfant = " + enfant));
+            Assert.Contains(enfant, new Client(parent, true).IdEnfants);
+        }
+
+        [Fact]
+        public void Media_cheque_marked_used_is_stored()
+        {
+            int id = NewClient(Nom());
+            DataTable dt = mySession.Cbdd.GetDataTable("INSERT INTO Cheques (date_chq, client_chq, date_validite_chq, cadeau_chq, valeur_chq) VALUES (GETDATE(), " + id
+                + ", GETDATE() + 30, 'Anniversaire', '10'); SELECT @@IDENTITY");
+            long idChq = Convert.ToInt64(dt.Rows[0][0]);
+            On("frmFicheClient", f =>
+            {
+                CheckBox chk = Ctl<Control>(f, "ctlMedias").Controls.Find("panelDerniersMedias", true)[0].Controls.OfType<CheckBox>().Single(c => c.Tag.ToString() == idChq.ToString());
+                chk.Checked = true;
+                Call(chk, "OnClick", EventArgs.Empty);
+            }).On("frmFicheClient", f => Click(f, "btQuit1"));
+            RunFiche(id);
+            DataRow r = Row("SELECT utilise_chq, date_utilise_chq FROM Cheques WHERE id_chq = " + idChq);
+            Assert.Equal("1", r[0].ToString());
+            Assert.NotEqual(DBNull.Value, r[1]);
+        }
+
+        [Fact]
+        public void Search_by_name_prefix_lists_the_matching_clients_only()
+        {
+            string prefixe = "PFX" + (_serial++);
+            NewClient(prefixe + "A");
+            NewClient(prefixe + "B");
+            NewClient("X" + prefixe);
+            List<string> noms = null;
+            On("FrmListeClients", f => { noms = Noms(f); Click(f, "btQuit"); });
+            RunListe(prefixe);
+            Assert.Equal(new[] { prefixe + "A", prefixe + "B" }, noms.OrderBy(n => n));
+        }
+
+        [Fact]
+        public void Saved_filter_lists_what_its_sql_selects()
+        {
+            string ville = "VF" + (_serial++);
+            NewClient("FILTRE1");
+            int a = NewClient("FILTRE2"), b = NewClient("FILTRE3");
+            mySession.Cbdd.ExecuteNonQuery("UPDATE Clients SET ville_cli = " + Q(ville) + " WHERE id_cli IN (" + a + ", " + b + ")");
+            string filtre = "Ville " + ville;
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO Filtres (nom_filtre, sql_filtre, sql_request, mod_filtre) VALUES (" + Q(filtre) + ", " + Q("WHERE ville_cli = '" + ville + "'") + ", 0, 1)");
+            List<string> noms = null;
+            On("FrmListeClients", f =>
+            {
+                ComboBox cbo = Ctl<ComboBox>(f, "cboFiltres");
+                cbo.SelectedIndex = cbo.Items.IndexOf(filtre);
+                noms = Noms(f);
+                Click(f, "btQuit");
+            });
+            RunListe("");
+            Assert.Equal(new[] { "FILTRE2", "FILTRE3" }, noms.OrderBy(n => n));
+        }
+
+        [Fact]
+        public void Deleting_selected_clients_removes_them()
+        {
+            string prefixe = "DEL" + (_serial++);
+            int a = NewClient(prefixe + "A"), b = NewClient(prefixe + "B");
+            On("FrmListeClients", f =>
+            {
+                DataGridView dgv = Ctl<DataGridView>(f, "dgvListeClients");
+                dgv.SelectAll();
+                Call(f, "DeleteSelectedClients");
+                Click(f, "btQuit");
+            });
+            RunListe(prefixe);
+            Assert.Null(Row("SELECT id_cli FROM Clients WHERE id_cli IN (" + a + ", " + b + ")"));
+        }
+
+        [Fact]
+        public void Filter_built_and_saved_in_the_editor_is_found_again()
+        {
+            string nom = "Filtre" + (_serial++);
+            On("FrmListeClients", f => Click(f, "btFiltres"))
+            .On("frmCtlFiltres", f =>
+            {
+                Ctl<ComboBox>(f, "cboName").Text = nom;
+                ComboBox champs = Ctl<ComboBox>(f, "comboChamps");
+                champs.SelectedIndex = champs.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == mySession.Cbdd.tradChampsBDD["nom_cli"].ToString());
+                ComboBox op = Ctl<ComboBox>(f, "comboOperateur");
+                op.SelectedIndex = 0;
+                Ctl<Control>(f, "pnlValeur").Controls.OfType<TextBox>().First().Text = "FILTRE2";
+                Click(f, "btnAjouterCond");
+                Click(f, "btnEnregistrer");
+                Click(f, "btQuit");
+            })
+            .On("FrmListeClients", f =>
+            {
+                Assert.Contains(nom, Ctl<ComboBox>(f, "cboFiltres").Items.Cast<object>().Select(i => i.ToString()));
+                Click(f, "btQuit");
+            });
+            RunListe("");
+            Assert.Contains("nom_cli", Row("SELECT sql_filtre FROM Filtres WHERE nom_filtre = " + Q(nom))[0].ToString());
+        }
+    }
+}

@@ -1,0 +1,313 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BeltaRo;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Hosts the settings control as 016 FrmPreferences does (same properties, OpenConnection,
+    /// DisplayConfig) and answers the modal boxes it opens: Yes to a question, Valider on a ticket.
+    /// </summary>
+    sealed class SettingsHost : IDisposable
+    {
+        public readonly Form Form = new Form { Width = 1100, Height = 720, StartPosition = FormStartPosition.Manual };
+        public readonly ControleConfigWO.ControleConfigWO Ctl = new ControleConfigWO.ControleConfigWO();
+        readonly Timer _modals = new Timer { Interval = 200 };
+        public string LastMessage = "";
+
+        public SettingsHost()
+        {
+            CoreSession.Ensure();
+            mySession.SaveConfigFileInTable(""); // as FrmPreferences_Load does first
+            // The Tactile tab reads these Windows policy values, present on the tills it was written for.
+            foreach (var k in new[] { new[] { @"Software\Policies\Microsoft\Windows\OneDrive", "DisableFileSync", "0" }, new[] { @"Software\Policies\Microsoft\Windows\EdgeUI", "AllowEdgeSwipe", "1" } })
+                using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(k[0]))
+                    if (key.GetValue(k[1]) == null) key.SetValue(k[1], k[2]);
+            Form.Controls.Add(Ctl);
+            Ctl.ApplicationSource = ControleConfigWO.ControleConfigWO.FromApplication.WOCAISSE; // set first, as FrmPreferences' designer does
+            Ctl.ConfTableName = "parametres_communs";
+            Ctl.ClientsTableName = "Clients";
+            Ctl.ConnectionString = mySession.Cbdd.GetConnctionString();
+            Ctl.DataBaseName = mySession.Cbdd.DataBaseName;
+            Ctl.SaveConfigEnabled = true;
+            Ctl.IdEtablissement = "1";
+            Ctl.ApplicationSource = ControleConfigWO.ControleConfigWO.FromApplication.WOCAISSE;
+            _modals.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (!f.Modal || f.GetType().FullName.Contains("CommonDialog")) continue;
+                    var ok = f.Controls.Find("btValider", true);
+                    if (ok.Length > 0) { ((Button)ok[0]).PerformClick(); continue; }
+                    LastMessage = Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
+                    f.DialogResult = DialogResult.Yes;
+                }
+            };
+            _modals.Start();
+            Form.Show();
+            Ctl.OpenConnection();
+            Ctl.DisplayConfig();
+        }
+
+        public T Get<T>(string name) where T : Control { return (T)Ctl.Controls.Find(name, true)[0]; }
+
+        public void Tab(string name)
+        {
+            Get<TabControl>("tabControlConfig").SelectedTab = Get<TabPage>(name);
+            Call("tabControlConfig_MouseUp", null, null);
+        }
+
+        public void Click(string name) { Get<Button>(name).PerformClick(); }
+
+        public object Call(string method, params object[] args)
+        {
+            return typeof(ControleConfigWO.ControleConfigWO).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ctl, args);
+        }
+
+        public static void Select(ComboBox cbo, string text)
+        {
+            for (int i = 0; i < cbo.Items.Count; i++)
+                if (string.Equals(cbo.GetItemText(cbo.Items[i]), text, StringComparison.OrdinalIgnoreCase)) { cbo.SelectedIndex = i; return; }
+            throw new Exception(cbo.Name + " : pas de " + text);
+        }
+
+        public void Dispose()
+        {
+            _modals.Stop();
+            Ctl.Stop();
+            Form.Close();
+        }
+    }
+
+    /// <summary>003 ControleConfigWO (with 007 ControleJournaux): the preferences the till opens.</summary>
+    public class SettingsTests
+    {
+        public SettingsTests() { CoreSession.Ensure(); }
+
+        static object Scalar(string sql) { return CoreSession.Scalar(sql); }
+        static string Q(string s) { return mySession.Cbdd.SqlText(s); }
+
+        static int NewClient(string nom, string prenom, string badge, string typeFidel = null)
+        {
+            typeFidel = typeFidel ?? Names.TYPE_FIDELISATION_GENERAL;
+            mySession.Cbdd.ExecuteNonQuery("DELETE FROM Clients WHERE badge_cli = " + Q(badge));
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO Clients (nom_cli, prenom_cli, badge_cli, typefidel_cli, solde_cli, points_cli, solde_entree_cli, points_entree_cli) VALUES ("
+                + Q(nom) + ", " + Q(prenom) + ", " + Q(badge) + ", " + Q(typeFidel) + ", 0, 0, 0, 0)");
+            return Convert.ToInt32(Scalar("SELECT id_cli FROM Clients WHERE badge_cli = " + Q(badge)));
+        }
+
+        [Fact]
+        public void Every_tab_opens_with_its_controls_placed()
+        {
+            using (var h = new SettingsHost())
+            {
+                foreach (TabPage p in h.Get<TabControl>("tabControlConfig").TabPages.Cast<TabPage>().ToArray())
+                {
+                    h.Tab(p.Name);
+                    Assert.True(p.Controls.Count > 0, p.Name);
+                    Assert.False(string.IsNullOrEmpty(p.Text), p.Name);
+                }
+                Assert.Same(h.Get<TabPage>("tabPageConfigLocal"), h.Get<Panel>("pnlConfigLocal").Parent);
+                Assert.Same(h.Get<TabPage>("tabPageJournaux"), h.Get<ControleJournaux.ControleJournaux>("ctlJournaux").Parent);
+            }
+        }
+
+        [Fact]
+        public void Adding_a_loyalty_type_creates_its_parameters_and_deleting_it_resets_its_clients()
+        {
+            string type = "TST" + DateTime.Now.Ticks % 100000;
+            using (var h = new SettingsHost())
+            {
+                h.Tab("tabPageFid");
+                h.Click("btGesTypeFidel");
+                h.Get<TextBox>("txtNewTypeFidel").Text = type;
+                h.Click("btSaveNewTypeFidel");
+                Assert.Equal("0", Convert.ToString(Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_creation_pts' AND TypeFidel = " + Q(type))));
+
+                int id = NewClient("TYPE", "Fid", "TST-TYPE-1", type);
+                Assert.Equal(type, h.Get<ComboBox>("cboTypeFidelisation").Text);
+                h.Click("btDelTypeFidel");
+
+                Assert.Null(Scalar("SELECT nom_param FROM parametres_communs WHERE TypeFidel = " + Q(type)));
+                Assert.Equal(Names.TYPE_FIDELISATION_GENERAL, Convert.ToString(Scalar("SELECT typefidel_cli FROM Clients WHERE id_cli = " + id)));
+            }
+        }
+
+        [Fact]
+        public void A_tier_and_a_gift_saved_are_read_back()
+        {
+            using (var h = new SettingsHost())
+            {
+                h.Tab("tabPageFid");
+                h.Get<RadioButton>("rdDepenseLocal").Checked = true;
+                h.Get<RadioButton>("radAvecPaliersDep").Checked = true;
+                h.Call("radAvecPaliersDep_MouseUp", null, null);
+                var palier = h.Get<ListView>("lstPalier");
+                palier.Items.Clear();
+                h.Get<NumericUpDown>("numDepenseA").Value = 50;
+                h.Get<NumericUpDown>("numDepensePoints").Value = 5;
+                h.Click("btnAjouterPalier");
+                h.Get<TextBox>("txtDepenseCadeau").Text = "Bon 10 euros";
+                h.Get<NumericUpDown>("numDepenseSeuil").Value = 100;
+                h.Click("btnAjouterCadeauDepense");
+                string typeFidel = h.Get<ComboBox>("cboTypeFidelisation").Text;
+
+                Assert.Equal("50;5", Convert.ToString(Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_depense_liste' AND TypeFidel = " + Q(typeFidel))));
+                Assert.StartsWith("Bon 10 euros;100;", Convert.ToString(Scalar("SELECT TexteRtf FROM parametres_communs WHERE nom_param = 'fidel_depense_cadeau_liste' AND TypeFidel = " + Q(typeFidel))));
+                Assert.NotNull(mySession.Cbdd.GetColumnDefinition("Clients", WO.GetColumnFidelCliName(typeFidel, "Bon 10 euros")));
+            }
+            using (var h = new SettingsHost())
+            {
+                h.Tab("tabPageFid");
+                var palier = h.Get<ListView>("lstPalier");
+                Assert.Equal("50", palier.Items[0].Text);
+                Assert.Equal("5", palier.Items[0].SubItems[1].Text);
+                Assert.Contains(h.Get<ListView>("lstDepenseFid").Items.Cast<ListViewItem>(), i => i.Text == "Bon 10 euros" && i.SubItems[1].Text == "100");
+            }
+        }
+
+        [Fact]
+        public void A_user_added_logs_in_with_the_initial_password_and_an_unticked_right_is_stored()
+        {
+            string user = "tst" + DateTime.Now.Ticks % 100000;
+            // the start (AlterConfigOld) creates the default users; new ids follow the last one
+            if (Scalar("SELECT COUNT(*) FROM utilisateurs").ToString() == "0")
+                mySession.Cbdd.ExecuteNonQuery("INSERT INTO utilisateurs (nom_user, pass_user) VALUES ('Administrateur', " + Q(mySession.Crypt.GenerateMD5("admin")) + ")");
+            using (var h = new SettingsHost())
+            {
+                h.Tab("tabPageUtilisateurs");
+                h.Click("btAddUser");
+                var txt = h.Get<TextBox>("txtNewUtilisateur");
+                txt.Text = user;
+                h.Call("txtNewUtilisateur_KeyUp", txt, new KeyEventArgs(Keys.Return));
+                Assert.NotNull(new User(user, user).UserName);
+                Assert.Null(new User(user, "autre").UserName);
+
+                SettingsHost.Select(h.Get<ComboBox>("cmbUserNames"), user);
+                var right = h.Get<CheckBox>("checkBox5"); // tag cal_user
+                right.Checked = false;
+                h.Click("btSaveUtilisateurs");
+                Assert.False(Convert.ToBoolean(Scalar("SELECT cal_user FROM utilisateurs WHERE nom_user = " + Q(user))));
+                right.Checked = true;
+                h.Click("btSaveUtilisateurs");
+                Assert.True(Convert.ToBoolean(Scalar("SELECT cal_user FROM utilisateurs WHERE nom_user = " + Q(user))));
+            }
+        }
+
+        [Fact]
+        public void A_saved_sql_request_runs_and_exports_csv()
+        {
+            string name = "tst" + DateTime.Now.Ticks % 100000;
+            NewClient("REQ", "Csv", "TST-REQ-1");
+            using (var h = new SettingsHost())
+            using (var frm = new ControleConfigWO.FrmRequest())
+            {
+                frm.Show();
+                Control Find(string n) => frm.Controls.Find(n, true)[0];
+                Find("txtName").Text = name;
+                Find("txtRequest").Text = "SELECT nom_cli, prenom_cli FROM Clients WHERE badge_cli = 'TST-REQ-1'";
+                ((Button)Find("btExecute")).PerformClick();
+                Assert.Equal(1, ((DataGridView)Find("dgvResult")).Rows.Count);
+                ((Button)Find("btSave")).PerformClick();
+                Assert.Equal("SELECT nom_cli, prenom_cli FROM Clients WHERE badge_cli = 'TST-REQ-1'", Convert.ToString(Scalar("SELECT sql_filtre FROM filtres WHERE nom_filtre = " + Q(name))));
+
+                ((Button)Find("btExecute")).PerformClick();
+                string csv = Path.Combine(Path.GetTempPath(), name + ".csv");
+                var pick = new Timer { Interval = 300 };
+                pick.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                        if (f.Modal && f.GetType().FullName.Contains("CommonDialog"))
+                        {
+                            foreach (var cbo in f.Controls.OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown)) cbo.Text = csv;
+                            f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                        }
+                };
+                pick.Start();
+                ((Button)Find("btExport")).PerformClick();
+                pick.Stop();
+                string text = File.ReadAllText(csv);
+                Assert.Contains("nom_cli;prenom_cli", text);
+                Assert.Contains("REQ;Csv", text);
+            }
+        }
+
+        [Fact]
+        public void A_csv_of_two_clients_is_imported_and_a_duplicate_is_skipped()
+        {
+            mySession.Cbdd.ExecuteNonQuery("DELETE FROM Clients WHERE badge_cli LIKE 'TST-IMP-%'");
+            string csv = Path.Combine(Path.GetTempPath(), "import" + DateTime.Now.Ticks % 100000 + ".csv");
+            File.WriteAllText(csv, "nom_cli;prenom_cli;badge_cli\r\nIMPORT;Un;TST-IMP-1\r\nIMPORT;Deux;TST-IMP-2\r\n");
+            using (var h = new SettingsHost())
+            {
+                mySession.Cbdd.GetDescriptionFields("Clients"); // as at start: gifts added by other tests add client columns
+                for (int pass = 0; pass < 2; pass++)
+                    using (var frm = new ControleConfigWO.FrmImport())
+                    {
+                        frm.Show();
+                        Control Find(string n) => frm.Controls.Find(n, true)[0];
+                        Find("lblCheminFichier").Text = csv;
+                        SettingsHost.Select((ComboBox)Find("cmbSeparateur"), ((ComboBox)Find("cmbSeparateur")).Items.Cast<object>().Select(o => o.ToString()).First(s => s.Contains(";")));
+                        ((CheckBox)Find("chkFlush")).Checked = false;
+                        ((CheckBox)Find("chkDoublons")).Checked = true;
+                        ((Button)Find("btnPrevisualiser")).PerformClick();
+                        var cols = (Panel)Find("panelCols");
+                        var grid = (DataGridView)Find("dgvPreview");
+                        foreach (DataGridViewColumn c in grid.Columns)
+                        {
+                            var cbo = (ComboBox)cols.Controls[c.Index.ToString()];
+                            for (int i = 1; i < cbo.Items.Count; i++)
+                                if (Convert.ToString(cbo.Items[i].GetType().GetField("m_objKey").GetValue(cbo.Items[i])) == c.HeaderText) cbo.SelectedIndex = i;
+                        }
+                        ((Button)Find("btnImporter")).PerformClick();
+                    }
+            }
+            Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Clients WHERE badge_cli LIKE 'TST-IMP-%'")));
+            Assert.Equal("Deux", Convert.ToString(Scalar("SELECT prenom_cli FROM Clients WHERE badge_cli = 'TST-IMP-2'")));
+        }
+
+        [Fact]
+        public void The_journals_tab_lists_the_error_rows_and_empties_them()
+        {
+            string source = "SettingsTests";
+            mySession.Cbdd.ExecuteNonQuery("DELETE FROM Errors WHERE ApplicationSource = " + Q(source));
+            for (int i = 0; i < 2; i++)
+                mySession.Cbdd.ExecuteNonQuery("INSERT INTO Errors (Date, ApplicationSource, Source, Message, Stack) VALUES ('2024-01-0" + (i + 1) + "', " + Q(source) + ", 'test', 'erreur " + i + "', '')");
+            using (var h = new SettingsHost())
+            {
+                h.Tab("tabPageJournaux");
+                var jnx = h.Get<ControleJournaux.ControleJournaux>("ctlJournaux");
+                SettingsHost.Select((ComboBox)jnx.Controls.Find("cboTables", true)[0], "Errors");
+                SettingsHost.Select((ComboBox)jnx.Controls.Find("cboJournal", true)[0], source);
+                Assert.Equal(2, ((DataGridView)jnx.Controls.Find("dgvJnx", true)[0]).Rows.Count);
+                ((Button)jnx.Controls.Find("btDelete", true)[0]).PerformClick();
+            }
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Errors WHERE ApplicationSource = " + Q(source))));
+        }
+
+        [Fact]
+        public void Recompute_balances_gives_each_client_the_sum_of_their_history()
+        {
+            int a = NewClient("SOLDE", "A", "TST-SOLDE-1"), b = NewClient("SOLDE", "B", "TST-SOLDE-2");
+            foreach (var (cli, val) in new[] { (a, 10), (a, 15), (b, 7) })
+                mySession.Cbdd.ExecuteNonQuery("INSERT INTO historique (client_his, date_his, type_his, valeur_his) VALUES (" + cli + ", '2024-01-01', 2, " + val + ")");
+            // the session holds at least one loyalty programme, as on a configured till
+            if (mySession.AllFidelites.Count == 0) mySession.AllFidelites.Add(new OneFidelite(Names.TYPE_FIDELISATION_GENERAL));
+            using (var h = new SettingsHost())
+            {
+                h.Tab("tabPageUtilitaires");
+                h.Get<TextBox>("txtValPoint").Text = "1";
+                h.Get<CheckBox>("chkRazSolde").Checked = false;
+                h.Click("btMajSoldes");
+            }
+            Assert.Equal(25m, Convert.ToDecimal(Scalar("SELECT solde_cli FROM Clients WHERE id_cli = " + a)));
+            Assert.Equal(7m, Convert.ToDecimal(Scalar("SELECT solde_cli FROM Clients WHERE id_cli = " + b)));
+            Assert.Equal(25, Convert.ToInt32(Scalar("SELECT points_cli FROM Clients WHERE id_cli = " + a)));
+        }
+    }
+}

@@ -1,0 +1,204 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
+using BeltaRo;
+using LibSynchonize;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The four background jobs of 017, each run once by Synchronize (its timer fires at once) against the
+    /// stand-ins: SQL Server (stubs/start-sqlserver.sh) and the central server (stubs/start-centralserver.sh,
+    /// FTP folder .run/centralserver/ftp).
+    /// </summary>
+    public class SyncJobsTests
+    {
+        static readonly string Bin = Path.GetDirectoryName(new Uri(typeof(SyncJobsTests).Assembly.CodeBase).LocalPath);
+        static readonly string Repo = Path.GetFullPath(Path.Combine(Bin, "../../.."));
+        static readonly string Ftp = Path.Combine(Environment.GetEnvironmentVariable("WO_CENTRAL_ROOT") ?? Path.Combine(Repo, ".run/centralserver"), "ftp");
+        readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        public SyncJobsTests()
+        {
+            if (!Answers(12345)) Start("stubs/start-sqlserver.sh");
+            if (!Answers(21) || !Answers(80)) Start("stubs/start-centralserver.sh");
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
+            if (mySession.Cbdd == null)
+            {
+                mySession.InitSession("", "WeaponOffice", ApplicationFrom.WeaponOffice);
+                ManageConfig.AlterConfigOld();
+            }
+        }
+
+        static bool Answers(int port)
+        {
+            try { using (new TcpClient("127.0.0.1", port)) return true; } catch (SocketException) { return false; }
+        }
+
+        static void Start(string script)
+        {
+            Process.Start(new ProcessStartInfo("bash", script) { WorkingDirectory = Repo, UseShellExecute = false }).WaitForExit(300000);
+        }
+
+        int Etab { get { return mySession.ParamsCommuns.CodeEtablissement; } }
+
+        /// <summary>Adds the job to a Synchronize with no period, waits for its one timed run to start, then stops it (mThread.Stop waits for the run).</summary>
+        static void RunOnce(ThreadSynchro job)
+        {
+            var s = new Synchronize();
+            s.AddSynchronizeThread(job, job.ToString(), job.ToString(), Timeout.Infinite);
+            DateTime until = DateTime.Now.AddSeconds(5);
+            while (!s.Threads[0].IsActive && DateTime.Now < until) Thread.Sleep(1);
+            s.Threads[0].Stop();
+        }
+
+        static SqlCommand Cmd(string sql, params object[] nameValues)
+        {
+            var cmd = new SqlCommand(sql);
+            for (int i = 0; i < nameValues.Length; i += 2) cmd.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1]);
+            return cmd;
+        }
+
+        static void Exec(string sql, params object[] nameValues) { mySession.Cbdd.ExecuteCommand(Cmd(sql, nameValues)); }
+
+        static string Scalar(string sql, params object[] nameValues)
+        {
+            DataTable dt = mySession.Cbdd.GetDataTableFromCommand(Cmd(sql, nameValues));
+            return dt == null || dt.Rows.Count == 0 ? null : dt.Rows[0][0].ToString();
+        }
+
+        static string Gunzip(string file)
+        {
+            using (var z = new GZipStream(File.OpenRead(file), CompressionMode.Decompress))
+            using (var r = new StreamReader(z)) return r.ReadToEnd();
+        }
+
+        /// <summary>Puts a file for the outlets into out/ as the central server does: NAME.wogz, gzipped.</summary>
+        static void PutOut(string name, Action<string> write)
+        {
+            string tmp = Path.Combine(Path.GetTempPath(), name);
+            write(tmp);
+            GZipCompressor.CompresssFile(tmp, Path.Combine(Ftp, "out", name + Names.ExtFileCompressed));
+            File.Delete(tmp);
+        }
+
+        [Fact]
+        public void Sync_sends_changed_clients_to_in_and_applies_then_deletes_the_files_in_out()
+        {
+            mySession.Conf.MustSyncUp = true;
+            mySession.Conf.MustSyncDn = true;
+            Exec("INSERT INTO Clients (nom_cli, prenom_cli, need_sync_cli) VALUES (@nom, N'Envoi', 1)", "@nom", "UP" + Tag);
+            Exec("INSERT INTO Clients (nom_cli, web_cnil_cli, need_sync_cli) VALUES (N'AVANT', @web, 0)", "@web", "W" + Tag);
+            foreach (string f in Directory.GetFiles(Path.Combine(Ftp, "in"))) File.Delete(f);
+
+            var ds = new DataSet("NewDataSet");
+            DataTable dt = ds.Tables.Add("Clients");
+            dt.Columns.Add("id_cli"); dt.Columns.Add("web_cnil_cli"); dt.Columns.Add("nom_cli");
+            dt.Rows.Add("0", "W" + Tag, "APRES");
+            PutOut(Etab + "-" + Tag + Names.ExtSynchroClientWeb, f => ds.WriteXml(f, XmlWriteMode.WriteSchema));
+            PutOut(Etab + "-" + Tag + Names.ExtMessageToWo, f => File.WriteAllText(f, @"{\rtf1\ansi Titre" + Tag + @"@@\\\\\\///Bonjour}"));
+
+            RunOnce(ThreadSynchro.Synchronize);
+
+            Assert.Contains(Directory.GetFiles(Path.Combine(Ftp, "in"), "*" + Names.ExtFileCompressed), f => Gunzip(f).Contains("UP" + Tag));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM Clients WHERE nom_cli = @nom AND need_sync_cli = 1", "@nom", "UP" + Tag));
+            Assert.Equal("APRES", Scalar("SELECT nom_cli FROM Clients WHERE web_cnil_cli = @web", "@web", "W" + Tag));
+            Assert.Equal("1", Scalar("SELECT COUNT(*) FROM MessageToWo WHERE Titre = @titre", "@titre", "Titre" + Tag));
+            Assert.Empty(Directory.GetFiles(Path.Combine(Ftp, "out"), "*" + Tag + "*", SearchOption.AllDirectories));
+        }
+
+        void PutMajLists(int idClient, string file)
+        {
+            string dir = Path.Combine(Ftp, "maj_weapon");
+            foreach (string f in Directory.GetFiles(dir)) File.Delete(f);
+            File.WriteAllText(Path.Combine(dir, FTPUtilities.CLIENTS_MAJ_FILE_NAME),
+                "<CLIENTS><Client><idClient>" + idClient + "</idClient></Client></CLIENTS>");
+            File.WriteAllText(Path.Combine(dir, FTPUtilities.DESCRIPTION_MAJ_FILE_NAME),
+                "<FILES><File><Name>" + file + "</Name><Version>9.9.9.9</Version></File></FILES>");
+            File.WriteAllText(Path.Combine(dir, file), "version 9.9.9.9");
+        }
+
+        [Fact]
+        public void AutoMaj_downloads_a_newer_listed_file()
+        {
+            string file = "Maj" + Tag + ".dll";
+            PutMajLists(Etab, file);
+
+            RunOnce(ThreadSynchro.AutoMaj);
+
+            Assert.Equal("version 9.9.9.9", File.ReadAllText(Names.PATH_TEMP_MAJ + "\\" + file));
+        }
+
+        [Fact]
+        public void AutoMaj_skips_an_establishment_not_listed()
+        {
+            string file = "Maj" + Tag + ".dll";
+            PutMajLists(Etab + 1, file);
+
+            RunOnce(ThreadSynchro.AutoMaj);
+
+            Assert.False(File.Exists(Names.PATH_TEMP_MAJ + "\\" + file));
+            Assert.False(File.Exists(Names.PATH_TEMP_MAJ + "\\" + FTPUtilities.CLIENTS_MAJ_FILE_NAME));
+        }
+
+        [Fact]
+        public void Backup_leaves_a_bak_on_the_ftp_and_restore_brings_the_data_back()
+        {
+            mySession.Conf.MustBackup = true;
+            mySession.Conf.LocalSettings.SetParameter("SqlUser", mySession.Conf.SqlConnection.User);
+            mySession.Conf.LocalSettings.SetParameter("SqlPwd", mySession.Conf.SqlConnection.PassWord);
+            mySession.ParamsCommuns.SetValueToParamCommun("date_last_backup", new DateTime(1900, 1, 1).ToShortDateString());
+            string prefix = Etab.ToString("00000") + "-";
+            foreach (string f in Directory.GetFiles(Path.Combine(Ftp, "backup"), prefix + "*")) File.Delete(f);
+            Exec("INSERT INTO Clients (nom_cli, need_sync_cli) VALUES (@nom, 0)", "@nom", "BAK" + Tag);
+
+            RunOnce(ThreadSynchro.Backup);
+
+            string bak = Assert.Single(Directory.GetFiles(Path.Combine(Ftp, "backup"), prefix + "*-telroNor.bak"));
+            Assert.True(new FileInfo(bak).Length > 0);
+
+            Exec("DELETE FROM Clients WHERE nom_cli = @nom", "@nom", "BAK" + Tag);
+            Assert.True(SqlServerUtilities.RestoreBdd("telroNor", mySession.Conf.SqlConnection.User, mySession.Conf.SqlConnection.PassWord));
+            Assert.Equal("1", Scalar("SELECT COUNT(*) FROM Clients WHERE nom_cli = @nom", "@nom", "BAK" + Tag));
+        }
+
+        [Fact]
+        public void MajFidelAge_moves_a_client_past_the_age_limit_and_leaves_a_younger_one()
+        {
+            // Two programmes as the settings control creates them: perso_fidel_N_cli rows, their minimum ages, perso_N_cli columns.
+            string adulte = "Adulte" + Tag, ado = "Ado" + Tag;
+            if (Scalar("SELECT COUNT(*) FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%'") != "0")
+                throw new InvalidOperationException("the base already holds loyalty programmes");
+            foreach (string[] p in new[] { new[] { "perso_fidel_0_cli", adulte }, new[] { "perso_fidel_1_cli", ado },
+                                           new[] { "perso_fidel_valeur_0_cli", "18" }, new[] { "perso_fidel_valeur_1_cli", "12" } })
+                Exec("INSERT INTO parametres_communs (nom_param, str_param) VALUES (@nom, @valeur)", "@nom", p[0], "@valeur", p[1]);
+            foreach (string col in new[] { "perso_0_cli", "perso_1_cli" })
+                if (mySession.Cbdd.GetColumnDefinition("Clients", col, null) == null)
+                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " BIT NULL");
+            mySession.Conf.IsMultiFidelisation = true;
+            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, age_cli, perso_1_cli) VALUES (@nom, @ado, 19, 1)", "@nom", "AGE19" + Tag, "@ado", ado);
+            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, age_cli, perso_1_cli) VALUES (@nom, @ado, 15, 1)", "@nom", "AGE15" + Tag, "@ado", ado);
+            try
+            {
+                RunOnce(ThreadSynchro.MajFidelAge);
+            }
+            finally
+            {
+                mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%'");
+            }
+
+            DataRow moved = mySession.Cbdd.GetDataTableFromCommand(Cmd("SELECT TypeFidel_cli, perso_0_cli, perso_1_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE19" + Tag)).Rows[0];
+            Assert.Equal(adulte, moved["TypeFidel_cli"].ToString());
+            Assert.True(Convert.ToBoolean(moved["perso_0_cli"]));
+            Assert.False(Convert.ToBoolean(moved["perso_1_cli"]));
+            Assert.Equal(ado, Scalar("SELECT TypeFidel_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE15" + Tag));
+        }
+    }
+}

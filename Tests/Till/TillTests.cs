@@ -1,0 +1,316 @@
+// The till interface (016) through its real classes on the SQL Server stand-in: the session is opened by
+// InitFidelisation as frmLogin does; forms that a method opens are driven under Xvfb by a WinForms timer that
+// ticks inside their modal loops (fills the scan field, answers the dialogs).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BeltaRo;
+using InterfaceWoCaisse;
+using Xunit;
+using FicheClient = InterfaceWoCaisse.FicheClient;
+
+namespace Tests
+{
+    [Collection("Forms")]
+    public class TillTests
+    {
+        static bool _init_done;
+        static int _serial = new Random().Next(10000, 90000);
+
+        public TillTests()
+        {
+            if (_init_done) return;
+            CoreSession.Ensure();
+            ManageConfig.AlterConfigOld();
+            // Deux fidélités (même jeu que les tests du module caissier) : au passage (10 points) et à la
+            // dépense (1 point par euro, 0,10 € par point).
+            if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)
+            {
+                Param("perso_fidel_1_cli", "PASSAGE", null);
+                Param("perso_fidel_2_cli", "DEPENSE", null);
+                Param("fidel_passage", "1", "PASSAGE");
+                Param("fidel_passage_pts", "10", "PASSAGE");
+                Param("fidel_depense", "1", "DEPENSE");
+                Param("fidel_depense_sans_palier", "1", "DEPENSE");
+                Param("fidel_depense_pts_par_euro", "1", "DEPENSE");
+                Param("fidel_valeur_cheque", "10", "PASSAGE");
+                mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_1_cli bit NOT NULL DEFAULT 0");
+                mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_2_cli bit NOT NULL DEFAULT 0");
+                mySession.Cbdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab, Share_cheque_etab) VALUES (777, 'Autre PV', 0)");
+            }
+            if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_pts_vers_euros_pts' AND TypeFidel = 'DEPENSE'") == null)
+                Param("fidel_pts_vers_euros_pts", "0.1", "DEPENSE");
+            // Réglages du poste lus par les écrans de la caisse : pas d'alerte, pas de fiche au scan, saisie normale.
+            foreach (string k in new[] { "alerte_infos", "afficher_fiche_cli_on_scan", "doit_fideliser_rapide", "tactile" })
+                new AppDataSettingsSpace.AppLocalSettings("WeaponOffice.xml").SetParameter(k, "0");
+            InitFidelisation.SetSession("", null);
+            Assert.True(InitFidelisation.ValideLogin("", "Caisse", "caisse").Ok);
+            _init_done = true;
+        }
+
+        static void Param(string nom, string valeur, string typeFidel)
+        {
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES ("
+                + mySession.Cbdd.SqlText(nom) + ", " + mySession.Cbdd.SqlText(valeur) + ", 'ALL', " + (typeFidel == null ? "NULL" : mySession.Cbdd.SqlText(typeFidel)) + ")");
+        }
+        static DataRow Row(string sql) { return mySession.Cbdd.GetDataRow(sql); }
+
+        static string Ean(string douze)
+        {
+            int total = 0;
+            for (int i = douze.Length; i >= 1; i--)
+                total += (douze[i - 1] - '0') * (i % 2 == 0 ? 3 : 1);
+            return douze + ((10 - total % 10) % 10).ToString();
+        }
+        static string Badge(int etab = -1) { return Ean("20" + (etab == -1 ? mySession.ParamsCommuns.CodeEtablissement : etab).ToString("00000") + (_serial++ % 100000).ToString("00000")); }
+
+        static int NewClient(string typeFidel, string badge, string nom = "TEST")
+        {
+            DataTable dt = mySession.Cbdd.GetDataTable("INSERT INTO Clients (nom_cli, prenom_cli, badge_cli, TypeFidel_cli, creation_cli, solde_cli, points_cli) VALUES ("
+                + mySession.Cbdd.SqlText(nom) + ", 'Caisse', " + mySession.Cbdd.SqlText(badge) + ", " + mySession.Cbdd.SqlText(typeFidel) + ", GETDATE(), 0, 0); SELECT @@IDENTITY");
+            return Convert.ToInt32(dt.Rows[0][0]);
+        }
+
+        static FicheClientCaisse Fiche(string idCaisse, string nom, string prenom, string badge = "")
+        {
+            return new FicheClientCaisse { IdCaisse = idCaisse, Nom = nom, Prenom = prenom, Civilite = CiviliteClient.Mme, Adresse = "1 rue de la Caisse",
+                CodePostal = "75001", Ville = "PARIS", Indicatif = "33", DateNaissance = "19850412", Telephone = "0612345678", Mail = "a@b.fr", Societe = "", Badge = badge };
+        }
+
+        #region pilote des formulaires
+        class Step { public Func<bool> Ready; public Action Act; }
+        readonly List<Step> _steps = new List<Step>();
+        readonly List<string> _messages = new List<string>();
+
+        TillTests On(Func<bool> ready, Action act) { _steps.Add(new Step { Ready = ready, Act = act }); return this; }
+        static Form Open(string typeName)
+        {
+            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName && f.Visible);
+        }
+        static T Ctl<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
+        static void Key(Control c, Keys k)
+        {
+            foreach (string m in new[] { "OnKeyDown", "OnKeyUp" })
+                c.GetType().GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(KeyEventArgs) }, null).Invoke(c, new object[] { new KeyEventArgs(k) });
+        }
+        /// <summary>Le lecteur de codes-barres : le code tapé dans la zone de scan, puis Entrée.</summary>
+        TillTests Scan(string code)
+        {
+            return On(() => Open("frmScanCodeGen") != null, () => { TextBox t = Ctl<TextBox>(Open("frmScanCodeGen"), "txtCode"); t.Text = code; Key(t, Keys.Return); });
+        }
+        TillTests Answer(DialogResult answer)
+        {
+            return On(() => Open("MessageBoxForm") != null, () =>
+            {
+                Form m = Open("MessageBoxForm");
+                FieldInfo fi = m.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                _messages.Add(fi == null ? m.Text : fi.GetValue(m).ToString());
+                m.DialogResult = answer;
+            });
+        }
+
+        /// <summary>Lance call sur un thread STA et joue les étapes dans les boucles modales qu'il ouvre.</summary>
+        T Run<T>(Func<T> call, int timeoutMs = 60000)
+        {
+            Exception error = null;
+            T result = default(T);
+            int next = 0;
+            Thread th = new Thread(() =>
+            {
+                System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
+                DateTime limit = DateTime.Now.AddMilliseconds(timeoutMs);
+                tmr.Tick += (s, e) =>
+                {
+                    try
+                    {
+                        if (DateTime.Now > limit)
+                        {
+                            tmr.Stop();
+                            error = new TimeoutException("étape " + next + " jamais prête; messages : " + string.Join(" | ", _messages));
+                            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
+                            return;
+                        }
+                        if (next >= _steps.Count || !_steps[next].Ready()) return;
+                        _steps[next++].Act();
+                    }
+                    catch (Exception ex) { error = ex; }
+                };
+                tmr.Start();
+                try { result = call(); } catch (Exception ex) { error = ex; }
+                tmr.Stop();
+            });
+            th.SetApartmentState(ApartmentState.STA);
+            th.Start();
+            Assert.True(th.Join(timeoutMs + 30000), "formulaires bloqués");
+            if (error != null) throw new Exception("pilote", error);
+            Assert.Equal(_steps.Count, next);
+            return result;
+        }
+        #endregion
+
+        [Fact]
+        public void ValideLogin_refuse_un_mauvais_mot_de_passe_et_accepte_le_bon()
+        {
+            mySession.User = null;
+            InitFidelisation.ResultValideLogin bad = InitFidelisation.ValideLogin("", "Caisse", "faux");
+            Assert.False(bad.Ok);
+            Assert.Equal("Le nom de l'utilisateur ou le mot de passe est incorrect", bad.ErrorMessage);
+            Assert.Null(mySession.User);
+
+            Assert.True(InitFidelisation.ValideLogin("", "Caisse", "caisse").Ok);
+            Assert.Equal("Caisse", mySession.User.UserName);
+        }
+
+        [Fact]
+        public void Login_par_frmLogin_ouvre_la_session()
+        {
+            mySession.User = null;
+            InitFidelisation.ResultValideLogin res = On(() => Open("frmLogin") != null, () =>
+            {
+                Form f = Open("frmLogin");
+                Ctl<ComboBox>(f, "cboUsers").Text = "Caisse";
+                Ctl<TextBox>(f, "txtPwd").Text = "caisse";
+                Ctl<Button>(f, "btValid").PerformClick();
+            }).Run(() => InitFidelisation.Login(null));
+            Assert.True(res.Ok);
+            Assert.Equal("Caisse", mySession.User.UserName);
+            Assert.NotNull(Row("SELECT 1"));
+        }
+
+        [Fact]
+        public void SetMontantCaisse_credite_un_badge_connu_et_refuse_un_inconnu()
+        {
+            string badge = Badge();
+            int id = NewClient("DEPENSE", badge);
+            Result r = new Fidelisation().SetMontantCaisse(badge, 30);
+            Assert.Equal(TypeCodeRetour.Ok, r.CodeRetour);
+            Assert.Equal(TypeCodeBarre.Interne, r.TypeCode);
+            Assert.Equal(30, r.Montant);
+            DataRow cli = Row("SELECT points_cli, solde_cli FROM Clients WHERE id_cli = " + id);
+            Assert.Equal(30, Convert.ToInt32(cli["points_cli"]));
+            Assert.Equal(3.0, Convert.ToDouble(cli["solde_cli"]), 2);
+            Assert.Equal(30.0, Convert.ToDouble(Row("SELECT valeur_his FROM historique WHERE client_his = " + id)[0]), 2);
+
+            string inconnu = Badge();
+            r = new Fidelisation().SetMontantCaisse(inconnu, 12);
+            Assert.Equal(TypeCodeRetour.Erreur, r.CodeRetour);
+            Assert.Equal(TypeCodeBarre.FideliteExterne, r.TypeCode);
+            Assert.Equal("Aucun client ne correstond au badge scanné", r.ErrorMessage);
+            Assert.Equal(12, r.Montant);
+        }
+
+        [Fact]
+        public void ManageFicheClientCaisse_cree_puis_met_a_jour_par_l_id_caisse()
+        {
+            string idCaisse = (_serial++).ToString();
+            string badge = Badge();
+            // Deux fidélités : la création demande laquelle (FrmAskBarCode), on choisit la dépense.
+            ReturnFicheClientCaisse r = On(() => Open("FrmAskBarCode") != null,
+                    () => Open("FrmAskBarCode").Controls.Find("pnlFidel", true)[0].Controls.OfType<Button>().First(b => b.Text == "DEPENSE").PerformClick())
+                .Run(() => new FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "Caisse" + idCaisse, "Anne", badge)));
+            Assert.Equal(TypeCodeRetour.Valide, r.CodeRetour);
+            Assert.Equal("", r.ErrorMessage);
+            DataRow cli = Row("SELECT * FROM Clients WHERE id_caisse_cli = " + idCaisse);
+            Assert.Equal(r.IdLanlerix, cli["id_cli"].ToString());
+            Assert.Equal("CAISSE" + idCaisse, cli["nom_cli"].ToString());
+            Assert.Equal("3", cli["civilite_cli"].ToString());
+            Assert.Equal("612345678", cli["gsm_cli"].ToString());
+            Assert.Equal(badge, cli["badge_cli"].ToString());
+            Assert.Equal("DEPENSE", cli["TypeFidel_cli"].ToString());
+            Assert.Equal("1985-04-12", Convert.ToDateTime(cli["naissance_cli"]).ToString("yyyy-MM-dd"));
+
+            FicheClientCaisse fc = Fiche(idCaisse, "Caisse" + idCaisse, "Anne-Marie", badge);
+            fc.Ville = "LYON";
+            ReturnFicheClientCaisse r2 = new FicheClient().ManageFicheClientCaisse(fc);
+            Assert.Equal(TypeCodeRetour.Valide, r2.CodeRetour);
+            Assert.Equal(r.IdLanlerix, r2.IdLanlerix);
+            cli = Row("SELECT * FROM Clients WHERE id_caisse_cli = " + idCaisse);
+            Assert.Equal("Anne-Marie", cli["prenom_cli"].ToString());
+            Assert.Equal("LYON", cli["ville_cli"].ToString());
+            Assert.Equal(1, Convert.ToInt32(Row("SELECT COUNT(*) FROM Clients WHERE id_caisse_cli = " + idCaisse)[0]));
+        }
+
+        [Fact]
+        public void ManageFicheClientCaisse_refuse_nom_vide_badge_faux_ou_pris_et_id_non_entier()
+        {
+            string idCaisse = (_serial++).ToString();
+            ReturnFicheClientCaisse r = new FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "  ", "Paul"));
+            Assert.Equal(TypeCodeRetour.Erreur, r.CodeRetour);
+            Assert.Equal("Le nom du client n'est pas renseigné", r.ErrorMessage);
+
+            r = new FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "MARTIN", "Paul", "1234"));
+            Assert.Equal("Le code barre est mal renseigné", r.ErrorMessage);
+
+            r = new FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "MARTIN", "Paul", Badge(42)));
+            Assert.Equal("Ce badge ne correspond pas à cet établissement", r.ErrorMessage);
+
+            string pris = Badge();
+            NewClient("PASSAGE", pris, "DURAND");
+            r = new FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "MARTIN", "Paul", pris));
+            Assert.StartsWith("Le badge '" + pris + "' attribué à MARTIN Paul est déjà utilisé", r.ErrorMessage);
+
+            r = new FicheClient().ManageFicheClientCaisse(Fiche("A12", "MARTIN", "Paul"));
+            Assert.Equal("L'identifiant caisse n'est pas un entier", r.ErrorMessage);
+            Assert.Null(Row("SELECT id_cli FROM Clients WHERE id_caisse_cli = " + idCaisse));
+        }
+
+        [Fact]
+        public void DeleteFicheClientCaisse_supprime_et_signale_un_id_inconnu()
+        {
+            string idCaisse = (_serial++).ToString();
+            int id = Convert.ToInt32(mySession.Cbdd.GetDataTable("INSERT INTO Clients (nom_cli, prenom_cli, id_caisse_cli) VALUES ('SUPPR', 'Caisse', " + idCaisse + "); SELECT @@IDENTITY").Rows[0][0]);
+            ReturnFicheClientCaisse r = new FicheClient().DeleteFicheClientCaisse(idCaisse);
+            Assert.Equal(TypeCodeRetour.Valide, r.CodeRetour);
+            Assert.Equal(id.ToString(), r.IdLanlerix);
+            Assert.Null(Row("SELECT id_cli FROM Clients WHERE id_cli = " + id));
+
+            r = new FicheClient().DeleteFicheClientCaisse(idCaisse);
+            Assert.Equal(TypeCodeRetour.Erreur, r.CodeRetour);
+            Assert.Equal("Aucun client n'a été trouvé dans Weapon Office pour l'identifaint caisse N° " + idCaisse, r.ErrorMessage);
+        }
+
+        [Fact]
+        public void FideliseCaisse_rend_le_code_et_le_nom_du_client_scanne()
+        {
+            string badge = Badge();
+            int id = NewClient("DEPENSE", badge, "CAISSIER");
+            Result r = Scan(badge).Run(() => new Fidelisation().FideliseCaisse());
+            Assert.Equal(badge, r.CodeBarre);
+            Assert.Equal("Caisse CAISSIER", r.NomClient);
+            Assert.Equal(TypeCodeBarre.NON_DEFINI, r.TypeCode);
+            // Fidélité à la dépense : la caisse demandera le montant (SetMontantCaisse).
+            Assert.Equal(TypeCodeRetour.CONTINUE_ASK, r.CodeRetour);
+        }
+
+        [Fact]
+        public void FideliseAutonome_credite_la_carte_scannee()
+        {
+            string badge = Badge();
+            int id = NewClient("DEPENSE", badge);
+            Result r = Scan(badge)
+                .On(() => Open("FrmFideliserDepense") != null, () => { TextBox t = Ctl<TextBox>(Open("FrmFideliserDepense"), "txtMontantDep"); t.Text = "25"; Key(t, Keys.Enter); })
+                .Run(() => new Fidelisation().FideliseAutonome());
+            Assert.Equal(TypeCodeRetour.CONTINUE_ASK, r.CodeRetour);
+            Assert.Equal(badge, r.CodeBarre);
+            Assert.Equal(25, Convert.ToInt32(Row("SELECT points_cli FROM Clients WHERE id_cli = " + id)[0]));
+            Assert.Equal(25.0, Convert.ToDouble(Row("SELECT valeur_his FROM historique WHERE client_his = " + id)[0]), 2);
+        }
+
+        [Fact]
+        public void AfficheFicheClient_ouvre_la_fiche_du_badge_scanne()
+        {
+            string badge = Badge();
+            NewClient("PASSAGE", badge, "FICHE");
+            string nom = null;
+            Result r = Scan(badge)
+                .On(() => Open("frmClientCaisse") != null, () => { Form f = Open("frmClientCaisse"); nom = Ctl<TextBox>(f, "txtNom").Text; f.Close(); })
+                .Run(() => new Fidelisation().AfficheFicheClient());
+            Assert.Equal("FICHE", nom);
+            Assert.Equal(TypeCodeRetour.STOP_OPERATION, r.CodeRetour);
+        }
+    }
+}

@@ -76,10 +76,10 @@ namespace SqlServerStandIn
                 var st = Translator.Split(m.Text);
                 RunRange(st, 0, st.Count);
             }
-            catch (SqlError e) { o.Error(e.Number, e.Message, e.Class); err = true; }
-            catch (MySqlException e) { o.Error(Number(e), e.Message); err = true; }
-            catch (Exception e) { o.Error(50000, "Stand-in error: " + e.Message); err = true; Console.Error.WriteLine(e); }
-            if (err) LastError = Encoding.Unicode.GetString(o.Ms.ToArray());
+            catch (SqlError e) { o.Error(e.Number, e.Message, e.Class); err = true; LastError = e.Message; }
+            catch (MySqlException e) { o.Error(Number(e), e.Message); err = true; LastError = e.Message; }
+            catch (Exception e) { o.Error(50000, "Stand-in error: " + e.Message); err = true; Console.Error.WriteLine(e); LastError = e.Message; }
+            if (err && Environment.GetEnvironmentVariable("WOSQL_TRACE") != null) Console.WriteLine("ERR> " + LastError + "\n  in: " + sql);
             if (rpc) { o.ReturnStatus(err ? -6 : 0); o.Done(0xFE, err ? TdsOut.DONE_ERROR : 0, 0xE0, 0); }
             else o.Done(0xFD, err ? TdsOut.DONE_ERROR : 0, 0, 0);
         }
@@ -270,6 +270,8 @@ namespace SqlServerStandIn
             // a dropped table takes its column descriptions with it
             if ((x = Regex.Match(s, @"^DROP\s+TABLE\s+(?:IF\s+EXISTS\s+)?(?:\S+\.)?(" + Translator.IdRx + @")\s*$", I)).Success)
                 Exists("DELETE FROM master.sys_extended_properties WHERE db = DATABASE() AND tbl = LOWER(@t) AND @c = @n", Id(x.Groups[1].Value), "", "");
+            else if ((x = Regex.Match(s, @"^ALTER\s+TABLE\s+(?:\S+\.)?(" + Translator.IdRx + @")\s+DROP\s+COLUMN\s+(" + Translator.IdRx + @")\s*$", I)).Success)
+                Exists("DELETE FROM master.sys_extended_properties WHERE db = DATABASE() AND tbl = LOWER(@t) AND col = @c AND @n = @n", Id(x.Groups[1].Value), Id(x.Groups[2].Value), "");
         }
 
         static string Short(string s) => s.Length > 80 ? s.Substring(0, 80) + "..." : s;
@@ -404,7 +406,9 @@ namespace SqlServerStandIn
                     }
                 case "sp_helpfile":
                     {
-                        string dir = Query("SELECT @@datadir", false).Rows[0][0].ToString().TrimEnd('/') + "/DATA/";
+                        // the instance folder, beside MariaDB's data folder, holds DATA and backup as an installed server does
+                        string root = Path.GetDirectoryName(Query("SELECT @@datadir", false).Rows[0][0].ToString().TrimEnd('/')) + "/mssql/", dir = root + "DATA/";
+                        Directory.CreateDirectory(dir); Directory.CreateDirectory(root + "backup");
                         var rs = new Rowset();
                         foreach (var n in new[] { "name", "fileid", "filename", "filegroup", "size", "maxsize", "growth", "usage" })
                             rs.Cols.Add(new Col { Name = n, Kind = n == "fileid" ? Kind.Int : Kind.NStr, Len = n == "fileid" ? 2 : 260 });

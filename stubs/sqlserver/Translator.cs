@@ -422,10 +422,10 @@ namespace SqlServerStandIn
                 t = Regex.Replace(t, @"\bWITH\s*\(\s*(PAD_INDEX|STATISTICS_NORECOMPUTE|IGNORE_DUP_KEY|ALLOW_ROW_LOCKS|ALLOW_PAGE_LOCKS|FILLFACTOR|DATA_COMPRESSION|OPTIMIZE_FOR)[^)]*\)", "", I);
                 t = Regex.Replace(t, @"\b(TEXTIMAGE_ON|ON)\s*PRIMARY\b(?!\s+KEY)", "", I);
                 t = Regex.Replace(t, @"\bIDENTITY\s*(\(\s*\d+\s*,\s*\d+\s*\))?", "AUTO_INCREMENT UNIQUE", I);
+                t = Regex.Replace(t, @"^(\s*ALTER\s+TABLE\s+\S+)\s+ADD\s+CONSTRAINT\s+\S+\s+DEFAULT\s+([\s\S]+?)\s+FOR\s+(\S+)\s*$", "$1 ALTER COLUMN $3 SET DEFAULT $2", I);
                 t = Regex.Replace(t, @"\bCONSTRAINT\s+" + IdRx + @"\s+(?=DEFAULT\b)", "", I);
                 t = Regex.Replace(t, @"\bWITH\s+(NO)?CHECK\s+(?=ADD\b)", "", I);
-                if (Regex.IsMatch(t, @"^\s*CREATE", I)) t = Regex.Replace(t, @"(?<![,(]\s*)\s+(CONSTRAINT\s+" + IdRx + @"\s+)?(PRIMARY\s+KEY|UNIQUE)(\s*\()", ", $1$2$3", I);
-                t = Regex.Replace(t, @"^(\s*ALTER\s+TABLE\s+\S+)\s+ADD\s+CONSTRAINT\s+\S+\s+DEFAULT\s+([\s\S]+?)\s+FOR\s+(\S+)\s*$", "$1 ALTER COLUMN $3 SET DEFAULT $2", I);
+                if (Regex.IsMatch(t, @"^\s*CREATE", I)) t = Regex.Replace(t, @"(?<![,(]\s*)(?<!\bCONSTRAINT\s+" + IdRx + @"\s*)\s+(CONSTRAINT\s+" + IdRx + @"\s+)?(PRIMARY\s+KEY|UNIQUE)(\s*\()", ", $1$2$3", I);
                 t = Regex.Replace(t, @"\bROWGUIDCOL\b|\bNOT\s+FOR\s+REPLICATION\b", "", I);
                 t = Regex.Replace(t, @"([(,]|\bADD|\bCOLUMN)(\s*" + IdRx + @"\s+)(\w+)(\s*\(\s*(?:\d+|max)\s*(?:,\s*\d+\s*)?\))?", x =>
                 {
@@ -437,7 +437,9 @@ namespace SqlServerStandIn
                 {
                     string verb = Regex.Replace(alt.Groups[2].Value, @"\s+", " ").ToUpperInvariant();
                     if (verb == "ALTER COLUMN") verb = "MODIFY COLUMN";
-                    t = alt.Groups[1].Value + string.Join(", ", Args(alt.Groups[3].Value).Select(p => verb + " " + p));
+                    t = alt.Groups[1].Value + string.Join(", ", Args(alt.Groups[3].Value).Select(p => verb + " " +
+                        // a bare column name is quoted: some are MariaDB keywords here ("ADD system INT")
+                        Regex.Replace(p, @"^(?!(?:CONSTRAINT|PRIMARY|UNIQUE|FOREIGN|CHECK|INDEX|KEY|DEFAULT)\b)([A-Za-z_]\w*)(?=\s|$)", "`$1`", I)));
                 }
             }
             return t;

@@ -2197,7 +2197,7 @@ namespace ControleSaisieBorne
                     ShowEnregistredMessage(txt);
                     return;
                 }
-                if (FormFrom == FormCallSaisieCnil.Caisse)
+                if (FormFrom == FormCallSaisieCnil.Caisse || FormFrom == FormCallSaisieCnil.Creation)
                 {
                     ControleAskBadge.ControleAskBadge frmParent = new ControleAskBadge.ControleAskBadge();
                     frmParent.AskCodeBadge(_client, ControleAskBadge.FrmAskBarCode.ShowFidelites.No);
@@ -2383,7 +2383,7 @@ namespace ControleSaisieBorne
 
         private void ShootPhoto()
         {
-            if (_frm_webcam == null) return;
+            if (_frm_webcam == null) _frm_webcam = new FrmWebcam(null, false, this);
             try
             {
                 TopMost = false;
@@ -2918,7 +2918,7 @@ namespace ControleSaisieBorne
                 picLogoSmall.Height -= 20;
                 btReset.Font = new Font(btReset.Font.Name, btReset.Font.Size - 1);
             }
-            if (FormFrom == FormCallSaisieCnil.Caisse || FormFrom == FormCallSaisieCnil.Administration) SetModeActive();
+            if (FormFrom == FormCallSaisieCnil.Caisse || FormFrom == FormCallSaisieCnil.Administration || FormFrom == FormCallSaisieCnil.Creation) SetModeActive();
             if (FormFrom == FormCallSaisieCnil.SaisieBorne) SetModeInactive();
             SetVisibilityControls();
         }

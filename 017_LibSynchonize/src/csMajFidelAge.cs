@@ -60,7 +60,7 @@ namespace LibSynchonize
 
                     foreach (DataRow row in dr)
                     {
-                        wQuery = "UPDATE Clients SET TypeFidel_cli = '" + SqlText(persos[i - 1].TypeFidel) + "', perso_" + i.ToString() + "_cli = 0, perso_" + (i - 1).ToString() + "_cli = 1 WHERE id_cli = " + row["id_cli"].ToString();
+                        wQuery = "UPDATE Clients SET TypeFidel_cli = '" + SqlText(persos[i - 1].TypeFidel) + "', perso_" + persos[i].Index + "_cli = 0, perso_" + persos[i - 1].Index + "_cli = 1 WHERE id_cli = " + row["id_cli"].ToString();
                         mySession.Cbdd.ExecuteNonQuery(wQuery);
                     }
                 }

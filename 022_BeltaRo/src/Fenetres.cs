@@ -392,7 +392,8 @@ namespace BeltaRo
         {
             // Assumes the form has a ctlClavier; the desktop constructor removes it, so calling
             // this afterwards on such a form throws.
-            Control ctrAlpha = _frm.Controls["ctlClavier"];
+            // the till scan form (016) names its keyboard ctlAlpha
+            Control ctrAlpha = _frm.Controls["ctlClavier"] ?? _frm.Controls["ctlAlpha"];
 
             if (!mySession.Conf.ConfTactile.IsTactile)
             {

@@ -14,10 +14,10 @@ using Xunit;
 namespace Tests
 {
     [Collection("Forms")]
-    public class CashierTests
+    public class CashierTests : IDisposable
     {
         static readonly object _init_lock = new object();
-        static bool _init_done;
+        static bool _init_done, _alter_done;
         static int _serial = new Random().Next(10000, 90000);
         static readonly List<string> Messages = new List<string>();
 
@@ -27,27 +27,53 @@ namespace Tests
             {
                 if (_init_done) return;
                 mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
-                ManageConfig.AlterConfigOld();
+                if (!_alter_done) AlterConfig();
+                _alter_done = true;
                 // Deux fidélités : une au passage (10 points) et une à la dépense (1 point par euro).
-                if (mySession.Cbdd.GetDataRow("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)
+                Param("perso_fidel_1_cli", "PASSAGE", null);
+                Param("perso_fidel_2_cli", "DEPENSE", null);
+                if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_passage' AND TypeFidel = 'PASSAGE'") == null)
                 {
-                    Param("perso_fidel_1_cli", "PASSAGE", null);
-                    Param("perso_fidel_2_cli", "DEPENSE", null);
                     Param("fidel_passage", "1", "PASSAGE");
                     Param("fidel_passage_pts", "10", "PASSAGE");
                     Param("fidel_depense", "1", "DEPENSE");
                     Param("fidel_depense_sans_palier", "1", "DEPENSE");
                     Param("fidel_depense_pts_par_euro", "1", "DEPENSE");
                     Param("fidel_valeur_cheque", "10", "PASSAGE");
-                    // Les champs persos associés aux fidélités (colonnes que crée l'éditeur de champs persos).
-                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_1_cli bit NOT NULL DEFAULT 0");
-                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_2_cli bit NOT NULL DEFAULT 0");
-                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab, Share_cheque_etab) VALUES (777, 'Autre PV', 0)");
                 }
+                if (Row("SELECT Code_etab FROM EtablissementsAutorises WHERE Code_etab = 777") == null)
+                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab, Share_cheque_etab) VALUES (777, 'Autre PV', 0)");
+                // Les champs persos associés aux fidélités (colonnes que crée l'éditeur de champs persos).
+                foreach (string col in new[] { "perso_1_cli", "perso_2_cli" })
+                    if (mySession.Cbdd.GetColumnDefinition("Clients", col) == null)
+                        mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " bit NOT NULL DEFAULT 0");
                 mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
                 mySession.User = new User("Caisse", "caisse");
                 _init_done = true;
             }
+        }
+
+        /// <summary>AlterConfigOld peut poser une question (fidélisation générale) : répondue Non.</summary>
+        static void AlterConfig()
+        {
+                Thread th = new Thread(() =>
+                {
+                    System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+                    t.Tick += (s, e) => { Form m = Open("MessageBoxForm"); if (m != null) m.DialogResult = DialogResult.No; };
+                    t.Start();
+                    ManageConfig.AlterConfigOld();
+                    t.Stop();
+                });
+                th.SetApartmentState(ApartmentState.STA);
+                th.Start();
+                th.Join();
+        }
+
+        /// <summary>Les fidélités de test ne restent que le temps d'un test (la base est partagée).</summary>
+        public void Dispose()
+        {
+            _init_done = false;
+            mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param IN ('perso_fidel_1_cli', 'perso_fidel_2_cli') AND str_param IN ('PASSAGE', 'DEPENSE')");
         }
 
         static void Param(string nom, string valeur, string typeFidel)
@@ -83,6 +109,8 @@ namespace Tests
 
         static Form Open(string typeName)
         {
+            Form active = Form.ActiveForm;
+            if (active != null && active.GetType().Name == typeName && active.Visible) return active;
             return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName && f.Visible);
         }
         static T Ctl<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
@@ -120,7 +148,7 @@ namespace Tests
         CashierTests CloseCaisse()
         {
             return On(() => Open("FrmModuleCaissier") != null && Application.OpenForms.Cast<Form>().Last(f => f.Visible).GetType().Name == "FrmModuleCaissier",
-                () => Click(Ctl<Control>(Open("FrmModuleCaissier"), "picLogin")));
+                () => Raise(Ctl<Control>(Open("FrmModuleCaissier"), "picLogin"), "OnDoubleClick", EventArgs.Empty));
         }
 
         /// <summary>Lance start sur un thread STA et joue les étapes dans les boucles modales qu'il ouvre.</summary>
@@ -145,7 +173,9 @@ namespace Tests
                         }
                         if (next >= _steps.Count || !_steps[next].Ready()) return;
                         Step st = _steps[next++];
-                        st.Act();
+                        // Posted, so the modal loop the action opens does not run inside this tick.
+                        Form host = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                        if (host != null) host.BeginInvoke(st.Act); else st.Act();
                     }
                     catch (Exception ex) { error = ex; }
                 };

@@ -1,7 +1,7 @@
 // The client record (004 frmFicheClient through ControleFicheClient), its medias (008), the client list (012
 // FrmListeClients through ControleSearchClient) and the filter editor (006 frmCtlFiltres through ControleFiltre),
 // run as real forms under Xvfb on the SQL Server stand-in. A WinForms timer drives the forms from inside every modal
-// loop: it answers each message box with Yes and plays the steps of the test in order.
+// loop: it answers each message box with Yes and posts the steps of the test in order.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -42,10 +42,10 @@ namespace Tests
                     Param("fidel_depense_sans_palier", "1", "DEPENSE");
                     Param("fidel_depense_pts_par_euro", "1", "DEPENSE");
                     Param("fidel_valeur_cheque", "10", "PASSAGE");
-                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_1_cli bit NOT NULL DEFAULT 0");
-                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_2_cli bit NOT NULL DEFAULT 0");
-                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab, Share_cheque_etab) VALUES (777, 'Autre PV', 0)");
                 }
+                foreach (string col in new[] { "perso_1_cli", "perso_2_cli" })
+                    if (mySession.Cbdd.GetColumnDefinition("Clients", col) == null)
+                        mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " bit NOT NULL DEFAULT 0");
                 // The postcode table is loaded at start from CodePostaux.csv when one is shipped; here one row.
                 if (!mySession.Cbdd.TableExists("CodePostaux"))
                     mySession.Cbdd.ExecuteNonQuery("CREATE TABLE [dbo].[CodePostaux]([Ville] [varchar](100) NOT NULL,[CodePostal] [varchar](20) NOT NULL,[Departement] [varchar](100) NOT NULL,[CoideInsee] [varchar](10) NOT NULL)");
@@ -100,13 +100,14 @@ namespace Tests
         {
             return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
         }
-        static void Click(Form f, string button) { Ctl<Button>(f, button).PerformClick(); }
+        static void Click(Form f, string name) { Call(Ctl<Control>(f, name), "OnClick", EventArgs.Empty); }
 
         /// <summary>Runs start on an STA thread; the timer answers message boxes with Yes and plays the steps.</summary>
         void Run(Action start, int timeoutMs = 60000)
         {
             Exception error = null;
             int next = 0;
+            bool busy = false;
             Thread th = new Thread(() =>
             {
                 System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
@@ -119,21 +120,27 @@ namespace Tests
                         if (DateTime.Now > limit)
                         {
                             tmr.Stop();
-                            error = new TimeoutException("étape " + next + " jamais prête (" + (top == null ? "-" : top.GetType().Name) + "); messages : " + string.Join(" | ", _messages));
+                            error = error ?? new TimeoutException("étape " + next + " jamais prête (" + (top == null ? "-" : top.GetType().Name) + "); messages : " + string.Join(" | ", _messages));
                             foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
                             return;
                         }
-                        if (top != null && top.GetType().Name == "MessageBoxForm")
+                        Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                        if (box != null)
                         {
+                            top = box;
                             FieldInfo fi = top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                             _messages.Add(top.Text + " : " + (fi == null ? "" : fi.GetValue(top)));
                             top.DialogResult = DialogResult.Yes;
                             return;
                         }
-                        if (next >= _steps.Count || !_steps[next].Ready()) return;
-                        _steps[next++].Act();
+                        if (busy || next >= _steps.Count || !_steps[next].Ready()) return;
+                        // Posted, not run in the tick: Mono does not tick a timer again while its handler runs,
+                        // so a dialog the step opens would never be answered.
+                        Step st = _steps[next++];
+                        busy = true;
+                        Top().BeginInvoke(new Action(() => { busy = false; try { st.Act(); } catch (Exception ex) { error = error ?? ex; } }));
                     }
-                    catch (Exception ex) { error = ex; }
+                    catch (Exception ex) { error = error ?? ex; }
                 };
                 tmr.Start();
                 try { start(); } catch (Exception ex) { error = ex; }

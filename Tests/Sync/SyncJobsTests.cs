@@ -172,33 +172,40 @@ namespace Tests
         [Fact]
         public void MajFidelAge_moves_a_client_past_the_age_limit_and_leaves_a_younger_one()
         {
-            // Two programmes as the settings control creates them: perso_fidel_N_cli rows, their minimum ages, perso_N_cli columns.
-            string adulte = "Adulte" + Tag, ado = "Ado" + Tag;
-            if (Scalar("SELECT COUNT(*) FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%'") != "0")
-                throw new InvalidOperationException("the base already holds loyalty programmes");
-            foreach (string[] p in new[] { new[] { "perso_fidel_0_cli", adulte }, new[] { "perso_fidel_1_cli", ado },
-                                           new[] { "perso_fidel_valeur_0_cli", "18" }, new[] { "perso_fidel_valeur_1_cli", "12" } })
-                Exec("INSERT INTO parametres_communs (nom_param, str_param) VALUES (@nom, @valeur)", "@nom", p[0], "@valeur", p[1]);
-            foreach (string col in new[] { "perso_0_cli", "perso_1_cli" })
+            // Two programmes (perso_fidel_N_cli rows and perso_N_cli columns, as the other areas' tests set them up),
+            // the first one from 18 years: a client of the second one aged 18 or more moves to the first.
+            if (Scalar("SELECT COUNT(*) FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == "0")
+            {
+                Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_1_cli', 'PASSAGE', 'ALL')");
+                Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_2_cli', 'DEPENSE', 'ALL')");
+            }
+            string first = Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'");
+            string second = Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_2_cli'");
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_valeur_%'"));
+            foreach (string col in new[] { "perso_1_cli", "perso_2_cli" })
                 if (mySession.Cbdd.GetColumnDefinition("Clients", col, null) == null)
                     mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " BIT NULL");
+            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, age_cli, perso_2_cli) VALUES (@nom, @fidel, 19, 1)", "@nom", "AGE19" + Tag, "@fidel", second);
+            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, age_cli, perso_2_cli) VALUES (@nom, @fidel, 15, 1)", "@nom", "AGE15" + Tag, "@fidel", second);
+            Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_valeur_1_cli', '18', 'ALL')");
+            Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_valeur_2_cli', '0', 'ALL')");
+            bool multi = mySession.Conf.IsMultiFidelisation;
             mySession.Conf.IsMultiFidelisation = true;
-            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, age_cli, perso_1_cli) VALUES (@nom, @ado, 19, 1)", "@nom", "AGE19" + Tag, "@ado", ado);
-            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, age_cli, perso_1_cli) VALUES (@nom, @ado, 15, 1)", "@nom", "AGE15" + Tag, "@ado", ado);
             try
             {
                 RunOnce(ThreadSynchro.MajFidelAge);
             }
             finally
             {
-                mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%'");
+                mySession.Conf.IsMultiFidelisation = multi;
+                Exec("DELETE FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_valeur_%'");
             }
 
-            DataRow moved = mySession.Cbdd.GetDataTableFromCommand(Cmd("SELECT TypeFidel_cli, perso_0_cli, perso_1_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE19" + Tag)).Rows[0];
-            Assert.Equal(adulte, moved["TypeFidel_cli"].ToString());
-            Assert.True(Convert.ToBoolean(moved["perso_0_cli"]));
-            Assert.False(Convert.ToBoolean(moved["perso_1_cli"]));
-            Assert.Equal(ado, Scalar("SELECT TypeFidel_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE15" + Tag));
+            DataRow moved = mySession.Cbdd.GetDataTableFromCommand(Cmd("SELECT TypeFidel_cli, perso_1_cli, perso_2_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE19" + Tag)).Rows[0];
+            Assert.Equal(first, moved["TypeFidel_cli"].ToString());
+            Assert.True(Convert.ToBoolean(moved["perso_1_cli"]));
+            Assert.False(Convert.ToBoolean(moved["perso_2_cli"]));
+            Assert.Equal(second, Scalar("SELECT TypeFidel_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE15" + Tag));
         }
     }
 }

@@ -38,8 +38,9 @@ namespace Tests
                 Param("fidel_depense_sans_palier", "1", "DEPENSE");
                 Param("fidel_depense_pts_par_euro", "1", "DEPENSE");
                 Param("fidel_valeur_cheque", "10", "PASSAGE");
-                mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_1_cli bit NOT NULL DEFAULT 0");
-                mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_2_cli bit NOT NULL DEFAULT 0");
+                foreach (string col in new[] { "perso_1_cli", "perso_2_cli" })
+                    if (!mySession.Cbdd.GetDataColumns("Clients").Contains(col))
+                        mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " bit NOT NULL DEFAULT 0");
                 mySession.Cbdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab, Share_cheque_etab) VALUES (777, 'Autre PV', 0)");
             }
             if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_pts_vers_euros_pts' AND TypeFidel = 'DEPENSE'") == null)
@@ -85,6 +86,7 @@ namespace Tests
         class Step { public Func<bool> Ready; public Action Act; }
         readonly List<Step> _steps = new List<Step>();
         readonly List<string> _messages = new List<string>();
+        string _seen = "";
 
         TillTests On(Func<bool> ready, Action act) { _steps.Add(new Step { Ready = ready, Act = act }); return this; }
         static Form Open(string typeName)
@@ -134,6 +136,8 @@ namespace Tests
                             foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
                             return;
                         }
+                        string now = string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "" : "(h)")));
+                        if (now != _seen) { _seen = now; Console.WriteLine("DBG forms: " + now); }
                         if (next >= _steps.Count || !_steps[next].Ready()) return;
                         _steps[next++].Act();
                     }
@@ -141,6 +145,7 @@ namespace Tests
                 };
                 tmr.Start();
                 try { result = call(); } catch (Exception ex) { error = ex; }
+                if (result is Result) Console.WriteLine("DBG result: " + ((Result)(object)result).CodeRetour + " / " + ((Result)(object)result).ErrorMessage);
                 tmr.Stop();
             });
             th.SetApartmentState(ApartmentState.STA);
@@ -193,7 +198,7 @@ namespace Tests
             DataRow cli = Row("SELECT points_cli, solde_cli FROM Clients WHERE id_cli = " + id);
             Assert.Equal(30, Convert.ToInt32(cli["points_cli"]));
             Assert.Equal(3.0, Convert.ToDouble(cli["solde_cli"]), 2);
-            Assert.Equal(30.0, Convert.ToDouble(Row("SELECT valeur_his FROM historique WHERE client_his = " + id)[0]), 2);
+            Assert.Equal(30.0, Convert.ToDouble(Row("SELECT valeur_his FROM historique WHERE type_his = 2 AND client_his = " + id)[0]), 2);
 
             string inconnu = Badge();
             r = new Fidelisation().SetMontantCaisse(inconnu, 12);
@@ -297,7 +302,7 @@ namespace Tests
             Assert.Equal(TypeCodeRetour.CONTINUE_ASK, r.CodeRetour);
             Assert.Equal(badge, r.CodeBarre);
             Assert.Equal(25, Convert.ToInt32(Row("SELECT points_cli FROM Clients WHERE id_cli = " + id)[0]));
-            Assert.Equal(25.0, Convert.ToDouble(Row("SELECT valeur_his FROM historique WHERE client_his = " + id)[0]), 2);
+            Assert.Equal(25.0, Convert.ToDouble(Row("SELECT valeur_his FROM historique WHERE type_his = 2 AND client_his = " + id)[0]), 2);
         }
 
         [Fact]

@@ -1,0 +1,321 @@
+// Direct client creation (011 FrmSaisieCnil, opened as the cashier module does: ControleSaisieBorne.SaisieBorne(Creation)),
+// through the real form under Xvfb on the SQL Server stand-in. A scripted driver runs on the form's own thread
+// (a WinForms timer ticks inside every modal loop), taps the skinned buttons, types into the skinned text boxes and
+// answers the dialogs. The form runs in French culture, as the product does (its dates go to SQL as fr-FR text).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AdvancedControls;
+using BeltaRo;
+using ControleSaisieBorne;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Forms")]
+    public class KioskTests
+    {
+        static readonly object _init_lock = new object();
+        static bool _init_done;
+        static int _serial = new Random().Next(10000, 90000);
+        static readonly List<string> Messages = new List<string>();
+
+        public KioskTests()
+        {
+            lock (_init_lock)
+            {
+                if (_init_done) return;
+                CoreSession.Ensure();
+                ManageConfig.AlterConfigOld();
+                // Deux fidélités, comme les autres tests de formulaires (un enfant prend la première).
+                if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)
+                {
+                    Param("perso_fidel_1_cli", "PASSAGE", null);
+                    Param("perso_fidel_2_cli", "DEPENSE", null);
+                    Param("fidel_passage", "1", "PASSAGE");
+                    Param("fidel_passage_pts", "10", "PASSAGE");
+                    Param("fidel_depense", "1", "DEPENSE");
+                    Param("fidel_depense_sans_palier", "1", "DEPENSE");
+                    Param("fidel_depense_pts_par_euro", "1", "DEPENSE");
+                    Param("fidel_valeur_cheque", "10", "PASSAGE");
+                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_1_cli bit NOT NULL DEFAULT 0");
+                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_2_cli bit NOT NULL DEFAULT 0");
+                }
+                // La table des codes postaux est chargée au démarrage depuis CodePostaux.csv quand il est livré ; ici deux villes.
+                if (!mySession.Cbdd.TableExists("CodePostaux"))
+                    mySession.Cbdd.ExecuteNonQuery("CREATE TABLE [dbo].[CodePostaux]([Ville] [varchar](100) NOT NULL,[CodePostal] [varchar](20) NOT NULL,[Departement] [varchar](100) NOT NULL,[CoideInsee] [varchar](10) NOT NULL)");
+                if (Row("SELECT Ville FROM CodePostaux WHERE CodePostal = '99999'") == null)
+                {
+                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO CodePostaux (Ville, CodePostal, Departement, CoideInsee) VALUES ('VILLE TEST', '99999', 'TEST', '99999')");
+                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO CodePostaux (Ville, CodePostal, Departement, CoideInsee) VALUES ('AUTRE VILLE', '99999', 'TEST', '99998')");
+                }
+                mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
+                mySession.User = new User("Caisse", "caisse");
+                _init_done = true;
+            }
+        }
+
+        #region données
+        static void Param(string nom, string valeur, string typeFidel)
+        {
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES ("
+                + Q(nom) + ", " + Q(valeur) + ", 'ALL', " + (typeFidel == null ? "NULL" : Q(typeFidel)) + ")");
+        }
+        static string Q(string s) { return mySession.Cbdd.SqlText(s); }
+        static DataRow Row(string sql) { return mySession.Cbdd.GetDataRow(sql); }
+        static string Ean(string douze)
+        {
+            int total = 0;
+            for (int i = douze.Length; i >= 1; i--)
+                total += (douze[i - 1] - '0') * (i % 2 == 0 ? 3 : 1);
+            return douze + ((10 - total % 10) % 10).ToString();
+        }
+        static string Badge() { return Ean("20" + mySession.ParamsCommuns.CodeEtablissement.ToString("00000") + (_serial++).ToString("00000")); }
+        static string Nom() { return "KIOSK" + (_serial++).ToString(); }
+        #endregion
+
+        #region pilote du formulaire
+        class Step { public Func<bool> Ready; public Action Act; }
+        readonly List<Step> _steps = new List<Step>();
+
+        KioskTests On(Func<bool> ready, Action act) { _steps.Add(new Step { Ready = ready, Act = act }); return this; }
+
+        static Form Open(string typeName)
+        {
+            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName && f.Visible);
+        }
+        static bool OnTop(string typeName)
+        {
+            Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+            return top != null && top.GetType().Name == typeName;
+        }
+        static Form Saisie { get { return Open("FrmSaisieCnil"); } }
+        static T Ctl<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
+        static void Raise(Control c, string method, EventArgs e)
+        {
+            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+        static void Click(Control c) { Raise(c, "OnClick", EventArgs.Empty); }
+        /// <summary>Appui sur un bouton habillé : le clic arrive sur son étiquette.</summary>
+        static void Tap(string bouton) { Click(Ctl<RoundedButton>(Saisie, bouton).Controls[0]); }
+        /// <summary>L'utilisateur touche la zone puis tape le texte (clavier à l'écran).</summary>
+        static void Type(string zone, string texte)
+        {
+            TextBox t = Ctl<AvancedTextBox>(Saisie, zone).txt;
+            t.Focus();
+            t.Text = texte;
+        }
+
+        KioskTests Civilite(string bouton) { return On(() => OnTop("FrmSaisieCnil") && Ctl<Control>(Saisie, "pnlCivilite").Visible, () => Tap(bouton)); }
+        KioskTests Saisir(params string[] zonesTextes)
+        {
+            return On(() => OnTop("FrmSaisieCnil") && Ctl<Control>(Saisie, "grpIdentity").Visible, () =>
+            {
+                for (int i = 0; i < zonesTextes.Length; i += 2) Type(zonesTextes[i], zonesTextes[i + 1]);
+            });
+        }
+        KioskTests Ville(string ville)
+        {
+            return On(() => OnTop("FrmSaisieCnil") && Ctl<AvancedComboBox>(Saisie, "AdcboVille").cbo.Items.Count > 0, () =>
+            {
+                ComboBox cbo = Ctl<AvancedComboBox>(Saisie, "AdcboVille").cbo;
+                cbo.DroppedDown = false;
+                cbo.SelectedIndex = cbo.FindStringExact(ville);
+            });
+        }
+        /// <summary>Adresse, ville et portable : obligatoires selon les paramètres (cmpobl_*) de la base partagée.</summary>
+        KioskTests Contact(string portableConfirme = "0611223344")
+        {
+            return Saisir("AdtxtAdresse", "2 rue des Tests", "AdtxtCodePostal", "99999").Ville("VILLE TEST")
+                .Saisir("AdtxtMail", "test@test.fr", "AdtxtPortable", "0611223344", "AdtxtPortableConfirm", portableConfirme);
+        }
+        KioskTests Enregistrer() { return On(() => OnTop("FrmSaisieCnil"), () => Tap("btSave")); }
+        /// <summary>Panneau CNIL : cocher « J'ACCEPTE » puis la flèche.</summary>
+        KioskTests AccepterCnil()
+        {
+            return On(() => OnTop("FrmSaisieCnil") && Ctl<Control>(Saisie, "pnlAcceptCnil").Visible, () =>
+            {
+                Click(Ctl<PictureBox>(Saisie, "picAcceptCnil"));
+                Click(Ctl<PictureBox>(Saisie, "picEnter"));
+            });
+        }
+        static string MessageText(Form m)
+        {
+            FieldInfo fi = m.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return m.Text + " : " + (fi == null ? "" : fi.GetValue(m));
+        }
+        /// <summary>Boîte de message ouverte (MessageBox de Mono) : texte relevé puis réponse.</summary>
+        KioskTests Answer(DialogResult answer)
+        {
+            return On(() => Open("MessageBoxForm") != null, () =>
+            {
+                Form m = Open("MessageBoxForm");
+                lock (Messages) Messages.Add(MessageText(m));
+                m.DialogResult = answer;
+            });
+        }
+        /// <summary>Dialogue du badge (002) : scan du badge (Entrée).</summary>
+        KioskTests ScanBadge(string badge)
+        {
+            return On(() => OnTop("FrmAskBarCode"), () =>
+            {
+                TextBox t = Ctl<TextBox>(Open("FrmAskBarCode"), "txtBarCode");
+                t.Text = badge;
+                Raise(t, "OnKeyUp", new KeyEventArgs(Keys.Return));
+            });
+        }
+        KioskTests Annuler() { return On(() => OnTop("FrmSaisieCnil"), () => Tap("btReset")); }
+
+        /// <summary>Ouvre la saisie comme le module caissier, sur un thread STA en culture française, et joue les étapes.</summary>
+        void Run(int timeoutMs = 60000) { Run(() => new ControleSaisieBorne.ControleSaisieBorne().SaisieBorne(FormCallSaisieCnil.Creation), timeoutMs); }
+        void Run(Action start, int timeoutMs = 60000)
+        {
+            Exception error = null;
+            int next = 0;
+            bool posted = false;
+            Thread th = new Thread(() =>
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+                System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
+                DateTime limit = DateTime.Now.AddMilliseconds(timeoutMs);
+                tmr.Tick += (s, e) =>
+                {
+                    try
+                    {
+                        if (DateTime.Now > limit || error != null)
+                        {
+                            tmr.Stop();
+                            if (error == null) error = new TimeoutException("étape " + next + " jamais prête; messages : " + string.Join(" | ", Messages) + "; ouverts : "
+                                + string.Join(", ", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name + " " + MessageText(f))));
+                            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
+                            return;
+                        }
+                        if (posted || next >= _steps.Count || !_steps[next].Ready()) return;
+                        Step st = _steps[next++];
+                        // Joué hors du Tick : sous Mono un timer ne retique pas dans une boucle modale ouverte par son propre Tick.
+                        posted = true;
+                        Application.OpenForms.Cast<Form>().Last(f => f.Visible).BeginInvoke((Action)(() =>
+                        {
+                            posted = false;
+                            try { st.Act(); } catch (Exception ex) { error = ex; }
+                        }));
+                    }
+                    catch (Exception ex) { error = ex; }
+                };
+                tmr.Start();
+                try { start(); } catch (Exception ex) { error = ex; }
+                tmr.Stop();
+            });
+            th.SetApartmentState(ApartmentState.STA);
+            th.Start();
+            Assert.True(th.Join(timeoutMs + 30000), "formulaires bloqués");
+            if (error != null) throw new Exception("pilote", error);
+            Assert.Equal(_steps.Count, next);
+        }
+        #endregion
+
+        [Fact]
+        public void Creation_enregistre_le_client_saisi()
+        {
+            string nom = Nom(), badge = Badge();
+            Civilite("btCivMr")
+                .Saisir("AdtxtPrenom", "Jean", "AdtxtNom", nom, "AdtxtNaissance", "24061980", "AdtxtAdresse", "1 rue des Tests", "AdtxtCodePostal", "99999")
+                .Ville("AUTRE VILLE")
+                .Saisir("AdtxtMail", "jean@test.fr", "AdtxtPortable", "0612345678", "AdtxtPortableConfirm", "0612345678")
+                .Enregistrer().AccepterCnil().ScanBadge(badge);
+            Run();
+            DataRow r = Row("SELECT prenom_cli, civilite_cli, sexe_cli, gsm_cli, cp_cli, ville_cli, adresse_cli, mail_cli, naissance_cli, creation_cli FROM Clients WHERE nom_cli = " + Q(nom));
+            Assert.NotNull(r);
+            Assert.Equal("Jean", r["prenom_cli"].ToString());
+            Assert.Equal("2", r["civilite_cli"].ToString());
+            Assert.Equal("M", r["sexe_cli"].ToString());
+            Assert.Equal("612345678", r["gsm_cli"].ToString());
+            Assert.Equal("99999", r["cp_cli"].ToString());
+            Assert.Equal("AUTRE VILLE", r["ville_cli"].ToString());
+            Assert.Equal("1 rue des Tests", r["adresse_cli"].ToString());
+            Assert.Equal("jean@test.fr", r["mail_cli"].ToString());
+            Assert.Equal(new DateTime(1980, 6, 24), Convert.ToDateTime(r["naissance_cli"]).Date);
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(r["creation_cli"]).Date);
+        }
+
+        [Fact]
+        public void Nom_manquant_refuse_et_rien_n_est_enregistre()
+        {
+            string prenom = Nom();
+            Civilite("btCivMmme").Saisir("AdtxtPrenom", prenom).Contact().Enregistrer().Answer(DialogResult.OK).Annuler();
+            Run();
+            Assert.Contains(Messages, m => m.Contains("Le nom est obligatoire"));
+            Assert.Null(Row("SELECT id_cli FROM Clients WHERE prenom_cli = " + Q(prenom)));
+        }
+
+        [Fact]
+        public void Portable_mal_confirme_refuse()
+        {
+            string nom = Nom();
+            Civilite("btCivMlle").Saisir("AdtxtPrenom", "Anne", "AdtxtNom", nom).Contact("0611223345")
+                .Enregistrer().Answer(DialogResult.OK).Annuler();
+            Run();
+            Assert.Contains(Messages, m => m.Contains("La confirmation du portable ne correspond pas"));
+            Assert.Null(Row("SELECT id_cli FROM Clients WHERE nom_cli = " + Q(nom)));
+        }
+
+        [Fact]
+        public void Enfant_ajoute_a_sa_fiche_et_le_lien_parent()
+        {
+            string nom = Nom();
+            bool ficheEnfant = mySession.ParamsCommuns.FicheEnfant;
+            mySession.ParamsCommuns.FicheEnfant = true; // fc_fiche_enfant = 1 (en mémoire seulement : la base est partagée)
+            try
+            {
+                Civilite("btCivMmme")
+                    .Saisir("AdtxtPrenom", "Marie", "AdtxtNom", nom).Contact()
+                    .Saisir("AdtxtPrenomEnfant", "Lea", "AdtxtNeLeEnfant", "01022015")
+                    .On(() => OnTop("FrmSaisieCnil"), () => { Ctl<RadioButton>(Saisie, "rdbFille").Checked = true; Tap("btAjouter"); })
+                    .Enregistrer().AccepterCnil().ScanBadge(Badge());
+                Run();
+            }
+            finally { mySession.ParamsCommuns.FicheEnfant = ficheEnfant; }
+            DataRow parent = Row("SELECT id_cli, civilite_cli, sexe_cli FROM Clients WHERE nom_cli = " + Q(nom) + " AND prenom_cli = 'Marie'");
+            Assert.NotNull(parent);
+            Assert.Equal("3", parent["civilite_cli"].ToString());
+            DataRow enfant = Row("SELECT id_cli, sexe_cli, civilite_cli, naissance_cli FROM Clients WHERE nom_cli = " + Q(nom) + " AND prenom_cli = 'Lea'");
+            Assert.NotNull(enfant);
+            Assert.Equal("F", enfant["sexe_cli"].ToString());
+            Assert.Equal(new DateTime(2015, 2, 1), Convert.ToDateTime(enfant["naissance_cli"]).Date);
+            Assert.NotNull(Row("SELECT IdEnfant FROM IdsParentsEnfants WHERE IdParent = " + parent["id_cli"] + " AND IdEnfant = " + enfant["id_cli"]));
+        }
+    
+        [Fact]
+        public void Borne_enregistre_puis_revient_a_l_ecran_de_veille()
+        {
+            string nom = Nom(), confirme = null;
+            On(() => OnTop("FrmSaisieCnil") && Ctl<Control>(Saisie, "pnlInactive").Visible, () => Click(Ctl<Control>(Saisie, "pnlInactive")))
+                .Civilite("btCivMr").Saisir("AdtxtPrenom", "Paul", "AdtxtNom", nom).Contact().Enregistrer().AccepterCnil()
+                .On(() => Ctl<Control>(Saisie, "pnlConfirm").Visible, () => confirme = Ctl<Label>(Saisie, "lblConfirm").Text)
+                .On(() => !Ctl<Control>(Saisie, "pnlConfirm").Visible && Ctl<Control>(Saisie, "pnlInactive").Visible,
+                    () => Raise(Ctl<Control>(Saisie, "pnlInactive"), "OnDoubleClick", EventArgs.Empty));
+            Run(() => new ControleSaisieBorne.ControleSaisieBorne().SaisieBorne(FormCallSaisieCnil.SaisieBorne));
+            Assert.StartsWith("Vous êtes enregistré.", confirme);
+            Assert.NotNull(Row("SELECT id_cli FROM Clients WHERE nom_cli = " + Q(nom) + " AND prenom_cli = 'Paul'"));
+        }
+
+        [Fact]
+        public void Webcam_photo_prise_puis_gardee_dans_l_image()
+        {
+            PictureBox pic = new PictureBox();
+            On(() => OnTop("FrmWebcam"), () => Click(Ctl<Button>(Open("FrmWebcam"), "btnTakeShot")))
+                .On(() => OnTop("FrmWebcam") && Ctl<Button>(Open("FrmWebcam"), "btnConfirmPhoto").Visible,
+                    () => Click(Ctl<Button>(Open("FrmWebcam"), "btnConfirmPhoto")));
+            FrmWebcam frm = null;
+            Run(() => { frm = new FrmWebcam(pic, true, null); frm.ShowDialog(); });
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+            Assert.NotNull(pic.Image);
+            Assert.Same(pic.Image, frm.Tag);
+        }
+    }
+}

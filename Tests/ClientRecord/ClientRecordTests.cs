@@ -184,12 +184,18 @@ namespace Tests
             {
                 Ctl<TextBox>(f, "txtNom").Text = nom;
                 Ctl<TextBox>(f, "txtAdresse").Text = "3 rue des Tests";
+                Ctl<TextBox>(f, "txtCodePostal").Text = "99999";
+                Ctl<ComboBox>(f, "cboVille").SelectedIndex = 1;
+            }).On("frmFicheClient", f =>
+            {
                 Click(f, "btSave");
             });
             RunFiche(id);
-            DataRow r = Row("SELECT nom_cli, adresse_cli FROM Clients WHERE id_cli = " + id);
+            DataRow r = Row("SELECT nom_cli, adresse_cli, cp_cli, ville_cli FROM Clients WHERE id_cli = " + id);
             Assert.Equal(nom, r[0].ToString());
             Assert.Equal("3 rue des Tests", r[1].ToString());
+            Assert.Equal("99999", r[2].ToString());
+            Assert.False(string.IsNullOrEmpty(r[3].ToString()));
         }
 
         [Fact]

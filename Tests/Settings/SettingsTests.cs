@@ -117,58 +117,88 @@ namespace Tests
             }
         }
 
+        // Programmes declared by perso_fidel_* rows (other tests' schemes) hide the types made here: put aside meanwhile.
+        static void WithoutProgrammes(Action act)
+        {
+            DataTable saved = mySession.Cbdd.GetDataTableEnvenEmpty("SELECT nom_param, str_param, Poste, TypeFidel FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%'");
+            mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%'");
+            try { act(); }
+            finally
+            {
+                foreach (DataRow r in saved.Rows)
+                    using (var cmd = new System.Data.SqlClient.SqlCommand("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES (@n, @s, @p, @t)"))
+                    {
+                        for (int i = 0; i < 4; i++) cmd.Parameters.AddWithValue(new[] { "@n", "@s", "@p", "@t" }[i], r[i]);
+                        mySession.Cbdd.ExecuteCommand(cmd);
+                    }
+                mySession.InitAllFidelites();
+            }
+        }
+
+        static string AddType(SettingsHost h)
+        {
+            string type = "TST" + DateTime.Now.Ticks % 100000;
+            h.Tab("tabPageFid");
+            h.Click("btGesTypeFidel");
+            h.Get<TextBox>("txtNewTypeFidel").Text = type;
+            h.Click("btSaveNewTypeFidel");
+            Assert.Equal(type, h.Get<ComboBox>("cboTypeFidelisation").Text);
+            return type;
+        }
+
         [Fact]
         public void Adding_a_loyalty_type_creates_its_parameters_and_deleting_it_resets_its_clients()
         {
-            string type = "TST" + DateTime.Now.Ticks % 100000;
-            using (var h = new SettingsHost())
+            WithoutProgrammes(() =>
             {
-                h.Tab("tabPageFid");
-                h.Click("btGesTypeFidel");
-                h.Get<TextBox>("txtNewTypeFidel").Text = type;
-                h.Click("btSaveNewTypeFidel");
-                Assert.Equal("0", Convert.ToString(Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_creation_pts' AND TypeFidel = " + Q(type))));
+                using (var h = new SettingsHost())
+                {
+                    string type = AddType(h);
+                    Assert.Equal("0", Convert.ToString(Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_creation_pts' AND TypeFidel = " + Q(type))));
 
-                int id = NewClient("TYPE", "Fid", "TST-TYPE-1", type);
-                Assert.Equal(type, h.Get<ComboBox>("cboTypeFidelisation").Text);
-                h.Click("btDelTypeFidel");
+                    int id = NewClient("TYPE", "Fid", "TST-TYPE-1", type);
+                    h.Click("btDelTypeFidel");
 
-                Assert.Null(Scalar("SELECT nom_param FROM parametres_communs WHERE TypeFidel = " + Q(type)));
-                Assert.Equal(Names.TYPE_FIDELISATION_GENERAL, Convert.ToString(Scalar("SELECT typefidel_cli FROM Clients WHERE id_cli = " + id)));
-            }
+                    Assert.Null(Scalar("SELECT nom_param FROM parametres_communs WHERE TypeFidel = " + Q(type)));
+                    Assert.Equal(Names.TYPE_FIDELISATION_GENERAL, Convert.ToString(Scalar("SELECT typefidel_cli FROM Clients WHERE id_cli = " + id)));
+                }
+            });
         }
 
         [Fact]
         public void A_tier_and_a_gift_saved_are_read_back()
         {
-            using (var h = new SettingsHost())
+            WithoutProgrammes(() =>
             {
-                h.Tab("tabPageFid");
-                h.Get<RadioButton>("rdDepenseLocal").Checked = true;
-                h.Get<RadioButton>("radAvecPaliersDep").Checked = true;
-                h.Call("radAvecPaliersDep_MouseUp", null, null);
-                var palier = h.Get<ListView>("lstPalier");
-                palier.Items.Clear();
-                h.Get<NumericUpDown>("numDepenseA").Value = 50;
-                h.Get<NumericUpDown>("numDepensePoints").Value = 5;
-                h.Click("btnAjouterPalier");
-                h.Get<TextBox>("txtDepenseCadeau").Text = "Bon 10 euros";
-                h.Get<NumericUpDown>("numDepenseSeuil").Value = 100;
-                h.Click("btnAjouterCadeauDepense");
-                string typeFidel = h.Get<ComboBox>("cboTypeFidelisation").Text;
+                string type;
+                using (var h = new SettingsHost())
+                {
+                    type = AddType(h);
+                    h.Get<RadioButton>("rdDepenseLocal").Checked = true;
+                    h.Get<RadioButton>("radAvecPaliersDep").Checked = true;
+                    h.Call("radAvecPaliersDep_MouseUp", null, null);
+                    h.Get<NumericUpDown>("numDepenseA").Value = 50;
+                    h.Get<NumericUpDown>("numDepensePoints").Value = 5;
+                    h.Click("btnAjouterPalier");
+                    h.Get<TextBox>("txtDepenseCadeau").Text = "Bon 10 euros";
+                    h.Get<NumericUpDown>("numDepenseSeuil").Value = 100;
+                    h.Click("btnAjouterCadeauDepense");
 
-                Assert.Equal("50;5", Convert.ToString(Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_depense_liste' AND TypeFidel = " + Q(typeFidel))));
-                Assert.StartsWith("Bon 10 euros;100;", Convert.ToString(Scalar("SELECT TexteRtf FROM parametres_communs WHERE nom_param = 'fidel_depense_cadeau_liste' AND TypeFidel = " + Q(typeFidel))));
-                Assert.NotNull(mySession.Cbdd.GetColumnDefinition("Clients", WO.GetColumnFidelCliName(typeFidel, "Bon 10 euros")));
-            }
-            using (var h = new SettingsHost())
-            {
-                h.Tab("tabPageFid");
-                var palier = h.Get<ListView>("lstPalier");
-                Assert.Equal("50", palier.Items[0].Text);
-                Assert.Equal("5", palier.Items[0].SubItems[1].Text);
-                Assert.Contains(h.Get<ListView>("lstDepenseFid").Items.Cast<ListViewItem>(), i => i.Text == "Bon 10 euros" && i.SubItems[1].Text == "100");
-            }
+                    Assert.Equal("50;5", Convert.ToString(Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_depense_liste' AND TypeFidel = " + Q(type))));
+                    Assert.StartsWith("Bon 10 euros;100;", Convert.ToString(Scalar("SELECT TexteRtf FROM parametres_communs WHERE nom_param = 'fidel_depense_cadeau_liste' AND TypeFidel = " + Q(type))));
+                    Assert.NotNull(mySession.Cbdd.GetColumnDefinition("Clients", WO.GetColumnFidelCliName(type, "Bon 10 euros")));
+                }
+                using (var h = new SettingsHost())
+                {
+                    h.Tab("tabPageFid");
+                    SettingsHost.Select(h.Get<ComboBox>("cboTypeFidelisation"), type);
+                    var palier = h.Get<ListView>("lstPalier");
+                    Assert.Equal("50", palier.Items[0].Text);
+                    Assert.Equal("5", palier.Items[0].SubItems[1].Text);
+                    Assert.Contains(h.Get<ListView>("lstDepenseFid").Items.Cast<ListViewItem>(), i => i.Text == "Bon 10 euros" && i.SubItems[1].Text == "100");
+                    h.Click("btDelTypeFidel"); // drops the type and its gift column again
+                }
+            });
         }
 
         [Fact]
@@ -305,6 +335,7 @@ namespace Tests
                 h.Get<CheckBox>("chkRazSolde").Checked = false;
                 h.Click("btMajSoldes");
             }
+            mySession.InitAllFidelites();
             Assert.Equal(25m, Convert.ToDecimal(Scalar("SELECT solde_cli FROM Clients WHERE id_cli = " + a)));
             Assert.Equal(7m, Convert.ToDecimal(Scalar("SELECT solde_cli FROM Clients WHERE id_cli = " + b)));
             Assert.Equal(25, Convert.ToInt32(Scalar("SELECT points_cli FROM Clients WHERE id_cli = " + a)));

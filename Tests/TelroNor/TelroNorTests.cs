@@ -229,20 +229,22 @@ namespace Tests
     {
         public TelroNorCodeBarreTests(TelroNorFixture fx)
         {
+            // 13013 is an own establishment here (not authorised as a partner), 54321 a partner.
+            telroNor.CBdd.ExecuteNonQuery("DELETE FROM EtablissementsAutorises WHERE Code_etab = 13013");
             if (!telroNor.CBdd.ExistRow("SELECT Code_etab FROM EtablissementsAutorises WHERE Code_etab = 54321"))
                 telroNor.CBdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab) VALUES (54321, 'Partenaire')");
         }
 
         [Theory]
-        [InlineData("9012345000424", telroNor.CodeBarre.TypeCodeBarre.Normal)]
-        [InlineData("9912345000427", telroNor.CodeBarre.TypeCodeBarre.Special)]
-        [InlineData("9112345000421", telroNor.CodeBarre.TypeCodeBarre.Cnil)]
-        [InlineData("9312345000425", telroNor.CodeBarre.TypeCodeBarre.Cheque)]
-        [InlineData("9412345000422", telroNor.CodeBarre.TypeCodeBarre.CourrierChequier)]
+        [InlineData("9013013000425", telroNor.CodeBarre.TypeCodeBarre.Normal)]
+        [InlineData("9913013000428", telroNor.CodeBarre.TypeCodeBarre.Special)]
+        [InlineData("9113013000422", telroNor.CodeBarre.TypeCodeBarre.Cnil)]
+        [InlineData("9313013000426", telroNor.CodeBarre.TypeCodeBarre.Cheque)]
+        [InlineData("9413013000423", telroNor.CodeBarre.TypeCodeBarre.CourrierChequier)]
         [InlineData("9054321000424", telroNor.CodeBarre.TypeCodeBarre.AutrePv)]
-        [InlineData("9512345000429", telroNor.CodeBarre.TypeCodeBarre.Ean13)]
+        [InlineData("9513013000420", telroNor.CodeBarre.TypeCodeBarre.Ean13)]
         [InlineData("96385074", telroNor.CodeBarre.TypeCodeBarre.Ean8)]
-        [InlineData("9012345000425", telroNor.CodeBarre.TypeCodeBarre.Unknwown)]
+        [InlineData("9013013000426", telroNor.CodeBarre.TypeCodeBarre.Unknwown)]
         public void Chaque_type_de_carte_est_reconnu(string code, telroNor.CodeBarre.TypeCodeBarre attendu)
         {
             Assert.Equal(attendu, new telroNor.CodeBarre(code).TypeCode);
@@ -252,17 +254,17 @@ namespace Tests
         public void La_caisse_voit_une_carte_partenaire_comme_carte_WO_points_et_une_carte_maison_comme_carte_client()
         {
             Assert.Equal(telroNor.CodeBarre.TypeCodeBarre.CODE_WO_POINTS, new telroNor.CodeBarre("9054321000424").TypeCode);
-            Assert.Equal(telroNor.CodeBarre.TypeCodeBarre.CODE_CLIENT_CAISSE, new telroNor.CodeBarre("9012345000424").TypeCode);
+            Assert.Equal(telroNor.CodeBarre.TypeCodeBarre.CODE_CLIENT_CAISSE, new telroNor.CodeBarre("9013013000425").TypeCode);
             Assert.Equal(telroNor.CodeBarre.TypeCodeBarre.NON_DEFINI, new telroNor.CodeBarre("DUPONT").TypeCode);
         }
 
         [Fact]
         public void Une_cle_fausse_rend_le_code_invalide_sans_etablissement()
         {
-            var cb = new telroNor.CodeBarre("9012345000425");
+            var cb = new telroNor.CodeBarre("9013013000426");
             Assert.False(cb.EstCodeBarreValide);
             Assert.Equal(-1, cb.CodeEtablissement);
-            Assert.Equal(12345, new telroNor.CodeBarre("9012345000424").CodeEtablissement);
+            Assert.Equal(13013, new telroNor.CodeBarre("9013013000425").CodeEtablissement);
         }
     }
 }

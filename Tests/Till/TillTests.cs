@@ -139,7 +139,10 @@ namespace Tests
                         string now = string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "" : "(h)")));
                         if (now != _seen) { _seen = now; Console.WriteLine("DBG forms: " + now); }
                         if (next >= _steps.Count || !_steps[next].Ready()) return;
-                        _steps[next++].Act();
+                        // Posted, not run in the tick: an action that opens a modal form must not hold
+                        // the timer, whose ticks drive that form too.
+                        Action act = _steps[next++].Act;
+                        Application.OpenForms.Cast<Form>().Last(f => f.Visible).BeginInvoke((MethodInvoker)(() => { try { act(); } catch (Exception ex) { error = ex; } }));
                     }
                     catch (Exception ex) { error = ex; }
                 };

@@ -71,10 +71,10 @@ namespace TillExample
                         if (name == "Civilite") fc.Civilite = (CiviliteClient)Enum.Parse(typeof(CiviliteClient), val);
                         else typeof(FicheClientCaisse).GetField(name).SetValue(fc, val);
                     }
-                    Print(new FicheClient().ManageFicheClientCaisse(fc));
+                    Print(new InterfaceWoCaisse.FicheClient().ManageFicheClientCaisse(fc));
                     break;
                 case "DeleteFicheClientCaisse":
-                    Print(new FicheClient().DeleteFicheClientCaisse(values[0]));
+                    Print(new InterfaceWoCaisse.FicheClient().DeleteFicheClientCaisse(values[0]));
                     break;
                 default:
                     Console.WriteLine(USAGE);

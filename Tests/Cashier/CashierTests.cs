@@ -20,6 +20,8 @@ namespace Tests
         static bool _init_done, _alter_done;
         static int _serial = new Random().Next(10000, 90000);
         static readonly List<string> Messages = new List<string>();
+        /// <summary>Lignes ajoutées par le test en cours, effacées à la fin (la base est partagée).</summary>
+        static readonly List<string> Cleanup = new List<string>();
 
         public CashierTests()
         {
@@ -34,6 +36,7 @@ namespace Tests
                 Param("perso_fidel_2_cli", "DEPENSE", null);
                 if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_passage' AND TypeFidel = 'PASSAGE'") == null)
                 {
+                    Cleanup.Add("DELETE FROM parametres_communs WHERE nom_param IN ('fidel_passage', 'fidel_passage_pts', 'fidel_depense', 'fidel_depense_sans_palier', 'fidel_depense_pts_par_euro', 'fidel_valeur_cheque') AND TypeFidel IN ('PASSAGE', 'DEPENSE')");
                     Param("fidel_passage", "1", "PASSAGE");
                     Param("fidel_passage_pts", "10", "PASSAGE");
                     Param("fidel_depense", "1", "DEPENSE");
@@ -42,7 +45,10 @@ namespace Tests
                     Param("fidel_valeur_cheque", "10", "PASSAGE");
                 }
                 if (Row("SELECT Code_etab FROM EtablissementsAutorises WHERE Code_etab = 777") == null)
+                {
                     mySession.Cbdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab, Share_cheque_etab) VALUES (777, 'Autre PV', 0)");
+                    Cleanup.Add("DELETE FROM EtablissementsAutorises WHERE Code_etab = 777");
+                }
                 // Les champs persos associés aux fidélités (colonnes que crée l'éditeur de champs persos).
                 foreach (string col in new[] { "perso_1_cli", "perso_2_cli" })
                     if (mySession.Cbdd.GetColumnDefinition("Clients", col) == null)
@@ -74,6 +80,8 @@ namespace Tests
         {
             _init_done = false;
             mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param IN ('perso_fidel_1_cli', 'perso_fidel_2_cli') AND str_param IN ('PASSAGE', 'DEPENSE')");
+            foreach (string sql in Cleanup) mySession.Cbdd.ExecuteNonQuery(sql);
+            Cleanup.Clear();
         }
 
         static void Param(string nom, string valeur, string typeFidel)
@@ -96,7 +104,14 @@ namespace Tests
         {
             DataTable dt = mySession.Cbdd.GetDataTable("INSERT INTO Clients (nom_cli, prenom_cli, badge_cli, TypeFidel_cli, creation_cli) VALUES ('TEST', 'Caisse', "
                 + mySession.Cbdd.SqlText(badge) + ", " + mySession.Cbdd.SqlText(typeFidel) + ", GETDATE()); SELECT @@IDENTITY");
-            return Convert.ToInt32(dt.Rows[0][0]);
+            int id = Convert.ToInt32(dt.Rows[0][0]);
+            Forget(id);
+            return id;
+        }
+        static void Forget(int id)
+        {
+            foreach (string table in new[] { "historique WHERE client_his", "Cheques WHERE client_chq", "Clients WHERE id_cli" })
+                Cleanup.Add("DELETE FROM " + table + " = " + id);
         }
         static DataRow Row(string sql) { return mySession.Cbdd.GetDataRow(sql); }
         #endregion
@@ -156,6 +171,7 @@ namespace Tests
         {
             Exception error = null;
             int next = 0;
+            HashSet<Form> vues = new HashSet<Form>();
             Thread th = new Thread(() =>
             {
                 System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
@@ -171,6 +187,10 @@ namespace Tests
                             foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) { f.Tag = "LOGIN"; f.Close(); }
                             return;
                         }
+                        // Xvfb n'a pas de gestionnaire de fenêtres : une fenêtre affichée n'est jamais
+                        // activée, le clic de l'opérateur sur elle est joué ici (Activated).
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name != "MessageBoxForm" && vues.Add(f)).ToList())
+                            f.BeginInvoke(new Action(() => Raise(f, "OnActivated", EventArgs.Empty)));
                         if (next >= _steps.Count || !_steps[next].Ready()) return;
                         Step st = _steps[next++];
                         // Posted, so the modal loop the action opens does not run inside this tick.
@@ -222,6 +242,7 @@ namespace Tests
         {
             mySession.InitAllAutresPV();
             string badge = Badge(777);
+            Cleanup.Add("DELETE FROM HistoriqueAutrePv WHERE badge_hap = " + mySession.Cbdd.SqlText(badge));
             Scan(badge).Type("FrmFideliserCarteAutrePV", "txtMontantDep", "12").CloseCaisse();
             RunCaisse();
             DataRow r = Row("SELECT montant_hap, Id_Etab_hap FROM HistoriqueAutrePv WHERE badge_hap = " + mySession.Cbdd.SqlText(badge));
@@ -257,8 +278,10 @@ namespace Tests
             int camp = 100 + _serial % 800;
             mySession.Cbdd.ExecuteNonQuery("INSERT INTO Campagnes (Numero_camp, Date_camp, Date_validite_camp, Designation_camp, Valeur_camp) VALUES ("
                 + camp + ", DATEADD(day, -1, GETDATE()), DATEADD(day, 30, GETDATE()), 'Campagne test', '5')");
+            Cleanup.Add("DELETE FROM Campagnes WHERE Numero_camp = " + camp);
             string code = Ean("24" + mySession.ParamsCommuns.CodeEtablissement.ToString("00000") + camp.ToString("00000"));
-            Scan(code).Type("FrmAskCodeBarForChequier", "txtBadge", badge).Answer(DialogResult.OK).CloseCaisse();
+            // Le chèque attaché s'affiche trois secondes, puis la fenêtre se ferme seule.
+            Scan(code).Type("FrmAskCodeBarForChequier", "txtBadge", badge).CloseCaisse();
             RunCaisse();
             Assert.NotNull(Row("SELECT id_chq FROM Cheques WHERE client_chq = " + id + " AND cadeau_chq LIKE '%Campagne test%'"));
         }
@@ -275,8 +298,9 @@ namespace Tests
                 Click(Ctl<Panel>(f, "pnlFidel").Controls.OfType<Button>().First(b => b.Text == "PASSAGE"));
             }).CloseCaisse();
             RunCaisse();
-            DataRow r = Row("SELECT badge_cli, TypeFidel_cli FROM Clients WHERE cnil_cli = " + mySession.Cbdd.SqlText(cnil));
+            DataRow r = Row("SELECT badge_cli, TypeFidel_cli, id_cli FROM Clients WHERE cnil_cli = " + mySession.Cbdd.SqlText(cnil));
             Assert.NotNull(r);
+            Forget(Convert.ToInt32(r["id_cli"]));
             Assert.Equal(badge, r[0].ToString());
             Assert.Equal("PASSAGE", r[1].ToString());
         }

@@ -26,6 +26,12 @@ namespace Tests
         {
             lock (_init_lock)
             {
+                // Mandatory fields are a setting (other tests may tick them): none here.
+                if (mySession.ParamsCommuns != null)
+                {
+                    var obl = mySession.ParamsCommuns.ChampsObl;
+                    obl.CmpOblAdresse = obl.CmpOblPortable = obl.CmpOblFete = obl.CmpOblNaissance = obl.CmpOblMail = false;
+                }
                 if (_init_done) return;
                 CoreSession.Ensure();
                 mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
@@ -56,6 +62,8 @@ namespace Tests
                 }
                 mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
                 mySession.User = new User("Caisse", "caisse");
+                var o = mySession.ParamsCommuns.ChampsObl;
+                o.CmpOblAdresse = o.CmpOblPortable = o.CmpOblFete = o.CmpOblNaissance = o.CmpOblMail = false;
                 _init_done = true;
             }
         }

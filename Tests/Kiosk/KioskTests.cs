@@ -220,15 +220,17 @@ namespace Tests
         #endregion
 
         [Fact]
-        public void Creation_enregistre_le_client_saisi()
+        public void Creation_depuis_le_module_caissier_enregistre_le_client_saisi()
         {
             string nom = Nom(), badge = Badge();
-            Civilite("btCivMr")
+            On(() => OnTop("FrmModuleCaissier"), () => Click(Ctl<Control>(Open("FrmModuleCaissier"), "btCreaClient")))
+                .Civilite("btCivMr")
                 .Saisir("AdtxtPrenom", "Jean", "AdtxtNom", nom, "AdtxtNaissance", "24061980", "AdtxtAdresse", "1 rue des Tests", "AdtxtCodePostal", "99999")
                 .Ville("AUTRE VILLE")
                 .Saisir("AdtxtMail", "jean@test.fr", "AdtxtPortable", "0612345678", "AdtxtPortableConfirm", "0612345678")
-                .Enregistrer().AccepterCnil().ScanBadge(badge);
-            Run();
+                .Enregistrer().AccepterCnil().ScanBadge(badge)
+                .On(() => OnTop("FrmModuleCaissier"), () => Click(Ctl<Control>(Open("FrmModuleCaissier"), "picLogin")));
+            Run(() => new ControleModuleCaissier.ControleModuleCaissier().ShowFrmCaisse(false));
             DataRow r = Row("SELECT prenom_cli, civilite_cli, sexe_cli, gsm_cli, cp_cli, ville_cli, adresse_cli, mail_cli, naissance_cli, creation_cli FROM Clients WHERE nom_cli = " + Q(nom));
             Assert.NotNull(r);
             Assert.Equal("Jean", r["prenom_cli"].ToString());

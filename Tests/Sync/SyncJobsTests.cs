@@ -185,8 +185,9 @@ namespace Tests
             foreach (string col in new[] { "perso_1_cli", "perso_2_cli" })
                 if (mySession.Cbdd.GetColumnDefinition("Clients", col, null) == null)
                     mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " BIT NULL");
-            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, age_cli, perso_2_cli) VALUES (@nom, @fidel, 19, 1)", "@nom", "AGE19" + Tag, "@fidel", second);
-            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, age_cli, perso_2_cli) VALUES (@nom, @fidel, 15, 1)", "@nom", "AGE15" + Tag, "@fidel", second);
+            // age_cli is computed from naissance_cli (telroNor.sql)
+            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, naissance_cli, perso_2_cli) VALUES (@nom, @fidel, @naissance, 1)", "@nom", "AGE19" + Tag, "@fidel", second, "@naissance", DateTime.Today.AddYears(-19));
+            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, naissance_cli, perso_2_cli) VALUES (@nom, @fidel, @naissance, 1)", "@nom", "AGE15" + Tag, "@fidel", second, "@naissance", DateTime.Today.AddYears(-15));
             Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_valeur_1_cli', '18', 'ALL')");
             Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_valeur_2_cli', '0', 'ALL')");
             bool multi = mySession.Conf.IsMultiFidelisation;

@@ -11,23 +11,28 @@ using System.Windows.Forms;
 using BeltaRo;
 using InterfaceWoCaisse;
 using Xunit;
-using FicheClient = InterfaceWoCaisse.FicheClient;
 
 namespace Tests
 {
     [Collection("Forms")]
-    public class TillTests
+    public class TillTests : IDisposable
     {
         static bool _init_done;
         static int _serial = new Random().Next(10000, 90000);
+        // The till builds its SQL dates from culture text read as dmy: it runs in French culture.
+        static readonly System.Globalization.CultureInfo Fr = new System.Globalization.CultureInfo("fr-FR");
+        readonly System.Globalization.CultureInfo _culture = Thread.CurrentThread.CurrentCulture;
+
+        public void Dispose() { Thread.CurrentThread.CurrentCulture = _culture; }
 
         public TillTests()
         {
+            Thread.CurrentThread.CurrentCulture = Fr;
             if (_init_done) return;
             CoreSession.Ensure();
             ManageConfig.AlterConfigOld();
             // Deux fidélités (même jeu que les tests du module caissier) : au passage (10 points) et à la
-            // dépense (1 point par euro, 0,10 € par point).
+            // dépense (1 point par euro, 1 € par point).
             if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)
             {
                 Param("perso_fidel_1_cli", "PASSAGE", null);
@@ -43,8 +48,8 @@ namespace Tests
                         mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " bit NOT NULL DEFAULT 0");
                 mySession.Cbdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab, Share_cheque_etab) VALUES (777, 'Autre PV', 0)");
             }
-            if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_pts_vers_euros_pts' AND TypeFidel = 'DEPENSE'") == null)
-                Param("fidel_pts_vers_euros_pts", "0.1", "DEPENSE");
+            mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param = 'fidel_pts_vers_euros_pts' AND TypeFidel = 'DEPENSE'");
+            Param("fidel_pts_vers_euros_pts", "1", "DEPENSE");
             // Réglages du poste lus par les écrans de la caisse : pas d'alerte, pas de fiche au scan, saisie normale.
             foreach (string k in new[] { "alerte_infos", "afficher_fiche_cli_on_scan", "doit_fideliser_rapide", "tactile" })
                 new AppDataSettingsSpace.AppLocalSettings("WeaponOffice.xml").SetParameter(k, "0");
@@ -86,7 +91,6 @@ namespace Tests
         class Step { public Func<bool> Ready; public Action Act; }
         readonly List<Step> _steps = new List<Step>();
         readonly List<string> _messages = new List<string>();
-        string _seen = "";
 
         TillTests On(Func<bool> ready, Action act) { _steps.Add(new Step { Ready = ready, Act = act }); return this; }
         static Form Open(string typeName)
@@ -123,6 +127,7 @@ namespace Tests
             int next = 0;
             Thread th = new Thread(() =>
             {
+                Thread.CurrentThread.CurrentCulture = Fr;
                 System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
                 DateTime limit = DateTime.Now.AddMilliseconds(timeoutMs);
                 tmr.Tick += (s, e) =>
@@ -136,8 +141,6 @@ namespace Tests
                             foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
                             return;
                         }
-                        string now = string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "" : "(h)")));
-                        if (now != _seen) { _seen = now; Console.WriteLine("DBG forms: " + now); }
                         if (next >= _steps.Count || !_steps[next].Ready()) return;
                         // Posted, not run in the tick: an action that opens a modal form must not hold
                         // the timer, whose ticks drive that form too.
@@ -148,7 +151,6 @@ namespace Tests
                 };
                 tmr.Start();
                 try { result = call(); } catch (Exception ex) { error = ex; }
-                if (result is Result) Console.WriteLine("DBG result: " + ((Result)(object)result).CodeRetour + " / " + ((Result)(object)result).ErrorMessage);
                 tmr.Stop();
             });
             th.SetApartmentState(ApartmentState.STA);
@@ -200,7 +202,7 @@ namespace Tests
             Assert.Equal(30, r.Montant);
             DataRow cli = Row("SELECT points_cli, solde_cli FROM Clients WHERE id_cli = " + id);
             Assert.Equal(30, Convert.ToInt32(cli["points_cli"]));
-            Assert.Equal(3.0, Convert.ToDouble(cli["solde_cli"]), 2);
+            Assert.Equal(30.0, Convert.ToDouble(cli["solde_cli"]), 2);
             Assert.Equal(30.0, Convert.ToDouble(Row("SELECT valeur_his FROM historique WHERE type_his = 2 AND client_his = " + id)[0]), 2);
 
             string inconnu = Badge();
@@ -219,7 +221,7 @@ namespace Tests
             // Deux fidélités : la création demande laquelle (FrmAskBarCode), on choisit la dépense.
             ReturnFicheClientCaisse r = On(() => Open("FrmAskBarCode") != null,
                     () => Open("FrmAskBarCode").Controls.Find("pnlFidel", true)[0].Controls.OfType<Button>().First(b => b.Text == "DEPENSE").PerformClick())
-                .Run(() => new FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "Caisse" + idCaisse, "Anne", badge)));
+                .Run(() => new InterfaceWoCaisse.FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "Caisse" + idCaisse, "Anne", badge)));
             Assert.Equal(TypeCodeRetour.Valide, r.CodeRetour);
             Assert.Equal("", r.ErrorMessage);
             DataRow cli = Row("SELECT * FROM Clients WHERE id_caisse_cli = " + idCaisse);
@@ -230,10 +232,11 @@ namespace Tests
             Assert.Equal(badge, cli["badge_cli"].ToString());
             Assert.Equal("DEPENSE", cli["TypeFidel_cli"].ToString());
             Assert.Equal("1985-04-12", Convert.ToDateTime(cli["naissance_cli"]).ToString("yyyy-MM-dd"));
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(cli["creation_cli"]).Date);
 
             FicheClientCaisse fc = Fiche(idCaisse, "Caisse" + idCaisse, "Anne-Marie", badge);
             fc.Ville = "LYON";
-            ReturnFicheClientCaisse r2 = new FicheClient().ManageFicheClientCaisse(fc);
+            ReturnFicheClientCaisse r2 = new InterfaceWoCaisse.FicheClient().ManageFicheClientCaisse(fc);
             Assert.Equal(TypeCodeRetour.Valide, r2.CodeRetour);
             Assert.Equal(r.IdLanlerix, r2.IdLanlerix);
             cli = Row("SELECT * FROM Clients WHERE id_caisse_cli = " + idCaisse);
@@ -246,23 +249,37 @@ namespace Tests
         public void ManageFicheClientCaisse_refuse_nom_vide_badge_faux_ou_pris_et_id_non_entier()
         {
             string idCaisse = (_serial++).ToString();
-            ReturnFicheClientCaisse r = new FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "  ", "Paul"));
+            ReturnFicheClientCaisse r = new InterfaceWoCaisse.FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "  ", "Paul"));
             Assert.Equal(TypeCodeRetour.Erreur, r.CodeRetour);
             Assert.Equal("Le nom du client n'est pas renseigné", r.ErrorMessage);
 
-            r = new FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "MARTIN", "Paul", "1234"));
+            r = new InterfaceWoCaisse.FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "MARTIN", "Paul", "1234"));
             Assert.Equal("Le code barre est mal renseigné", r.ErrorMessage);
 
-            r = new FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "MARTIN", "Paul", Badge(42)));
+            r = new InterfaceWoCaisse.FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "MARTIN", "Paul", Badge(42)));
             Assert.Equal("Ce badge ne correspond pas à cet établissement", r.ErrorMessage);
 
             string pris = Badge();
             NewClient("PASSAGE", pris, "DURAND");
-            r = new FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "MARTIN", "Paul", pris));
+            r = new InterfaceWoCaisse.FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, "MARTIN", "Paul", pris));
             Assert.StartsWith("Le badge '" + pris + "' attribué à MARTIN Paul est déjà utilisé", r.ErrorMessage);
 
-            r = new FicheClient().ManageFicheClientCaisse(Fiche("A12", "MARTIN", "Paul"));
+            r = new InterfaceWoCaisse.FicheClient().ManageFicheClientCaisse(Fiche("A12", "MARTIN", "Paul"));
             Assert.Equal("L'identifiant caisse n'est pas un entier", r.ErrorMessage);
+            Assert.Null(Row("SELECT id_cli FROM Clients WHERE id_caisse_cli = " + idCaisse));
+        }
+
+        [Fact]
+        public void ManageFicheClientCaisse_homonyme_refuse_par_l_operateur_rend_Doublon()
+        {
+            string nom = "HOMONYME" + _serial++;
+            NewClient("PASSAGE", Badge(), nom);
+            mySession.Cbdd.ExecuteNonQuery("UPDATE Clients SET prenom_cli = 'Anne' WHERE nom_cli = " + mySession.Cbdd.SqlText(nom));
+            string idCaisse = (_serial++).ToString();
+            ReturnFicheClientCaisse r = Answer(DialogResult.No).Run(() => new InterfaceWoCaisse.FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, nom, "Anne")));
+            Assert.True(r.Doublon);
+            Assert.Equal(TypeCodeRetour.Erreur, r.CodeRetour);
+            Assert.StartsWith("Une fiche existe déjà pour ce nom et prénom", _messages[0]);
             Assert.Null(Row("SELECT id_cli FROM Clients WHERE id_caisse_cli = " + idCaisse));
         }
 
@@ -271,12 +288,12 @@ namespace Tests
         {
             string idCaisse = (_serial++).ToString();
             int id = Convert.ToInt32(mySession.Cbdd.GetDataTable("INSERT INTO Clients (nom_cli, prenom_cli, id_caisse_cli) VALUES ('SUPPR', 'Caisse', " + idCaisse + "); SELECT @@IDENTITY").Rows[0][0]);
-            ReturnFicheClientCaisse r = new FicheClient().DeleteFicheClientCaisse(idCaisse);
+            ReturnFicheClientCaisse r = new InterfaceWoCaisse.FicheClient().DeleteFicheClientCaisse(idCaisse);
             Assert.Equal(TypeCodeRetour.Valide, r.CodeRetour);
             Assert.Equal(id.ToString(), r.IdLanlerix);
             Assert.Null(Row("SELECT id_cli FROM Clients WHERE id_cli = " + id));
 
-            r = new FicheClient().DeleteFicheClientCaisse(idCaisse);
+            r = new InterfaceWoCaisse.FicheClient().DeleteFicheClientCaisse(idCaisse);
             Assert.Equal(TypeCodeRetour.Erreur, r.CodeRetour);
             Assert.Equal("Aucun client n'a été trouvé dans Weapon Office pour l'identifaint caisse N° " + idCaisse, r.ErrorMessage);
         }
@@ -306,6 +323,40 @@ namespace Tests
             Assert.Equal(badge, r.CodeBarre);
             Assert.Equal(25, Convert.ToInt32(Row("SELECT points_cli FROM Clients WHERE id_cli = " + id)[0]));
             Assert.Equal(25.0, Convert.ToDouble(Row("SELECT valeur_his FROM historique WHERE type_his = 2 AND client_his = " + id)[0]), 2);
+        }
+
+        static ToolStripMenuItem Menu(string name)
+        {
+            return (ToolStripMenuItem)typeof(frmScanCodeGen).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Open("frmScanCodeGen"));
+        }
+
+        [Fact]
+        public void Menu_parametres_ouvre_les_preferences_puis_changer_d_utilisateur()
+        {
+            Assert.True(InitFidelisation.ValideLogin("", "Administrateur", "<ADMIN_PASSWORD>").Ok);
+            string table = null;
+            bool paramAdmin = false, paramCaisse = true;
+            On(() => Open("frmScanCodeGen") != null, () => { paramAdmin = Menu("mnuParam").Available; Menu("mnuParam").PerformClick(); })
+                .On(() => Open("FrmPreferences") != null, () =>
+                {
+                    Form f = Open("FrmPreferences");
+                    table = ((ControleConfigWO.ControleConfigWO)f.Controls.Find("ctlConfigWO", true)[0]).ConfTableName;
+                    f.Close();
+                })
+                .On(() => Open("FrmPreferences") == null && Open("frmScanCodeGen") != null, () => Menu("mnuUser").PerformClick())
+                .On(() => Open("frmLogin") != null, () =>
+                {
+                    Form f = Open("frmLogin");
+                    Ctl<ComboBox>(f, "cboUsers").Text = "Caisse";
+                    Ctl<TextBox>(f, "txtPwd").Text = "caisse";
+                    Ctl<Button>(f, "btValid").PerformClick();
+                })
+                .On(() => Open("frmLogin") == null && Open("frmScanCodeGen") != null, () => { paramCaisse = Menu("mnuParam").Available; Menu("mnuQuit").PerformClick(); })
+                .Run(() => new Fidelisation().FideliseCaisse());
+            Assert.True(paramAdmin);
+            Assert.Equal("parametres_communs", table);
+            Assert.Equal("Caisse", mySession.User.UserName);
+            Assert.False(paramCaisse);
         }
 
         [Fact]

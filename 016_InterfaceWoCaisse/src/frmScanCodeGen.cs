@@ -428,6 +428,9 @@ namespace InterfaceWoCaisse
             }
             _frm_client_caisse.InitRecord(clt);
             _frm_client_caisse.ShowDialog();
+            // The sheet's quit button only hides it; Mono then leaves this form disabled, which
+            // would ignore the Close below.
+            Enabled = true;
             ResultScan.CodeRetour = TypeCodeRetour.STOP_OPERATION;
             // Closing here is what ends FicheClient mode after a sheet, since TreatCode does not
             // close in that mode.

@@ -172,6 +172,7 @@ namespace Tests
             Exception error = null;
             int next = 0;
             HashSet<Form> vues = new HashSet<Form>();
+            _vues.Clear();
             Thread th = new Thread(() =>
             {
                 System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
@@ -190,7 +191,10 @@ namespace Tests
                         // Xvfb n'a pas de gestionnaire de fenêtres : une fenêtre affichée n'est jamais
                         // activée, le clic de l'opérateur sur elle est joué ici (Activated).
                         foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name != "MessageBoxForm" && vues.Add(f)).ToList())
+                        {
+                            _vues.Add(f.GetType().Name);
                             f.BeginInvoke(new Action(() => Raise(f, "OnActivated", EventArgs.Empty)));
+                        }
                         if (next >= _steps.Count || !_steps[next].Ready()) return;
                         Step st = _steps[next++];
                         // Posted, so the modal loop the action opens does not run inside this tick.
@@ -211,7 +215,47 @@ namespace Tests
         }
 
         void RunCaisse() { Run(() => new ControleModuleCaissier.ControleModuleCaissier().ShowFrmCaisse(false)); }
+
+        /// <summary>Fenêtres affichées pendant le dernier Run.</summary>
+        readonly List<string> _vues = new List<string>();
+
+        /// <summary>Le démarrage du back office (WeaponOffice.exe, Program.Main).</summary>
+        void RunProgramme()
+        {
+            MethodInfo main = typeof(ControleModuleCaissier.ControleModuleCaissier).Assembly.EntryPoint;
+            Run(() => main.Invoke(null, null));
+        }
+        CashierTests Login(string user, string pwd)
+        {
+            return On(() => Open("frmLogin") != null, () =>
+            {
+                Form f = Open("frmLogin");
+                Ctl<ComboBox>(f, "cboUsers").Text = user;
+                Ctl<TextBox>(f, "txtPwd").Text = pwd;
+                Click(Ctl<Button>(f, "btValid"));
+            });
+        }
+        CashierTests QuitLogin() { return On(() => Open("frmLogin") != null, () => Click(Ctl<Button>(Open("frmLogin"), "btQuit"))); }
         #endregion
+
+        [Fact]
+        public void Demarrage_login_correct_ouvre_le_module_caissier()
+        {
+            // Double-clic sur le logo : retour au login (changement d'utilisateur), puis Quitter.
+            Login("Caisse", "caisse").CloseCaisse().QuitLogin();
+            RunProgramme();
+            Assert.Contains("FrmModuleCaissier", _vues);
+        }
+
+        [Fact]
+        public void Demarrage_mauvais_mot_de_passe_refuse()
+        {
+            lock (Messages) Messages.Clear();
+            Login("Caisse", "faux").Answer(DialogResult.OK).QuitLogin();
+            RunProgramme();
+            Assert.Contains(Messages, m => m.Contains("mot de passe est incorrect"));
+            Assert.DoesNotContain("FrmModuleCaissier", _vues);
+        }
 
         [Fact]
         public void Scan_badge_visite_credite_le_passage()

@@ -101,8 +101,8 @@ namespace Tests
         ClientRecordTests On(Func<bool> ready, Action act) { _steps.Add(new Step { Ready = ready, Act = act }); return this; }
         ClientRecordTests On(string form, Action<Form> act) { return On(() => Top() != null && Top().GetType().Name == form, () => act(Top())); }
 
-        /// <summary>The form on top: the last visible one opened.</summary>
-        static Form Top() { return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible); }
+        /// <summary>The form on top: the last visible one opened on this thread (FrmWorking runs on its own).</summary>
+        static Form Top() { return Application.OpenForms.Cast<Form>().LastOrDefault(f => !f.InvokeRequired && f.Visible); }
         static T Ctl<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
         static object Call(object o, string method, params object[] args)
         {
@@ -125,6 +125,7 @@ namespace Tests
                     try
                     {
                         Form top = Top();
+                        if (Environment.GetEnvironmentVariable("CR_DEBUG") != null) Console.WriteLine("tick " + next + " " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.InvokeRequired ? "~" : f.Visible ? "+" : "-"))));
                         if (DateTime.Now > limit)
                         {
                             tmr.Stop();
@@ -279,7 +280,6 @@ namespace Tests
             On("frmFicheClient", f =>
             {
                 CheckBox chk = Ctl<Control>(f, "ctlMedias").Controls.Find("panelDerniersMedias", true)[0].Controls.OfType<CheckBox>().Single(c => c.Tag.ToString() == idChq.ToString());
-                chk.Checked = true;
                 Call(chk, "OnClick", EventArgs.Empty);
             }).On("frmFicheClient", f => Click(f, "btQuit1"));
             RunFiche(id);

@@ -192,7 +192,7 @@ namespace Tests
                             tmr.Stop();
                             if (error == null) error = new TimeoutException("étape " + next + " jamais prête; messages : " + string.Join(" | ", Messages) + "; ouverts : "
                                 + string.Join(", ", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name + " " + MessageText(f))));
-                            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
+                            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) { f.Tag = "LOGIN"; f.Close(); }
                             return;
                         }
                         if (posted || next >= _steps.Count || !_steps[next].Ready()) return;
@@ -229,7 +229,7 @@ namespace Tests
                 .Ville("AUTRE VILLE")
                 .Saisir("AdtxtMail", "jean@test.fr", "AdtxtPortable", "0612345678", "AdtxtPortableConfirm", "0612345678")
                 .Enregistrer().AccepterCnil().ScanBadge(badge)
-                .On(() => OnTop("FrmModuleCaissier"), () => Click(Ctl<Control>(Open("FrmModuleCaissier"), "picLogin")));
+                .On(() => OnTop("FrmModuleCaissier"), () => Raise(Ctl<Control>(Open("FrmModuleCaissier"), "picLogin"), "OnDoubleClick", EventArgs.Empty));
             Run(() => new ControleModuleCaissier.ControleModuleCaissier().ShowFrmCaisse(false));
             DataRow r = Row("SELECT prenom_cli, civilite_cli, sexe_cli, gsm_cli, cp_cli, ville_cli, adresse_cli, mail_cli, naissance_cli, creation_cli FROM Clients WHERE nom_cli = " + Q(nom));
             Assert.NotNull(r);

@@ -174,6 +174,7 @@ namespace Tests
                 using (var h = new SettingsHost())
                 {
                     type = AddType(h);
+                    h.Get<CheckBox>("chkFidelParDepense").Checked = true;
                     h.Get<RadioButton>("rdDepenseLocal").Checked = true;
                     h.Get<RadioButton>("radAvecPaliersDep").Checked = true;
                     h.Call("radAvecPaliersDep_MouseUp", null, null);

@@ -172,24 +172,22 @@ namespace Tests
         [Fact]
         public void MajFidelAge_moves_a_client_past_the_age_limit_and_leaves_a_younger_one()
         {
-            // Two programmes (perso_fidel_N_cli rows and perso_N_cli columns, as the other areas' tests set them up),
-            // the first one from 18 years: a client of the second one aged 18 or more moves to the first.
-            if (Scalar("SELECT COUNT(*) FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == "0")
-            {
-                Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_1_cli', 'PASSAGE', 'ALL')");
-                Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_2_cli', 'DEPENSE', 'ALL')");
-            }
-            string first = Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'");
-            string second = Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_2_cli'");
+            // Two programmes of this test's own (perso_fidel_N_cli rows and perso_N_cli columns), on indexes 5 and 6 that no other
+            // area uses: the job chains every programme in the table, so the rows other tests leave or remove (PASSAGE/DEPENSE on
+            // 1 and 2) must not join the chain, and it moves only this test's clients. The first one is from 18 years: a client
+            // of the second one aged 18 or more moves to the first.
+            string first = "AGEA" + Tag, second = "AGEB" + Tag;
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_valeur_%'"));
-            foreach (string col in new[] { "perso_1_cli", "perso_2_cli" })
+            foreach (string col in new[] { "perso_5_cli", "perso_6_cli" })
                 if (mySession.Cbdd.GetColumnDefinition("Clients", col, null) == null)
                     mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " BIT NULL");
+            Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_5_cli', @fidel, 'ALL')", "@fidel", first);
+            Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_6_cli', @fidel, 'ALL')", "@fidel", second);
             // age_cli is computed from naissance_cli (telroNor.sql)
-            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, naissance_cli, perso_2_cli) VALUES (@nom, @fidel, @naissance, 1)", "@nom", "AGE19" + Tag, "@fidel", second, "@naissance", DateTime.Today.AddYears(-19));
-            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, naissance_cli, perso_2_cli) VALUES (@nom, @fidel, @naissance, 1)", "@nom", "AGE15" + Tag, "@fidel", second, "@naissance", DateTime.Today.AddYears(-15));
-            Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_valeur_1_cli', '18', 'ALL')");
-            Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_valeur_2_cli', '0', 'ALL')");
+            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, naissance_cli, perso_6_cli) VALUES (@nom, @fidel, @naissance, 1)", "@nom", "AGE19" + Tag, "@fidel", second, "@naissance", DateTime.Today.AddYears(-19));
+            Exec("INSERT INTO Clients (nom_cli, TypeFidel_cli, naissance_cli, perso_6_cli) VALUES (@nom, @fidel, @naissance, 1)", "@nom", "AGE15" + Tag, "@fidel", second, "@naissance", DateTime.Today.AddYears(-15));
+            Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_valeur_5_cli', '18', 'ALL')");
+            Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_valeur_6_cli', '0', 'ALL')");
             bool multi = mySession.Conf.IsMultiFidelisation;
             mySession.Conf.IsMultiFidelisation = true;
             try
@@ -199,13 +197,13 @@ namespace Tests
             finally
             {
                 mySession.Conf.IsMultiFidelisation = multi;
-                Exec("DELETE FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_valeur_%'");
+                Exec("DELETE FROM parametres_communs WHERE nom_param IN ('perso_fidel_valeur_5_cli', 'perso_fidel_valeur_6_cli') OR (nom_param IN ('perso_fidel_5_cli', 'perso_fidel_6_cli') AND str_param IN (@first, @second))", "@first", first, "@second", second);
             }
 
-            DataRow moved = mySession.Cbdd.GetDataTableFromCommand(Cmd("SELECT TypeFidel_cli, perso_1_cli, perso_2_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE19" + Tag)).Rows[0];
+            DataRow moved = mySession.Cbdd.GetDataTableFromCommand(Cmd("SELECT TypeFidel_cli, perso_5_cli, perso_6_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE19" + Tag)).Rows[0];
             Assert.Equal(first, moved["TypeFidel_cli"].ToString());
-            Assert.True(Convert.ToBoolean(moved["perso_1_cli"]));
-            Assert.False(Convert.ToBoolean(moved["perso_2_cli"]));
+            Assert.True(Convert.ToBoolean(moved["perso_5_cli"]));
+            Assert.False(Convert.ToBoolean(moved["perso_6_cli"]));
             Assert.Equal(second, Scalar("SELECT TypeFidel_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE15" + Tag));
         }
     }

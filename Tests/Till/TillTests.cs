@@ -137,7 +137,8 @@ namespace Tests
                         if (DateTime.Now > limit)
                         {
                             tmr.Stop();
-                            error = new TimeoutException("étape " + next + " jamais prête; messages : " + string.Join(" | ", _messages));
+                            error = new TimeoutException("étape " + next + " jamais prête; messages : " + string.Join(" | ", _messages)
+                                + "; fenêtres : " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "" : "(cachée)"))));
                             foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
                             return;
                         }
@@ -366,7 +367,8 @@ namespace Tests
             NewClient("PASSAGE", badge, "FICHE");
             string nom = null;
             Result r = Scan(badge)
-                .On(() => Open("frmClientCaisse") != null, () => { Form f = Open("frmClientCaisse"); nom = Ctl<TextBox>(f, "txtNom").Text; f.Close(); })
+                .On(() => Open("frmClientCaisse") != null, () => { Form f = Open("frmClientCaisse"); nom = Ctl<TextBox>(f, "txtNom").Text; Ctl<Button>(f, "btQuit1").PerformClick(); })
+                .Answer(DialogResult.Yes)
                 .Run(() => new Fidelisation().AfficheFicheClient());
             Assert.Equal("FICHE", nom);
             Assert.Equal(TypeCodeRetour.STOP_OPERATION, r.CodeRetour);

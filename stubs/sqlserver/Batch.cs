@@ -197,6 +197,9 @@ namespace SqlServerStandIn
                 string db = Arg(x.Groups[2].Value), file = Arg(x.Groups[3].Value);
                 string Val(string v) => v.StartsWith("@") ? prms.FirstOrDefault(p => p.Key.Equals(v, StringComparison.OrdinalIgnoreCase)).Value?.ToString() ?? v : v;
                 db = Val(db); file = Regex.Replace(Val(file).Replace('\\', '/'), "^[A-Za-z]:/", "/");
+                // a bare file name goes to the instance's default backup folder, as SQL Server resolves it
+                string root = Instance(db);
+                if (!Path.IsPathRooted(file)) file = root + "backup/" + file;
                 if (x.Groups[1].Value.ToUpperInvariant() == "BACKUP") Backup(db, file); else Restore(db, file, Regex.IsMatch(x.Groups[4].Value, @"\bREPLACE\b", I));
                 o.Done(DoneTok, TdsOut.DONE_MORE, 0, 0);
                 return;
@@ -406,9 +409,7 @@ namespace SqlServerStandIn
                     }
                 case "sp_helpfile":
                     {
-                        // the instance folder, beside MariaDB's data folder, holds DATA and backup as an installed server does
-                        string root = Path.GetDirectoryName(Query("SELECT @@datadir", false).Rows[0][0].ToString().TrimEnd('/')) + "/mssql/", dir = root + "DATA/";
-                        Directory.CreateDirectory(dir); Directory.CreateDirectory(root + "backup");
+                        string dir = Instance(c.Db) + "DATA/";
                         var rs = new Rowset();
                         foreach (var n in new[] { "name", "fileid", "filename", "filegroup", "size", "maxsize", "growth", "usage" })
                             rs.Cols.Add(new Col { Name = n, Kind = n == "fileid" ? Kind.Int : Kind.NStr, Len = n == "fileid" ? 2 : 260 });
@@ -420,6 +421,17 @@ namespace SqlServerStandIn
                 default:
                     throw new SqlError(2812, "Could not find stored procedure '" + name + "'.");
             }
+        }
+
+        /// The instance folder, beside MariaDB's data folder, holds DATA and backup as an installed server does;
+        /// the data and log files of db that sp_helpfile names are empty placeholders in DATA.
+        string Instance(string db)
+        {
+            string root = Path.GetDirectoryName(Query("SELECT @@datadir", false).Rows[0][0].ToString().TrimEnd('/')) + "/mssql/";
+            Directory.CreateDirectory(root + "DATA"); Directory.CreateDirectory(root + "backup");
+            foreach (var f in new[] { db + ".mdf", db + "_log.ldf" })
+                if (!File.Exists(root + "DATA/" + f)) File.WriteAllBytes(root + "DATA/" + f, new byte[0]);
+            return root;
         }
 
         bool Exists(string sql, string t, string col, string n)
@@ -442,7 +454,8 @@ namespace SqlServerStandIn
             {
                 bool view = t[1].ToString() == "VIEW";
                 var def = Query("SHOW CREATE " + (view ? "VIEW" : "TABLE") + " `" + q + "`.`" + t[0] + "`", false);
-                parts.Add(def.Rows[0][1].ToString());
+                // a view is created again by whoever restores it (without a grant table its DEFINER is empty)
+                parts.Add(Regex.Replace(def.Rows[0][1].ToString(), @"\bDEFINER\s*=\s*\S+\s+", ""));
                 if (view) continue;
                 var data = Query("SELECT * FROM `" + q + "`.`" + t[0] + "`", false);
                 foreach (var r in data.Rows)

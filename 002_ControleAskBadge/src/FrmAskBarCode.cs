@@ -19,7 +19,8 @@ namespace ControleAskBadge
             Hide,
             All = Show,
             Authorize = Hide,
-            No = Hide
+            // 011 après création : la fiche n'a pas encore de type (TypeFidel_cli vide en multi-fidélité), on le choisit ici
+            No = Show
         }
         /// <summary>
         /// Filled by the dialog and read by the caller after it closes.

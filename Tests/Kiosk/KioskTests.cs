@@ -159,14 +159,15 @@ namespace Tests
                 m.DialogResult = answer;
             });
         }
-        /// <summary>Dialogue du badge (002) : scan du badge (Entrée).</summary>
+        /// <summary>Dialogue du badge (002) : scan du badge puis, en multi-fidélité, le bouton du type PASSAGE (sinon Entrée).</summary>
         KioskTests ScanBadge(string badge)
         {
             return On(() => OnTop("FrmAskBarCode"), () =>
             {
                 TextBox t = Ctl<TextBox>(Open("FrmAskBarCode"), "txtBarCode");
                 t.Text = badge;
-                Raise(t, "OnKeyUp", new KeyEventArgs(Keys.Return));
+                Button type = Ctl<Control>(Open("FrmAskBarCode"), "pnlFidel").Controls.OfType<Button>().FirstOrDefault(b => b.Text == "PASSAGE");
+                if (type != null) Click(type); else Raise(t, "OnKeyUp", new KeyEventArgs(Keys.Return));
             });
         }
         KioskTests Annuler() { return On(() => OnTop("FrmSaisieCnil"), () => Tap("btReset")); }
@@ -229,6 +230,14 @@ namespace Tests
                 .Ville("AUTRE VILLE")
                 .Saisir("AdtxtMail", "jean@test.fr", "AdtxtPortable", "0612345678", "AdtxtPortableConfirm", "0612345678")
                 .Enregistrer().AccepterCnil().ScanBadge(badge)
+                .On(() => OnTop("FrmModuleCaissier"), () =>
+                {
+                    // Le badge remis est scanné au module caissier : le client est retrouvé et son passage crédité.
+                    TextBox t = Ctl<TextBox>(Open("FrmModuleCaissier"), "txtRechBadge");
+                    t.Text = badge;
+                    Raise(t, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                })
+                .Answer(DialogResult.OK)
                 .On(() => OnTop("FrmModuleCaissier"), () => Raise(Ctl<Control>(Open("FrmModuleCaissier"), "picLogin"), "OnDoubleClick", EventArgs.Empty));
             Run(() => new ControleModuleCaissier.ControleModuleCaissier().ShowFrmCaisse(false));
             DataRow r = Row("SELECT prenom_cli, civilite_cli, sexe_cli, gsm_cli, cp_cli, ville_cli, adresse_cli, mail_cli, naissance_cli, creation_cli FROM Clients WHERE nom_cli = " + Q(nom));
@@ -243,6 +252,7 @@ namespace Tests
             Assert.Equal("jean@test.fr", r["mail_cli"].ToString());
             Assert.Equal(new DateTime(1980, 6, 24), Convert.ToDateTime(r["naissance_cli"]).Date);
             Assert.Equal(DateTime.Today, Convert.ToDateTime(r["creation_cli"]).Date);
+            Assert.NotNull(Row("SELECT id_his FROM historique WHERE type_his = 1 AND client_his IN (SELECT id_cli FROM Clients WHERE nom_cli = " + Q(nom) + " AND badge_cli = " + Q(badge) + ")"));
         }
 
         [Fact]

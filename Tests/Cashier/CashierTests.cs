@@ -32,8 +32,12 @@ namespace Tests
                 if (!_alter_done) AlterConfig();
                 _alter_done = true;
                 // Deux fidélités : une au passage (10 points) et une à la dépense (1 point par euro).
-                Param("perso_fidel_1_cli", "PASSAGE", null);
-                Param("perso_fidel_2_cli", "DEPENSE", null);
+                if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)
+                {
+                    Param("perso_fidel_1_cli", "PASSAGE", null);
+                    Param("perso_fidel_2_cli", "DEPENSE", null);
+                    Cleanup.Add("DELETE FROM parametres_communs WHERE nom_param IN ('perso_fidel_1_cli', 'perso_fidel_2_cli')");
+                }
                 if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_passage' AND TypeFidel = 'PASSAGE'") == null)
                 {
                     Cleanup.Add("DELETE FROM parametres_communs WHERE nom_param IN ('fidel_passage', 'fidel_passage_pts', 'fidel_depense', 'fidel_depense_sans_palier', 'fidel_depense_pts_par_euro', 'fidel_valeur_cheque') AND TypeFidel IN ('PASSAGE', 'DEPENSE')");
@@ -52,7 +56,10 @@ namespace Tests
                 // Les champs persos associés aux fidélités (colonnes que crée l'éditeur de champs persos).
                 foreach (string col in new[] { "perso_1_cli", "perso_2_cli" })
                     if (mySession.Cbdd.GetColumnDefinition("Clients", col) == null)
+                    {
                         mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " bit NOT NULL DEFAULT 0");
+                        Cleanup.Add("ALTER TABLE Clients DROP COLUMN " + col);
+                    }
                 mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
                 mySession.User = new User("Caisse", "caisse");
                 _init_done = true;
@@ -75,11 +82,10 @@ namespace Tests
                 th.Join();
         }
 
-        /// <summary>Les fidélités de test ne restent que le temps d'un test (la base est partagée).</summary>
+        /// <summary>Ce que le test a ajouté ne reste que le temps du test (la base est partagée).</summary>
         public void Dispose()
         {
             _init_done = false;
-            mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param IN ('perso_fidel_1_cli', 'perso_fidel_2_cli') AND str_param IN ('PASSAGE', 'DEPENSE')");
             foreach (string sql in Cleanup) mySession.Cbdd.ExecuteNonQuery(sql);
             Cleanup.Clear();
         }

@@ -51,6 +51,8 @@ namespace ControleWaitProcess
             this.Dock = DockStyle.None;
             this.Visible = false;
             Frm.Controls.Add(this);
+            // Le bandeau est partagé (mySession.ctlWait) : il quitte le formulaire fermé, qui le détruirait avec lui
+            Frm.FormClosed += (s, e) => { if (this.Parent == Frm) Frm.Controls.Remove(this); };
         }
 
         public void ShowMe(string Message)

@@ -145,13 +145,14 @@ namespace FicheClient
         }
 
         /// <summary>
-        /// Hidden, not closed, so the next InitRecord can reuse the form. Nulling the old values
-        /// makes a further quit click do nothing until InitRecord rebuilds them.
+        /// Hidden, not closed, so the next InitRecord can reuse the form: the record is always shown
+        /// modally, and a DialogResult hides a modal form (Mono's Hide would leave its owner disabled).
+        /// Nulling the old values makes a further quit click do nothing until InitRecord rebuilds them.
         /// </summary>
         private void CloseWindow()
         {
             _lstOldValues = null;
-            this.Hide();
+            this.DialogResult = DialogResult.Cancel;
         }
         #endregion
 

@@ -315,6 +315,7 @@ namespace ControleFidelisation
                 // Card types not listed here do nothing, and Result keeps whatever it held before.
                 switch (Return.CB.TypeCode)
                 {
+                    case TypeCodeBarre.Text:
                     case TypeCodeBarre.ProSante:
                         SearchClient();
                         break;

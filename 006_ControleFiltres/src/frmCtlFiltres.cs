@@ -492,9 +492,9 @@ namespace ControleFiltres
                if (cb.type == typeof(System.DateTime))
                {
                   s4 = "CONVERT (datetime, " +
-                    "convert(varchar(4), datepart(year, derniere_visite_cli)) " +
-                    "+ RIGHT('00' + convert(varchar(2), datepart(month, derniere_visite_cli)), 2)" +
-                    " + RIGHT('00' + convert (varchar(2), datepart(day, derniere_visite_cli)), 2))";
+                    "convert(varchar(4), datepart(year, " + s4 + ")) " +
+                    "+ RIGHT('00' + convert(varchar(2), datepart(month, " + s4 + ")), 2)" +
+                    " + RIGHT('00' + convert (varchar(2), datepart(day, " + s4 + ")), 2))";
                }
                if (s3 == "LIKE ''")
                {

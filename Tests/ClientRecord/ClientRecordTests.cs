@@ -103,7 +103,12 @@ namespace Tests
 
         /// <summary>The form on top: the last visible one opened on this thread (FrmWorking runs on its own).</summary>
         static Form Top() { return Application.OpenForms.Cast<Form>().LastOrDefault(f => !f.InvokeRequired && f.Visible); }
-        static T Ctl<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
+        static T Ctl<T>(Form f, string name) where T : Control
+        {
+            Control[] found = f.Controls.Find(name, true);
+            if (found.Length == 0) throw new Exception(f.GetType().Name + " : pas de " + name + " " + f.IsDisposed + " " + string.Join(",", f.Controls.Cast<Control>().Select(c => c.Name)));
+            return (T)found[0];
+        }
         static object Call(object o, string method, params object[] args)
         {
             return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
@@ -125,7 +130,6 @@ namespace Tests
                     try
                     {
                         Form top = Top();
-                        if (Environment.GetEnvironmentVariable("CR_DEBUG") != null) Console.WriteLine("tick " + next + " " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.InvokeRequired ? "~" : f.Visible ? "+" : "-"))));
                         if (DateTime.Now > limit)
                         {
                             tmr.Stop();
@@ -147,7 +151,11 @@ namespace Tests
                         // so a dialog the step opens would never be answered.
                         Step st = _steps[next++];
                         busy = true;
-                        Top().BeginInvoke(new Action(() => { busy = false; try { st.Act(); } catch (Exception ex) { error = error ?? ex; } }));
+                        Top().BeginInvoke(new Action(() =>
+                        {
+                            busy = false;
+                            try { st.Act(); } catch (Exception ex) { error = error ?? ex; }
+                        }));
                     }
                     catch (Exception ex) { error = error ?? ex; }
                 };
@@ -159,7 +167,7 @@ namespace Tests
             th.Start();
             Assert.True(th.Join(timeoutMs + 30000), "formulaires bloqués");
             if (error != null) throw new Exception("pilote; messages : " + string.Join(" | ", _messages), error);
-            Assert.Equal(_steps.Count, next);
+            Assert.True(_steps.Count == next, "étapes jouées " + next + "/" + _steps.Count + "; messages : " + string.Join(" | ", _messages));
         }
 
         /// <summary>Opens the record as the cashier module does (ControleFicheClient).</summary>
@@ -271,6 +279,55 @@ namespace Tests
         }
 
         [Fact]
+        public void Record_simulate_card_credits_the_visit()
+        {
+            int id = NewClient(Nom(), "PASSAGE");
+            On("frmFicheClient", f => Click(f, "btnSimulerBadge"))
+            .On("frmFicheClient", f => Click(f, "btQuit1"));
+            RunFiche(id);
+            Assert.NotNull(Row("SELECT id_his FROM historique WHERE client_his = " + id + " AND type_his = " + (int)Fidelite.TypeHis.Passage));
+            Assert.Equal("10", Row("SELECT points_entree_cli FROM Clients WHERE id_cli = " + id)[0].ToString());
+        }
+
+        [Fact]
+        public void Record_history_lists_the_client_history()
+        {
+            int id = NewClient(Nom(), "PASSAGE");
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO historique (client_his, date_his, type_his, infos_his) VALUES (" + id + ", GETDATE(), " + (int)Fidelite.TypeHis.Passage + ", 'Visite test')");
+            int lignes = -1;
+            On("frmFicheClient", f => Click(f, "btnHisto"))
+            .On("FrmHistoriqueClient", f => { lignes = Ctl<DataGridView>(f, "dgvHisto").Rows.Count; f.Close(); })
+            .On("frmFicheClient", f => Click(f, "btQuit1"));
+            RunFiche(id);
+            Assert.Equal(1, lignes);
+        }
+
+        [Fact]
+        public void Record_custom_field_is_saved()
+        {
+            int id = NewClient(Nom(), "PASSAGE");
+            On("frmFicheClient", f =>
+            {
+                ((CheckBox)Ctl<Control>(f, "ctlChampsPersos").Controls["perso_2_cli"]).Checked = true;
+                Click(f, "btSave");
+            });
+            RunFiche(id);
+            Assert.True(Convert.ToBoolean(Row("SELECT perso_2_cli FROM Clients WHERE id_cli = " + id)[0]));
+        }
+
+        [Fact]
+        public void Record_webcam_photo_is_saved()
+        {
+            int id = NewClient(Nom(), "PASSAGE");
+            On("frmFicheClient", f => Click(f, "btCamera"))
+            .On("FrmWebcam", f => Click(f, "btnTakeShot"))
+            .On("FrmWebcam", f => Click(f, "btnConfirmPhoto"))
+            .On("frmFicheClient", f => Click(f, "btSave"));
+            RunFiche(id);
+            Assert.NotEqual(DBNull.Value, Row("SELECT photo_cli FROM Clients WHERE id_cli = " + id)[0]);
+        }
+
+        [Fact]
         public void Media_cheque_marked_used_is_stored()
         {
             int id = NewClient(Nom());
@@ -286,6 +343,30 @@ namespace Tests
             DataRow r = Row("SELECT utilise_chq, date_utilise_chq FROM Cheques WHERE id_chq = " + idChq);
             Assert.Equal("1", r[0].ToString());
             Assert.NotEqual(DBNull.Value, r[1]);
+        }
+
+        [Fact]
+        public void Cashier_name_typed_in_the_scan_field_opens_the_list_then_the_record()
+        {
+            string nom = Nom();
+            NewClient(nom, "PASSAGE");
+            string nomFiche = null;
+            On("FrmModuleCaissier", f =>
+            {
+                TextBox txt = Ctl<TextBox>(f, "txtRechBadge");
+                txt.Text = nom;
+                Call(txt, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            })
+            .On("FrmListeClients", f =>
+            {
+                Ctl<DataGridView>(f, "dgvListeClients").Rows[0].Selected = true;
+                Call(f, "dgvListeClients_CellDoubleClick", null, new DataGridViewCellEventArgs(1, 0));
+            })
+            .On("frmFicheClient", f => { nomFiche = Ctl<TextBox>(f, "txtNom").Text; Click(f, "btQuit1"); })
+            .On("FrmListeClients", f => Click(f, "btQuit"))
+            .On("FrmModuleCaissier", f => Call(Ctl<Control>(f, "picLogin"), "OnDoubleClick", EventArgs.Empty));
+            Run(() => new ControleModuleCaissier.ControleModuleCaissier().ShowFrmCaisse(false));
+            Assert.Equal(nom, nomFiche);
         }
 
         [Fact]
@@ -338,6 +419,44 @@ namespace Tests
             Assert.Null(Row("SELECT id_cli FROM Clients WHERE id_cli IN (" + a + ", " + b + ")"));
         }
 
+        static void Condition(Form f, string colonne, int operateur, Action<Control> valeur)
+        {
+            ComboBox champs = Ctl<ComboBox>(f, "comboChamps");
+            champs.SelectedIndex = champs.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == mySession.Cbdd.tradChampsBDD[colonne].ToString());
+            Ctl<ComboBox>(f, "comboOperateur").SelectedIndex = operateur;
+            valeur(Ctl<Control>(f, "gpVariables").Controls[0]);
+            Click(f, "btnAjouterCond");
+        }
+
+        [Fact]
+        public void Filter_on_a_date_field_selects_by_that_field()
+        {
+            string prefixe = "DATE" + (_serial++);
+            int vieux = NewClient(prefixe + "A"), jeune = NewClient(prefixe + "B");
+            mySession.Cbdd.ExecuteNonQuery("UPDATE Clients SET naissance_cli = '1950-06-01', derniere_visite_cli = '2024-06-01' WHERE id_cli = " + vieux);
+            mySession.Cbdd.ExecuteNonQuery("UPDATE Clients SET naissance_cli = '2001-06-01', derniere_visite_cli = '1990-06-01' WHERE id_cli = " + jeune);
+            string nom = "Filtre" + (_serial++);
+            List<string> noms = null;
+            On("FrmListeClients", f => Click(f, "btFiltres"))
+            .On("frmCtlFiltres", f =>
+            {
+                Ctl<ComboBox>(f, "cboName").Text = nom;
+                Condition(f, "nom_cli", 1, v => v.Text = prefixe);                                          // COMMENCE PAR
+                Condition(f, "naissance_cli", 1, v => ((DateTimePicker)v).Value = new DateTime(2000, 1, 1));  // SUPERIEURE A
+                Click(f, "btnEnregistrer");
+                f.Close();
+            })
+            .On("FrmListeClients", f =>
+            {
+                ComboBox cbo = Ctl<ComboBox>(f, "cboFiltres");
+                cbo.SelectedIndex = cbo.Items.IndexOf(nom);
+                noms = Noms(f);
+                Click(f, "btQuit");
+            });
+            RunListe("");
+            Assert.Equal(new[] { prefixe + "B" }, noms);
+        }
+
         [Fact]
         public void Filter_built_and_saved_in_the_editor_is_found_again()
         {
@@ -350,10 +469,10 @@ namespace Tests
                 champs.SelectedIndex = champs.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == mySession.Cbdd.tradChampsBDD["nom_cli"].ToString());
                 ComboBox op = Ctl<ComboBox>(f, "comboOperateur");
                 op.SelectedIndex = 0;
-                Ctl<Control>(f, "pnlValeur").Controls.OfType<TextBox>().First().Text = "FILTRE2";
+                Ctl<Control>(f, "gpVariables").Controls["txtVariable"].Text = "FILTRE2";
                 Click(f, "btnAjouterCond");
                 Click(f, "btnEnregistrer");
-                Click(f, "btQuit");
+                f.Close();      // off a touch screen the window's own close box replaces btQuit (Fenetres)
             })
             .On("FrmListeClients", f =>
             {

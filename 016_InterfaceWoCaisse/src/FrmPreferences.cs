@@ -45,6 +45,7 @@ namespace InterfaceWoCaisse
 
             ctlConfigWO.IdEtablissement = _id_cli.ToString();
             ctlConfigWO.ApplicationSource = ControleConfigWO.ControleConfigWO.FromApplication.WOCAISSE;
+            ctlConfigWO.InitControl();
             // Needs the connection string and database name set just above.
             ctlConfigWO.OpenConnection();
             ctlConfigWO.DisplayConfig();
@@ -116,6 +117,7 @@ namespace InterfaceWoCaisse
             this.ctlConfigWO.ConfTableName = "";
             this.ctlConfigWO.ConnectionString = "";
             this.ctlConfigWO.DataBaseName = "";
+            this.ctlConfigWO.Dock = System.Windows.Forms.DockStyle.Fill; // follows the form's font scaling (Mono scales the form, not this size)
             this.ctlConfigWO.IdEtablissement = "";
             this.ctlConfigWO.Location = new System.Drawing.Point(9, 5);
             this.ctlConfigWO.Margin = new System.Windows.Forms.Padding(0);

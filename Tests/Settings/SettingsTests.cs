@@ -10,33 +10,25 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Hosts the settings control as 016 FrmPreferences does (same properties, OpenConnection,
-    /// DisplayConfig) and answers the modal boxes it opens: Yes to a question, Valider on a ticket.
+    /// Opens 016 FrmPreferences as the till's "Paramètres" menu does (frmScanCodeGen.ShowParameters), shown
+    /// modeless so the test drives it, and answers the modal boxes it opens: Yes to a question, Valider on a ticket.
     /// </summary>
     sealed class SettingsHost : IDisposable
     {
-        public readonly Form Form = new Form { Width = 1100, Height = 720, StartPosition = FormStartPosition.Manual };
-        public readonly ControleConfigWO.ControleConfigWO Ctl = new ControleConfigWO.ControleConfigWO();
+        public readonly InterfaceWoCaisse.FrmPreferences Form;
+        public readonly ControleConfigWO.ControleConfigWO Ctl;
         readonly Timer _modals = new Timer { Interval = 200 };
         public string LastMessage = "";
 
         public SettingsHost()
         {
             CoreSession.Ensure();
-            mySession.SaveConfigFileInTable(""); // as FrmPreferences_Load does first
             // The Tactile tab reads these Windows policy values, present on the tills it was written for.
             foreach (var k in new[] { new[] { @"Software\Policies\Microsoft\Windows\OneDrive", "DisableFileSync", "0" }, new[] { @"Software\Policies\Microsoft\Windows\EdgeUI", "AllowEdgeSwipe", "1" } })
                 using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(k[0]))
                     if (key.GetValue(k[1]) == null) key.SetValue(k[1], k[2]);
-            Form.Controls.Add(Ctl);
-            Ctl.ApplicationSource = ControleConfigWO.ControleConfigWO.FromApplication.WOCAISSE; // set first, as FrmPreferences' designer does
-            Ctl.ConfTableName = "parametres_communs";
-            Ctl.ClientsTableName = "Clients";
-            Ctl.ConnectionString = mySession.Cbdd.GetConnctionString();
-            Ctl.DataBaseName = mySession.Cbdd.DataBaseName;
-            Ctl.SaveConfigEnabled = true;
-            Ctl.IdEtablissement = "1";
-            Ctl.ApplicationSource = ControleConfigWO.ControleConfigWO.FromApplication.WOCAISSE;
+            Form = new InterfaceWoCaisse.FrmPreferences(mySession.Conf.CodeEtablissement);
+            Ctl = (ControleConfigWO.ControleConfigWO)Form.Controls.Find("ctlConfigWO", true)[0];
             _modals.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
@@ -49,9 +41,7 @@ namespace Tests
                 }
             };
             _modals.Start();
-            Form.Show();
-            Ctl.OpenConnection();
-            Ctl.DisplayConfig();
+            Form.Show(); // its Load sets the control's connection, OpenConnection, DisplayConfig
         }
 
         public T Get<T>(string name) where T : Control { return (T)Ctl.Controls.Find(name, true)[0]; }
@@ -79,15 +69,35 @@ namespace Tests
         public void Dispose()
         {
             _modals.Stop();
-            Ctl.Stop();
-            Form.Close();
+            Form.Close(); // FormClosing: Stop, then the settings file from the table
         }
     }
 
     /// <summary>003 ControleConfigWO (with 007 ControleJournaux): the preferences the till opens.</summary>
-    public class SettingsTests
+    public class SettingsTests : IDisposable
     {
-        public SettingsTests() { CoreSession.Ensure(); }
+        readonly int _errors, _journal;
+        public SettingsTests()
+        {
+            CoreSession.Ensure();
+            _errors = Convert.ToInt32(Scalar("SELECT COALESCE(MAX(Id), 0) FROM Errors"));
+            _journal = Convert.ToInt32(Scalar("SELECT COALESCE(MAX(Id), 0) FROM journal"));
+        }
+
+        // The shared database is left as found: the tests' clients with their history, users, saved requests,
+        // loyalty types, and the log rows that the refused login and the imports write.
+        public void Dispose()
+        {
+            foreach (string sql in new[] {
+                "DELETE FROM historique WHERE client_his IN (SELECT id_cli FROM Clients WHERE badge_cli LIKE 'TST-%')",
+                "DELETE FROM Clients WHERE badge_cli LIKE 'TST-%'",
+                "DELETE FROM utilisateurs WHERE nom_user LIKE 'tst%'",
+                "DELETE FROM filtres WHERE nom_filtre LIKE 'tst%'",
+                "DELETE FROM parametres_communs WHERE TypeFidel LIKE 'TST%'",
+                "DELETE FROM Errors WHERE Id > " + _errors + " AND Source = 'Erreur User.InitUser'",
+                "DELETE FROM journal WHERE Id > " + _journal + " AND Source = 'FrmImport.FinaliserImport'" })
+                mySession.Cbdd.ExecuteNonQuery(sql);
+        }
 
         static object Scalar(string sql) { return CoreSession.Scalar(sql); }
         static string Q(string s) { return mySession.Cbdd.SqlText(s); }
@@ -126,11 +136,12 @@ namespace Tests
             finally
             {
                 foreach (DataRow r in saved.Rows)
-                    using (var cmd = new System.Data.SqlClient.SqlCommand("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES (@n, @s, @p, @t)"))
-                    {
-                        for (int i = 0; i < 4; i++) cmd.Parameters.AddWithValue(new[] { "@n", "@s", "@p", "@t" }[i], r[i]);
-                        mySession.Cbdd.ExecuteCommand(cmd);
-                    }
+                    if (Scalar("SELECT nom_param FROM parametres_communs WHERE nom_param = " + Q(r[0].ToString()) + " AND str_param = " + Q(r[1].ToString())) == null) // unless put back meanwhile
+                        using (var cmd = new System.Data.SqlClient.SqlCommand("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES (@n, @s, @p, @t)"))
+                        {
+                            for (int i = 0; i < 4; i++) cmd.Parameters.AddWithValue(new[] { "@n", "@s", "@p", "@t" }[i], r[i]);
+                            mySession.Cbdd.ExecuteCommand(cmd);
+                        }
                 mySession.InitAllFidelites();
             }
         }
@@ -265,6 +276,7 @@ namespace Tests
                 string text = File.ReadAllText(csv);
                 Assert.Contains("nom_cli;prenom_cli", text);
                 Assert.Contains("REQ;Csv", text);
+                File.Delete(csv);
             }
         }
 
@@ -298,6 +310,7 @@ namespace Tests
                         ((Button)Find("btnImporter")).PerformClick();
                     }
             }
+            File.Delete(csv);
             Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Clients WHERE badge_cli LIKE 'TST-IMP-%'")));
             Assert.Equal("Deux", Convert.ToString(Scalar("SELECT prenom_cli FROM Clients WHERE badge_cli = 'TST-IMP-2'")));
         }

@@ -444,7 +444,8 @@ namespace SqlServerStandIn
 
         const string Sep = "\n;;\n";
 
-        /// BACKUP DATABASE: the tables and views of db as MariaDB statements (values in hex) in one file.
+        /// BACKUP DATABASE: the tables and views of db as MariaDB statements (values in hex) in one file; a zero date
+        /// (read as DateTime.MinValue) is written back as zero.
         void Backup(string db, string file)
         {
             var parts = new List<string>();
@@ -461,7 +462,7 @@ namespace SqlServerStandIn
                 foreach (var r in data.Rows)
                     parts.Add("INSERT INTO `" + t[0] + "` VALUES (" + string.Join(",", r.Select(v =>
                         v is DBNull || v == null ? "NULL" : v is string sv ? "X'" + Convert.ToHexString(Encoding.UTF8.GetBytes(sv)) + "'" : v is byte[] bv ? (bv.Length == 0 ? "''" : "X'" + Convert.ToHexString(bv) + "'")
-                        : v is DateTime dv ? "'" + dv.ToString("yyyy-MM-dd HH:mm:ss.fff") + "'" : v is bool bo ? (bo ? "1" : "0") : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture))) + ")");
+                        : v is DateTime dv ? (dv == DateTime.MinValue ? "'0000-00-00'" : "'" + dv.ToString("yyyy-MM-dd HH:mm:ss.fff") + "'") : v is bool bo ? (bo ? "1" : "0") : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture))) + ")");
             }
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
             File.WriteAllText(file, string.Join(Sep, parts));

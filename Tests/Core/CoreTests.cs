@@ -23,13 +23,14 @@ namespace Tests
             return Convert.ToInt32(CoreSession.Scalar("SELECT id_cli FROM Clients WHERE badge_cli = " + mySession.Cbdd.SqlText(badge)));
         }
 
-        /// <summary>A loyalty scheme as the settings control registers one: a perso_fidel_N_cli row naming it, and its parameters.</summary>
+        /// <summary>A loyalty scheme as the settings control registers one: a perso_fidel_N_cli row naming it, and its parameters
+        /// (decimals with the culture's separator, as the control stores them).</summary>
         static void SetScheme(int index, string typeFidel, params string[] nameValues)
         {
             DropScheme(index, typeFidel);
             mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, str_param) VALUES ('perso_fidel_" + index + "_cli', " + mySession.Cbdd.SqlText(typeFidel) + ")");
             for (int i = 0; i < nameValues.Length; i += 2)
-                mySession.ParamsCommuns.SetValueToFidelite(nameValues[i], typeFidel, nameValues[i + 1]);
+                mySession.ParamsCommuns.SetValueToFidelite(nameValues[i], typeFidel, WO.SetDecimalSeparator(nameValues[i + 1]));
             mySession.InitAllFidelites();
         }
 

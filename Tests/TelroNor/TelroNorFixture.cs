@@ -39,12 +39,13 @@ namespace Tests
             Param("T013D", "fidel_pts_vers_euros_pts", "0.5");
         }
 
+        /// <summary>A loyalty parameter as the settings control stores it: decimals with the culture's separator.</summary>
         static void Param(string typeFidel, string nom, string valeur)
         {
             telroNor.CBdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param = " + telroNor.CBdd.SqlText(nom)
                 + " AND TypeFidel = " + telroNor.CBdd.SqlText(typeFidel));
             telroNor.CBdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES ("
-                + telroNor.CBdd.SqlText(nom) + ", " + telroNor.CBdd.SqlText(valeur) + ", 'ALL', " + telroNor.CBdd.SqlText(typeFidel) + ")");
+                + telroNor.CBdd.SqlText(nom) + ", " + telroNor.CBdd.SqlText(BeltaRo.WO.SetDecimalSeparator(valeur)) + ", 'ALL', " + telroNor.CBdd.SqlText(typeFidel) + ")");
         }
 
         /// <summary>A new client of the given loyalty type; returns its id.</summary>

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the SQL Server stand-in: MariaDB on a private data folder (stubs/.data, 127.0.0.1:13306) and the TDS
-# endpoint stubs/sqlserver on 127.0.0.1:12345, then loads Database/telroNor.sql through the endpoint's translator
+# endpoint stubs/sqlserver on 127.0.0.1:12345, after loading Database/telroNor.sql through the endpoint's translator
 # when database telroNor does not exist yet. Idempotent: whatever already listens is left running.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -21,12 +21,14 @@ if ! up 13306; then
   wait_port 13306
 fi
 
-if ! up 12345; then
-  dotnet build sqlserver/SqlServerStandIn.csproj -nologo -v q -clp:ErrorsOnly >"$D/build.log" 2>&1 || { cat "$D/build.log"; exit 1; }
-  nohup dotnet sqlserver/bin/Debug/SqlServerStandIn.dll >"$D/sqlserver.log" 2>&1 &
-  wait_port 12345
-fi
+up 12345 || dotnet build sqlserver/SqlServerStandIn.csproj -nologo -v q -clp:ErrorsOnly >"$D/build.log" 2>&1 || { cat "$D/build.log"; exit 1; }
 
+# The schema first: the endpoint reads the computed columns (age_cli) the load records only when it starts.
 if [ -f ../Database/telroNor.sql ]; then
   dotnet sqlserver/bin/Debug/SqlServerStandIn.dll --load ../Database/telroNor.sql
+fi
+
+if ! up 12345; then
+  nohup dotnet sqlserver/bin/Debug/SqlServerStandIn.dll >"$D/sqlserver.log" 2>&1 &
+  wait_port 12345
 fi

@@ -35,7 +35,8 @@ namespace Tests
                 if (_init_done) return;
                 CoreSession.Ensure();
                 mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
-                ManageConfig.AlterConfigOld();
+                mySession.Conf.LocalSettings.SetParameter("maj_wo", ""); // the database may be fresh while this machine's version says upgraded
+                Operateur.Pendant(() => ManageConfig.AlterConfigOld(), DialogResult.No); // the upgrade's boxes answered
                 mySession.Conf.LocalSettings.SetParameter("champs_visibles", "nom_cli,prenom_cli,cp_cli,ville_cli");
                 // Two loyalty types (a child link needs the child in another type than its parent).
                 if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)

@@ -248,6 +248,7 @@ namespace Tests
             NewClient("REQ", "Csv", "TST-REQ-1");
             using (var h = new SettingsHost())
             using (var frm = new ControleConfigWO.FrmRequest())
+            try
             {
                 frm.Show();
                 Control Find(string n) => frm.Controls.Find(n, true)[0];
@@ -278,6 +279,7 @@ namespace Tests
                 Assert.Contains("REQ;Csv", text);
                 File.Delete(csv);
             }
+            finally { frm.Close(); } // closed as its close box does: disposed open, it would dispose the wait banner it hosts (mySession.ctlWait)
         }
 
         [Fact]
@@ -291,6 +293,7 @@ namespace Tests
                 mySession.Cbdd.GetDescriptionFields("Clients"); // as at start: gifts added by other tests add client columns
                 for (int pass = 0; pass < 2; pass++)
                     using (var frm = new ControleConfigWO.FrmImport())
+                    try
                     {
                         frm.Show();
                         Control Find(string n) => frm.Controls.Find(n, true)[0];
@@ -309,6 +312,7 @@ namespace Tests
                         }
                         ((Button)Find("btnImporter")).PerformClick();
                     }
+                    finally { frm.Close(); }
             }
             File.Delete(csv);
             Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Clients WHERE badge_cli LIKE 'TST-IMP-%'")));

@@ -33,7 +33,8 @@ namespace Tests
             if (mySession.Cbdd == null)
             {
                 mySession.InitSession("", "WeaponOffice", ApplicationFrom.WeaponOffice);
-                ManageConfig.AlterConfigOld();
+                mySession.Conf.LocalSettings.SetParameter("maj_wo", ""); // the database may be fresh while this machine's version says upgraded
+                Operateur.Pendant(() => ManageConfig.AlterConfigOld(), System.Windows.Forms.DialogResult.No); // the upgrade's boxes answered
             }
         }
 
@@ -178,9 +179,9 @@ namespace Tests
             // of the second one aged 18 or more moves to the first.
             string first = "AGEA" + Tag, second = "AGEB" + Tag;
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_valeur_%'"));
-            foreach (string col in new[] { "perso_5_cli", "perso_6_cli" })
-                if (mySession.Cbdd.GetColumnDefinition("Clients", col, null) == null)
-                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " BIT NULL");
+            string[] added = new[] { "perso_5_cli", "perso_6_cli" }.Where(col => mySession.Cbdd.GetColumnDefinition("Clients", col, null) == null).ToArray();
+            foreach (string col in added)
+                mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " BIT NULL");
             Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_5_cli', @fidel, 'ALL')", "@fidel", first);
             Exec("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES ('perso_fidel_6_cli', @fidel, 'ALL')", "@fidel", second);
             // age_cli is computed from naissance_cli (telroNor.sql)
@@ -193,18 +194,21 @@ namespace Tests
             try
             {
                 RunOnce(ThreadSynchro.MajFidelAge);
+
+                DataRow moved = mySession.Cbdd.GetDataTableFromCommand(Cmd("SELECT TypeFidel_cli, perso_5_cli, perso_6_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE19" + Tag)).Rows[0];
+                Assert.Equal(first, moved["TypeFidel_cli"].ToString());
+                Assert.True(Convert.ToBoolean(moved["perso_5_cli"]));
+                Assert.False(Convert.ToBoolean(moved["perso_6_cli"]));
+                Assert.Equal(second, Scalar("SELECT TypeFidel_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE15" + Tag));
             }
             finally
             {
                 mySession.Conf.IsMultiFidelisation = multi;
                 Exec("DELETE FROM parametres_communs WHERE nom_param IN ('perso_fidel_valeur_5_cli', 'perso_fidel_valeur_6_cli') OR (nom_param IN ('perso_fidel_5_cli', 'perso_fidel_6_cli') AND str_param IN (@first, @second))", "@first", first, "@second", second);
+                Exec("DELETE FROM Clients WHERE nom_cli IN (@a, @b)", "@a", "AGE19" + Tag, "@b", "AGE15" + Tag);
+                foreach (string col in added)
+                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients DROP COLUMN " + col);
             }
-
-            DataRow moved = mySession.Cbdd.GetDataTableFromCommand(Cmd("SELECT TypeFidel_cli, perso_5_cli, perso_6_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE19" + Tag)).Rows[0];
-            Assert.Equal(first, moved["TypeFidel_cli"].ToString());
-            Assert.True(Convert.ToBoolean(moved["perso_5_cli"]));
-            Assert.False(Convert.ToBoolean(moved["perso_6_cli"]));
-            Assert.Equal(second, Scalar("SELECT TypeFidel_cli FROM Clients WHERE nom_cli = @nom", "@nom", "AGE15" + Tag));
         }
     }
 }

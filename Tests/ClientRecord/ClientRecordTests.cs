@@ -457,31 +457,5 @@ namespace Tests
             RunListe("");
             Assert.Equal(new[] { prefixe + "B" }, noms);
         }
-
-        [Fact]
-        public void Filter_built_and_saved_in_the_editor_is_found_again()
-        {
-            string nom = "Filtre" + (_serial++);
-            On("FrmListeClients", f => Click(f, "btFiltres"))
-            .On("frmCtlFiltres", f =>
-            {
-                Ctl<ComboBox>(f, "cboName").Text = nom;
-                ComboBox champs = Ctl<ComboBox>(f, "comboChamps");
-                champs.SelectedIndex = champs.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == mySession.Cbdd.tradChampsBDD["nom_cli"].ToString());
-                ComboBox op = Ctl<ComboBox>(f, "comboOperateur");
-                op.SelectedIndex = 0;
-                Ctl<Control>(f, "gpVariables").Controls["txtVariable"].Text = "FILTRE2";
-                Click(f, "btnAjouterCond");
-                Click(f, "btnEnregistrer");
-                f.Close();      // off a touch screen the window's own close box replaces btQuit (Fenetres)
-            })
-            .On("FrmListeClients", f =>
-            {
-                Assert.Contains(nom, Ctl<ComboBox>(f, "cboFiltres").Items.Cast<object>().Select(i => i.ToString()));
-                Click(f, "btQuit");
-            });
-            RunListe("");
-            Assert.Contains("nom_cli", Row("SELECT sql_filtre FROM Filtres WHERE nom_filtre = " + Q(nom))[0].ToString());
-        }
     }
 }

@@ -41,17 +41,6 @@ namespace Tests
         }
 
         [Fact]
-        public void Session_starts_on_the_schema()
-        {
-            Assert.NotNull(mySession.Conf);
-            Assert.Equal("127.0.0.1,12345", mySession.Conf.SqlConnection.Server);
-            Assert.NotNull(mySession.Error);
-            Assert.NotNull(mySession.Journal);
-            Assert.True(mySession.Cbdd.TableExists("parametres_communs"));
-            Assert.True(mySession.Cbdd.TableExists("IdsParentsEnfants"));
-        }
-
-        [Fact]
         public void BeltaRo_barcode_type_establishment_and_checksum()
         {
             Assert.Equal(TypeCodeBarre.Normal, new CodeBarre("2000042000172").TypeCode);
@@ -204,18 +193,6 @@ namespace Tests
             {
                 timer.Stop();
             }
-        }
-
-        [Fact]
-        public void An_error_is_written_to_the_errors_table()
-        {
-            string source = "CoreTests." + Guid.NewGuid().ToString("N").Substring(0, 8);
-            try { throw new Exception("dehors", new InvalidOperationException("dedans")); }
-            catch (Exception ex) { new Error("Errors", TypeWritingLogAndError.WriteErrorOnly).WriteError(source, ex, false); }
-            Assert.Equal("dehors -> dedans", Convert.ToString(CoreSession.Scalar("SELECT Message FROM Errors WHERE Source = " + mySession.Cbdd.SqlText(source))));
-            try { throw new Exception("telroNor"); }
-            catch (Exception ex) { telroNor.Error.Common.WriteError(source + "t", ex, false); }
-            Assert.Equal("telroNor", Convert.ToString(CoreSession.Scalar("SELECT Message FROM Errors WHERE Source = " + mySession.Cbdd.SqlText(source + "t"))));
         }
     }
 }

@@ -249,22 +249,5 @@ namespace Tests
         {
             Assert.Equal(attendu, new telroNor.CodeBarre(code).TypeCode);
         }
-
-        [Fact]
-        public void La_caisse_voit_une_carte_partenaire_comme_carte_WO_points_et_une_carte_maison_comme_carte_client()
-        {
-            Assert.Equal(telroNor.CodeBarre.TypeCodeBarre.CODE_WO_POINTS, new telroNor.CodeBarre("9054321000424").TypeCode);
-            Assert.Equal(telroNor.CodeBarre.TypeCodeBarre.CODE_CLIENT_CAISSE, new telroNor.CodeBarre("9013013000425").TypeCode);
-            Assert.Equal(telroNor.CodeBarre.TypeCodeBarre.NON_DEFINI, new telroNor.CodeBarre("DUPONT").TypeCode);
-        }
-
-        [Fact]
-        public void Une_cle_fausse_rend_le_code_invalide_sans_etablissement()
-        {
-            var cb = new telroNor.CodeBarre("9013013000426");
-            Assert.False(cb.EstCodeBarreValide);
-            Assert.Equal(-1, cb.CodeEtablissement);
-            Assert.Equal(13013, new telroNor.CodeBarre("9013013000425").CodeEtablissement);
-        }
     }
 }

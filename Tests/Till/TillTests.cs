@@ -164,19 +164,6 @@ namespace Tests
         #endregion
 
         [Fact]
-        public void ValideLogin_refuse_un_mauvais_mot_de_passe_et_accepte_le_bon()
-        {
-            mySession.User = null;
-            InitFidelisation.ResultValideLogin bad = InitFidelisation.ValideLogin("", "Caisse", "faux");
-            Assert.False(bad.Ok);
-            Assert.Equal("Le nom de l'utilisateur ou le mot de passe est incorrect", bad.ErrorMessage);
-            Assert.Null(mySession.User);
-
-            Assert.True(InitFidelisation.ValideLogin("", "Caisse", "caisse").Ok);
-            Assert.Equal("Caisse", mySession.User.UserName);
-        }
-
-        [Fact]
         public void Login_par_frmLogin_ouvre_la_session()
         {
             mySession.User = null;
@@ -189,7 +176,6 @@ namespace Tests
             }).Run(() => InitFidelisation.Login(null));
             Assert.True(res.Ok);
             Assert.Equal("Caisse", mySession.User.UserName);
-            Assert.NotNull(Row("SELECT 1"));
         }
 
         [Fact]

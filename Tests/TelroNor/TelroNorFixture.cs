@@ -25,6 +25,8 @@ namespace Tests
                 BeltaRo.ManageConfig.AlterConfigOld();
             });
             BeltaRo.mySession.Conf.DoitFideliser = true;
+            // No missing-details alert over FrmFideliser (local setting alerte_infos, on in a fresh settings file).
+            BeltaRo.mySession.Conf.AfficherInfosManquantes = false;
             // The station's establishment name, written into each history row (poste_his).
             new telroNor.AppConfiguration(false).SetAppSettings("Etablissement", "CAISSE");
             if (!telroNor.CBdd.ExistRow("SELECT id_user FROM utilisateurs WHERE nom_user = 'T013'"))

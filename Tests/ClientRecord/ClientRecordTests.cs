@@ -304,6 +304,21 @@ namespace Tests
         }
 
         [Fact]
+        public void Record_cancel_last_spend_takes_its_points_back()
+        {
+            int id = NewClient(Nom(), "DEPENSE");
+            mySession.Cbdd.ExecuteNonQuery("UPDATE Clients SET points_cli = 30, solde_cli = 30 WHERE id_cli = " + id);
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO historique (client_his, date_his, type_his, valeur_his, solde_his) VALUES (" + id + ", GETDATE(), " + (int)Fidelite.TypeHis.Depense + ", 25, 25)");
+            On("frmFicheClient", f => Click(f, "btAnnluerDepense"))      // confirmed Yes
+            .On("frmFicheClient", f => Click(f, "btQuit1"));
+            RunFiche(id);
+            DataRow r = Row("SELECT points_cli, solde_cli FROM Clients WHERE id_cli = " + id);
+            Assert.Equal(5, Convert.ToInt32(r[0]));
+            Assert.Equal(5.0, Convert.ToDouble(r[1]), 2);
+            Assert.True(Convert.ToBoolean(Row("SELECT hide_media FROM historique WHERE client_his = " + id)[0]));
+        }
+
+        [Fact]
         public void Record_custom_field_is_saved()
         {
             int id = NewClient(Nom(), "PASSAGE");

@@ -115,6 +115,24 @@ namespace Tests
             Assert.Empty(Directory.GetFiles(Path.Combine(Ftp, "out"), "*" + Tag + "*", SearchOption.AllDirectories));
         }
 
+        [Fact]
+        public void StopThreads_runs_the_sync_a_last_time_and_closes_its_wait_window()
+        {
+            // The four jobs as WeaponOffice.exe starts them; their first timed runs (nothing to send) end before the stop.
+            mySession.Conf.MustSyncUp = mySession.Conf.MustSyncDn = false;
+            var s = new Synchronize();
+            foreach (ThreadSynchro job in new[] { ThreadSynchro.Synchronize, ThreadSynchro.Backup, ThreadSynchro.AutoMaj, ThreadSynchro.MajFidelAge })
+                s.AddSynchronizeThread(job, job.ToString(), job.ToString(), Timeout.Infinite);
+            Thread.Sleep(1000);
+            mySession.Conf.MustSyncUp = true;
+            Exec("INSERT INTO Clients (nom_cli, need_sync_cli) VALUES (@nom, 1)", "@nom", "STOP" + Tag);
+
+            s.StopThreads(true);
+
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM Clients WHERE nom_cli = @nom AND need_sync_cli = 1", "@nom", "STOP" + Tag));
+            Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<LibSynchronize.frmWait>());
+        }
+
         void PutMajLists(int idClient, string file)
         {
             string dir = Path.Combine(Ftp, "maj_weapon");

@@ -312,6 +312,39 @@ namespace Tests
             Assert.Equal(25.0, Convert.ToDouble(Row("SELECT valeur_his FROM historique WHERE type_his = 2 AND client_his = " + id)[0]), 2);
         }
 
+        [Fact]
+        public void FideliseCaisse_un_nom_tape_ouvre_la_recherche_et_rend_le_client_choisi()
+        {
+            string badge = Badge(), nom = "RECH" + _serial++;
+            NewClient("DEPENSE", badge, nom);
+            Result r = Scan(nom).On(() => Open("FrmRechercheClients") != null, () =>
+                typeof(telroNor.FrmRechercheClients).GetMethod("dataGridView1_CellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(Open("FrmRechercheClients"), new object[] { null, new DataGridViewCellEventArgs(0, 0) }))
+                .Run(() => new Fidelisation().FideliseCaisse());
+            Assert.Equal(badge, r.CodeBarre);
+            Assert.Equal("Caisse " + nom, r.NomClient);
+        }
+
+        [Fact]
+        public void FideliseCaisse_alerte_des_infos_manquantes_puis_credite_le_passage()
+        {
+            string badge = Badge();
+            int id = NewClient("PASSAGE", badge);   // sans adresse, mail ni portable
+            List<string> alertes = null;
+            mySession.Conf.AfficherInfosManquantes = true; // réglage du poste alerte_infos
+            Result r = Scan(badge).On(() => Open("FrmAlerteInfosManquantes") != null, () =>
+            {
+                Form f = Open("FrmAlerteInfosManquantes");
+                alertes = Ctl<ListBox>(f, "lstAlertes").Items.Cast<string>().ToList();
+                Ctl<Button>(f, "btnValideDebitCarte").PerformClick();
+            }).Run(() => new Fidelisation().FideliseCaisse());
+            mySession.Conf.AfficherInfosManquantes = false;
+            Assert.Contains("L'adresse postale est mal renseignée.", alertes);
+            Assert.Contains("Le numéro de portable n'est pas renseigné.", alertes);
+            Assert.Equal(TypeCodeRetour.FIDELISE, r.CodeRetour);
+            Assert.Equal(10, Convert.ToInt32(Row("SELECT points_cli FROM Clients WHERE id_cli = " + id)[0]));
+        }
+
         static ToolStripMenuItem Menu(string name)
         {
             return (ToolStripMenuItem)typeof(frmScanCodeGen).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Open("frmScanCodeGen"));

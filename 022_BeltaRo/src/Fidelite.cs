@@ -604,8 +604,10 @@ namespace BeltaRo
                 this.LastFid.tmpPointsAAjouter = _pointsAAjouter;
                 //ENVOI SMS SEUIL
                 CheckSendSmsFideliteSeuil(_soldeFinal);
-                // Reloads the client so RowCli reflects the new balance before the next crediting.
+                // Reloads the client so RowCli reflects the new balance before the next crediting;
+                // the client's new Fidelite keeps LastFid for the summary.
                 this.ClientFid.InitClient(false);
+                if (this.ClientFid.Fidelite != null) this.ClientFid.Fidelite.LastFid = this.LastFid;
                 return this._result;
             }
             catch (Exception e)

@@ -268,10 +268,12 @@ namespace Tests
         {
             string badge = Badge();
             int id = NewClient("PASSAGE", badge);
+            lock (Messages) Messages.Clear();
             Scan(badge).Answer(DialogResult.OK).CloseCaisse();
             RunCaisse();
             Assert.NotNull(Row("SELECT id_his FROM historique WHERE client_his = " + id + " AND type_his = 1"));
             Assert.Equal("10", Row("SELECT points_entree_cli FROM Clients WHERE id_cli = " + id)[0].ToString());
+            Assert.Contains(Messages, m => m.Contains("Points crédités : 10") && m.Contains("Total des points : 10"));
         }
 
         [Fact]

@@ -295,12 +295,16 @@ namespace Tests
         {
             int id = NewClient(Nom(), "PASSAGE");
             mySession.Cbdd.ExecuteNonQuery("INSERT INTO historique (client_his, date_his, type_his, infos_his) VALUES (" + id + ", GETDATE(), " + (int)Fidelite.TypeHis.Passage + ", 'Visite test')");
-            int lignes = -1;
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO Cheques (date_chq, client_chq, date_validite_chq, cadeau_chq, valeur_chq) VALUES (GETDATE(), " + id + ", GETDATE() + 30, 'Fidélité', '10')");
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO Cadeaux (Date_kdo, Client_kdo, Type_kdo, Cadeau_kdo, Montant_kdo, Raz_kdo) VALUES (GETDATE(), " + id + ", 'KDO', 'Cadeau test', 5, 0)");
+            int lignes = -1, cheques = -1;
             On("frmFicheClient", f => Click(f, "btnHisto"))
-            .On("FrmHistoriqueClient", f => { lignes = Ctl<DataGridView>(f, "dgvHisto").Rows.Count; f.Close(); })
+            .On("FrmHistoriqueClient", f => { lignes = Ctl<DataGridView>(f, "dgvHisto").Rows.Count; cheques = Ctl<DataGridView>(f, "dgvHistoChq").Rows.Count; f.Close(); })
             .On("frmFicheClient", f => Click(f, "btQuit1"));
             RunFiche(id);
             Assert.Equal(1, lignes);
+            Assert.Equal(2, cheques);       // the cheque and the gift (CONVERT (bigint, Id_kdo) merged into the bigint id_chq)
+            Assert.Empty(_messages);
         }
 
         [Fact]

@@ -55,6 +55,8 @@ namespace SqlServerStandIn
         readonly Dictionary<string, Rowset> cursors = new Dictionary<string, Rowset>(StringComparer.OrdinalIgnoreCase);
         readonly Dictionary<string, int> cursorPos = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         int fetchStatus = -1;
+        /// column name -> byte size of an explicit CONVERT/CAST to an integer type in the running statement
+        readonly Dictionary<string, int> casts = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 
         public string LastError;
 
@@ -168,6 +170,15 @@ namespace SqlServerStandIn
             s = s.Trim();
             Match x;
             string W = First(s);
+            casts.Clear();
+            foreach (Match cv in Regex.Matches(s, @"\b(CONVERT|CAST)\s*\(", I))
+            {
+                int close = Translator.Close(s, cv.Index + cv.Length - 1);
+                if (close < 0) continue;
+                var ty = Regex.Match(s.Substring(cv.Index, close - cv.Index), cv.Groups[1].Value.ToUpperInvariant() == "CAST" ? @"\bAS\s+(tinyint|smallint|int|bigint)\s*$" : @"^\w+\s*\(\s*(tinyint|smallint|int|bigint)\s*,", I);
+                var al = Regex.Match(s.Substring(close + 1), @"^\s*(?:AS\s+)?(" + Translator.IdRx + ")", I);
+                if (ty.Success && al.Success) casts[Id(al.Groups[1].Value)] = 1 << Array.IndexOf(new[] { "tinyint", "smallint", "int", "bigint" }, ty.Groups[1].Value.ToLowerInvariant());
+            }
             if ((x = Regex.Match(s, @"^USE\s+(" + Translator.IdRx + ")$", I)).Success)
             {
                 string db = Id(x.Groups[1].Value);
@@ -322,7 +333,7 @@ namespace SqlServerStandIn
             o.Done(DoneTok, TdsOut.DONE_MORE | (c.NoCount ? 0 : TdsOut.DONE_COUNT), 0xC1, rs.Rows.Count);
         }
 
-        static Rowset Read(MySqlDataReader r)
+        Rowset Read(MySqlDataReader r)
         {
             var rs = new Rowset();
             var schema = r.GetColumnSchema();
@@ -363,10 +374,12 @@ namespace SqlServerStandIn
                 }
                 rs.Rows.Add(row);
             }
-            // integer expressions (COUNT, SUM of int, @@IDENTITY) come back as int when every value fits, as in SQL Server
+            // integer expressions (COUNT, SUM of int, @@IDENTITY) come back as int when every value fits, as in SQL Server;
+            // an explicit CONVERT/CAST keeps the type it names
             for (int i = 0; i < rs.Cols.Count; i++)
             {
                 var col = rs.Cols[i];
+                if (col.Kind == Kind.Int && casts.TryGetValue(col.Name, out int size)) col.Len = size;
                 if (col.Kind == Kind.Int && col.Len == 0)
                 {
                     bool fits = rs.Rows.All(row => row[i] is DBNull || (Convert.ToDecimal(row[i]) >= int.MinValue && Convert.ToDecimal(row[i]) <= int.MaxValue));

@@ -46,6 +46,10 @@ namespace BeltaRo
                 // form is disposed.
                 this.mThread.IsBackground = false;
                 this.mThread.Start(_msg);
+                // Returns once the window is shown, so a second Afficher changes its text instead
+                // of starting a second window.
+                while ((mFrm == null || !mFrm.Visible) && this.mThread.IsAlive)
+                    Thread.Sleep(10);
             }
             catch (Exception e)
             {
@@ -115,8 +119,9 @@ namespace BeltaRo
                 try
                 {
                     // Resetting mFrm lets the next Afficher start a new window instead of updating
-                    // this closed one.
-                    mFrm.Close();
+                    // this closed one. Disposed, not closed: Mono refuses Close while a modal dialog
+                    // (the client list, the record) is the active form.
+                    mFrm.Dispose();
                     mFrm = null;
                 }
                 catch { }

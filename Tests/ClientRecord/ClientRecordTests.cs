@@ -382,9 +382,17 @@ namespace Tests
             NewClient(prefixe + "B");
             NewClient("X" + prefixe);
             List<string> noms = null;
-            On("FrmListeClients", f => { noms = Noms(f); Click(f, "btQuit"); });
+            int attentes = -1;
+            On("FrmListeClients", f =>
+            {
+                Call(f, "InitDgvClients", false, null);     // searched again from the list (Return)
+                noms = Noms(f);
+                attentes = Application.OpenForms.Cast<Form>().Count(w => w.Name == "FrmWorking");
+                Click(f, "btQuit");
+            });
             RunListe(prefixe);
             Assert.Equal(new[] { prefixe + "A", prefixe + "B" }, noms.OrderBy(n => n));
+            Assert.Equal(0, attentes);      // no "Veuillez patienter" window outlives the search
         }
 
         [Fact]

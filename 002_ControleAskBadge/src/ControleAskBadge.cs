@@ -19,7 +19,7 @@ namespace ControleAskBadge
                 if(mySession.ParamsCommuns.CollecteDonnee)
                     return true;
 
-                FrmAskBarCode FrmA= new FrmAskBarCode(client ,showFidelites);
+                using FrmAskBarCode FrmA= new FrmAskBarCode(client ,showFidelites);
                 FrmA.ShowDialog();
 
                 // No loyalty entry means the dialog closed without a matching type.

@@ -227,7 +227,7 @@ namespace ControleFidelisation
                 // one, and it is stored with the chosen loyalty type.
                 if (dr["badge_cli"].ToString() == "")
                 {
-                    FrmAskBarCode frm = new FrmAskBarCode(Return.Client, true);
+                    using FrmAskBarCode frm = new FrmAskBarCode(Return.Client, true);
                     frm.SetFidelisations();
                     frm.ShowDialog();
                     // A null CB means the dialog closed without a code, so nothing is written.

@@ -343,9 +343,10 @@ namespace Tests
         {
             string cnil = Ean("21" + mySession.ParamsCommuns.CodeEtablissement.ToString("00000") + (_serial++).ToString("00000"));
             string badge = Badge();
+            Form dialogue = null;
             Scan(cnil).On(() => Open("FrmAskBarCode") != null, () =>
             {
-                Form f = Open("FrmAskBarCode");
+                Form f = dialogue = Open("FrmAskBarCode");
                 Ctl<TextBox>(f, "txtBarCode").Text = badge;
                 Click(Ctl<Panel>(f, "pnlFidel").Controls.OfType<Button>().First(b => b.Text == "PASSAGE"));
             }).CloseCaisse();
@@ -355,6 +356,7 @@ namespace Tests
             Forget(Convert.ToInt32(r["id_cli"]));
             Assert.Equal(badge, r[0].ToString());
             Assert.Equal("PASSAGE", r[1].ToString());
+            Assert.True(dialogue.IsDisposed);      // left to the finalizer, its Owner link crashed the program there
         }
 
         [Fact]

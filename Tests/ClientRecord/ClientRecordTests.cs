@@ -321,15 +321,48 @@ namespace Tests
         }
 
         [Fact]
-        public void Record_webcam_photo_is_saved()
+        public void Record_photo_panel_takes_a_picture_from_a_file_and_from_the_webcam()
         {
-            int id = NewClient(Nom(), "PASSAGE");
-            On("frmFicheClient", f => Click(f, "btCamera"))
-            .On("FrmWebcam", f => Click(f, "btnTakeShot"))
-            .On("FrmWebcam", f => Click(f, "btnConfirmPhoto"))
-            .On("frmFicheClient", f => Click(f, "btSave"));
-            RunFiche(id);
-            Assert.NotEqual(DBNull.Value, Row("SELECT photo_cli FROM Clients WHERE id_cli = " + id)[0]);
+            // The touch-screen boxes of the settings screen (ControleConfigWO) are stored as "1" and read from the local settings.
+            var local = mySession.Conf.LocalSettings;
+            string tactile = local.GetParameter("tactile", "0"), photo = local.GetParameter("tactile_photo", "0");
+            Tactile("1", "1");
+            try
+            {
+                string png = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "photo" + (_serial++) + ".png");
+                using (var bmp = new System.Drawing.Bitmap(40, 40)) bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                int parFichier = NewClient(Nom()), parCamera = NewClient(Nom());
+                bool panneau = false;
+                On("frmFicheClient", f => { panneau = Ctl<Panel>(f, "pnlPhoto").Visible; Click(f, "btFichier"); })
+                .On("DialogForm", f =>      // the open-file dialog: file name typed, then "Open"
+                {
+                    object dlg = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).GetValue(f);
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg)).Text = png;
+                    Call(typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg), "OnClick", EventArgs.Empty);
+                })
+                .On("frmFicheClient", f => Click(f, "btSave"));
+                RunFiche(parFichier);
+                _steps.Clear();
+                On("frmFicheClient", f => Click(f, "btCamera"))
+                .On("FrmWebcam", f => Click(f, "btnTakeShot"))
+                .On("FrmWebcam", f => Click(f, "btnConfirmPhoto"))
+                .On("frmFicheClient", f => Click(f, "btSave"));
+                RunFiche(parCamera);
+                Assert.True(panneau);
+                Assert.NotEqual(DBNull.Value, Row("SELECT photo_cli FROM Clients WHERE id_cli = " + parFichier)[0]);
+                Assert.NotEqual(DBNull.Value, Row("SELECT photo_cli FROM Clients WHERE id_cli = " + parCamera)[0]);
+            }
+            finally { Tactile(tactile, photo); }
+        }
+
+        static void Tactile(string tactile, string photo)
+        {
+            mySession.Conf.LocalSettings.SetParameter("tactile", tactile);
+            mySession.Conf.LocalSettings.SetParameter("tactile_photo", photo);
+            mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
+            mySession.User = new User("Caisse", "caisse");
+            var o = mySession.ParamsCommuns.ChampsObl;
+            o.CmpOblAdresse = o.CmpOblPortable = o.CmpOblFete = o.CmpOblNaissance = o.CmpOblMail = false;
         }
 
         [Fact]

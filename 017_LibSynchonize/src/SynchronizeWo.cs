@@ -314,7 +314,7 @@ namespace LibSynchonize
 
                         ds.Tables[0].ImportRow(row);
 
-                        string FichierActuel = Names.PATH_TEMP + @"\" + mySession.ParamsCommuns.CodeEtablissement.ToString() + "-" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + curIndex.ToString() + Names.ExtCampagneWebEtabs;
+                        string FichierActuel = Names.PATH_TEMP + @"\" + etab + "-" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + curIndex.ToString() + Names.ExtCampagneWebEtabs;
                         ds.WriteXml(FichierActuel, System.Data.XmlWriteMode.WriteSchema);
 
                         GZipCompressor.CompresssFile(FichierActuel, FichierActuel + ".wogz");
@@ -742,11 +742,11 @@ namespace LibSynchonize
                         using (SqlCommand MyCmd = new SqlCommand())
                         {
                             MyCmd.Connection = mConn;
-                            MyCmd.CommandText = "INSERT INTO CampagneWebRetours (NumeroCampagne, mySession.ParamsCommuns.CodeEtablissement, NomEtab, IdOffre, Date, Need_sync) "
-                                + "VALUES (@NumeroCampagne, @mySession.ParamsCommuns.CodeEtablissement, @NomEtab, @IdOffre, @Date, 0)";
+                            MyCmd.CommandText = "INSERT INTO CampagneWebRetours (NumeroCampagne, IdEtab, NomEtab, IdOffre, Date, Need_sync) "
+                                + "VALUES (@NumeroCampagne, @IdEtab, @NomEtab, @IdOffre, @Date, 0)";
 
                             MyCmd.Parameters.Add(new SqlParameter("@NumeroCampagne", row["NumeroCampagne"]));
-                            MyCmd.Parameters.Add(new SqlParameter("@mySession.ParamsCommuns.CodeEtablissement", row["mySession.ParamsCommuns.CodeEtablissement"]));
+                            MyCmd.Parameters.Add(new SqlParameter("@IdEtab", row["IdEtab"]));
                             MyCmd.Parameters.Add(new SqlParameter("@NomEtab", row["NomEtab"]));
                             MyCmd.Parameters.Add(new SqlParameter("@IdOffre", row["IdOffre"]));
                             MyCmd.Parameters.Add(new SqlParameter("@Date", row["Date"]));

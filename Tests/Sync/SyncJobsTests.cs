@@ -105,6 +105,17 @@ namespace Tests
             dt.Rows.Add("0", "W" + Tag, "APRES");
             PutOut(Etab + "-" + Tag + Names.ExtSynchroClientWeb, f => ds.WriteXml(f, XmlWriteMode.WriteSchema));
             PutOut(Etab + "-" + Tag + Names.ExtMessageToWo, f => File.WriteAllText(f, @"{\rtf1\ansi Titre" + Tag + @"@@\\\\\\///Bonjour}"));
+            // a campaign return shared with outlet 2 goes to out/00002; one from outlet 2 comes in through out/
+            int camp = new Random().Next(100000, 999999);
+            Exec("INSERT INTO Campagnes (Numero_camp, Designation_camp, Valeur_camp, Date_camp, Date_validite_camp, total_clients_camp, TypeCampage_camp, ListEtabs_camp) VALUES (@n, N'Web', N'', @d, @d, 0, 1, @etabs)",
+                "@n", camp, "@d", DateTime.Now, "@etabs", Etab + ",2");
+            Exec("INSERT INTO CampagneWebRetours (NumeroCampagne, IdEtab, NomEtab, IdOffre, Date, Need_sync) VALUES (@n, @etab, N'Ici', 1, @d, 1)", "@n", camp, "@etab", Etab, "@d", DateTime.Now);
+            Directory.CreateDirectory(Path.Combine(Ftp, "out", "00002"));
+            var retours = new DataSet("NewDataSet");
+            DataTable rt = retours.Tables.Add("CampagneWebRetours");
+            rt.Columns.Add("NumeroCampagne", typeof(int)); rt.Columns.Add("IdEtab", typeof(int)); rt.Columns.Add("NomEtab"); rt.Columns.Add("IdOffre", typeof(int)); rt.Columns.Add("Date", typeof(DateTime));
+            rt.Rows.Add(camp, 2, "Autre", 2, DateTime.Now);
+            PutOut(Etab + "-" + Tag + Names.ExtCampagneWebEtabs, f => retours.WriteXml(f, XmlWriteMode.WriteSchema));
 
             RunOnce(ThreadSynchro.Synchronize);
 
@@ -113,6 +124,8 @@ namespace Tests
             Assert.Equal("APRES", Scalar("SELECT nom_cli FROM Clients WHERE web_cnil_cli = @web", "@web", "W" + Tag));
             Assert.Equal("1", Scalar("SELECT COUNT(*) FROM MessageToWo WHERE Titre = @titre", "@titre", "Titre" + Tag));
             Assert.Empty(Directory.GetFiles(Path.Combine(Ftp, "out"), "*" + Tag + "*", SearchOption.AllDirectories));
+            Assert.Contains(Directory.GetFiles(Path.Combine(Ftp, "out", "00002"), "2-*" + Names.ExtCampagneWebEtabs + Names.ExtFileCompressed), f => Gunzip(f).Contains("<NumeroCampagne>" + camp + "<"));
+            Assert.Equal("2", Scalar("SELECT IdEtab FROM CampagneWebRetours WHERE NumeroCampagne = @n AND IdOffre = 2", "@n", camp));
         }
 
         void PutMajLists(int idClient, string file)

@@ -12,6 +12,8 @@ namespace PDV4
         public PDV_TabCtrlItem()
             : base()
         {
+            // Its template is the style ptb_tabctrl.xaml hands down, not its layout name.
+            P_IgnoreIncorrectLayout = true;
         }
 
         public static readonly DependencyProperty P_TextProperty = DependencyProperty.Register("P_Text", typeof(string), typeof(PDV_TabCtrlItem), new FrameworkPropertyMetadata(""));

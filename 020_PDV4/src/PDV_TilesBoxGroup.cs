@@ -12,6 +12,8 @@ namespace PDV4
         public PDV_TilesBoxGroup()
             : base()
         {
+            // Its template is the style ptb_tilesbox.xaml hands down, not its layout name.
+            P_IgnoreIncorrectLayout = true;
         }
 
         public static readonly DependencyProperty L_RefSize2Property = DependencyProperty.Register("L_RefSize2", typeof(int), typeof(PDV_TilesBoxGroup), new FrameworkPropertyMetadata(0));

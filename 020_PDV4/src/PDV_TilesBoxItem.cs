@@ -9,6 +9,8 @@ namespace PDV4
         public PDV_TilesBoxItem()
             : base()
         {
+            // Its template is the style ptb_tilesbox.xaml hands down, not its layout name.
+            P_IgnoreIncorrectLayout = true;
         }
     }
 }

@@ -12,6 +12,8 @@ namespace PDV4
         public PDV_ToolbarBar()
             : base()
         {
+            // Drawn by the box's xToolBarN (ptb_toolbarbox.xaml); its layout name has no template.
+            P_IgnoreIncorrectLayout = true;
         }
 
         public static readonly DependencyProperty L_ImageSize1Property = DependencyProperty.Register("L_ImageSize1", typeof(int), typeof(PDV_ToolbarBar), new FrameworkPropertyMetadata(0));

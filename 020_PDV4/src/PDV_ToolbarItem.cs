@@ -12,6 +12,8 @@ namespace PDV4
         public PDV_ToolbarItem()
             : base()
         {
+            // Its template is the style ptb_toolbarbox.xaml hands down, not its layout name.
+            P_IgnoreIncorrectLayout = true;
             P_ContextMenu = null;
         }
 

@@ -9,6 +9,8 @@ namespace PDV4
         public PDV_ToolbarItemSep()
             : base()
         {
+            // Its template is the style ptb_toolbarbox.xaml hands down, not its layout name.
+            P_IgnoreIncorrectLayout = true;
         }
     }
 }

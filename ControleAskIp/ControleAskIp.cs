@@ -28,7 +28,8 @@ namespace ControleAskIp
             txtServerSql.Focus();
         }
 
-        //  Ecrit le serveur, la base et le compte dans les paramètres locaux
+        //  Ecrit le serveur, la base et le compte dans les paramètres locaux et dans les lignes du poste de
+        //  parametres_communs, d'où FrmPreferences réécrit le fichier local à sa fermeture
         public bool ChangeIpSqlServer(IpServerArgs e)
         {
             try
@@ -37,6 +38,10 @@ namespace ControleAskIp
                 mySession.Conf.LocalSettings.SetParameter("SqlDataBase", e.BddName);
                 mySession.Conf.LocalSettings.SetParameter("SqlUser", e.User);
                 mySession.Conf.LocalSettings.SetParameter("SqlPwd", e.Pwd);
+                mySession.ParamsCommuns.SetValueToParamCommun("SqlDataSource", e.SqlServer, mySession.Conf.Poste);
+                mySession.ParamsCommuns.SetValueToParamCommun("SqlDataBase", e.BddName, mySession.Conf.Poste);
+                mySession.ParamsCommuns.SetValueToParamCommun("SqlUser", e.User, mySession.Conf.Poste);
+                mySession.ParamsCommuns.SetValueToParamCommun("SqlPwd", e.Pwd, mySession.Conf.Poste);
                 return true;
             }
             catch

@@ -99,47 +99,50 @@ namespace BeltaRo
             ReadLocalSettings();
         }
 
-        private bool IsOn(string Key)
+        // DefaultValue : celle que le code d'origine donne à la clé (ManageConfig.SetParameter...) ; GetParameter
+        // l'enregistre dans le fichier local quand la clé manque.
+        private bool IsOn(string Key, string DefaultValue)
         {
-            return LocalSettings.GetParameter(Key, "") == "1";
+            return LocalSettings.GetParameter(Key, DefaultValue) == "1";
         }
 
         private void ReadLocalSettings()
         {
             Poste = LocalSettings.GetParameter("Poste", Environment.MachineName);
-            if (IsOn("is_server")) TypePoste = tpPoste.Serveur;
-            else if (IsOn("is_client")) TypePoste = tpPoste.Client;
+            if (IsOn("is_server", "0")) TypePoste = tpPoste.Serveur;
+            else if (IsOn("is_client", "0")) TypePoste = tpPoste.Client;
             else TypePoste = tpPoste.Autonome;
-            IsPostePosteCaisse = IsOn("is_poste_caisse");
-            NombreChiffreCb12 = IsOn("nb_chiffre_CB");
+            IsPostePosteCaisse = IsOn("is_poste_caisse", "0");
+            NombreChiffreCb12 = IsOn("nb_chiffre_CB", "0");
 
-            ConfTactile.IsTactile = IsOn("tactile");
+            ConfTactile.IsTactile = IsOn("tactile", "0");
+            ConfTactile.WinTopMostActivated = IsOn("tactile_topmost", "0");
+            ConfTactile.DesactivateKeyBoard = LocalSettings.GetParameter("tactile_clavier", "") == "0";
+            ConfTactile.TactilePhoto = IsOn("tactile_photo", "0");
+            int.TryParse(LocalSettings.GetParameter("tactile_temporisation", "5"), out ConfTactile.Temporisation);
             ConfTactile.FondEcran = LocalSettings.GetParameter("tactile_fond_ecran", "");
 
-            FidelisationAssociee = LocalSettings.GetParameter("type_fidelisation_associee", "");
+            FidelisationAssociee = LocalSettings.GetParameter("type_fidelisation_associee", Names.TYPE_FIDELISATION_GENERAL);
             TypeFidelisation = FidelisationAssociee;
             ForceFidelisation = LocalSettings.GetParameter("type_fidelisation_forcee", "") == "0";
             EtablissementSelectionne = LocalSettings.GetParameter("current_etablissement", "");
 
-            DoitFideliser = IsOn("doit_fideliser");
-            DoitFideliserRapide = IsOn("doit_fideliser_rapide");
-            PrendrePhoto = IsOn("cnil_prendre_photo");
-            AfficherInfosManquantes = IsOn("alerte_infos");
-            DisplayFicheClientOnScan = IsOn("afficher_fiche_cli_on_scan");
-            ChequesMultiples = IsOn("cheques_mutiples");
-            int.TryParse(LocalSettings.GetParameter("alerte_montant", ""), out AlerteMontant);
-            if (!int.TryParse(LocalSettings.GetParameter("app_close_hour", ""), out AppCloseHour)) AppCloseHour = -1;
+            DoitFideliser = IsOn("doit_fideliser", "1");
+            DoitFideliserRapide = IsOn("doit_fideliser_rapide", "1");
+            PrendrePhoto = IsOn("cnil_prendre_photo", "0");
+            AfficherInfosManquantes = IsOn("alerte_infos", "1");
+            DisplayFicheClientOnScan = IsOn("afficher_fiche_cli_on_scan", "0");
+            ChequesMultiples = IsOn("cheques_mutiples", "0");
+            int.TryParse(LocalSettings.GetParameter("alerte_montant", "100"), out AlerteMontant);
+            if (!int.TryParse(LocalSettings.GetParameter("app_close_hour", "6"), out AppCloseHour)) AppCloseHour = -1;
 
             ChampPersoAssocies = LocalSettings.GetParameter("champ_perso_associe", "").Split(';');
             if (ChampPersoAssocies.Length == 1 && ChampPersoAssocies[0] == "") ChampPersoAssocies = null;
 
-            MustBackup = IsOn("must_backup");
-            MustSyncUp = IsOn("sync_up");
-            MustSyncDn = IsOn("sync_dn");
-
-            // La fiche client de caisse passe en 1024 sur les petits écrans
-            try { FicheClientCaisse1024 = Screen.PrimaryScreen.Bounds.Width <= 1024; }
-            catch { FicheClientCaisse1024 = false; }
+            MustBackup = IsOn("must_backup", "0");
+            MustSyncUp = IsOn("sync_up", "0");
+            MustSyncDn = IsOn("sync_dn", "0");
+            FicheClientCaisse1024 = IsOn("fiche_client_caisse", "0");
         }
 
         /// <summary>

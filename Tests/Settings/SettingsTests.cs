@@ -339,6 +339,103 @@ namespace Tests
         }
 
         [Fact]
+        public void The_workstation_tab_shows_the_close_hour_and_the_cashier_module_reads_the_one_saved()
+        {
+            mySession.Conf.LocalSettings.DeleteParameter("app_close_hour"); // a settings file from before the setting
+            mySession.Conf.Init(); // read as at start
+            int hour = (DateTime.Now.Hour + 12) % 24; // not now: the cashier module would close
+            try
+            {
+                using (var h = new SettingsHost())
+                {
+                    h.Tab("tabPageConfigLocal");
+                    Assert.Equal(6, h.Get<NumericUpDown>("udAppClose").Value); // shown, not "Erreur DisplayControls (udAppClose)"
+                    h.Get<NumericUpDown>("udAppClose").Value = hour;
+                    h.Click("btSaveConfigLocal");
+                }
+                Assert.Equal(hour, mySession.Conf.AppCloseHour); // FrmModuleCaissier.CheckCloseApp
+            }
+            finally
+            {
+                mySession.Conf.LocalSettings.SetParameter("app_close_hour", "6");
+                mySession.Conf.Init();
+            }
+        }
+
+        [Fact]
+        public void A_new_sql_server_address_survives_closing_the_window()
+        {
+            string server = mySession.Conf.LocalSettings.GetParameter("SqlDataSource", "127.0.0.1,12345");
+            try
+            {
+                using (var h = new SettingsHost())
+                {
+                    h.Tab("tabPageUtilitaires");
+                    h.Click("btnSetIPServer");
+                    var ask = h.Get<ControleAskIp.ControleAskIp>("ctlAskIp");
+                    ask.Controls.Find("txtServerSql", true)[0].Text = "localhost,12345"; // the same stand-in, named otherwise
+                    ((Button)ask.Controls.Find("btValider", true)[0]).PerformClick(); // message, then the window closes
+                    Assert.True(h.Form.IsDisposed);
+                }
+                Assert.Equal("localhost,12345", new csConfiguration().SqlConnection.Server); // the next start
+            }
+            finally
+            {
+                mySession.Conf.LocalSettings.SetParameter("SqlDataSource", server);
+                mySession.ParamsCommuns.SetValueToParamCommun("SqlDataSource", server, mySession.Conf.Poste);
+            }
+        }
+
+        [Fact]
+        public void The_identity_scanner_choice_ends_in_the_error_message_without_wia()
+        {
+            object ado = Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'aut_ado_accomp'");
+            mySession.ParamsCommuns.SetValueToParamCommun("aut_ado_accomp", "1"); // as its check box does
+            try
+            {
+                using (var h = new SettingsHost())
+                {
+                    h.Tab("tabPageAdoAccomp");
+                    h.LastMessage = "";
+                    h.Call("lblScanner_Click", h.Get<Label>("lblScannerGen"), EventArgs.Empty); // "Scanner Identité"
+                    Assert.StartsWith("Erreur : " + Environment.NewLine, h.LastMessage); // GetScanner's own catch
+                }
+            }
+            finally
+            {
+                if (ado == null) mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param = 'aut_ado_accomp'");
+                else mySession.ParamsCommuns.SetValueToParamCommun("aut_ado_accomp", ado.ToString());
+            }
+        }
+
+        [Fact]
+        public void Photo_ticked_in_the_touch_tab_shows_the_photo_panel_of_the_client_record()
+        {
+            string tactile = mySession.Conf.LocalSettings.GetParameter("tactile", "0");
+            var fiche = new FicheClient.frmFicheClient();
+            try
+            {
+                using (var h = new SettingsHost())
+                {
+                    h.Tab("tabPageTactile");
+                    h.Get<CheckBox>("chkTactile").Checked = true;
+                    h.Get<CheckBox>("chkTactilePhoto").Checked = true;
+                    h.Click("btSaveTactile");
+                }
+                fiche.InitLoad();
+                fiche.Show();
+                Assert.True(fiche.Controls.Find("pnlPhoto", true)[0].Visible);
+            }
+            finally
+            {
+                fiche.Close();
+                mySession.Conf.LocalSettings.SetParameter("tactile", tactile);
+                mySession.Conf.LocalSettings.SetParameter("tactile_photo", "0");
+                mySession.Conf.Init();
+            }
+        }
+
+        [Fact]
         public void Recompute_balances_gives_each_client_the_sum_of_their_history()
         {
             int a = NewClient("SOLDE", "A", "TST-SOLDE-1"), b = NewClient("SOLDE", "B", "TST-SOLDE-2");

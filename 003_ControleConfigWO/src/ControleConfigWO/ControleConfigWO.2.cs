@@ -141,6 +141,7 @@ namespace ControleConfigWO
             try
             {
                 Type oCommon = Type.GetTypeFromCLSID(new Guid("850D1D11-70F3-4BE5-9A11-77AA6B2BB201"));      //  get the type associated with the guid
+                Type.GetTypeFromProgID("WIA.CommonDialog", true);   //  throws where WIA is not registered, and under Mono (no COM activation: its CreateInstance would abort the runtime)
                 dynamic oWiaCommonDialog = Activator.CreateInstance(oCommon);   //  create an instance of the type (late bound: no WIA interop assembly here)
                 // With CancelError false, cancelling the dialog returns null instead of throwing,
                 // and that case goes to the message below.

@@ -19,6 +19,7 @@ namespace Tests
         public readonly ControleConfigWO.ControleConfigWO Ctl;
         readonly Timer _modals = new Timer { Interval = 200 };
         public string LastMessage = "";
+        public Func<Form, bool> Answer; // a test's own answer to a dialog: true when it has dealt with it
 
         public SettingsHost()
         {
@@ -34,6 +35,7 @@ namespace Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if (!f.Modal || f.GetType().FullName.Contains("CommonDialog")) continue;
+                    if (Answer != null && Answer(f)) continue;
                     var ok = f.Controls.Find("btValider", true);
                     if (ok.Length > 0) { ((Button)ok[0]).PerformClick(); continue; }
                     LastMessage = Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
@@ -102,7 +104,7 @@ namespace Tests
         static object Scalar(string sql) { return CoreSession.Scalar(sql); }
         static string Q(string s) { return mySession.Cbdd.SqlText(s); }
 
-        static int NewClient(string nom, string prenom, string badge, string typeFidel = null)
+        internal static int NewClient(string nom, string prenom, string badge, string typeFidel = null)
         {
             typeFidel = typeFidel ?? Names.TYPE_FIDELISATION_GENERAL;
             mySession.Cbdd.ExecuteNonQuery("DELETE FROM Clients WHERE badge_cli = " + Q(badge));
@@ -128,7 +130,7 @@ namespace Tests
         }
 
         // Programmes declared by perso_fidel_* rows (other tests' schemes) hide the types made here: put aside meanwhile.
-        static void WithoutProgrammes(Action act)
+        internal static void WithoutProgrammes(Action act)
         {
             DataTable saved = mySession.Cbdd.GetDataTableEnvenEmpty("SELECT nom_param, str_param, Poste, TypeFidel FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%'");
             mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%'");
@@ -146,7 +148,7 @@ namespace Tests
             }
         }
 
-        static string AddType(SettingsHost h)
+        internal static string AddType(SettingsHost h)
         {
             string type = "TST" + DateTime.Now.Ticks % 100000;
             h.Tab("tabPageFid");

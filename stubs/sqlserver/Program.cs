@@ -96,7 +96,7 @@ namespace SqlServerStandIn
 
         public void Open(string db)
         {
-            My = new MySqlConnection(Program.MariaDb + ";AllowUserVariables=true;GuidFormat=None;ConvertZeroDateTime=true;AllowLoadLocalInfile=true;Pooling=false");
+            My = new MySqlConnection(Program.MariaDb + ";AllowUserVariables=true;GuidFormat=None;ConvertZeroDateTime=true;AllowLoadLocalInfile=true;Pooling=false;NoBackslashEscapes=true");
             My.Open();
             Batch.Raw(this, "SET SESSION sql_mode='NO_AUTO_VALUE_ON_ZERO,NO_BACKSLASH_ESCAPES,ANSI_QUOTES,PIPES_AS_CONCAT,NO_ENGINE_SUBSTITUTION', NAMES utf8mb4 COLLATE utf8mb4_general_ci");
             Batch.Raw(this, "USE `" + db.Replace("`", "") + "`");

@@ -290,6 +290,7 @@ namespace ControleConfigWO
                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create("http://" + WEBUtilities.IPServeurWeb + "/list_mails.php?id=" + _id_etab);
                     HttpWebResponse webResponse = (HttpWebResponse)req.GetResponse();
                     string[] ListMails = new StreamReader(webResponse.GetResponseStream()).ReadToEnd().Split('\n');
+                    webResponse.Close();
 
                     foreach (string Mail in ListMails)
                     {

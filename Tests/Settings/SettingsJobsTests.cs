@@ -460,7 +460,12 @@ namespace Tests
             int other = SettingsTests.NewClient(nom, "Paul", "TSJ-DUP3-" + _n);
             // The job deletes every namesake of the table: others' namesakes are set apart meanwhile (first name marked).
             DataTable others = mySession.Cbdd.GetDataTableEnvenEmpty("SELECT DISTINCT t2.id_cli, t2.prenom_cli FROM Clients t1, Clients t2 WHERE t1.nom_cli = t2.nom_cli AND t1.prenom_cli = t2.prenom_cli AND t1.id_cli <> t2.id_cli AND t2.nom_cli <> " + Q(nom));
-            foreach (DataRow r in others.Rows) Exec("UPDATE Clients SET prenom_cli = @p WHERE id_cli = @id", "@p", r[1] + "#" + r[0], "@id", r[0]);
+            Action<bool> setApart = apart =>
+            {
+                var batch = others.Rows.Cast<DataRow>().SelectMany((r, i) => new object[] { "@p" + i, apart ? r[1] + "#" + r[0] : r[1], "@i" + i, r[0] }).ToArray();
+                if (batch.Length > 0) Exec(string.Concat(others.Rows.Cast<DataRow>().Select((r, i) => "UPDATE Clients SET prenom_cli = @p" + i + " WHERE id_cli = @i" + i + ";\n")), batch);
+            };
+            setApart(true);
             try
             {
                 using (var h = new SettingsHost())
@@ -469,10 +474,7 @@ namespace Tests
                     h.Click("btDelDoublons");
                 }
             }
-            finally
-            {
-                foreach (DataRow r in others.Rows) Exec("UPDATE Clients SET prenom_cli = @p WHERE id_cli = @id", "@p", r[1], "@id", r[0]);
-            }
+            finally { setApart(false); }
             Assert.Null(Scalar("SELECT id_cli FROM Clients WHERE id_cli = " + first));
             Assert.NotNull(Scalar("SELECT id_cli FROM Clients WHERE id_cli = " + last));
             Assert.NotNull(Scalar("SELECT id_cli FROM Clients WHERE id_cli = " + other));

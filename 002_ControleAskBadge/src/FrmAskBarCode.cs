@@ -240,7 +240,7 @@ namespace ControleAskBadge
 
                     // Only EAN13 or unrecognised codes get past this test; checksum and shop
                     // checks follow.
-                    if (CB.TypeCode != TypeCodeBarre.Unknwown && CB.TypeCode != TypeCodeBarre.Normal)
+                    if (CB.TypeCode != TypeCodeBarre.Unknwown && CB.TypeCode != TypeCodeBarre.EAN13)
                     {
                         throw new Exception("1 : Le code barre scanné n'est pas valide ");                        
                     }

@@ -7,7 +7,7 @@ namespace 	ControleFidelisation
 {
     public partial class FrmAskCodeBarForChequier : Form
     {
-        private BeltaRo.Error _error = new BeltaRo.Error("Errors", BeltaRo.TypeWritingLogAndError.WriteErrorOnly);
+        private BeltaRo.Error _error = new BeltaRo.Error("Errors", BeltaRo.TypeWritingLogAndError.File);
         private BeltaRo.csConfiguration _conf = new BeltaRo.csConfiguration();
         private BeltaRo.CodeBarre _code_barre_cheque;
         private BeltaRo.Fenetres _fenetres;

@@ -128,7 +128,7 @@ namespace ControleModuleCaissier
             // Created here rather than in the constructor, so resize events raised earlier are
             // ignored by the guard in FrmModuleCaissier_Resize.
             _fenetre = new Fenetres(this);          
-            btCreaClient.Visible = mySession.AppFrom == ApplicationFrom.WeaponOffice;
+            btCreaClient.Visible = mySession.AppFrom == ApplicationFrom.Wo;
             mySession.Cbdd.GetDescriptionFields("Clients");
 
             txtRechBadge.Focus();       
@@ -186,7 +186,7 @@ namespace ControleModuleCaissier
         
         private void FrmModuleCaissier_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (mySession.AppFrom != ApplicationFrom.WeaponOffice) return;
+            if (mySession.AppFrom != ApplicationFrom.Wo) return;
 
             // Only in Wo mode. A logo double-click sets "LOGIN" and leaves without confirmation.
             if (Tag == null || Tag.ToString() != "LOGIN")

@@ -169,9 +169,9 @@ namespace InterfaceWoCaisse
                     ffc.ShowDialog();
                     if (ffc.Tag != null)
                     {
-                        // Tag must hold a boxed float, otherwise the cast throws and the result
+                        // Tag must hold a boxed double, otherwise the cast throws and the result
                         // becomes ERROR.
-                        float pv = (float)ffc.Tag;
+                        float pv = (float)(double)ffc.Tag;
                         //Envoi des points aux nouvelles cartes
                         CommonWO.EnvoyerFidAutrePV(_cb_old, pv);
 
@@ -318,6 +318,7 @@ namespace InterfaceWoCaisse
 
 
                 // Creation points are given only once a badge is associated.
+                client.InitClient(true);
                 client.SetPointsACreation();
 
                 // NON_DEFINI is the signal for TreatCode to reload both barcode objects from this
@@ -428,9 +429,6 @@ namespace InterfaceWoCaisse
             }
             _frm_client_caisse.InitRecord(clt);
             _frm_client_caisse.ShowDialog();
-            // The sheet's quit button only hides it; Mono then leaves this form disabled, which
-            // would ignore the Close below.
-            Enabled = true;
             ResultScan.CodeRetour = TypeCodeRetour.STOP_OPERATION;
             // Closing here is what ends FicheClient mode after a sheet, since TreatCode does not
             // close in that mode.

@@ -19,11 +19,10 @@ namespace telroNor
             CourrierChequier,
             AutrePv,
             Unknwown,
-            Ean13,
             Ean8,
             // noms donnés par les écrans de la caisse et des chéquiers
             BADGE = Normal, FIDEL = Special, AutrePV = AutrePv, NON_DEFINI = Unknwown,
-            CODE_WO_POINTS = AutrePv, CODE_CLIENT_CAISSE = Normal
+            CODE_WO_POINTS = AutrePv, CODE_CLIENT_CAISSE = Normal, Ean13 = Normal
         };
 
         /// <summary>
@@ -67,19 +66,12 @@ namespace telroNor
 
             Code = SetCodeBarre(CodeInt);
 
-            // Une carte partenaire en EAN-8 : 8 chiffres, clé EAN (celle d'un EAN-13 précédé de 5 zéros).
-            if (Code.Length == 8 && IsNumber(Code) && Code.Substring(7, 1) == CalculerCheckSumCB("00000" + Code.Substring(0, 7)))
-                TypeCode = TypeCodeBarre.Ean8;
-
             if (!EstCodeBarreValide)
                 return;
 
-            // Type digits other than 0, 1, 3, 4, 9 make a plain EAN-13 (a partner card when its
-            // establishment is authorised).
+            // Type digits other than 0, 1, 3, 4, 9 leave the type Unknwown.
             switch (Code.Substring(1, 1))
             {
-                default: TypeCode = TypeCodeBarre.Ean13;
-                    break;
                 case "0": TypeCode = TypeCodeBarre.Normal;
                     break;
                 case "1": TypeCode = TypeCodeBarre.Cnil;

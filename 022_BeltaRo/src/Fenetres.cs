@@ -392,7 +392,6 @@ namespace BeltaRo
         {
             // Assumes the form has a ctlClavier; the desktop constructor removes it, so calling
             // this afterwards on such a form throws.
-            // the till scan form (016) names its keyboard ctlAlpha
             Control ctrAlpha = _frm.Controls["ctlClavier"] ?? _frm.Controls["ctlAlpha"];
 
             if (!mySession.Conf.ConfTactile.IsTactile)

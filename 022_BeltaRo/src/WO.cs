@@ -86,10 +86,10 @@ namespace BeltaRo
         /// <summary>
         /// Cartes EAN d'autres enseignes et codes rendus à la caisse
         /// </summary>
-        EAN13 = 17, EAN8 = 18, Frequence = 19, FideliteExterne = 20, PriceMinister = 23, CHEQUIER_CNIL = 24,
-        AUTRE_PV_WO = AutrePv, NON_DEFINI = Unknwown, CHEQUIER = CourrierChequier, CHEQUIER_RISTOURNE = Cnil,
+        EAN8 = 18, Frequence = 19, FideliteExterne = 20, PriceMinister = 23, CHEQUIER_CNIL = 24,
+        AUTRE_PV_WO = AutrePv, NON_DEFINI = Unknwown, CHEQUIER = Cheque, CHEQUIER_RISTOURNE = Cnil,
         // interface caisse : carte de l'établissement, carte d'un autre point de vente
-        Interne = Normal, Internet = AutrePv
+        Interne = Normal, EAN13 = Normal, Internet = AutrePv
     }
 
     public class WO

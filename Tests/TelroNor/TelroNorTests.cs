@@ -242,8 +242,6 @@ namespace Tests
         [InlineData("9313013000426", telroNor.CodeBarre.TypeCodeBarre.Cheque)]
         [InlineData("9413013000423", telroNor.CodeBarre.TypeCodeBarre.CourrierChequier)]
         [InlineData("9054321000424", telroNor.CodeBarre.TypeCodeBarre.AutrePv)]
-        [InlineData("9513013000420", telroNor.CodeBarre.TypeCodeBarre.Ean13)]
-        [InlineData("96385074", telroNor.CodeBarre.TypeCodeBarre.Ean8)]
         [InlineData("9013013000426", telroNor.CodeBarre.TypeCodeBarre.Unknwown)]
         public void Chaque_type_de_carte_est_reconnu(string code, telroNor.CodeBarre.TypeCodeBarre attendu)
         {

@@ -326,6 +326,44 @@ namespace Tests
             Assert.Equal(25.0, Convert.ToDouble(Row("SELECT valeur_his FROM historique WHERE type_his = 2 AND client_his = " + id)[0]), 2);
         }
 
+        [Fact]
+        public void FideliseCaisse_montre_le_cheque_cadeau_le_marque_utilise_puis_le_refuse()
+        {
+            int id = NewClient("PASSAGE", Badge());
+            long num = 1000000 + _serial++;
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO Cheques (date_chq, client_chq, date_validite_chq, cadeau_chq, valeur_chq, real_id_chq, utilise_chq) VALUES (GETDATE(), "
+                + id + ", DATEADD(day, 30, GETDATE()), 'Fidélité', '10', " + num + ", 0)");
+            string code = Ean("23" + num.ToString("0000000000"));
+            // Xvfb sans gestionnaire de fenêtres : le clic de l'opérateur sur la visionneuse est joué (Activated).
+            Action clic = () => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Open("FrmChequeVisu"), new object[] { EventArgs.Empty });
+            Func<bool> affiche = () => Ctl<Label>(Open("FrmChequeVisu"), "lblAlerte").Text != "";
+            Result r = Scan(code).On(() => Open("FrmChequeVisu") != null, clic).On(affiche, () => Open("FrmChequeVisu").Close()).Run(() => new Fidelisation().FideliseCaisse());
+            Assert.Equal(TypeCodeRetour.ChequeFidelite, r.CodeRetour);
+            Assert.Equal(10, r.Montant);
+            Assert.Equal("1", Row("SELECT utilise_chq FROM Cheques WHERE real_id_chq = " + num)[0].ToString());
+
+            _steps.Clear();
+            r = Scan(code).On(() => Open("FrmChequeVisu") != null, clic).On(affiche, () => Open("FrmChequeVisu").Close()).Run(() => new Fidelisation().FideliseCaisse());
+            Assert.Equal(TypeCodeRetour.ChequeDejaUtilise, r.CodeRetour);
+        }
+
+        [Fact]
+        public void FideliseCaisse_coupon_cnil_donne_le_badge_scanne_au_client_cree()
+        {
+            string cnil = Ean("21" + mySession.ParamsCommuns.CodeEtablissement.ToString("00000") + (_serial++ % 100000).ToString("00000"));
+            string badge = Badge();
+            Result r = Scan(cnil).On(() => Open("FrmAskBarCode") != null, () =>
+            {
+                Form f = Open("FrmAskBarCode");
+                Ctl<TextBox>(f, "txtBarCode").Text = badge;
+                Ctl<Panel>(f, "pnlFidel").Controls.OfType<Button>().First(b => b.Text == "PASSAGE").PerformClick();
+            }).Run(() => new Fidelisation().FideliseCaisse());
+            Assert.Equal(badge, r.CodeBarre);
+            DataRow cli = Row("SELECT badge_cli, TypeFidel_cli FROM Clients WHERE cnil_cli = " + mySession.Cbdd.SqlText(cnil));
+            Assert.Equal(badge, cli[0].ToString());
+            Assert.Equal("PASSAGE", cli[1].ToString());
+        }
+
         static ToolStripMenuItem Menu(string name)
         {
             return (ToolStripMenuItem)typeof(frmScanCodeGen).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Open("frmScanCodeGen"));

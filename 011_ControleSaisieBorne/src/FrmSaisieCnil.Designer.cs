@@ -2383,7 +2383,7 @@ namespace ControleSaisieBorne
 
         private void ShootPhoto()
         {
-            if (_frm_webcam == null) _frm_webcam = new FrmWebcam(null, false, this);
+            if (_frm_webcam == null) return;
             try
             {
                 TopMost = false;

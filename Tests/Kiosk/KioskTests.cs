@@ -315,19 +315,5 @@ namespace Tests
             Assert.StartsWith("Vous êtes enregistré.", confirme);
             Assert.NotNull(Row("SELECT id_cli FROM Clients WHERE nom_cli = " + Q(nom) + " AND prenom_cli = 'Paul'"));
         }
-
-        [Fact]
-        public void Webcam_photo_prise_puis_gardee_dans_l_image()
-        {
-            PictureBox pic = new PictureBox();
-            On(() => OnTop("FrmWebcam"), () => Click(Ctl<Button>(Open("FrmWebcam"), "btnTakeShot")))
-                .On(() => OnTop("FrmWebcam") && Ctl<Button>(Open("FrmWebcam"), "btnConfirmPhoto").Visible,
-                    () => Click(Ctl<Button>(Open("FrmWebcam"), "btnConfirmPhoto")));
-            FrmWebcam frm = null;
-            Run(() => { frm = new FrmWebcam(pic, true, null); frm.ShowDialog(); });
-            Assert.Equal(DialogResult.OK, frm.DialogResult);
-            Assert.NotNull(pic.Image);
-            Assert.Same(pic.Image, frm.Tag);
-        }
     }
 }

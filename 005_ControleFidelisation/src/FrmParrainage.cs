@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
 using BeltaRo;
@@ -7,19 +6,17 @@ using BeltaRo;
 namespace ControleFidelisation
 {
     /// <summary>
-    /// Parrainage : on scanne le badge du parrain, qui reçoit les points de parrainage de sa
-    /// fidélité (ligne d'historique de type Parrainage).
+    /// Parrainage : on scanne le badge du parrain, crédité par sa fidélité
+    /// (Fidelite.FideliserDepensePassage, ligne d'historique de type Parrainage).
     /// </summary>
     public class FrmParrainage : Form
     {
-        private CodeBarre _cb_parrainage;
         private Label lblTitre;
         private TextBox txtBadge;
         private Button btQuit;
 
         public FrmParrainage(CodeBarre CB)
         {
-            _cb_parrainage = CB;
             InitializeComponent();
         }
 
@@ -33,24 +30,8 @@ namespace ControleFidelisation
                     MessageBox.Show("Ce badge ne correspond à aucun client de cet établissement.", "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
-                int pts = parrain.Fidelite.PointsParrainage;
-                float sld = parrain.Fidelite.IsPointsVersEuros ? pts * parrain.Fidelite.PointsVersEuros : 0;
-                string suffixe = parrain.Fidelite.IsPassage ? "_entree_cli" : "_cli";
-                using (SqlCommand cmd = new SqlCommand())
-                {
-                    cmd.CommandText = "UPDATE Clients SET points" + suffixe + " = points" + suffixe + " + @pts, solde" + suffixe + " = solde" + suffixe + " + @sld, need_sync_cli = 1 WHERE id_cli = @id; "
-                        + "INSERT INTO historique(client_his, date_his, type_his, infos_his, valeur_his, solde_his, user_his, poste_his) VALUES(@id, @date, @type, @infos, @pts, @sld, @user_his, @poste_his)";
-                    cmd.Parameters.Add(new SqlParameter("@pts", pts));
-                    cmd.Parameters.Add(new SqlParameter("@sld", sld));
-                    cmd.Parameters.Add(new SqlParameter("@id", parrain.Code));
-                    cmd.Parameters.Add(new SqlParameter("@date", DateTime.Now));
-                    cmd.Parameters.Add(new SqlParameter("@type", (int)Fidelite.TypeHis.Parrainage));
-                    cmd.Parameters.Add(new SqlParameter("@infos", "Parrainage " + _cb_parrainage.BarCode));
-                    cmd.Parameters.Add(new SqlParameter("@user_his", mySession.User.UserName));
-                    cmd.Parameters.Add(new SqlParameter("@poste_his", mySession.Conf.Poste));
-                    mySession.Cbdd.ExecuteCommand(cmd);
-                }
-                MessageBox.Show(parrain.Prenom + " " + parrain.Nom + " : " + pts.ToString() + " points de parrainage crédités.", "PARRAINAGE", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                Fidelite.Result res = parrain.Fidelite.FideliserDepensePassage(DateTime.Now, parrain.Fidelite.PointsParrainage, Fidelite.TypeHis.Parrainage);
+                MessageBox.Show(parrain.Prenom + " " + parrain.Nom + " : " + res.Points.ToString() + " points de parrainage crédités.", "PARRAINAGE", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             }

@@ -35,7 +35,7 @@ namespace ControleConfigWO
             try
             {
                 string col = "perso_" + lstChamps.Items.Count + "_cli";
-                mySession.Cbdd.ExecuteNonQuery("ALTER TABLE [clients] ADD [" + col + "] NVARCHAR(100) NULL");
+                mySession.Cbdd.ExecuteNonQuery("ALTER TABLE [clients] ADD [" + col + "] BIT NULL");
                 mySession.Cbdd.SetDescriptionField("clients", col, txtLibelle.Text.Trim());
                 txtLibelle.Text = "";
                 DisplayChamps();

@@ -35,11 +35,11 @@ namespace BeltaRo
         }
 
         /// <summary>
-        /// Appel par l'instance (mySession.Error.GetFullErrorMessage)
+        /// Appel par l'instance (mySession.Error.GetFullErrorMessage) ; « in » la distingue de la statique
         /// </summary>
-        public string GetFullErrorMessage(Exception Ex, bool WithStack = false)
+        public string GetFullErrorMessage(in Exception Ex)
         {
-            return Error.GetFullErrorMessage(Ex) + (WithStack && Ex != null ? "\r\n" + Ex.StackTrace : "");
+            return Error.GetFullErrorMessage(Ex);
         }
 
         public void WriteError(string Source, Exception Ex, bool ShowMessage = true)

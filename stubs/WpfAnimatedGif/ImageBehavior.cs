@@ -11,11 +11,6 @@ namespace WpfAnimatedGif
     {
         public static readonly DependencyProperty AnimatedSourceProperty = DependencyProperty.RegisterAttached("AnimatedSource", typeof(ImageSource), typeof(ImageBehavior), new PropertyMetadata(null));
 
-        public static ImageSource GetAnimatedSource(Image obj)
-        {
-            return (ImageSource)obj.GetValue(AnimatedSourceProperty);
-        }
-
         public static void SetAnimatedSource(Image obj, ImageSource value)
         {
             obj.SetValue(AnimatedSourceProperty, value);

@@ -394,13 +394,11 @@ namespace SqlServerStandIn
             switch (name.ToLowerInvariant())
             {
                 case "sp_addextendedproperty":
-                case "sp_updateextendedproperty":
                     {
                         string pn = P("@name", 0), pv = P("@value", 1), tbl = P("@level1name", 5), col = P("@level2name", 7) ?? "";
                         string db = Query("SELECT DATABASE()", false).Rows[0][0].ToString();
                         var exists = Exists("SELECT 1 FROM master.sys_extended_properties WHERE db = '" + db.Replace("'", "''") + "' AND tbl = @t AND col = @c AND name = @n", tbl, col, pn);
-                        bool add = name.ToLowerInvariant() == "sp_addextendedproperty";
-                        if (add && exists) throw new SqlError(15233, "Property cannot be added. Property '" + pn + "' already exists for '" + "dbo." + tbl + (col == "" ? "" : "." + col) + "'.");
+                        if (exists) throw new SqlError(15233, "Property cannot be added. Property '" + pn + "' already exists for '" + "dbo." + tbl + (col == "" ? "" : "." + col) + "'.");
                         using var cmd = new MySqlCommand("REPLACE INTO master.sys_extended_properties VALUES (DATABASE(), LOWER(@t), @c, @n, @v)", c.My);
                         cmd.Parameters.AddWithValue("@t", tbl); cmd.Parameters.AddWithValue("@c", col); cmd.Parameters.AddWithValue("@n", pn); cmd.Parameters.AddWithValue("@v", pv);
                         cmd.ExecuteNonQuery();

@@ -358,15 +358,9 @@ namespace SqlServerStandIn
                 t = t.Substring(0, sel.Length) + string.Join(", ", items) + " " + (from < 0 ? "" : t.Substring(from));
             }
             // functions
-            t = Regex.Replace(t, @"@@IDENTITY\b|\bSCOPE_IDENTITY\s*\(\s*\)", "LAST_INSERT_ID()", I);
-            t = Regex.Replace(t, @"@@ROWCOUNT\b", "ROW_COUNT()", I);
+            t = Regex.Replace(t, @"@@IDENTITY\b", "LAST_INSERT_ID()", I);
             t = Regex.Replace(t, @"@@LANGUAGE\b", "'Français'", I);
-            t = Regex.Replace(t, @"@@VERSION\b", "'Microsoft SQL Server 2019 (stand-in on MariaDB)'", I);
             t = Regex.Replace(t, @"\bGETDATE\s*\(\s*\)", "NOW(3)", I);
-            t = Regex.Replace(t, @"\bGETUTCDATE\s*\(\s*\)", "UTC_TIMESTAMP(3)", I);
-            t = Regex.Replace(t, @"\bNEWID\s*\(\s*\)", "UUID()", I);
-            t = Regex.Replace(t, @"\bISNULL\s*\(", "IFNULL(", I);
-            t = Regex.Replace(t, @"\bCHARINDEX\s*\(", "LOCATE(", I);
             t = Regex.Replace(t, @"\bDATALENGTH\s*\(", "LENGTH(", I);
             t = Call(t, "LEN", a => "CHAR_LENGTH(RTRIM(" + a[0] + "))");
             t = Call(t, "DATEPART", a => Unit(a[0]) == "WEEKDAY" ? "DAYOFWEEK(" + a[1] + ")" : Unit(a[0]) + "(" + a[1] + ")");
@@ -397,7 +391,6 @@ namespace SqlServerStandIn
             });
             t = Call(t, "OBJECTPROPERTY", a => "0");
             t = Call(t, "OBJECT_NAME", a => "(SELECT TABLE_NAME FROM `information_schema`.TABLES WHERE TABLE_SCHEMA = DATABASE() AND CRC32(LOWER(TABLE_NAME)) = (" + a[0] + ") LIMIT 1)");
-            t = Call(t, "OBJECT_ID", a => "(SELECT CRC32(LOWER(TABLE_NAME)) FROM `information_schema`.TABLES WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = SUBSTRING_INDEX(REPLACE(REPLACE(" + a[0] + ", '[', ''), ']', ''), '.', -1) LIMIT 1)");
             // built-in functions that MariaDB only knows without a space before '('
             t = Regex.Replace(t, @"\b(COUNT|SUM|MIN|MAX|AVG|SUBSTRING|SUBSTR|CAST|TRIM|NOW|DATE_ADD|DATE_SUB|EXTRACT|GROUP_CONCAT|STD|STDDEV|VARIANCE|POSITION|CURDATE|CURTIME|MID|ADDDATE|SUBDATE|BIT_AND|BIT_OR|BIT_XOR|SYSDATE)\s+\(", "$1(", I);
             t = Regex.Replace(t, @"\bmax_length\s*/\s*2\b", "max_length DIV 2", I);
@@ -414,7 +407,6 @@ namespace SqlServerStandIn
                 "JOIN `information_schema`.COLUMNS c ON c.TABLE_SCHEMA = p.db AND c.TABLE_NAME = p.tbl AND c.COLUMN_NAME = p.col WHERE p.db = DATABASE()", "extended_properties");
             t = View(t, @"INFORMATION_SCHEMA\s*\.\s*TABLES", "SELECT TABLE_SCHEMA AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, TABLE_NAME, CASE WHEN TABLE_TYPE = 'VIEW' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE FROM `information_schema`.TABLES WHERE TABLE_SCHEMA = DATABASE()", "TABLES");
             t = View(t, @"INFORMATION_SCHEMA\s*\.\s*VIEWS", "SELECT TABLE_SCHEMA AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, TABLE_NAME, VIEW_DEFINITION FROM `information_schema`.VIEWS WHERE TABLE_SCHEMA = DATABASE()", "VIEWS");
-            t = View(t, @"INFORMATION_SCHEMA\s*\.\s*COLUMNS", "SELECT TABLE_SCHEMA AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, TABLE_NAME, COLUMN_NAME, ORDINAL_POSITION, COLUMN_DEFAULT, IS_NULLABLE, DATA_TYPE, CHARACTER_MAXIMUM_LENGTH, NUMERIC_PRECISION, NUMERIC_SCALE FROM `information_schema`.COLUMNS WHERE TABLE_SCHEMA = DATABASE()", "COLUMNS");
             // DDL
             if (Regex.IsMatch(t, @"^\s*(CREATE|ALTER)\s+TABLE\b", I))
             {

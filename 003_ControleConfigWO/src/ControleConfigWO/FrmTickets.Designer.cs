@@ -17,11 +17,9 @@ namespace ControleConfigWO
         private void InitializeComponent()
         {
             this.rtbTicket = new System.Windows.Forms.RichTextBox();
-            this.btPolice = new System.Windows.Forms.Button();
             this.btChampsFusion = new System.Windows.Forms.Button();
             this.btValider = new System.Windows.Forms.Button();
             this.btAnnuler = new System.Windows.Forms.Button();
-            this.fontDialog1 = new System.Windows.Forms.FontDialog();
             this.SuspendLayout();
             // 
             // rtbTicket
@@ -35,19 +33,9 @@ namespace ControleConfigWO
             this.rtbTicket.DragDrop += new System.Windows.Forms.DragEventHandler(this.rtbTicket_DragDrop);
             this.rtbTicket.DragEnter += new System.Windows.Forms.DragEventHandler(this.rtbTicket_DragEnter);
             // 
-            // btPolice
-            // 
-            this.btPolice.Location = new System.Drawing.Point(12, 9);
-            this.btPolice.Name = "btPolice";
-            this.btPolice.Size = new System.Drawing.Size(100, 26);
-            this.btPolice.TabIndex = 1;
-            this.btPolice.Text = "Police";
-            this.btPolice.UseVisualStyleBackColor = true;
-            this.btPolice.Click += new System.EventHandler(this.btPolice_Click);
-            // 
             // btChampsFusion
             // 
-            this.btChampsFusion.Location = new System.Drawing.Point(118, 9);
+            this.btChampsFusion.Location = new System.Drawing.Point(12, 9);
             this.btChampsFusion.Name = "btChampsFusion";
             this.btChampsFusion.Size = new System.Drawing.Size(130, 26);
             this.btChampsFusion.TabIndex = 2;
@@ -81,7 +69,6 @@ namespace ControleConfigWO
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(484, 449);
             this.Controls.Add(this.rtbTicket);
-            this.Controls.Add(this.btPolice);
             this.Controls.Add(this.btChampsFusion);
             this.Controls.Add(this.btValider);
             this.Controls.Add(this.btAnnuler);
@@ -96,10 +83,8 @@ namespace ControleConfigWO
         #endregion
 
         private System.Windows.Forms.RichTextBox rtbTicket;
-        private System.Windows.Forms.Button btPolice;
         private System.Windows.Forms.Button btChampsFusion;
         private System.Windows.Forms.Button btValider;
         private System.Windows.Forms.Button btAnnuler;
-        private System.Windows.Forms.FontDialog fontDialog1;
     }
 }

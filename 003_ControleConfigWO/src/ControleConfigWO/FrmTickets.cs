@@ -28,12 +28,6 @@ namespace ControleConfigWO
             }
         }
 
-        private void btPolice_Click(object sender, EventArgs e)
-        {
-            fontDialog1.Font = rtbTicket.SelectionFont;
-            if (fontDialog1.ShowDialog() == DialogResult.OK) rtbTicket.SelectionFont = fontDialog1.Font;
-        }
-
         private void btChampsFusion_Click(object sender, EventArgs e)
         {
             FrmChampFusion frm = new FrmChampFusion();

@@ -19,6 +19,7 @@ namespace Tests
         public readonly ControleConfigWO.ControleConfigWO Ctl;
         readonly Timer _modals = new Timer { Interval = 200 };
         public string LastMessage = "";
+        public Func<Form, bool> Answer; // a test's own answer to a dialog: true when it has dealt with it
 
         public SettingsHost()
         {
@@ -34,6 +35,7 @@ namespace Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if (!f.Modal || f.GetType().FullName.Contains("CommonDialog")) continue;
+                    if (Answer != null && Answer(f)) continue;
                     var ok = f.Controls.Find("btValider", true);
                     if (ok.Length > 0) { ((Button)ok[0]).PerformClick(); continue; }
                     LastMessage = Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
@@ -102,7 +104,7 @@ namespace Tests
         static object Scalar(string sql) { return CoreSession.Scalar(sql); }
         static string Q(string s) { return mySession.Cbdd.SqlText(s); }
 
-        static int NewClient(string nom, string prenom, string badge, string typeFidel = null)
+        internal static int NewClient(string nom, string prenom, string badge, string typeFidel = null)
         {
             typeFidel = typeFidel ?? Names.TYPE_FIDELISATION_GENERAL;
             mySession.Cbdd.ExecuteNonQuery("DELETE FROM Clients WHERE badge_cli = " + Q(badge));
@@ -128,7 +130,7 @@ namespace Tests
         }
 
         // Programmes declared by perso_fidel_* rows (other tests' schemes) hide the types made here: put aside meanwhile.
-        static void WithoutProgrammes(Action act)
+        internal static void WithoutProgrammes(Action act)
         {
             DataTable saved = mySession.Cbdd.GetDataTableEnvenEmpty("SELECT nom_param, str_param, Poste, TypeFidel FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%'");
             mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%'");
@@ -146,7 +148,7 @@ namespace Tests
             }
         }
 
-        static string AddType(SettingsHost h)
+        internal static string AddType(SettingsHost h)
         {
             string type = "TST" + DateTime.Now.Ticks % 100000;
             h.Tab("tabPageFid");
@@ -336,6 +338,103 @@ namespace Tests
                 ((Button)jnx.Controls.Find("btDelete", true)[0]).PerformClick();
             }
             Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Errors WHERE ApplicationSource = " + Q(source))));
+        }
+
+        [Fact]
+        public void The_workstation_tab_shows_the_close_hour_and_the_cashier_module_reads_the_one_saved()
+        {
+            mySession.Conf.LocalSettings.DeleteParameter("app_close_hour"); // a settings file from before the setting
+            mySession.Conf.Init(); // read as at start
+            int hour = (DateTime.Now.Hour + 12) % 24; // not now: the cashier module would close
+            try
+            {
+                using (var h = new SettingsHost())
+                {
+                    h.Tab("tabPageConfigLocal");
+                    Assert.Equal(6, h.Get<NumericUpDown>("udAppClose").Value); // shown, not "Erreur DisplayControls (udAppClose)"
+                    h.Get<NumericUpDown>("udAppClose").Value = hour;
+                    h.Click("btSaveConfigLocal");
+                }
+                Assert.Equal(hour, mySession.Conf.AppCloseHour); // FrmModuleCaissier.CheckCloseApp
+            }
+            finally
+            {
+                mySession.Conf.LocalSettings.SetParameter("app_close_hour", "6");
+                mySession.Conf.Init();
+            }
+        }
+
+        [Fact]
+        public void A_new_sql_server_address_survives_closing_the_window()
+        {
+            string server = mySession.Conf.LocalSettings.GetParameter("SqlDataSource", "127.0.0.1,12345");
+            try
+            {
+                using (var h = new SettingsHost())
+                {
+                    h.Tab("tabPageUtilitaires");
+                    h.Click("btnSetIPServer");
+                    var ask = h.Get<ControleAskIp.ControleAskIp>("ctlAskIp");
+                    ask.Controls.Find("txtServerSql", true)[0].Text = "localhost,12345"; // the same stand-in, named otherwise
+                    ((Button)ask.Controls.Find("btValider", true)[0]).PerformClick(); // message, then the window closes
+                    Assert.True(h.Form.IsDisposed);
+                }
+                Assert.Equal("localhost,12345", new csConfiguration().SqlConnection.Server); // the next start
+            }
+            finally
+            {
+                mySession.Conf.LocalSettings.SetParameter("SqlDataSource", server);
+                mySession.ParamsCommuns.SetValueToParamCommun("SqlDataSource", server, mySession.Conf.Poste);
+            }
+        }
+
+        [Fact]
+        public void The_identity_scanner_choice_ends_in_the_error_message_without_wia()
+        {
+            object ado = Scalar("SELECT str_param FROM parametres_communs WHERE nom_param = 'aut_ado_accomp'");
+            mySession.ParamsCommuns.SetValueToParamCommun("aut_ado_accomp", "1"); // as its check box does
+            try
+            {
+                using (var h = new SettingsHost())
+                {
+                    h.Tab("tabPageAdoAccomp");
+                    h.LastMessage = "";
+                    h.Call("lblScanner_Click", h.Get<Label>("lblScannerGen"), EventArgs.Empty); // "Scanner Identité"
+                    Assert.StartsWith("Erreur : " + Environment.NewLine, h.LastMessage); // GetScanner's own catch
+                }
+            }
+            finally
+            {
+                if (ado == null) mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param = 'aut_ado_accomp'");
+                else mySession.ParamsCommuns.SetValueToParamCommun("aut_ado_accomp", ado.ToString());
+            }
+        }
+
+        [Fact]
+        public void Photo_ticked_in_the_touch_tab_shows_the_photo_panel_of_the_client_record()
+        {
+            string tactile = mySession.Conf.LocalSettings.GetParameter("tactile", "0");
+            var fiche = new FicheClient.frmFicheClient();
+            try
+            {
+                using (var h = new SettingsHost())
+                {
+                    h.Tab("tabPageTactile");
+                    h.Get<CheckBox>("chkTactile").Checked = true;
+                    h.Get<CheckBox>("chkTactilePhoto").Checked = true;
+                    h.Click("btSaveTactile");
+                }
+                fiche.InitLoad();
+                fiche.Show();
+                Assert.True(fiche.Controls.Find("pnlPhoto", true)[0].Visible);
+            }
+            finally
+            {
+                fiche.Close();
+                mySession.Conf.LocalSettings.SetParameter("tactile", tactile);
+                mySession.Conf.LocalSettings.SetParameter("tactile_photo", "0");
+                mySession.Conf.Init();
+            }
         }
 
         [Fact]

@@ -345,6 +345,44 @@ namespace Tests
             Assert.Equal(10, Convert.ToInt32(Row("SELECT points_cli FROM Clients WHERE id_cli = " + id)[0]));
         }
 
+        [Fact]
+        public void FideliseCaisse_montre_le_cheque_cadeau_le_marque_utilise_puis_le_refuse()
+        {
+            int id = NewClient("PASSAGE", Badge());
+            long num = 1000000 + _serial++;
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO Cheques (date_chq, client_chq, date_validite_chq, cadeau_chq, valeur_chq, real_id_chq, utilise_chq) VALUES (GETDATE(), "
+                + id + ", DATEADD(day, 30, GETDATE()), 'Fidélité', '10', " + num + ", 0)");
+            string code = Ean("23" + num.ToString("0000000000"));
+            // Xvfb sans gestionnaire de fenêtres : le clic de l'opérateur sur la visionneuse est joué (Activated).
+            Action clic = () => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Open("FrmChequeVisu"), new object[] { EventArgs.Empty });
+            Func<bool> affiche = () => Ctl<Label>(Open("FrmChequeVisu"), "lblAlerte").Text != "";
+            Result r = Scan(code).On(() => Open("FrmChequeVisu") != null, clic).On(affiche, () => Open("FrmChequeVisu").Close()).Run(() => new Fidelisation().FideliseCaisse());
+            Assert.Equal(TypeCodeRetour.ChequeFidelite, r.CodeRetour);
+            Assert.Equal(10, r.Montant);
+            Assert.Equal("1", Row("SELECT utilise_chq FROM Cheques WHERE real_id_chq = " + num)[0].ToString());
+
+            _steps.Clear();
+            r = Scan(code).On(() => Open("FrmChequeVisu") != null, clic).On(affiche, () => Open("FrmChequeVisu").Close()).Run(() => new Fidelisation().FideliseCaisse());
+            Assert.Equal(TypeCodeRetour.ChequeDejaUtilise, r.CodeRetour);
+        }
+
+        [Fact]
+        public void FideliseCaisse_coupon_cnil_donne_le_badge_scanne_au_client_cree()
+        {
+            string cnil = Ean("21" + mySession.ParamsCommuns.CodeEtablissement.ToString("00000") + (_serial++ % 100000).ToString("00000"));
+            string badge = Badge();
+            Result r = Scan(cnil).On(() => Open("FrmAskBarCode") != null, () =>
+            {
+                Form f = Open("FrmAskBarCode");
+                Ctl<TextBox>(f, "txtBarCode").Text = badge;
+                Ctl<Panel>(f, "pnlFidel").Controls.OfType<Button>().First(b => b.Text == "PASSAGE").PerformClick();
+            }).Run(() => new Fidelisation().FideliseCaisse());
+            Assert.Equal(badge, r.CodeBarre);
+            DataRow cli = Row("SELECT badge_cli, TypeFidel_cli FROM Clients WHERE cnil_cli = " + mySession.Cbdd.SqlText(cnil));
+            Assert.Equal(badge, cli[0].ToString());
+            Assert.Equal("PASSAGE", cli[1].ToString());
+        }
+
         static ToolStripMenuItem Menu(string name)
         {
             return (ToolStripMenuItem)typeof(frmScanCodeGen).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Open("frmScanCodeGen"));
@@ -391,6 +429,46 @@ namespace Tests
                 .Run(() => new Fidelisation().AfficheFicheClient());
             Assert.Equal("FICHE", nom);
             Assert.Equal(TypeCodeRetour.STOP_OPERATION, r.CodeRetour);
+        }
+
+        [Fact]
+        public void Le_cadeau_atteint_imprime_son_ticket_sur_la_file_PDF()
+        {
+            // Une fidélité de passage locale propre au test (10 points = 10 € la visite) et son cadeau à 10 € : remise à zéro,
+            // ticket imprimé (texte RTF rangé comme le fait l'écran des paramètres, ';' en '²').
+            string type = "KDO" + _serial++, badge = Badge(), nom = "TICKET" + _serial++;
+            foreach (string[] p in new[] { new[] { "fidel_local", "1" }, new[] { "fidel_passage", "1" }, new[] { "fidel_passage_pts", "10" }, new[] { "fidel_pts_vers_euros_pts", "1" } })
+                Param(p[0], p[1], type);
+            string ticket = @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0\fs24 [@cadeau@] : [@prenom_cli@] [@nom_cli@] [@badge_cli@]\par}";
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, Poste, TypeFidel, TexteRtf) VALUES ('fidel_passage_cadeau_liste', 'ALL', "
+                + mySession.Cbdd.SqlText(type) + ", " + mySession.Cbdd.SqlText("Bon 10 euros;10;1;1;" + ticket.Replace(";", "²")) + ")");
+            NewClient(type, badge, nom);
+            new telroNor.AppConfiguration(false).SetAppSettings("Imprimante", "PDF");
+            // cups-pdf range chaque travail dans ~/PDF de l'utilisateur qui imprime (stubs/start-printer.sh).
+            string dossier = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            DateTime debut = DateTime.Now.AddSeconds(-2);
+            try
+            {
+                Result r = On(() => Open("FrmFideliserResume") != null, () => Open("FrmFideliserResume").Controls.OfType<FlowLayoutPanel>().Single()
+                        .Controls.OfType<Button>().Single(b => b.Text == "Cadeau : Bon 10 euros").PerformClick())
+                    .Run(() => new Fidelisation().SetMontantCaisse(badge, 0));
+                Assert.Equal(TypeCodeRetour.Ok, r.CodeRetour);
+                string[] textes = new string[0];
+                for (int i = 0; i < 30 && textes.Length == 0; i++, Thread.Sleep(1000))
+                    textes = (System.IO.Directory.Exists(dossier) ? System.IO.Directory.GetFiles(dossier, "*.pdf") : new string[0])
+                        .Where(f => System.IO.File.GetLastWriteTime(f) >= debut).Select(Pdftotext).Where(t => t.Contains(badge)).ToArray();
+                Assert.Equal("bon 10 euros : caisse " + nom.ToLower() + " " + badge, Assert.Single(textes).Trim());
+                Assert.Equal(0, Convert.ToInt32(Row("SELECT solde_entree_cli FROM Clients WHERE badge_cli = " + mySession.Cbdd.SqlText(badge))[0]));
+            }
+            finally { mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE TypeFidel = " + mySession.Cbdd.SqlText(type)); }
+        }
+
+        static string Pdftotext(string pdf)
+        {
+            var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text;
         }
     }
 }

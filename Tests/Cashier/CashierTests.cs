@@ -1,6 +1,6 @@
 // The back-office start and the cashier module (010 → 005 → 002), through the real forms under Xvfb on the
-// SQL Server stand-in: a scripted driver runs on the forms' own thread (a WinForms timer ticks inside every
-// modal loop), types into the scan field and answers the dialogs the scan opens.
+// SQL Server stand-in, driven by the shared operator (Common/Pilote.cs): it types into the scan field and answers
+// the dialogs the scan opens.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -10,16 +10,15 @@ using System.Threading;
 using System.Windows.Forms;
 using BeltaRo;
 using Xunit;
+using static Tests.Donnees;
 
 namespace Tests
 {
     [Collection("Forms")]
-    public class CashierTests : IDisposable
+    public class CashierTests : Pilote<CashierTests>, IDisposable
     {
         static readonly object _init_lock = new object();
-        static bool _init_done, _alter_done;
-        static int _serial = new Random().Next(10000, 90000);
-        static readonly List<string> Messages = new List<string>();
+        static bool _init_done;
         /// <summary>Lignes ajoutées par le test en cours, effacées à la fin (la base est partagée).</summary>
         static readonly List<string> Cleanup = new List<string>();
 
@@ -28,58 +27,9 @@ namespace Tests
             lock (_init_lock)
             {
                 if (_init_done) return;
-                mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
-                if (!_alter_done) AlterConfig();
-                _alter_done = true;
-                // Deux fidélités : une au passage (10 points) et une à la dépense (1 point par euro).
-                if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)
-                {
-                    Param("perso_fidel_1_cli", "PASSAGE", null);
-                    Param("perso_fidel_2_cli", "DEPENSE", null);
-                    Cleanup.Add("DELETE FROM parametres_communs WHERE nom_param IN ('perso_fidel_1_cli', 'perso_fidel_2_cli')");
-                }
-                if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'fidel_passage' AND TypeFidel = 'PASSAGE'") == null)
-                {
-                    Cleanup.Add("DELETE FROM parametres_communs WHERE nom_param IN ('fidel_passage', 'fidel_passage_pts', 'fidel_depense', 'fidel_depense_sans_palier', 'fidel_depense_pts_par_euro', 'fidel_valeur_cheque') AND TypeFidel IN ('PASSAGE', 'DEPENSE')");
-                    Param("fidel_passage", "1", "PASSAGE");
-                    Param("fidel_passage_pts", "10", "PASSAGE");
-                    Param("fidel_depense", "1", "DEPENSE");
-                    Param("fidel_depense_sans_palier", "1", "DEPENSE");
-                    Param("fidel_depense_pts_par_euro", "1", "DEPENSE");
-                    Param("fidel_valeur_cheque", "10", "PASSAGE");
-                }
-                if (Row("SELECT Code_etab FROM EtablissementsAutorises WHERE Code_etab = 777") == null)
-                {
-                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab, Share_cheque_etab) VALUES (777, 'Autre PV', 0)");
-                    Cleanup.Add("DELETE FROM EtablissementsAutorises WHERE Code_etab = 777");
-                }
-                // Les champs persos associés aux fidélités (colonnes que crée l'éditeur de champs persos).
-                foreach (string col in new[] { "perso_1_cli", "perso_2_cli" })
-                    if (mySession.Cbdd.GetColumnDefinition("Clients", col) == null)
-                    {
-                        mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " bit NOT NULL DEFAULT 0");
-                        Cleanup.Add("ALTER TABLE Clients DROP COLUMN " + col);
-                    }
-                mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
-                mySession.User = new User("Caisse", "caisse");
+                Preparer();
                 _init_done = true;
             }
-        }
-
-        /// <summary>AlterConfigOld peut poser une question (fidélisation générale) : répondue Non.</summary>
-        static void AlterConfig()
-        {
-                Thread th = new Thread(() =>
-                {
-                    System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
-                    t.Tick += (s, e) => { Form m = Open("MessageBoxForm"); if (m != null) m.DialogResult = DialogResult.No; };
-                    t.Start();
-                    ManageConfig.AlterConfigOld();
-                    t.Stop();
-                });
-                th.SetApartmentState(ApartmentState.STA);
-                th.Start();
-                th.Join();
         }
 
         /// <summary>Ce que le test a ajouté ne reste que le temps du test (la base est partagée).</summary>
@@ -90,27 +40,9 @@ namespace Tests
             Cleanup.Clear();
         }
 
-        static void Param(string nom, string valeur, string typeFidel)
-        {
-            mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES ("
-                + mySession.Cbdd.SqlText(nom) + ", " + mySession.Cbdd.SqlText(valeur) + ", 'ALL', " + (typeFidel == null ? "NULL" : mySession.Cbdd.SqlText(typeFidel)) + ")");
-        }
-
-        #region codes et clients
-        static string Ean(string douze)
-        {
-            int total = 0;
-            for (int i = douze.Length; i >= 1; i--)
-                total += (douze[i - 1] - '0') * (i % 2 == 0 ? 3 : 1);
-            return douze + ((10 - total % 10) % 10).ToString();
-        }
-        static string Badge(int etab = -1) { return Ean("20" + (etab == -1 ? mySession.ParamsCommuns.CodeEtablissement : etab).ToString("00000") + (_serial++).ToString("00000")); }
-
         static int NewClient(string typeFidel, string badge)
         {
-            DataTable dt = mySession.Cbdd.GetDataTable("INSERT INTO Clients (nom_cli, prenom_cli, badge_cli, TypeFidel_cli, creation_cli) VALUES ('TEST', 'Caisse', "
-                + mySession.Cbdd.SqlText(badge) + ", " + mySession.Cbdd.SqlText(typeFidel) + ", GETDATE()); SELECT @@IDENTITY");
-            int id = Convert.ToInt32(dt.Rows[0][0]);
+            int id = Donnees.NewClient(typeFidel, badge);
             Forget(id);
             return id;
         }
@@ -119,43 +51,11 @@ namespace Tests
             foreach (string table in new[] { "historique WHERE client_his", "Cheques WHERE client_chq", "Clients WHERE id_cli" })
                 Cleanup.Add("DELETE FROM " + table + " = " + id);
         }
-        static DataRow Row(string sql) { return mySession.Cbdd.GetDataRow(sql); }
-        #endregion
 
         #region pilote des formulaires
-        class Step { public Func<bool> Ready; public Action Act; }
-        readonly List<Step> _steps = new List<Step>();
-
-        CashierTests On(Func<bool> ready, Action act) { _steps.Add(new Step { Ready = ready, Act = act }); return this; }
-
-        static Form Open(string typeName)
-        {
-            Form active = Form.ActiveForm;
-            if (active != null && active.GetType().Name == typeName && active.Visible) return active;
-            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName && f.Visible);
-        }
-        static T Ctl<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
-        static void Raise(Control c, string method, EventArgs e)
-        {
-            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-        }
-        static void Key(Control c, Keys k) { Raise(c, "OnKeyDown", new KeyEventArgs(k)); Raise(c, "OnKeyUp", new KeyEventArgs(k)); }
-        static void Click(Control c) { Raise(c, "OnClick", EventArgs.Empty); }
-
-        /// <summary>Boîte de message ouverte (MessageBox de Mono) : texte relevé puis réponse.</summary>
-        CashierTests Answer(DialogResult answer)
-        {
-            return On(() => Open("MessageBoxForm") != null, () =>
-            {
-                Form m = Open("MessageBoxForm");
-                FieldInfo fi = m.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                lock (Messages) Messages.Add(m.Text + " : " + (fi == null ? "" : fi.GetValue(m)));
-                m.DialogResult = answer;
-            });
-        }
         CashierTests Scan(string code)
         {
-            return On(() => Open("FrmModuleCaissier") != null && Application.OpenForms.Cast<Form>().Last(f => f.Visible).GetType().Name == "FrmModuleCaissier", () =>
+            return On(() => OnTop("FrmModuleCaissier"), () =>
             {
                 TextBox txt = Ctl<TextBox>(Open("FrmModuleCaissier"), "txtRechBadge");
                 txt.Text = code;
@@ -168,62 +68,10 @@ namespace Tests
         }
         CashierTests CloseCaisse()
         {
-            return On(() => Open("FrmModuleCaissier") != null && Application.OpenForms.Cast<Form>().Last(f => f.Visible).GetType().Name == "FrmModuleCaissier",
-                () => Raise(Ctl<Control>(Open("FrmModuleCaissier"), "picLogin"), "OnDoubleClick", EventArgs.Empty));
-        }
-
-        /// <summary>Lance start sur un thread STA et joue les étapes dans les boucles modales qu'il ouvre.</summary>
-        void Run(Action start, int timeoutMs = 90000)
-        {
-            Exception error = null;
-            int next = 0;
-            HashSet<Form> vues = new HashSet<Form>();
-            _vues.Clear();
-            Thread th = new Thread(() =>
-            {
-                System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
-                DateTime limit = DateTime.Now.AddMilliseconds(timeoutMs);
-                tmr.Tick += (s, e) =>
-                {
-                    try
-                    {
-                        if (DateTime.Now > limit)
-                        {
-                            tmr.Stop();
-                            error = new TimeoutException("étape " + next + " jamais prête; messages : " + string.Join(" | ", Messages));
-                            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) { f.Tag = "LOGIN"; f.Close(); }
-                            return;
-                        }
-                        // Xvfb n'a pas de gestionnaire de fenêtres : une fenêtre affichée n'est jamais
-                        // activée, le clic de l'opérateur sur elle est joué ici (Activated).
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name != "MessageBoxForm" && vues.Add(f)).ToList())
-                        {
-                            _vues.Add(f.GetType().Name);
-                            f.BeginInvoke(new Action(() => Raise(f, "OnActivated", EventArgs.Empty)));
-                        }
-                        if (next >= _steps.Count || !_steps[next].Ready()) return;
-                        Step st = _steps[next++];
-                        // Posted, so the modal loop the action opens does not run inside this tick.
-                        Form host = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                        if (host != null) host.BeginInvoke(st.Act); else st.Act();
-                    }
-                    catch (Exception ex) { error = ex; }
-                };
-                tmr.Start();
-                try { start(); } catch (Exception ex) { error = ex; }
-                tmr.Stop();
-            });
-            th.SetApartmentState(ApartmentState.STA);
-            th.Start();
-            Assert.True(th.Join(timeoutMs + 30000), "formulaires bloqués");
-            if (error != null) throw new Exception("pilote", error);
-            Assert.Equal(_steps.Count, next);
+            return On(() => OnTop("FrmModuleCaissier"), () => Raise(Ctl<Control>(Open("FrmModuleCaissier"), "picLogin"), "OnDoubleClick", EventArgs.Empty));
         }
 
         void RunCaisse() { Run(() => new ControleModuleCaissier.ControleModuleCaissier().ShowFrmCaisse(false)); }
-
-        /// <summary>Fenêtres affichées pendant le dernier Run.</summary>
-        readonly List<string> _vues = new List<string>();
 
         /// <summary>Le démarrage du back office (WeaponOffice.exe, Program.Main).</summary>
         void RunProgramme()

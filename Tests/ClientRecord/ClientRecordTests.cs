@@ -1,7 +1,6 @@
 // The client record (004 frmFicheClient through ControleFicheClient), its medias (008), the client list (012
 // FrmListeClients through ControleSearchClient) and the filter editor (006 frmCtlFiltres through ControleFiltre),
-// run as real forms under Xvfb on the SQL Server stand-in. A WinForms timer drives the forms from inside every modal
-// loop: it answers each message box with Yes and posts the steps of the test in order.
+// run as real forms under Xvfb on the SQL Server stand-in, driven by the shared operator (Common/Pilote.cs).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -11,16 +10,15 @@ using System.Threading;
 using System.Windows.Forms;
 using BeltaRo;
 using Xunit;
+using static Tests.Donnees;
 
 namespace Tests
 {
     [Collection("Forms")]
-    public class ClientRecordTests
+    public class ClientRecordTests : Pilote<ClientRecordTests>
     {
         static readonly object _init_lock = new object();
         static bool _init_done;
-        static int _serial = new Random().Next(10000, 90000);
-        readonly List<string> _messages = new List<string>();
 
         public ClientRecordTests()
         {
@@ -33,144 +31,17 @@ namespace Tests
                     obl.CmpOblAdresse = obl.CmpOblPortable = obl.CmpOblFete = obl.CmpOblNaissance = obl.CmpOblMail = false;
                 }
                 if (_init_done) return;
-                CoreSession.Ensure();
-                mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
-                mySession.Conf.LocalSettings.SetParameter("maj_wo", ""); // the database may be fresh while this machine's version says upgraded
-                Operateur.Pendant(() => ManageConfig.AlterConfigOld(), DialogResult.No); // the upgrade's boxes answered
+                Preparer();
                 mySession.Conf.LocalSettings.SetParameter("champs_visibles", "nom_cli,prenom_cli,cp_cli,ville_cli");
-                // Two loyalty types (a child link needs the child in another type than its parent).
-                if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)
-                {
-                    Param("perso_fidel_1_cli", "PASSAGE", null);
-                    Param("perso_fidel_2_cli", "DEPENSE", null);
-                    Param("fidel_passage", "1", "PASSAGE");
-                    Param("fidel_passage_pts", "10", "PASSAGE");
-                    Param("fidel_depense", "1", "DEPENSE");
-                    Param("fidel_depense_sans_palier", "1", "DEPENSE");
-                    Param("fidel_depense_pts_par_euro", "1", "DEPENSE");
-                    Param("fidel_valeur_cheque", "10", "PASSAGE");
-                }
-                foreach (string col in new[] { "perso_1_cli", "perso_2_cli" })
-                    if (mySession.Cbdd.GetColumnDefinition("Clients", col) == null)
-                        mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " bit NOT NULL DEFAULT 0");
-                // The postcode table is loaded at start from CodePostaux.csv when one is shipped; here one row.
-                if (!mySession.Cbdd.TableExists("CodePostaux"))
-                    mySession.Cbdd.ExecuteNonQuery("CREATE TABLE [dbo].[CodePostaux]([Ville] [varchar](100) NOT NULL,[CodePostal] [varchar](20) NOT NULL,[Departement] [varchar](100) NOT NULL,[CoideInsee] [varchar](10) NOT NULL)");
-                if (Row("SELECT Ville FROM CodePostaux WHERE CodePostal = '99999'") == null)
-                {
-                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO CodePostaux (Ville, CodePostal, Departement, CoideInsee) VALUES ('VILLE TEST', '99999', 'TEST', '99999')");
-                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO CodePostaux (Ville, CodePostal, Departement, CoideInsee) VALUES ('AUTRE VILLE', '99999', 'TEST', '99998')");
-                }
-                mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
-                mySession.User = new User("Caisse", "caisse");
                 var o = mySession.ParamsCommuns.ChampsObl;
                 o.CmpOblAdresse = o.CmpOblPortable = o.CmpOblFete = o.CmpOblNaissance = o.CmpOblMail = false;
                 _init_done = true;
             }
         }
 
-        #region données
-        static void Param(string nom, string valeur, string typeFidel)
-        {
-            mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES ("
-                + Q(nom) + ", " + Q(valeur) + ", 'ALL', " + (typeFidel == null ? "NULL" : Q(typeFidel)) + ")");
-        }
-        static string Q(string s) { return mySession.Cbdd.SqlText(s); }
-        static DataRow Row(string sql) { return mySession.Cbdd.GetDataRow(sql); }
-        static string Ean(string douze)
-        {
-            int total = 0;
-            for (int i = douze.Length; i >= 1; i--)
-                total += (douze[i - 1] - '0') * (i % 2 == 0 ? 3 : 1);
-            return douze + ((10 - total % 10) % 10).ToString();
-        }
-        static string Badge() { return Ean("20" + mySession.ParamsCommuns.CodeEtablissement.ToString("00000") + (_serial++).ToString("00000")); }
-        static string Nom() { return "FC" + (_serial++).ToString(); }
-
-        static int NewClient(string nom, string typeFidel = "PASSAGE", string prenom = "Jean")
-        {
-            DataTable dt = mySession.Cbdd.GetDataTable("INSERT INTO Clients (civilite_cli, nom_cli, prenom_cli, badge_cli, TypeFidel_cli, creation_cli) VALUES (1, "
-                + Q(nom) + ", " + Q(prenom) + ", " + Q(Badge()) + ", " + Q(typeFidel) + ", GETDATE()); SELECT @@IDENTITY");
-            return Convert.ToInt32(dt.Rows[0][0]);
-        }
-        #endregion
+        static int NewClient(string nom, string typeFidel = "PASSAGE", string prenom = "Jean") { return Donnees.NewClient(typeFidel, Badge(), nom, prenom); }
 
         #region pilote des formulaires
-        class Step { public Func<bool> Ready; public Action Act; }
-        readonly List<Step> _steps = new List<Step>();
-
-        ClientRecordTests On(Func<bool> ready, Action act) { _steps.Add(new Step { Ready = ready, Act = act }); return this; }
-        ClientRecordTests On(string form, Action<Form> act) { return On(() => Top() != null && Top().GetType().Name == form, () => act(Top())); }
-
-        /// <summary>The form on top: the last visible one opened on this thread (FrmWorking runs on its own).</summary>
-        static Form Top() { return Application.OpenForms.Cast<Form>().LastOrDefault(f => !f.InvokeRequired && f.Visible); }
-        static T Ctl<T>(Form f, string name) where T : Control
-        {
-            Control[] found = f.Controls.Find(name, true);
-            if (found.Length == 0) throw new Exception(f.GetType().Name + " : pas de " + name + " " + f.IsDisposed + " " + string.Join(",", f.Controls.Cast<Control>().Select(c => c.Name)));
-            return (T)found[0];
-        }
-        static object Call(object o, string method, params object[] args)
-        {
-            return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
-        }
-        static void Click(Form f, string name) { Call(Ctl<Control>(f, name), "OnClick", EventArgs.Empty); }
-
-        /// <summary>Runs start on an STA thread; the timer answers message boxes with Yes and plays the steps.</summary>
-        void Run(Action start, int timeoutMs = 60000)
-        {
-            Exception error = null;
-            int next = 0;
-            bool busy = false;
-            Thread th = new Thread(() =>
-            {
-                System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
-                DateTime limit = DateTime.Now.AddMilliseconds(timeoutMs);
-                tmr.Tick += (s, e) =>
-                {
-                    try
-                    {
-                        Form top = Top();
-                        if (DateTime.Now > limit)
-                        {
-                            tmr.Stop();
-                            error = error ?? new TimeoutException("étape " + next + " jamais prête (" + (top == null ? "-" : top.GetType().Name) + "); messages : " + string.Join(" | ", _messages));
-                            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
-                            return;
-                        }
-                        Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-                        if (box != null)
-                        {
-                            top = box;
-                            FieldInfo fi = top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                            _messages.Add(top.Text + " : " + (fi == null ? "" : fi.GetValue(top)));
-                            top.DialogResult = DialogResult.Yes;
-                            return;
-                        }
-                        if (busy || next >= _steps.Count || !_steps[next].Ready()) return;
-                        // Posted, not run in the tick: Mono does not tick a timer again while its handler runs,
-                        // so a dialog the step opens would never be answered.
-                        Step st = _steps[next++];
-                        busy = true;
-                        Top().BeginInvoke(new Action(() =>
-                        {
-                            busy = false;
-                            try { st.Act(); } catch (Exception ex) { error = error ?? ex; }
-                        }));
-                    }
-                    catch (Exception ex) { error = error ?? ex; }
-                };
-                tmr.Start();
-                try { start(); } catch (Exception ex) { error = ex; }
-                tmr.Stop();
-            });
-            th.SetApartmentState(ApartmentState.STA);
-            th.Start();
-            Assert.True(th.Join(timeoutMs + 30000), "formulaires bloqués");
-            if (error != null) throw new Exception("pilote; messages : " + string.Join(" | ", _messages), error);
-            Assert.True(_steps.Count == next, "étapes jouées " + next + "/" + _steps.Count + "; messages : " + string.Join(" | ", _messages));
-        }
-
         /// <summary>Opens the record as the cashier module does (ControleFicheClient).</summary>
         void RunFiche(int id)
         {
@@ -304,7 +175,7 @@ namespace Tests
             RunFiche(id);
             Assert.Equal(1, lignes);
             Assert.Equal(2, cheques);       // the cheque and the gift (CONVERT (bigint, Id_kdo) merged into the bigint id_chq)
-            Assert.Empty(_messages);
+            Assert.Empty(Messages);
         }
 
         [Fact]

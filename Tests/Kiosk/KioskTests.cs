@@ -1,7 +1,6 @@
 // Direct client creation (011 FrmSaisieCnil, opened as the cashier module does: ControleSaisieBorne.SaisieBorne(Creation)),
-// through the real form under Xvfb on the SQL Server stand-in. A scripted driver runs on the form's own thread
-// (a WinForms timer ticks inside every modal loop), taps the skinned buttons, types into the skinned text boxes and
-// answers the dialogs. The form runs in French culture, as the product does (its dates go to SQL as fr-FR text).
+// through the real form under Xvfb on the SQL Server stand-in, driven by the shared operator (Common/Pilote.cs): it taps
+// the skinned buttons, types into the skinned text boxes and answers the dialogs.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -14,93 +13,28 @@ using AdvancedControls;
 using BeltaRo;
 using ControleSaisieBorne;
 using Xunit;
+using static Tests.Donnees;
 
 namespace Tests
 {
     [Collection("Forms")]
-    public class KioskTests
+    public class KioskTests : Pilote<KioskTests>
     {
         static readonly object _init_lock = new object();
         static bool _init_done;
-        static int _serial = new Random().Next(10000, 90000);
-        static readonly List<string> Messages = new List<string>();
 
         public KioskTests()
         {
             lock (_init_lock)
             {
                 if (_init_done) return;
-                CoreSession.Ensure();
-                ManageConfig.AlterConfigOld();
-                // Deux fidélités, comme les autres tests de formulaires (un enfant prend la première).
-                if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)
-                {
-                    Param("perso_fidel_1_cli", "PASSAGE", null);
-                    Param("perso_fidel_2_cli", "DEPENSE", null);
-                    Param("fidel_passage", "1", "PASSAGE");
-                    Param("fidel_passage_pts", "10", "PASSAGE");
-                    Param("fidel_depense", "1", "DEPENSE");
-                    Param("fidel_depense_sans_palier", "1", "DEPENSE");
-                    Param("fidel_depense_pts_par_euro", "1", "DEPENSE");
-                    Param("fidel_valeur_cheque", "10", "PASSAGE");
-                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_1_cli bit NOT NULL DEFAULT 0");
-                    mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD perso_2_cli bit NOT NULL DEFAULT 0");
-                }
-                // La table des codes postaux est chargée au démarrage depuis CodePostaux.csv quand il est livré ; ici deux villes.
-                if (!mySession.Cbdd.TableExists("CodePostaux"))
-                    mySession.Cbdd.ExecuteNonQuery("CREATE TABLE [dbo].[CodePostaux]([Ville] [varchar](100) NOT NULL,[CodePostal] [varchar](20) NOT NULL,[Departement] [varchar](100) NOT NULL,[CoideInsee] [varchar](10) NOT NULL)");
-                if (Row("SELECT Ville FROM CodePostaux WHERE CodePostal = '99999'") == null)
-                {
-                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO CodePostaux (Ville, CodePostal, Departement, CoideInsee) VALUES ('VILLE TEST', '99999', 'TEST', '99999')");
-                    mySession.Cbdd.ExecuteNonQuery("INSERT INTO CodePostaux (Ville, CodePostal, Departement, CoideInsee) VALUES ('AUTRE VILLE', '99999', 'TEST', '99998')");
-                }
-                mySession.InitSession("", "WeaponOffice", ApplicationFrom.Wo);
-                mySession.User = new User("Caisse", "caisse");
+                Preparer();
                 _init_done = true;
             }
         }
 
-        #region données
-        static void Param(string nom, string valeur, string typeFidel)
-        {
-            mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES ("
-                + Q(nom) + ", " + Q(valeur) + ", 'ALL', " + (typeFidel == null ? "NULL" : Q(typeFidel)) + ")");
-        }
-        static string Q(string s) { return mySession.Cbdd.SqlText(s); }
-        static DataRow Row(string sql) { return mySession.Cbdd.GetDataRow(sql); }
-        static string Ean(string douze)
-        {
-            int total = 0;
-            for (int i = douze.Length; i >= 1; i--)
-                total += (douze[i - 1] - '0') * (i % 2 == 0 ? 3 : 1);
-            return douze + ((10 - total % 10) % 10).ToString();
-        }
-        static string Badge() { return Ean("20" + mySession.ParamsCommuns.CodeEtablissement.ToString("00000") + (_serial++).ToString("00000")); }
-        static string Nom() { return "KIOSK" + (_serial++).ToString(); }
-        #endregion
-
         #region pilote du formulaire
-        class Step { public Func<bool> Ready; public Action Act; }
-        readonly List<Step> _steps = new List<Step>();
-
-        KioskTests On(Func<bool> ready, Action act) { _steps.Add(new Step { Ready = ready, Act = act }); return this; }
-
-        static Form Open(string typeName)
-        {
-            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName && f.Visible);
-        }
-        static bool OnTop(string typeName)
-        {
-            Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-            return top != null && top.GetType().Name == typeName;
-        }
         static Form Saisie { get { return Open("FrmSaisieCnil"); } }
-        static T Ctl<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
-        static void Raise(Control c, string method, EventArgs e)
-        {
-            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-        }
-        static void Click(Control c) { Raise(c, "OnClick", EventArgs.Empty); }
         /// <summary>Appui sur un bouton habillé : le clic arrive sur son étiquette.</summary>
         static void Tap(string bouton) { Click(Ctl<RoundedButton>(Saisie, bouton).Controls[0]); }
         /// <summary>L'utilisateur touche la zone puis tape le texte (clavier à l'écran).</summary>
@@ -144,21 +78,6 @@ namespace Tests
                 Click(Ctl<PictureBox>(Saisie, "picEnter"));
             });
         }
-        static string MessageText(Form m)
-        {
-            FieldInfo fi = m.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-            return m.Text + " : " + (fi == null ? "" : fi.GetValue(m));
-        }
-        /// <summary>Boîte de message ouverte (MessageBox de Mono) : texte relevé puis réponse.</summary>
-        KioskTests Answer(DialogResult answer)
-        {
-            return On(() => Open("MessageBoxForm") != null, () =>
-            {
-                Form m = Open("MessageBoxForm");
-                lock (Messages) Messages.Add(MessageText(m));
-                m.DialogResult = answer;
-            });
-        }
         /// <summary>Dialogue du badge (002) : scan du badge puis, en multi-fidélité, le bouton du type PASSAGE (sinon Entrée).</summary>
         KioskTests ScanBadge(string badge)
         {
@@ -174,50 +93,6 @@ namespace Tests
 
         /// <summary>Ouvre la saisie comme le module caissier, sur un thread STA en culture française, et joue les étapes.</summary>
         void Run(int timeoutMs = 60000) { Run(() => new ControleSaisieBorne.ControleSaisieBorne().SaisieBorne(FormCallSaisieCnil.Creation), timeoutMs); }
-        void Run(Action start, int timeoutMs = 60000)
-        {
-            Exception error = null;
-            int next = 0;
-            bool posted = false;
-            Thread th = new Thread(() =>
-            {
-                Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
-                System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
-                DateTime limit = DateTime.Now.AddMilliseconds(timeoutMs);
-                tmr.Tick += (s, e) =>
-                {
-                    try
-                    {
-                        if (DateTime.Now > limit || error != null)
-                        {
-                            tmr.Stop();
-                            if (error == null) error = new TimeoutException("étape " + next + " jamais prête; messages : " + string.Join(" | ", Messages) + "; ouverts : "
-                                + string.Join(", ", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name + " " + MessageText(f))));
-                            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) { f.Tag = "LOGIN"; f.Close(); }
-                            return;
-                        }
-                        if (posted || next >= _steps.Count || !_steps[next].Ready()) return;
-                        Step st = _steps[next++];
-                        // Joué hors du Tick : sous Mono un timer ne retique pas dans une boucle modale ouverte par son propre Tick.
-                        posted = true;
-                        Application.OpenForms.Cast<Form>().Last(f => f.Visible).BeginInvoke((Action)(() =>
-                        {
-                            posted = false;
-                            try { st.Act(); } catch (Exception ex) { error = ex; }
-                        }));
-                    }
-                    catch (Exception ex) { error = ex; }
-                };
-                tmr.Start();
-                try { start(); } catch (Exception ex) { error = ex; }
-                tmr.Stop();
-            });
-            th.SetApartmentState(ApartmentState.STA);
-            th.Start();
-            Assert.True(th.Join(timeoutMs + 30000), "formulaires bloqués");
-            if (error != null) throw new Exception("pilote", error);
-            Assert.Equal(_steps.Count, next);
-        }
         #endregion
 
         [Fact]

@@ -29,13 +29,7 @@ namespace Tests
         {
             if (!Answers(12345)) Start("stubs/start-sqlserver.sh");
             if (!Answers(21) || !Answers(80)) Start("stubs/start-centralserver.sh");
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
-            if (mySession.Cbdd == null)
-            {
-                mySession.InitSession("", "WeaponOffice", ApplicationFrom.WeaponOffice);
-                mySession.Conf.LocalSettings.SetParameter("maj_wo", ""); // the database may be fresh while this machine's version says upgraded
-                Operateur.Pendant(() => ManageConfig.AlterConfigOld(), System.Windows.Forms.DialogResult.No); // the upgrade's boxes answered
-            }
+            Donnees.Demarrer();
         }
 
         static bool Answers(int port)

@@ -67,39 +67,4 @@ namespace Tests
 
     [CollectionDefinition("TelroNor")]
     public class TelroNorCollection : ICollectionFixture<TelroNorFixture> { }
-
-    /// <summary>
-    /// The operator at the screen while an action runs on this thread: a timer answers each
-    /// message box with the given answer, activates each other new window, lets agir work in it,
-    /// and closes it once it has been up for a few ticks (so its Load/Activated work is done).
-    /// </summary>
-    public static class Operateur
-    {
-        static readonly System.Reflection.MethodInfo OnActivated = typeof(Form).GetMethod("OnActivated",
-            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-
-        public static void Pendant(Action action, DialogResult reponse = DialogResult.OK, Action<Form> agir = null)
-        {
-            var avant = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-            var vus = new Dictionary<Form, int>();
-            var t = new Timer { Interval = 250 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (avant.Contains(f) || !f.Visible) continue;
-                    if (f.GetType().Name == "MessageBoxForm") { f.DialogResult = reponse; continue; }
-                    vus[f] = vus.TryGetValue(f, out int n) ? n + 1 : 1;
-                    // Xvfb has no window manager, so a shown window is never activated: the
-                    // operator's click on it is played here.
-                    if (vus[f] == 1) { Form g = f; g.BeginInvoke(new Action(() => OnActivated.Invoke(g, new object[] { EventArgs.Empty }))); }
-                    if (vus[f] == 2 && agir != null) { Form g = f; g.BeginInvoke(new Action(() => agir(g))); }
-                    if (vus[f] >= 4) f.Close();
-                }
-            };
-            t.Start();
-            try { action(); }
-            finally { t.Stop(); t.Dispose(); }
-        }
-    }
 }

@@ -1,6 +1,6 @@
 // The till interface (016) through its real classes on the SQL Server stand-in: the session is opened by
-// InitFidelisation as frmLogin does; forms that a method opens are driven under Xvfb by a WinForms timer that
-// ticks inside their modal loops (fills the scan field, answers the dialogs).
+// InitFidelisation as frmLogin does; forms that a method opens are driven under Xvfb by the shared operator
+// (Common/Pilote.cs): it fills the scan field and answers the dialogs.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -11,14 +11,14 @@ using System.Windows.Forms;
 using BeltaRo;
 using InterfaceWoCaisse;
 using Xunit;
+using static Tests.Donnees;
 
 namespace Tests
 {
     [Collection("Forms")]
-    public class TillTests : IDisposable
+    public class TillTests : Pilote<TillTests>, IDisposable
     {
         static bool _init_done;
-        static int _serial = new Random().Next(10000, 90000);
         // The till builds its SQL dates from culture text read as dmy: it runs in French culture.
         static readonly System.Globalization.CultureInfo Fr = new System.Globalization.CultureInfo("fr-FR");
         readonly System.Globalization.CultureInfo _culture = Thread.CurrentThread.CurrentCulture;
@@ -29,25 +29,8 @@ namespace Tests
         {
             Thread.CurrentThread.CurrentCulture = Fr;
             if (_init_done) return;
-            CoreSession.Ensure();
-            ManageConfig.AlterConfigOld();
-            // Deux fidélités (même jeu que les tests du module caissier) : au passage (10 points) et à la
-            // dépense (1 point par euro, 1 € par point).
-            if (Row("SELECT str_param FROM parametres_communs WHERE nom_param = 'perso_fidel_1_cli'") == null)
-            {
-                Param("perso_fidel_1_cli", "PASSAGE", null);
-                Param("perso_fidel_2_cli", "DEPENSE", null);
-                Param("fidel_passage", "1", "PASSAGE");
-                Param("fidel_passage_pts", "10", "PASSAGE");
-                Param("fidel_depense", "1", "DEPENSE");
-                Param("fidel_depense_sans_palier", "1", "DEPENSE");
-                Param("fidel_depense_pts_par_euro", "1", "DEPENSE");
-                Param("fidel_valeur_cheque", "10", "PASSAGE");
-                foreach (string col in new[] { "perso_1_cli", "perso_2_cli" })
-                    if (!mySession.Cbdd.GetDataColumns("Clients").Contains(col))
-                        mySession.Cbdd.ExecuteNonQuery("ALTER TABLE Clients ADD " + col + " bit NOT NULL DEFAULT 0");
-                mySession.Cbdd.ExecuteNonQuery("INSERT INTO EtablissementsAutorises (Code_etab, Societe_etab, Share_cheque_etab) VALUES (777, 'Autre PV', 0)");
-            }
+            Preparer();
+            // La dépense : 1 € par point.
             mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE nom_param = 'fidel_pts_vers_euros_pts' AND TypeFidel = 'DEPENSE'");
             Param("fidel_pts_vers_euros_pts", "1", "DEPENSE");
             // Réglages du poste lus par les écrans de la caisse : pas d'alerte, pas de fiche au scan, saisie normale.
@@ -58,29 +41,6 @@ namespace Tests
             _init_done = true;
         }
 
-        static void Param(string nom, string valeur, string typeFidel)
-        {
-            mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, str_param, Poste, TypeFidel) VALUES ("
-                + mySession.Cbdd.SqlText(nom) + ", " + mySession.Cbdd.SqlText(valeur) + ", 'ALL', " + (typeFidel == null ? "NULL" : mySession.Cbdd.SqlText(typeFidel)) + ")");
-        }
-        static DataRow Row(string sql) { return mySession.Cbdd.GetDataRow(sql); }
-
-        static string Ean(string douze)
-        {
-            int total = 0;
-            for (int i = douze.Length; i >= 1; i--)
-                total += (douze[i - 1] - '0') * (i % 2 == 0 ? 3 : 1);
-            return douze + ((10 - total % 10) % 10).ToString();
-        }
-        static string Badge(int etab = -1) { return Ean("20" + (etab == -1 ? mySession.ParamsCommuns.CodeEtablissement : etab).ToString("00000") + (_serial++ % 100000).ToString("00000")); }
-
-        static int NewClient(string typeFidel, string badge, string nom = "TEST")
-        {
-            DataTable dt = mySession.Cbdd.GetDataTable("INSERT INTO Clients (nom_cli, prenom_cli, badge_cli, TypeFidel_cli, creation_cli, solde_cli, points_cli) VALUES ("
-                + mySession.Cbdd.SqlText(nom) + ", 'Caisse', " + mySession.Cbdd.SqlText(badge) + ", " + mySession.Cbdd.SqlText(typeFidel) + ", GETDATE(), 0, 0); SELECT @@IDENTITY");
-            return Convert.ToInt32(dt.Rows[0][0]);
-        }
-
         static FicheClientCaisse Fiche(string idCaisse, string nom, string prenom, string badge = "")
         {
             return new FicheClientCaisse { IdCaisse = idCaisse, Nom = nom, Prenom = prenom, Civilite = CiviliteClient.Mme, Adresse = "1 rue de la Caisse",
@@ -88,78 +48,10 @@ namespace Tests
         }
 
         #region pilote des formulaires
-        class Step { public Func<bool> Ready; public Action Act; }
-        readonly List<Step> _steps = new List<Step>();
-        readonly List<string> _messages = new List<string>();
-
-        TillTests On(Func<bool> ready, Action act) { _steps.Add(new Step { Ready = ready, Act = act }); return this; }
-        static Form Open(string typeName)
-        {
-            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName && f.Visible);
-        }
-        static T Ctl<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
-        static void Key(Control c, Keys k)
-        {
-            foreach (string m in new[] { "OnKeyDown", "OnKeyUp" })
-                c.GetType().GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(KeyEventArgs) }, null).Invoke(c, new object[] { new KeyEventArgs(k) });
-        }
         /// <summary>Le lecteur de codes-barres : le code tapé dans la zone de scan, puis Entrée.</summary>
         TillTests Scan(string code)
         {
             return On(() => Open("frmScanCodeGen") != null, () => { TextBox t = Ctl<TextBox>(Open("frmScanCodeGen"), "txtCode"); t.Text = code; Key(t, Keys.Return); });
-        }
-        TillTests Answer(DialogResult answer)
-        {
-            return On(() => Open("MessageBoxForm") != null, () =>
-            {
-                Form m = Open("MessageBoxForm");
-                FieldInfo fi = m.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                _messages.Add(fi == null ? m.Text : fi.GetValue(m).ToString());
-                m.DialogResult = answer;
-            });
-        }
-
-        /// <summary>Lance call sur un thread STA et joue les étapes dans les boucles modales qu'il ouvre.</summary>
-        T Run<T>(Func<T> call, int timeoutMs = 60000)
-        {
-            Exception error = null;
-            T result = default(T);
-            int next = 0;
-            Thread th = new Thread(() =>
-            {
-                Thread.CurrentThread.CurrentCulture = Fr;
-                System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 150 };
-                DateTime limit = DateTime.Now.AddMilliseconds(timeoutMs);
-                tmr.Tick += (s, e) =>
-                {
-                    try
-                    {
-                        if (DateTime.Now > limit)
-                        {
-                            tmr.Stop();
-                            error = new TimeoutException("étape " + next + " jamais prête; messages : " + string.Join(" | ", _messages)
-                                + "; fenêtres : " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "" : "(cachée)"))));
-                            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
-                            return;
-                        }
-                        if (next >= _steps.Count || !_steps[next].Ready()) return;
-                        // Posted, not run in the tick: an action that opens a modal form must not hold
-                        // the timer, whose ticks drive that form too.
-                        Action act = _steps[next++].Act;
-                        Application.OpenForms.Cast<Form>().Last(f => f.Visible).BeginInvoke((MethodInvoker)(() => { try { act(); } catch (Exception ex) { error = ex; } }));
-                    }
-                    catch (Exception ex) { error = ex; }
-                };
-                tmr.Start();
-                try { result = call(); } catch (Exception ex) { error = ex; }
-                tmr.Stop();
-            });
-            th.SetApartmentState(ApartmentState.STA);
-            th.Start();
-            Assert.True(th.Join(timeoutMs + 30000), "formulaires bloqués");
-            if (error != null) throw new Exception("pilote", error);
-            Assert.Equal(_steps.Count, next);
-            return result;
         }
         #endregion
 
@@ -266,7 +158,7 @@ namespace Tests
             ReturnFicheClientCaisse r = Answer(DialogResult.No).Run(() => new InterfaceWoCaisse.FicheClient().ManageFicheClientCaisse(Fiche(idCaisse, nom, "Anne")));
             Assert.True(r.Doublon);
             Assert.Equal(TypeCodeRetour.Erreur, r.CodeRetour);
-            Assert.StartsWith("Une fiche existe déjà pour ce nom et prénom", _messages[0]);
+            Assert.StartsWith("Une fiche existe déjà pour ce nom et prénom", Messages[0]);
             Assert.Null(Row("SELECT id_cli FROM Clients WHERE id_caisse_cli = " + idCaisse));
         }
 

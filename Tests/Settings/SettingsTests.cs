@@ -413,6 +413,7 @@ namespace Tests
         [Fact]
         public void Photo_ticked_in_the_touch_tab_shows_the_photo_panel_of_the_client_record()
         {
+            Donnees.Preparer(); // the record lists the loyalty programmes: on a fresh database there are none yet
             string tactile = mySession.Conf.LocalSettings.GetParameter("tactile", "0");
             var fiche = new FicheClient.frmFicheClient();
             try

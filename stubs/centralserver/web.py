@@ -41,7 +41,6 @@ class H(BaseHTTPRequestHandler):
         self.send_response(status)
         self.send_header("Content-Type", ctype)
         self.send_header("Content-Length", str(len(data)))
-        self.send_header("Connection", "close")  # each request on its own connection: none is kept half-closed for reuse
         self.end_headers()
         self.wfile.write(data)
 

@@ -79,7 +79,7 @@ namespace telroNor
                 { // get the response
                     WebResponse webResponse = webRequest.GetResponse();
                     if (webResponse == null) { return null; }
-                    using (StreamReader sr = new StreamReader(webResponse.GetResponseStream())) // closed: frees the connection for the next request
+                    StreamReader sr = new StreamReader(webResponse.GetResponseStream());
                     return sr.ReadToEnd().Trim();
                 }
                 catch (Exception e)
@@ -107,7 +107,7 @@ namespace telroNor
             { // get the response
                 WebResponse webResponse = webRequest.GetResponse();
                 if (webResponse == null) { return null; }
-                using (StreamReader sr = new StreamReader(webResponse.GetResponseStream())) // closed: frees the connection for the next request
+                StreamReader sr = new StreamReader(webResponse.GetResponseStream());
                 return sr.ReadToEnd().Trim();
 
             }

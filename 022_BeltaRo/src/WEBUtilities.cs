@@ -126,7 +126,7 @@ namespace BeltaRo
                         return null;
                     }
                     //on recup le flux et on le mets dans un streamreader
-                    using (StreamReader sr = new StreamReader(webResponse.GetResponseStream())) // closed: frees the connection for the next request
+                    StreamReader sr = new StreamReader(webResponse.GetResponseStream());
                     //on retourne le resultat
                     return sr.ReadToEnd().Trim();
                 }
@@ -165,7 +165,7 @@ namespace BeltaRo
                     return null;
                 }
                 //on recup le flux et on le mets dans un streamreader
-                using (StreamReader sr = new StreamReader(webResponse.GetResponseStream())) // closed: frees the connection for the next request
+                StreamReader sr = new StreamReader(webResponse.GetResponseStream());
                 //on retourne le resultat
                 return sr.ReadToEnd().Trim();
             }

@@ -155,10 +155,7 @@ namespace Tests
         public void Scan_cheque_cadeau_marque_utilise_puis_refuse()
         {
             int id = NewClient("PASSAGE", Badge());
-            long num = 1000000 + _serial++;
-            mySession.Cbdd.ExecuteNonQuery("INSERT INTO Cheques (date_chq, client_chq, date_validite_chq, cadeau_chq, valeur_chq, real_id_chq, utilise_chq) VALUES (GETDATE(), "
-                + id + ", DATEADD(day, 30, GETDATE()), 'Fidélité', '10', " + num + ", 0)");
-            string code = Ean("23" + num.ToString("0000000000"));
+            string code = ChequeCadeau(id, out long num);
             Form visu = null;
             string alerte1 = null, alerte2 = null;
             Scan(code).On(() => (visu = Open("FrmChequeVisu")) != null && Ctl<Label>(visu, "lblAlerte").Text != "", () => { alerte1 = Ctl<Label>(visu, "lblAlerte").Text; visu.Close(); })

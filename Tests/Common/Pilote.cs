@@ -100,6 +100,15 @@ namespace Tests
                 + Q(nom) + ", " + Q(prenom) + ", " + Q(badge) + ", " + Q(typeFidel) + ", GETDATE()); SELECT @@IDENTITY");
             return Convert.ToInt32(dt.Rows[0][0]);
         }
+
+        /// <summary>An unused 10 € gift cheque of the client, valid 30 days; returns its barcode (type digit 3) and its number.</summary>
+        public static string ChequeCadeau(int client, out long num)
+        {
+            num = 1000000 + _serial++;
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO Cheques (date_chq, client_chq, date_validite_chq, cadeau_chq, valeur_chq, real_id_chq, utilise_chq) VALUES (GETDATE(), "
+                + client + ", DATEADD(day, 30, GETDATE()), 'Fidélité', '10', " + num + ", 0)");
+            return Ean("23" + num.ToString("0000000000"));
+        }
     }
 
     /// <summary>

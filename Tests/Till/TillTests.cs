@@ -241,10 +241,7 @@ namespace Tests
         public void FideliseCaisse_montre_le_cheque_cadeau_le_marque_utilise_puis_le_refuse()
         {
             int id = NewClient("PASSAGE", Badge());
-            long num = 1000000 + _serial++;
-            mySession.Cbdd.ExecuteNonQuery("INSERT INTO Cheques (date_chq, client_chq, date_validite_chq, cadeau_chq, valeur_chq, real_id_chq, utilise_chq) VALUES (GETDATE(), "
-                + id + ", DATEADD(day, 30, GETDATE()), 'Fidélité', '10', " + num + ", 0)");
-            string code = Ean("23" + num.ToString("0000000000"));
+            string code = ChequeCadeau(id, out long num);
             // Xvfb sans gestionnaire de fenêtres : le clic de l'opérateur sur la visionneuse est joué (Activated).
             Action clic = () => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Open("FrmChequeVisu"), new object[] { EventArgs.Empty });
             Func<bool> affiche = () => Ctl<Label>(Open("FrmChequeVisu"), "lblAlerte").Text != "";

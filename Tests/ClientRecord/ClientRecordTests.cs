@@ -215,7 +215,10 @@ namespace Tests
             Tactile("1", "1");
             try
             {
-                string png = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "photo" + (_serial++) + ".png");
+                // A PNG in a folder of its own, under a name the file dialog takes for no image: Mono's dialog makes thumbnails
+                // of the images it lists on a thread that deadlocks with its Open button (its lock held across an Invoke).
+                string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "photo" + (_serial++));
+                string png = System.IO.Path.Combine(System.IO.Directory.CreateDirectory(dir).FullName, "photo.dat");
                 using (var bmp = new System.Drawing.Bitmap(40, 40)) bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
                 int parFichier = NewClient(Nom()), parCamera = NewClient(Nom());
                 bool panneau = false;

@@ -210,9 +210,12 @@ namespace Tests
                 try { result = call(); } catch (Exception ex) { error = error ?? ex; }
                 tmr.Stop();
             });
+            // A forms thread that never ended holds Mono's X11 driver: the later runs would each wait their whole time.
+            Assert.False(Operateur.Bloque != null && Operateur.Bloque.IsAlive, "formulaires bloqués par un test précédent");
             th.SetApartmentState(ApartmentState.STA);
             th.Start();
-            Assert.True(th.Join(timeoutMs + 30000), "formulaires bloqués");
+            if (!th.Join(timeoutMs + 30000)) Operateur.Bloque = th;
+            Assert.True(Operateur.Bloque != th, "formulaires bloqués");
             if (error != null) throw new Exception("pilote; messages : " + string.Join(" | ", Messages), error);
             Assert.True(_steps.Count == next, "étapes jouées " + next + "/" + _steps.Count + "; messages : " + string.Join(" | ", Messages));
             return result;
@@ -228,6 +231,8 @@ namespace Tests
     {
         static readonly System.Reflection.MethodInfo OnActivated = typeof(Form).GetMethod("OnActivated",
             System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        /// <summary>The forms thread of a Pilote run that never ended, if one did not.</summary>
+        internal static Thread Bloque;
 
         public static void Pendant(Action action, DialogResult reponse = DialogResult.OK, Action<Form> agir = null)
         {

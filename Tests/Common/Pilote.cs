@@ -214,8 +214,9 @@ namespace Tests
             Assert.False(Operateur.Bloque != null && Operateur.Bloque.IsAlive, "formulaires bloqués par un test précédent");
             th.SetApartmentState(ApartmentState.STA);
             th.Start();
-            if (!th.Join(timeoutMs + 30000)) Operateur.Bloque = th;
-            Assert.True(Operateur.Bloque != th, "formulaires bloqués");
+            bool fini = th.Join(timeoutMs + 30000);
+            if (!fini) Operateur.Bloque = th;
+            Assert.True(fini, "formulaires bloqués");
             if (error != null) throw new Exception("pilote; messages : " + string.Join(" | ", Messages), error);
             Assert.True(_steps.Count == next, "étapes jouées " + next + "/" + _steps.Count + "; messages : " + string.Join(" | ", Messages));
             return result;

@@ -68,6 +68,9 @@ namespace LibSynchonize
         /// </summary>
         public void Start(Object stateInfo)
         {
+            // A control a job makes (Treat_MESSAGE_TOWO's RichTextBox) installs WinForms' context on this pool thread, and
+            // Mono's pool keeps it for later work: HttpWebRequest's awaits there would post to a loop that never runs them.
+            SynchronizationContext context = SynchronizationContext.Current;
             AutoResetEvent autoEvent = null;
             if (stateInfo != null)
                 autoEvent = (AutoResetEvent)stateInfo;
@@ -91,6 +94,7 @@ namespace LibSynchonize
             }
             // Cleared after every run, so a forced run affects only one call.
             ForceRun = false;
+            SynchronizationContext.SetSynchronizationContext(context);
         }
 
         /// <summary>

@@ -140,6 +140,26 @@ namespace Tests
             Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<LibSynchronize.frmWait>());
         }
 
+        [Fact]
+        public void A_message_the_sync_applies_leaves_the_thread_that_ran_it_without_the_forms_context()
+        {
+            // Treat_MESSAGE_TOWO makes a RichTextBox on the job's thread; Mono's pool kept WinForms' context on that thread for
+            // later work, where the mail tab's HttpWebRequest then waited its full 100 s.
+            mySession.Conf.MustSyncUp = mySession.Conf.MustSyncDn = false;
+            var s = new Synchronize();
+            s.AddSynchronizeThread(ThreadSynchro.Synchronize, "Synchronize", "Synchronize", Timeout.Infinite);
+            Thread.Sleep(1000);
+            mySession.Conf.MustSyncDn = true;
+            PutOut(Etab + "-" + Tag + Names.ExtMessageToWo, f => File.WriteAllText(f, @"{\rtf1\ansi Titre" + Tag + @"@@\\\\\\///Bonjour}"));
+            SynchronizationContext after = new SynchronizationContext();
+            var th = new Thread(() => { s.Threads[0].Stop(true); after = SynchronizationContext.Current; });
+            th.Start();
+            th.Join();
+
+            Assert.Equal("1", Scalar("SELECT COUNT(*) FROM MessageToWo WHERE Titre = @titre", "@titre", "Titre" + Tag));
+            Assert.Null(after);
+        }
+
         void PutMajLists(int idClient, string file)
         {
             string dir = Path.Combine(Ftp, "maj_weapon");

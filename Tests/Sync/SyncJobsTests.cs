@@ -143,8 +143,8 @@ namespace Tests
         [Fact]
         public void A_message_the_sync_applies_leaves_the_thread_that_ran_it_without_the_forms_context()
         {
-            // Treat_MESSAGE_TOWO makes a RichTextBox on the job's thread; Mono's pool kept WinForms' context on that thread for
-            // later work, where the mail tab's HttpWebRequest then waited its full 100 s.
+            // The job runs on a pool thread, as its timer runs it; Treat_MESSAGE_TOWO makes a RichTextBox there, and Mono's pool
+            // kept WinForms' context on that thread for later work, where the mail tab's HttpWebRequest then waited its full 100 s.
             mySession.Conf.MustSyncUp = mySession.Conf.MustSyncDn = false;
             var s = new Synchronize();
             s.AddSynchronizeThread(ThreadSynchro.Synchronize, "Synchronize", "Synchronize", Timeout.Infinite);
@@ -152,9 +152,9 @@ namespace Tests
             mySession.Conf.MustSyncDn = true;
             PutOut(Etab + "-" + Tag + Names.ExtMessageToWo, f => File.WriteAllText(f, @"{\rtf1\ansi Titre" + Tag + @"@@\\\\\\///Bonjour}"));
             SynchronizationContext after = new SynchronizationContext();
-            var th = new Thread(() => { s.Threads[0].Stop(true); after = SynchronizationContext.Current; });
-            th.Start();
-            th.Join();
+            var done = new ManualResetEvent(false);
+            ThreadPool.QueueUserWorkItem(_ => { SynchronizationContext.SetSynchronizationContext(null); s.Threads[0].Stop(true); after = SynchronizationContext.Current; done.Set(); });
+            done.WaitOne();
 
             Assert.Equal("1", Scalar("SELECT COUNT(*) FROM MessageToWo WHERE Titre = @titre", "@titre", "Titre" + Tag));
             Assert.Null(after);

@@ -321,6 +321,7 @@ namespace ControleAskBadge
         private void FrmAskBarCode_FormClosing(object sender, FormClosingEventArgs e)
         {
             btQuit.Image.Dispose();
+            btQuit.Image = null;
         }
 
         private void txtBarCode_Enter(object sender, EventArgs e)

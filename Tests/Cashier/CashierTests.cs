@@ -205,6 +205,25 @@ namespace Tests
         }
 
         [Fact]
+        public void Le_dialogue_du_badge_ferme_peut_encore_etre_repeint()
+        {
+            // Sous Mono, un repeint en attente de son bouton Quitter peut arriver après la fermeture, que l'appelant traite encore :
+            // l'image libérée à la fermeture ne doit plus y être (une exception de dessin, sans gestionnaire, quitte le programme).
+            On("FrmAskBarCode", f => f.Close());
+            Run(() =>
+            {
+                using (var dialogue = new ControleAskBadge.FrmAskBarCode(null, ControleAskBadge.FrmAskBarCode.ShowFidelites.Hide))
+                {
+                    dialogue.ShowDialog();
+                    var quitter = (Button)dialogue.GetType().GetField("btQuit", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialogue);
+                    using (var image = new System.Drawing.Bitmap(quitter.Width, quitter.Height))
+                    using (var g = System.Drawing.Graphics.FromImage(image))
+                        Raise(quitter, "OnPaint", new PaintEventArgs(g, quitter.ClientRectangle));
+                }
+            });
+        }
+
+        [Fact]
         public void Scan_badge_inconnu_est_signale()
         {
             lock (Messages) Messages.Clear();

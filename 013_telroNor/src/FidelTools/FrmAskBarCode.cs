@@ -64,6 +64,7 @@ namespace FidelTools
         private void FrmAskBarCode_FormClosing(object sender, FormClosingEventArgs e)
         {
             this.btQuit.Image.Dispose();
+            this.btQuit.Image = null;
         }
 
         private void FrmAskBarCode_Load(object sender, EventArgs e)

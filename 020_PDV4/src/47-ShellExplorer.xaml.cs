@@ -69,6 +69,7 @@ namespace PDV4
                                                 
                 // If the child is not a Browser, P_Browser is null and the next line throws.
                 P_Browser = host.Child as PDV4_ShellExplorer.Browser;
+                P_Browser.SelectedFolderChanged += new PDV4_ShellExplorer.SelectedFolderChangedEventHandler(P_Browser_SelectedFolderChanged);
                 
                 // Each layout initialisation resets the start folder to the desktop and turns on
                 // the plus/minus and root-line display.

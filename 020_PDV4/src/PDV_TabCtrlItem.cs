@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Input;
 using System.Windows.Media;
 
 namespace PDV4
@@ -84,6 +85,20 @@ namespace PDV4
         {
             get { return (Brush)GetValue(T_TextColorProperty); }
             set { SetValue(T_TextColorProperty, value); }
+        }
+
+        // The xBackground button of the template reports the tab's clicks and mouse moves to the
+        // host, as PDV_MenuItem's menu item does.
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            MyButton oButton = GetTemplateChild("xBackground") as MyButton;
+            if (oButton == null)
+                return;
+            oButton.Click += new RoutedEventHandler(Item_Click);
+            oButton.MouseEnter += new MouseEventHandler(Item_MouseEnter);
+            oButton.MouseLeave += new MouseEventHandler(Item_MouseLeave);
+            oButton.MouseRightButtonUp += new MouseButtonEventHandler(Item_RButtonUp);
         }
 
         public override string PDV_GetProperty(string sProperty)

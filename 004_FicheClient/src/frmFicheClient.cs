@@ -110,6 +110,7 @@ namespace FicheClient
             {
                 this._fenetre = new Fenetres(this);
                 this.InitControls();
+                this.InitLevelUser();
                 this.InitCbo();
                 // In 1024 mode the container is resized to 1024x550. lblSaveText is laid over
                 // btSave with the same Click handler, since it covers the picture.

@@ -133,7 +133,7 @@ namespace ControleFidelisation
         private void FideliserEtab()
         {
             // A client is built from the barcode only when none was set earlier. Fideliser clears
-            // it, so Etablissement and Staff scans always build it here.
+            // it, so Normal and Special scans always build it here.
             if (Return.Client == null)
                 Return.Client = new BeltaRo.Client(Return.CB.BarCode, true);
             if (Return.Client.Fidelite == null)

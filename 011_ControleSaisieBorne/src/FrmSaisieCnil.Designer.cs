@@ -2197,7 +2197,7 @@ namespace ControleSaisieBorne
                     ShowEnregistredMessage(txt);
                     return;
                 }
-                if (FormFrom == FormCallSaisieCnil.Caisse || FormFrom == FormCallSaisieCnil.Creation)
+                if (FormFrom == FormCallSaisieCnil.Caisse)
                 {
                     ControleAskBadge.ControleAskBadge frmParent = new ControleAskBadge.ControleAskBadge();
                     frmParent.AskCodeBadge(_client, ControleAskBadge.FrmAskBarCode.ShowFidelites.No);
@@ -2918,7 +2918,7 @@ namespace ControleSaisieBorne
                 picLogoSmall.Height -= 20;
                 btReset.Font = new Font(btReset.Font.Name, btReset.Font.Size - 1);
             }
-            if (FormFrom == FormCallSaisieCnil.Caisse || FormFrom == FormCallSaisieCnil.Administration || FormFrom == FormCallSaisieCnil.Creation) SetModeActive();
+            if (FormFrom == FormCallSaisieCnil.Caisse || FormFrom == FormCallSaisieCnil.Administration) SetModeActive();
             if (FormFrom == FormCallSaisieCnil.SaisieBorne) SetModeInactive();
             SetVisibilityControls();
         }

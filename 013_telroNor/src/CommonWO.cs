@@ -55,10 +55,10 @@ namespace telroNor
                 }
 
                 bool carteAutrePv = false;
-                // An EAN-13 (or a card the barcode already found authorised, AutrePv) counts as a
-                // partner-site card only when its establishment code is listed in
-                // EtablissementsAutorises. Otherwise it falls through to the later type checks.
-                if ((cb.TypeCode == CodeBarre.TypeCodeBarre.Ean13 || cb.TypeCode == CodeBarre.TypeCodeBarre.AutrePv) && cb.CodeEtablissement != -1)
+                // An EAN-13 counts as a partner-site card only when its establishment code is
+                // listed in EtablissementsAutorises. Otherwise it falls through to the later type
+                // checks.
+                if (cb.TypeCode == CodeBarre.TypeCodeBarre.Ean13 && cb.CodeEtablissement != -1)
                 {
                     // it could be a card of the club corresponding to this postvente
                     string queryEstablishmentFromeCardExists = "SELECT Code_etab, Societe_etab FROM EtablissementsAutorises WHERE Code_etab = " + cb.CodeEtablissement.ToString();
@@ -76,10 +76,10 @@ namespace telroNor
                 {
                     FrmFideliserCarteAutrePV frm = new FrmFideliserCarteAutrePV(cb.CodeEtablissement);
                     // Loyalty is credited only when the dialog is confirmed and its Tag holds a
-                    // double amount. A cancel or any other Tag value credits nothing.
-                    if (frm.ShowDialog() == DialogResult.OK && frm.Tag != null && frm.Tag is double)
+                    // float amount. A cancel or any other Tag value credits nothing.
+                    if (frm.ShowDialog() == DialogResult.OK && frm.Tag != null && frm.Tag is float)
                     {
-                        float _eurToAdd = (float)(double)frm.Tag;
+                        float _eurToAdd = (float)frm.Tag;
                         EnvoyerFidAutrePV(cb, _eurToAdd);
                     }
                     return TreatCodeBarreReturn.Normal;

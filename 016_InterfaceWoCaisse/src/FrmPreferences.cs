@@ -45,7 +45,6 @@ namespace InterfaceWoCaisse
 
             ctlConfigWO.IdEtablissement = _id_cli.ToString();
             ctlConfigWO.ApplicationSource = ControleConfigWO.ControleConfigWO.FromApplication.WOCAISSE;
-            ctlConfigWO.InitControl();
             // Needs the connection string and database name set just above.
             ctlConfigWO.OpenConnection();
             ctlConfigWO.DisplayConfig();

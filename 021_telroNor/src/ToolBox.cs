@@ -540,7 +540,7 @@ namespace telroNor
                     {
                         if (!HeaderOk)
                         {
-                            strCols += BeltaRo.mySession.Cbdd.tradChampsBDD[colInRow.ColumnName].ToString().Replace(";", " ") + ";";
+                            strCols += WO.tradChampsBDD[colInRow.ColumnName].ToString().Replace(";", " ") + ";";
                         }
 
                         strRow += dRow[colInRow.ColumnName].ToString().Replace(";", " ") + ";";

@@ -82,7 +82,7 @@ namespace BeltaRo
             // text and leaves loyalty init off.
             if (Init == InitFrom.AccompIdentity)
                 ClientAccomp(int.Parse(Code));
-            else if (Init == InitFrom.Cnil || Init == InitFrom.CodeBarre)
+            else if (Init == InitFrom.Cnil)
                 ClientCnil(Code);
         }
 
@@ -453,7 +453,7 @@ namespace BeltaRo
                 CodeBarre cb = new CodeBarre(Badge);
 
                 // Only normal and special badges can be assigned.
-                if (cb.TypeCode != TypeCodeBarre.Normal && cb.TypeCode != TypeCodeBarre.Special)
+                if (cb.TypeCode != TypeCodeBarre.Code_Badge_Normal && cb.TypeCode != TypeCodeBarre.Special)
                 {
                     throw new Exception("Le code barre ne correspond pas à un badge valide");
                 }
@@ -836,7 +836,7 @@ namespace BeltaRo
             TableClient,
             AccompIdentity,
             Cnil,
-            CodeBarre
+            CodeBarre = Cnil
         }
 
         public class Result

@@ -390,8 +390,8 @@ namespace BeltaRo
         /// </summary>
         public void InitClavierAlpha(int mHeight = 260)
         {
-            // Assumes the form has a ctlClavier; the desktop constructor removes it, so calling
-            // this afterwards on such a form throws.
+            // Assumes the form has a ctlClavier or a ctlAlpha; the desktop constructor removes it,
+            // so calling this afterwards on such a form throws.
             Control ctrAlpha = _frm.Controls["ctlClavier"] ?? _frm.Controls["ctlAlpha"];
 
             if (!mySession.Conf.ConfTactile.IsTactile)

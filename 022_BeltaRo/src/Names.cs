@@ -174,8 +174,8 @@ namespace BeltaRo
         {
             get
             {
-                // Keeps everything before the last backslash of the executable path, which is the
-                // folder of the executable.
+                // Keeps everything before the last directory separator of the executable path, which
+                // is the folder of the executable.
                 string path = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
                 if (!Directory.Exists(path))
                     Directory.CreateDirectory(path);

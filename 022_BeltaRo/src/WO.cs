@@ -89,7 +89,7 @@ namespace BeltaRo
         EAN8 = 18, Frequence = 19, FideliteExterne = 20, PriceMinister = 23, CHEQUIER_CNIL = 24,
         AUTRE_PV_WO = AutrePv, NON_DEFINI = Unknwown, CHEQUIER = Cheque, CHEQUIER_RISTOURNE = Cnil,
         // interface caisse : carte de l'établissement, carte d'un autre point de vente
-        Interne = Normal, EAN13 = Normal, Internet = AutrePv
+        Interne = Normal, EAN13 = Normal, Internet = AutrePv, Code_Badge_Normal = Normal
     }
 
     public class WO

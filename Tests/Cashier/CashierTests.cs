@@ -210,6 +210,7 @@ namespace Tests
             // Sous Mono, un repeint en attente de son bouton Quitter peut arriver après la fermeture, que l'appelant traite encore :
             // l'image libérée à la fermeture ne doit plus y être (une exception de dessin, sans gestionnaire, quitte le programme).
             On("FrmAskBarCode", f => f.Close());
+            Exception repeint = null;
             Run(() =>
             {
                 using (var dialogue = new ControleAskBadge.FrmAskBarCode(null, ControleAskBadge.FrmAskBarCode.ShowFidelites.Hide))
@@ -218,9 +219,10 @@ namespace Tests
                     var quitter = (Button)dialogue.GetType().GetField("btQuit", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialogue);
                     using (var image = new System.Drawing.Bitmap(quitter.Width, quitter.Height))
                     using (var g = System.Drawing.Graphics.FromImage(image))
-                        Raise(quitter, "OnPaint", new PaintEventArgs(g, quitter.ClientRectangle));
+                        repeint = Record.Exception(() => Raise(quitter, "OnPaint", new PaintEventArgs(g, quitter.ClientRectangle)));
                 }
             });
+            Assert.Null(repeint);
         }
 
         [Fact]

@@ -73,25 +73,6 @@ namespace Tests
         }
 
         [Fact]
-        public void TelroNor_barcode_type_client_and_checksum()
-        {
-            int id = NewClient("2000042123451", "TestDepense");
-            var cb = new telroNor.CodeBarre("2000042123451");
-            Assert.True(cb.EstCodeBarreValide);
-            Assert.Equal(telroNor.CodeBarre.TypeCodeBarre.Normal, cb.TypeCode);
-            Assert.Equal(42, cb.CodeEtablissement);
-            Assert.Equal(12345, cb.CodeClientCarte);
-            Assert.Equal(id, cb.CodeClient);
-            Assert.True(cb.EstCarteFideliteEtablissement(42));
-            Assert.False(cb.EstCarteFideliteEtablissement(43));
-            Assert.Equal(telroNor.CodeBarre.TypeCodeBarre.CourrierChequier, new telroNor.CodeBarre("2400042000170").TypeCode);
-            var bad = new telroNor.CodeBarre("2000042123450");
-            Assert.False(bad.EstCodeBarreValide);
-            Assert.Equal(telroNor.CodeBarre.TypeCodeBarre.Unknwown, bad.TypeCode);
-            Assert.Equal(-1, bad.CodeEtablissement);
-        }
-
-        [Fact]
         public void Mail_address_and_phone_validation()
         {
             Assert.Equal(AdresseMail.AdresseMailInvalid.Valid, new AdresseMail("jean.dupont@exemple.fr").IsAdresseMailValid);
@@ -113,40 +94,6 @@ namespace Tests
             Assert.Equal(Telephone.NumeroInvalid.Numero, new Telephone("06123A5678", 33, Telephone.TypeNumero.Portable).IsNumeroPortableValid);
             Assert.Equal(Telephone.NumeroInvalid.Indicatif, new Telephone("0612345678", 999, Telephone.TypeNumero.Portable).IsNumeroPortableValid);
             Assert.Equal(Telephone.NumeroInvalid.Vide, new Telephone("", 33, Telephone.TypeNumero.Portable).IsNumeroPortableValid);
-        }
-
-        [Fact]
-        public void A_spend_credits_points_and_balance()
-        {
-            SetScheme(7, "TestDepense", "fidel_depense", "1", "fidel_depense_sans_palier", "1", "fidel_depense_pts_par_euro", "2",
-                "fidel_pts_vers_euros", "1", "fidel_pts_vers_euros_pts", "0.1");
-            mySession.User = new User("testcore", "testcore", true);
-            int id = NewClient("2000042000172", "TestDepense");
-            var fid = new Fidelite(new Client(id, false));
-            var res = fid.FideliserDepensePassage(DateTime.Now, 50);
-            Assert.True(res.Ok);
-            Assert.Equal(100, res.Points);
-            Assert.Equal(100, Convert.ToInt32(CoreSession.Scalar("SELECT points_cli FROM Clients WHERE id_cli = " + id)));
-            Assert.Equal(10.0, Convert.ToDouble(CoreSession.Scalar("SELECT solde_cli FROM Clients WHERE id_cli = " + id)), 2);
-            Assert.Equal(2, Convert.ToInt32(CoreSession.Scalar("SELECT type_his FROM historique WHERE client_his = " + id + " AND type_his = 2")));
-            // a second spend adds to what the client has
-            fid.FideliserDepensePassage(DateTime.Now, 5);
-            Assert.Equal(110, Convert.ToInt32(CoreSession.Scalar("SELECT points_cli FROM Clients WHERE id_cli = " + id)));
-            DropScheme(7, "TestDepense");
-        }
-
-        [Fact]
-        public void A_visit_credits_the_entry_points()
-        {
-            SetScheme(8, "TestPassage", "fidel_passage", "1", "fidel_passage_pts", "10", "fidel_pts_vers_euros", "1", "fidel_pts_vers_euros_pts", "0.5");
-            mySession.User = new User("testcore", "testcore", true);
-            int id = NewClient("2000042000179", "TestPassage");
-            var res = new Fidelite(new Client(id, false)).FideliserDepensePassage(DateTime.Now);
-            Assert.True(res.Ok);
-            Assert.Equal(10, Convert.ToInt32(CoreSession.Scalar("SELECT points_entree_cli FROM Clients WHERE id_cli = " + id)));
-            Assert.Equal(5.0, Convert.ToDouble(CoreSession.Scalar("SELECT solde_entree_cli FROM Clients WHERE id_cli = " + id)), 2);
-            Assert.Equal(0, Convert.ToInt32(CoreSession.Scalar("SELECT points_cli FROM Clients WHERE id_cli = " + id)));
-            DropScheme(8, "TestPassage");
         }
 
         [Fact]

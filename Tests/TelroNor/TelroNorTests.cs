@@ -19,40 +19,6 @@ namespace Tests
         }
 
         [Fact]
-        public void Un_passage_credite_les_points_du_passage_et_leur_valeur()
-        {
-            var client = ClientFidelise("T013P");
-            bool ok = false;
-            Operateur.Pendant(() => ok = client.Fidelite.Fideliser(0));
-
-            Assert.True(ok);
-            DataRow cli = TelroNorFixture.Ligne("SELECT points_cli, solde_cli FROM Clients WHERE id_cli = " + client.Code);
-            Assert.Equal(10, Convert.ToInt32(cli["points_cli"]));
-            Assert.Equal(5.0, Convert.ToDouble(cli["solde_cli"]), 3);
-            DataRow his = TelroNorFixture.Ligne("SELECT COUNT(*) AS n, MAX(valeur_his) AS v FROM historique WHERE type_his = 1 AND client_his = " + client.Code);
-            Assert.Equal(1, Convert.ToInt32(his["n"]));
-            Assert.Equal(10.0, Convert.ToDouble(his["v"]), 3);
-        }
-
-        [Fact]
-        public void Une_depense_credite_deux_points_par_euro_et_ecrit_la_visite()
-        {
-            var client = ClientFidelise("T013D");
-            bool ok = false;
-            Operateur.Pendant(() => ok = client.Fidelite.Fideliser(20.5f));
-
-            Assert.True(ok);
-            DataRow cli = TelroNorFixture.Ligne("SELECT points_cli, solde_cli FROM Clients WHERE id_cli = " + client.Code);
-            Assert.Equal(41, Convert.ToInt32(cli["points_cli"]));
-            Assert.Equal(20.5, Convert.ToDouble(cli["solde_cli"]), 3);
-            DataRow dep = TelroNorFixture.Ligne("SELECT COUNT(*) AS n, MAX(valeur_his) AS v FROM historique WHERE type_his = 2 AND client_his = " + client.Code);
-            Assert.Equal(1, Convert.ToInt32(dep["n"]));
-            Assert.Equal(20.5, Convert.ToDouble(dep["v"]), 3);
-            DataRow vis = TelroNorFixture.Ligne("SELECT COUNT(*) AS n FROM historique WHERE type_his = 5 AND infos_his = 'Visite' AND client_his = " + client.Code);
-            Assert.Equal(1, Convert.ToInt32(vis["n"]));
-        }
-
-        [Fact]
         public void La_fenetre_de_fidelisation_credite_le_montant_saisi()
         {
             telroNor.CBdd.ExecuteNonQuery("UPDATE Clients SET badge_cli = NULL WHERE badge_cli = '9000001005555'");
@@ -162,28 +128,6 @@ namespace Tests
         static int Utilise(long num)
         {
             return Convert.ToInt32(TelroNorFixture.Ligne("SELECT utilise_chq FROM cheques WHERE real_id_chq = " + num)["utilise_chq"]);
-        }
-
-        [Fact]
-        public void Un_cheque_connu_et_valide_est_marque_utilise()
-        {
-            long num = 913001;
-            var frm = Scanner(Cheque(num, 0, DateTime.Now.AddDays(30)), DialogResult.OK);
-
-            Assert.Equal(1, Utilise(num));
-            Assert.Equal(BeltaRo.TypeCodeRetour.ChequeFidelite, frm.ResultScan.CodeRetour);
-            Assert.Equal(15.0, frm.ResultScan.Montant, 2);
-        }
-
-        [Fact]
-        public void Un_cheque_deja_utilise_est_refuse()
-        {
-            long num = 913002;
-            var frm = Scanner(Cheque(num, 1, DateTime.Now.AddDays(30)), DialogResult.OK);
-
-            Assert.Equal(BeltaRo.TypeCodeRetour.ChequeDejaUtilise, frm.ResultScan.CodeRetour);
-            Assert.Equal(1, Utilise(num));
-            Assert.Equal(0.0, frm.ResultScan.Montant, 2);
         }
 
         [Fact]

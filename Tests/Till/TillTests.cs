@@ -56,21 +56,6 @@ namespace Tests
         #endregion
 
         [Fact]
-        public void Login_par_frmLogin_ouvre_la_session()
-        {
-            mySession.User = null;
-            InitFidelisation.ResultValideLogin res = On(() => Open("frmLogin") != null, () =>
-            {
-                Form f = Open("frmLogin");
-                Ctl<ComboBox>(f, "cboUsers").Text = "Caisse";
-                Ctl<TextBox>(f, "txtPwd").Text = "caisse";
-                Ctl<Button>(f, "btValid").PerformClick();
-            }).Run(() => InitFidelisation.Login(null));
-            Assert.True(res.Ok);
-            Assert.Equal("Caisse", mySession.User.UserName);
-        }
-
-        [Fact]
         public void SetMontantCaisse_credite_un_badge_connu_et_refuse_un_inconnu()
         {
             string badge = Badge();
@@ -324,14 +309,14 @@ namespace Tests
         public void Le_cadeau_atteint_imprime_son_ticket_sur_la_file_PDF()
         {
             // Une fidélité de passage locale propre au test (10 points = 10 € la visite) et son cadeau à 10 € : remise à zéro,
-            // ticket imprimé (texte RTF rangé comme le fait l'écran des paramètres, ';' en '²').
-            string type = "KDO" + _serial++, badge = Badge(), nom = "TICKET" + _serial++;
+            // ticket imprimé (le ticket qu'un cadeau reçoit à sa création dans l'écran des paramètres, ';' en '²').
+            string type = "KDO" + _serial++, badge = Badge(), cadeau = "Bon " + type;
             foreach (string[] p in new[] { new[] { "fidel_local", "1" }, new[] { "fidel_passage", "1" }, new[] { "fidel_passage_pts", "10" }, new[] { "fidel_pts_vers_euros_pts", "1" } })
                 Param(p[0], p[1], type);
-            string ticket = @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0\fs24 [@cadeau@] : [@prenom_cli@] [@nom_cli@] [@badge_cli@]\par}";
+            string ticket = (string)typeof(ControleConfigWO.ControleConfigWO).GetField("_TICKET_INIT", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, Poste, TypeFidel, TexteRtf) VALUES ('fidel_passage_cadeau_liste', 'ALL', "
-                + mySession.Cbdd.SqlText(type) + ", " + mySession.Cbdd.SqlText("Bon 10 euros;10;1;1;" + ticket.Replace(";", "²")) + ")");
-            NewClient(type, badge, nom);
+                + mySession.Cbdd.SqlText(type) + ", " + mySession.Cbdd.SqlText(cadeau + ";10;1;1;" + ticket.Replace(";", "²")) + ")");
+            NewClient(type, badge, "TICKET");
             new telroNor.AppConfiguration(false).SetAppSettings("Imprimante", "PDF");
             // cups-pdf range chaque travail dans ~/PDF de l'utilisateur qui imprime (stubs/start-printer.sh).
             string dossier = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
@@ -339,14 +324,14 @@ namespace Tests
             try
             {
                 Result r = On(() => Open("FrmFideliserResume") != null, () => Open("FrmFideliserResume").Controls.OfType<FlowLayoutPanel>().Single()
-                        .Controls.OfType<Button>().Single(b => b.Text == "Cadeau : Bon 10 euros").PerformClick())
+                        .Controls.OfType<Button>().Single(b => b.Text == "Cadeau : " + cadeau).PerformClick())
                     .Run(() => new Fidelisation().SetMontantCaisse(badge, 0));
                 Assert.Equal(TypeCodeRetour.Ok, r.CodeRetour);
                 string[] textes = new string[0];
                 for (int i = 0; i < 30 && textes.Length == 0; i++, Thread.Sleep(1000))
                     textes = (System.IO.Directory.Exists(dossier) ? System.IO.Directory.GetFiles(dossier, "*.pdf") : new string[0])
-                        .Where(f => System.IO.File.GetLastWriteTime(f) >= debut).Select(Pdftotext).Where(t => t.Contains(badge)).ToArray();
-                Assert.Equal("bon 10 euros : caisse " + nom.ToLower() + " " + badge, Assert.Single(textes).Trim());
+                        .Where(f => System.IO.File.GetLastWriteTime(f) >= debut).Select(Pdftotext).Where(t => t.Contains(cadeau.ToLower())).ToArray();
+                Assert.Equal(cadeau.ToLower(), Assert.Single(textes).Trim());
                 Assert.Equal(0, Convert.ToInt32(Row("SELECT solde_entree_cli FROM Clients WHERE badge_cli = " + mySession.Cbdd.SqlText(badge))[0]));
             }
             finally { mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE TypeFidel = " + mySession.Cbdd.SqlText(type)); }

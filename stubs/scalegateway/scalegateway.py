@@ -1,18 +1,16 @@
 #!/usr/bin/env python3
 """Stand-in for the scale gateway (the weighing-scale checkout service that BrareTra.exe, 014, calls).
 
-A small SOAP 1.1 service, document/literal/wrapped, namespace http://ws.gw.mt.com/, that answers the two
-operations of 014_BrareTra/src/Pelsanor/CheckoutTafPort.cs from the receipts of a data file:
-  scanTaf(checkoutTafRequestCmd)     -> <scanTafResponse><return>the stored receipt</return></scanTafResponse>
-  undoScanTAF(checkoutTafRequestCmd) -> <undoScanTAFResponse><return>true|false</return></undoScanTAFResponse>
+A small SOAP 1.1 service, document/literal/wrapped, namespace http://ws.gw.mt.com/, that answers the operation
+BrareTra calls of 014_BrareTra/src/Pelsanor/CheckoutTafPort.cs from the receipts of a data file:
+  scanTaf(checkoutTafRequestCmd) -> <scanTafResponse><return>the stored receipt</return></scanTafResponse>
 A receipt matches when its ReceiptID equals the request's, and its DepartmentID, ScaleID and ReceiptDate equal
 the request's where the request carries them (BrareTra leaves DepartmentID/ScaleID out for -1); the first match
 wins. Each <Receipt> of the data file holds the children of <return> as the proxy reads them (see receipts.xml).
 
 Unknown receipt: the proxy declares no fault, and every field of scanTafResponseReturn is optional (value fields
 carry ...Specified flags, ArticleData/LotMasks are arrays with no minimum), so "nothing found" is an empty
-<return/>; undoScanTAF returns a bool, so it answers false. A request that is not a SOAP call of one of the two
-operations gets a SOAP 1.1 Client fault (HTTP 500).
+<return/>. A request that is not a SOAP call of scanTaf gets a SOAP 1.1 Client fault (HTTP 500).
 
 Usage: python3 scalegateway.py [port=33557] [data=receipts.xml beside this file]; listens on 127.0.0.1 only.
 """
@@ -70,15 +68,12 @@ class Handler(BaseHTTPRequestHandler):
             op = next(iter(req.find("{%s}Body" % SOAP)))
             name = local(op.tag)
             cmd = op.find("checkoutTafRequestCmd")
-            if op.tag != "{%s}%s" % (NS, name) or name not in ("scanTaf", "undoScanTAF") or cmd is None:
+            if op.tag != "{%s}%s" % (NS, name) or name != "scanTaf" or cmd is None:
                 raise ValueError("unknown operation " + op.tag)
         except Exception as ex:  # not a call of this service
             return self.answer(500, fault(str(ex)))
         r = find(self.receipts, cmd)
-        if name == "scanTaf":
-            ret = "<return>%s</return>" % ("" if r is None else "".join(ET.tostring(c, "unicode") for c in r))
-        else:
-            ret = "<return>%s</return>" % ("false" if r is None else "true")
+        ret = "<return>%s</return>" % ("" if r is None else "".join(ET.tostring(c, "unicode") for c in r))
         self.answer(200, envelope('<ns2:%sResponse xmlns:ns2="%s">%s</ns2:%sResponse>' % (name, NS, ret, name)))
 
     def log_message(self, fmt, *args):

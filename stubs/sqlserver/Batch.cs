@@ -190,10 +190,7 @@ namespace SqlServerStandIn
             }
             if ((x = Regex.Match(s, @"^SET\s+DATEFORMAT\s+(\w+)", I)).Success) { c.Dmy = x.Groups[1].Value.Equals("dmy", StringComparison.OrdinalIgnoreCase); return; }
             if ((x = Regex.Match(s, @"^SET\s+NOCOUNT\s+(ON|OFF)", I)).Success) { c.NoCount = x.Groups[1].Value.ToUpperInvariant() == "ON"; return; }
-            if (Regex.IsMatch(s, @"^SET\s+(IDENTITY_INSERT|ANSI_\w+|QUOTED_IDENTIFIER|ARITHABORT|CONCAT_NULL_YIELDS_NULL|NUMERIC_ROUNDABORT|XACT_ABORT|TEXTSIZE|LOCK_TIMEOUT|TRANSACTION|LANGUAGE|DEADLOCK_PRIORITY|IMPLICIT_TRANSACTIONS|CURSOR_CLOSE_ON_COMMIT)\b", I)) return;
-            if (Regex.IsMatch(s, @"^PRINT\b", I) || Regex.IsMatch(s, @"^ALTER\s+TABLE\s+\S+\s+(NO)?CHECK\s+CONSTRAINT\b", I) || Regex.IsMatch(s, @"^ALTER\s+TABLE\s+\S+\s+DROP\s+CONSTRAINT\b", I)) return;
-            if (Regex.IsMatch(s, @"^BEGIN\s+TRAN(SACTION)?\b", I)) { Raw(c, "START TRANSACTION"); c.InTran = true; return; }
-            if (Regex.IsMatch(s, @"^(COMMIT|ROLLBACK)(\s+(TRAN|TRANSACTION|WORK)\b.*)?$", I)) { Raw(c, W); c.InTran = false; return; }
+            if (Regex.IsMatch(s, @"^SET\s+IDENTITY_INSERT\b", I)) return;
             if ((x = Regex.Match(s, @"^EXEC(?:UTE)?\s+(?:sys\s*\.\s*)?(\w+)\s*([\s\S]*)$", I)).Success) { Proc(x.Groups[1].Value, x.Groups[2].Value); return; }
             if ((x = Regex.Match(s, @"^DBCC\s+CHECKIDENT\s*\(\s*([^,)]+?)\s*(?:,\s*RESEED\s*(?:,\s*(-?\d+))?)?\s*\)", I)).Success)
             {
@@ -241,10 +238,6 @@ namespace SqlServerStandIn
                 cmd.ExecuteNonQuery();
                 return;
             }
-            if (Regex.IsMatch(s, @"^(CREATE|ALTER)\s+(PROC|PROCEDURE|TRIGGER|FUNCTION)\b", I))
-                throw new SqlError(2812, "The SQL Server stand-in does not run stored procedures or triggers: " + Short(s));
-            if ((x = Regex.Match(s, @"^DROP\s+(PROC|PROCEDURE|TRIGGER|FUNCTION)\s+(\S+)", I)).Success)
-                throw new SqlError(3701, "Cannot drop the " + x.Groups[1].Value.ToLowerInvariant() + " '" + Id(x.Groups[2].Value) + "', because it does not exist or you do not have permission.");
 
             // CREATE TABLE t (..., name AS (expr)): a plain column, remembered with its expression
             string[] computed = null;
@@ -287,8 +280,6 @@ namespace SqlServerStandIn
             else if ((x = Regex.Match(s, @"^ALTER\s+TABLE\s+(?:\S+\.)?(" + Translator.IdRx + @")\s+DROP\s+COLUMN\s+(" + Translator.IdRx + @")\s*$", I)).Success)
                 Exists("DELETE FROM master.sys_extended_properties WHERE db = DATABASE() AND tbl = LOWER(@t) AND col = @c AND @n = @n", Id(x.Groups[1].Value), Id(x.Groups[2].Value), "");
         }
-
-        static string Short(string s) => s.Length > 80 ? s.Substring(0, 80) + "..." : s;
 
         MySqlCommand Cmd(string sql)
         {

@@ -24,7 +24,7 @@ namespace ControleConfigWO
         public enum FromApplication { BackOffice, WeaponOffice, WOCAISSE }
         public delegate void ExitApplicationHandler(object sender, EventArgs e);
         public delegate void InscriptionWebHandler(object sender, EventArgs e);
-        private const string _TICKET_INIT = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\fs28 [@lib_kdo@]\par}";
+        private const string _TICKET_INIT = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\fs28 [@cadeau@]\par}";
         private string _STR_SQL = "";
 
         private ControleMessageBox.ControleMessageBox ctlMessageBox = new ControleMessageBox.ControleMessageBox();

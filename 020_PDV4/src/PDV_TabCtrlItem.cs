@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Input;
 using System.Windows.Media;
 
 namespace PDV4
@@ -8,27 +7,13 @@ namespace PDV4
     /// One tab of PDV_TabCtrl. Its level-0 values are set by the tab control's level-1 setters;
     /// text and image come from the host as "text=" and "image=".
     /// </summary>
-    public class PDV_TabCtrlItem : PTBUserControl
+    public class PDV_TabCtrlItem : PDV_TextImageItem
     {
         public PDV_TabCtrlItem()
             : base()
         {
             // Its template is the style ptb_tabctrl.xaml hands down, not its layout name.
             P_IgnoreIncorrectLayout = true;
-        }
-
-        public static readonly DependencyProperty P_TextProperty = DependencyProperty.Register("P_Text", typeof(string), typeof(PDV_TabCtrlItem), new FrameworkPropertyMetadata(""));
-        public string P_Text
-        {
-            get { return (string)GetValue(P_TextProperty); }
-            set { SetValue(P_TextProperty, value); }
-        }
-
-        public static readonly DependencyProperty P_ImageProperty = DependencyProperty.Register("P_Image", typeof(string), typeof(PDV_TabCtrlItem), new FrameworkPropertyMetadata(""));
-        public string P_Image
-        {
-            get { return (string)GetValue(P_ImageProperty); }
-            set { SetValue(P_ImageProperty, value); }
         }
 
         public static readonly DependencyProperty L_CloseBoxMarginProperty = DependencyProperty.Register("L_CloseBoxMargin", typeof(Thickness), typeof(PDV_TabCtrlItem), new FrameworkPropertyMetadata(new Thickness(0)));
@@ -85,46 +70,6 @@ namespace PDV4
         {
             get { return (Brush)GetValue(T_TextColorProperty); }
             set { SetValue(T_TextColorProperty, value); }
-        }
-
-        // The xBackground button of the template reports the tab's clicks and mouse moves to the
-        // host, as PDV_MenuItem's menu item does.
-        public override void OnApplyTemplate()
-        {
-            base.OnApplyTemplate();
-            MyButton oButton = GetTemplateChild("xBackground") as MyButton;
-            if (oButton == null)
-                return;
-            oButton.Click += new RoutedEventHandler(Item_Click);
-            oButton.MouseEnter += new MouseEventHandler(Item_MouseEnter);
-            oButton.MouseLeave += new MouseEventHandler(Item_MouseLeave);
-            oButton.MouseRightButtonUp += new MouseButtonEventHandler(Item_RButtonUp);
-        }
-
-        public override string PDV_GetProperty(string sProperty)
-        {
-            switch (sProperty.ToLower())
-            {
-                case "text":
-                    return P_Text;
-                case "image":
-                    return P_Image;
-            }
-            return base.PDV_GetProperty(sProperty);
-        }
-
-        public override void PDV_SetProperty(string sName, string sValue)
-        {
-            switch (sName.ToLower())
-            {
-                case "text":
-                    P_Text = sValue;
-                    return;
-                case "image":
-                    P_Image = sValue;
-                    return;
-            }
-            base.PDV_SetProperty(sName, sValue);
         }
     }
 }

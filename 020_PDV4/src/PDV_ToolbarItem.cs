@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Input;
 using System.Windows.Media;
 
 namespace PDV4
@@ -8,7 +7,7 @@ namespace PDV4
     /// A button of a PDV_ToolbarBar. P_ContextMenu is created by PDV_ToolbarBox on the first
     /// context-menu item added to it.
     /// </summary>
-    public class PDV_ToolbarItem : PTBUserControl
+    public class PDV_ToolbarItem : PDV_TextImageItem
     {
         public PDV_ToolbarItem()
             : base()
@@ -19,20 +18,6 @@ namespace PDV4
         }
 
         public PDV_ContextMenuManager P_ContextMenu { get; set; }
-
-        public static readonly DependencyProperty P_TextProperty = DependencyProperty.Register("P_Text", typeof(string), typeof(PDV_ToolbarItem), new FrameworkPropertyMetadata(""));
-        public string P_Text
-        {
-            get { return (string)GetValue(P_TextProperty); }
-            set { SetValue(P_TextProperty, value); }
-        }
-
-        public static readonly DependencyProperty P_ImageProperty = DependencyProperty.Register("P_Image", typeof(string), typeof(PDV_ToolbarItem), new FrameworkPropertyMetadata(""));
-        public string P_Image
-        {
-            get { return (string)GetValue(P_ImageProperty); }
-            set { SetValue(P_ImageProperty, value); }
-        }
 
         public static readonly DependencyProperty L_ImageSizeProperty = DependencyProperty.Register("L_ImageSize", typeof(int), typeof(PDV_ToolbarItem), new FrameworkPropertyMetadata(16));
         public int L_ImageSize
@@ -67,46 +52,6 @@ namespace PDV4
         {
             get { return (Brush)GetValue(T_TextColorProperty); }
             set { SetValue(T_TextColorProperty, value); }
-        }
-
-        // The xBackground button of the template reports the item's clicks and mouse moves to the
-        // host, as PDV_MenuItem's menu item does.
-        public override void OnApplyTemplate()
-        {
-            base.OnApplyTemplate();
-            MyButton oButton = GetTemplateChild("xBackground") as MyButton;
-            if (oButton == null)
-                return;
-            oButton.Click += new RoutedEventHandler(Item_Click);
-            oButton.MouseEnter += new MouseEventHandler(Item_MouseEnter);
-            oButton.MouseLeave += new MouseEventHandler(Item_MouseLeave);
-            oButton.MouseRightButtonUp += new MouseButtonEventHandler(Item_RButtonUp);
-        }
-
-        public override string PDV_GetProperty(string sProperty)
-        {
-            switch (sProperty.ToLower())
-            {
-                case "text":
-                    return P_Text;
-                case "image":
-                    return P_Image;
-            }
-            return base.PDV_GetProperty(sProperty);
-        }
-
-        public override void PDV_SetProperty(string sName, string sValue)
-        {
-            switch (sName.ToLower())
-            {
-                case "text":
-                    P_Text = sValue;
-                    return;
-                case "image":
-                    P_Image = sValue;
-                    return;
-            }
-            base.PDV_SetProperty(sName, sValue);
         }
     }
 }

@@ -119,13 +119,17 @@ namespace AppDataSettingsSpace
                 {
                     CreateConfigFile(InitConfig);
                 }
-
-                // The file is read even when it was just created, so _ds may already hold an
-                // AppSettings table before ReadXml merges the file into it.
-                _ds.ReadXml(_file_settings);
-                // Stays null if the file has no AppSettings rows, and the parameter methods then
-                // throw on _dt.
-                _dt = _ds.Tables["AppSettings"];
+                else
+                {
+                    // The file is read only when it already existed, so rows just created are not
+                    // merged into the table a second time.
+                    _ds.ReadXml(_file_settings);
+                    // A file with no AppSettings rows gets an empty AppSettings table, so the
+                    // parameter methods always have _dt.
+                    _dt = _ds.Tables["AppSettings"];
+                    if (_dt == null)
+                        CreateConfigFile(false);
+                }
             }
             catch (Exception ex)
             {

@@ -142,6 +142,7 @@ namespace AppDataSettingsSpace {
                     }
                     CreateConfigFile(InitConfig);
                 }
+                if (_ds.Tables["AppSettings"] == null) CreateConfigFile(false);
                 _dt = _ds.Tables["AppSettings"];
             }
             catch (Exception ex) { throw new Exception("CreateConfigFile", ex); }
@@ -306,6 +307,7 @@ namespace AppDataSettingsSpace {
                 foreach (KeyValuePair<string, string> pair in clear_config) {
                     SetParameter(pair.Key, pair.Value);
                 }
+                IsCrypted = true;
                 return true;
             }
             catch (Exception ex) { throw new Exception("EncryptedConfiguration", ex); }

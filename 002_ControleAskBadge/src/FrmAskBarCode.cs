@@ -353,6 +353,7 @@ namespace ControleAskBadge
             if (e.KeyMotion == ControleClavierAlpha.KeyMotion.Valid && ( _one_fid || _show_fidel == ShowFidelites.Hide )  )
             {
                 Valide();
+                return;
             }
 
             bool Sens = e.KeyMotion == ControleClavierAlpha.KeyMotion.Up;

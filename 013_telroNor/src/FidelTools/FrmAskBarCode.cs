@@ -46,6 +46,7 @@ namespace FidelTools
             if (e.KeyMotion == ControleClavierAlpha.KeyMotion.valide)
             {
                 this.Valide();
+                return;
             }
             // A direct motion moves focus forward, and any other motion moves it backward.
             bool flag = e.KeyMotion == ControleClavierAlpha.KeyMotion.direct;

@@ -169,7 +169,10 @@ namespace ControleConfigWO
             if (BeltaRo.mySession.Cbdd.TableExists("AdoAccomp")){return;}
             try
             {
-                string cmd = "CREATE TABLE [dbo].[AdoAccomp]("
+                string cmd = "SELECT * FROM parametres_communs WHERE TypeFidel = '" + BeltaRo.Names.TYPE_FIDELISATION_GENERAL + "'";
+                DataRowCollection dtr = BeltaRo.mySession.Cbdd.GetDataRows(cmd);
+                if (dtr == null || dtr.Count == 0) throw new Exception("La fidélisation GENERALE n'est pas paramétrée");
+                cmd = "CREATE TABLE [dbo].[AdoAccomp]("
                         + "[id_ac] [int] IDENTITY(1,1) NOT NULL,"
                         + "[id_ado_ac] [int] NOT NULL,"
                         + "[id_accomp_ac] [int] NOT NULL,"
@@ -210,11 +213,7 @@ namespace ControleConfigWO
 
                 // The GENERAL rows are copied once per new type before they are deleted, so every
                 // shared setting survives as both an ADULTE and an ADOLESCENT row. If no GENERAL
-                // row exists, this throws before anything is copied or deleted, but the two tables
-                // above already exist by then.
-                cmd = "SELECT * FROM parametres_communs WHERE TypeFidel = '" + BeltaRo.Names.TYPE_FIDELISATION_GENERAL + "'";
-                DataRowCollection dtr = BeltaRo.mySession.Cbdd.GetDataRows(cmd);
-                if (dtr == null || dtr.Count == 0) throw new Exception("La fidélisation GENERALE n'est pas paramétrée");
+                // row exists, the check at the start throws before any table is created.
                 foreach (DataRow dr in dtr)
                 {
                     // This prefix ends with ", " and the TypeFidel literal appended below closes

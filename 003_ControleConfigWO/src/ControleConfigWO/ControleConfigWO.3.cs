@@ -402,9 +402,10 @@ namespace ControleConfigWO
                 mySession.Cbdd.ExecuteNonQuery(strSql);
                 if (lstEtabs.Items.Count == 0)
                 {
+                    SendConfigToPeer(strSql, false);
                     return;
                 }
-                string strCmd = "";
+                string strCmd = strSql + ";";
                 foreach (ListViewItem lsvItem in lstEtabs.Items)
                 {
                     // Sub-items 1 and 3 go in as raw literals and sub-item 2 is quoted through

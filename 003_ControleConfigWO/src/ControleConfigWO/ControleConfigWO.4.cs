@@ -105,10 +105,9 @@ namespace ControleConfigWO
                                     strParam += subItem.Text + ";";
                                 }
                             }
-                            // An empty list skips the delete as well, so emptying the list on
-                            // screen leaves the previously stored list in the table.
+                            // An empty list still runs the delete but inserts no row, so emptying
+                            // the list on screen removes the previously stored list from the table.
                             if (strParam.Length > 0) strParam = strParam.Substring(0, strParam.Length - 1);
-                            else continue;
                             // Supprime dans la base
                             SqlCommand myCommand = new SqlCommand();
                             myCommand.CommandText = "";
@@ -117,7 +116,7 @@ namespace ControleConfigWO
                             // list is replaced rather than appended to. The text goes to TexteRtf
                             // and str_param is NULL.
                             myCommand.CommandText = "DELETE FROM [" + _conf_table_name + "] WHERE nom_param LIKE " + BeltaRo.mySession.Cbdd.SqlText(strValue) + strFiltreFidel + ";" + Environment.NewLine
-                                                + "INSERT INTO [" + _conf_table_name + "] (nom_param, str_param, TypeFidel, TexteRtf) VALUES (@nom, @str, @TypeFidel, @texte);";
+                                                + (strParam != "" ? "INSERT INTO [" + _conf_table_name + "] (nom_param, str_param, TypeFidel, TexteRtf) VALUES (@nom, @str, @TypeFidel, @texte);" : "");
                             myCommand.Parameters.Add(new SqlParameter("@nom", strValue));
                             myCommand.Parameters.Add(new SqlParameter("@str", DBNull.Value));
                             myCommand.Parameters.Add(new SqlParameter("@texte", strParam));

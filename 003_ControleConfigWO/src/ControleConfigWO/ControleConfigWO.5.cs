@@ -435,7 +435,7 @@ namespace ControleConfigWO
                 if (!File.Exists(photo)) return;
                 long idCli;
                 if (!long.TryParse(IdCli, out idCli)) return;
-                Image img1 = System.Drawing.Image.FromFile(photo);
+                using (Image img1 = System.Drawing.Image.FromFile(photo))
                 using (var ms = new System.IO.MemoryStream())
                 {
                     // The file is re-encoded as JPEG before it is stored, so the bytes saved are

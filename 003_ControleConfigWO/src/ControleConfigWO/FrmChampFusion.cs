@@ -44,6 +44,7 @@ namespace ControleConfigWO
             tnVal.Tag = "[@val_kdo@]";
             treeChampsFusion.Nodes[0].Nodes.Add(tnCadeau);
             treeChampsFusion.Nodes[0].Nodes.Add(tnExpire);
+            treeChampsFusion.Nodes[0].Nodes.Add(tnVal);
 
 
             #endregion
@@ -62,6 +63,8 @@ namespace ControleConfigWO
         private void treeChampsFusion_ItemDrag(object sender, ItemDragEventArgs e)
         {
             TreeNode node = (TreeNode)e.Item;
+            if (node.Tag == null)
+                return;
             // The drop target receives the Tag placeholder text, not the node label.
             DoDragDrop(node.Tag.ToString(), DragDropEffects.Copy | DragDropEffects.Move);
         }

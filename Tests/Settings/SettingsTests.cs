@@ -289,7 +289,7 @@ namespace Tests
         {
             mySession.Cbdd.ExecuteNonQuery("DELETE FROM Clients WHERE badge_cli LIKE 'TST-IMP-%'");
             string csv = Path.Combine(Path.GetTempPath(), "import" + DateTime.Now.Ticks % 100000 + ".csv");
-            File.WriteAllText(csv, "nom_cli;prenom_cli;badge_cli\r\nIMPORT;Un;TST-IMP-1\r\nIMPORT;Deux;TST-IMP-2\r\n");
+            File.WriteAllText(csv, "nom_cli;prenom_cli;badge_cli;cp_cli\r\nIMPORT;Un;TST-IMP-1;01000\r\nIMPORT;Deux;TST-IMP-2;33000\r\n");
             using (var h = new SettingsHost())
             {
                 mySession.Cbdd.GetDescriptionFields("Clients"); // as at start: gifts added by other tests add client columns
@@ -319,6 +319,9 @@ namespace Tests
             File.Delete(csv);
             Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Clients WHERE badge_cli LIKE 'TST-IMP-%'")));
             Assert.Equal("Deux", Convert.ToString(Scalar("SELECT prenom_cli FROM Clients WHERE badge_cli = 'TST-IMP-2'")));
+            // a postcode keeps its leading 0 and 33, which a phone number loses
+            Assert.Equal("01000", Convert.ToString(Scalar("SELECT cp_cli FROM Clients WHERE badge_cli = 'TST-IMP-1'")));
+            Assert.Equal("33000", Convert.ToString(Scalar("SELECT cp_cli FROM Clients WHERE badge_cli = 'TST-IMP-2'")));
         }
 
         [Fact]

@@ -659,9 +659,6 @@ namespace ControleConfigWO
 
         private void btnImporter_Click(object sender, EventArgs e)
         {
-            // Conversion runs before the flush question, so lookup rows are inserted and grid
-            // cells rewritten even when the user then answers No.
-            ConversionTypes();
             if (chkFlush.Checked)
             {
                 if (_fenetre.ShowMessage("Etes-vous sur de vouloir vider la table des clients avant l'importation ?", "Attention", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
@@ -675,6 +672,9 @@ namespace ControleConfigWO
                 _cde.CommandText = "DBCC CHECKIDENT('clients', RESEED, 0)";
                 BeltaRo.mySession.Cbdd.ExecuteCommand(_cde);
             }
+            // Conversion runs after the flush question, so answering No leaves the grid and the
+            // lookup tables as they were.
+            ConversionTypes();
 
 
             // Repaints once the confirmation dialog has closed, before the blocking import starts.
@@ -717,7 +717,7 @@ namespace ControleConfigWO
                     string _cols = "";
                     string _content = "";
 
-                    for (int i = 1; i < dgvPreview.Columns.Count; i++) // ligne du CSV / XML
+                    for (int i = 0; i < dgvPreview.Columns.Count; i++) // ligne du CSV / XML
                     {
                         if (((ComboBox)(panelCols.Controls[i.ToString()])).SelectedIndex == 0)
                             continue;
@@ -778,9 +778,9 @@ namespace ControleConfigWO
                         else  // TEXT ou VARCHAR
                             if (_sdbType == SqlDbType.NVarChar || _sdbType == SqlDbType.VarChar || _sdbType == SqlDbType.NChar || _sdbType == SqlDbType.Text)
                             {
-                                // Every space is removed from every text value, not only from
-                                // phone numbers.
-                                _value = _value.ToString().Replace(" ", "");
+                                // Spaces are removed from phone and postcode values only.
+                                if (_colName == "tel_cli" || _colName == "fax_cli" || _colName == "gsm_cli" || _colName == "cp_cli")
+                                    _value = _value.ToString().Replace(" ", "");
 
                                 // An empty text becomes NULL only when the column allows NULL;
                                 // otherwise the empty string is stored.
@@ -995,14 +995,14 @@ namespace ControleConfigWO
                                                 ((KeyValuePair)((ComboBox)(panelCols.Controls[i.ToString()])).SelectedItem).m_objKey.ToString() == "gsm_cli" ||
                                                 ((KeyValuePair)((ComboBox)(panelCols.Controls[i.ToString()])).SelectedItem).m_objKey.ToString() == "cp_cli")
                                 {
-                                    // Spaces, one leading 0, a leading 33 and dots are removed:
-                                    // "06 12 34 56 78" becomes "612345678", and a postcode "01000"
-                                    // becomes "1000".
+                                    // Spaces and dots are removed, and for phone numbers one
+                                    // leading 0 and a leading 33 too: "06 12 34 56 78" becomes
+                                    // "612345678".
                                     _val = _val.Replace(" ", "");
-                                    if (_val.StartsWith("0"))
+                                    if (_fieldName != "cp_cli" && _val.StartsWith("0"))
                                         _val = _val.Substring(1);
 
-                                    if (_val.ToString().StartsWith("33"))
+                                    if (_fieldName != "cp_cli" && _val.ToString().StartsWith("33"))
                                         _val = _val.ToString().Substring(2);
                                     _val = _val.ToString().Replace(".", "");
                                 }
@@ -1109,6 +1109,7 @@ namespace ControleConfigWO
                 _cde.CommandText = "UPDATE clients SET need_sync_cli = 1, pays_cli=1;UPDATE clients SET creation_cli=" + BeltaRo.mySession.Cbdd.SqlDateToSql(_dtn) + ", maj_cli=" + BeltaRo.mySession.Cbdd.SqlDateToSql(_dtn) + " WHERE creation_cli IS NULL AND derniere_visite_cli IS NULL;";
                 _cde.CommandText += "DELETE FROM Clients WHERE nom_cli IS NULL AND prenom_cli IS NULL and societe_cli IS NULL AND badge_cli IS NULL;";
                 _cde.CommandText += "DELETE FROM Clients WHERE nom_cli ='' AND prenom_cli = '' and societe_cli = ''  AND badge_cli = '';";
+                BeltaRo.mySession.Cbdd.ExecuteCommand(_cde);
 
                 _fen.Cacher();
                 this.Cursor = Cursors.Default;

@@ -870,9 +870,9 @@ namespace telroNor
                                         {
                                             // suppression des espaces et du zéro initial
                                             valString = valString.Replace(" ", "");
-                                            // Spaces and one leading zero are removed, so "06 12
-                                            // 34 56 78" is stored as "612345678".
-                                            if (valString.StartsWith("0"))
+                                            // Spaces are removed, and one leading zero from phone
+                                            // numbers, so "06 12 34 56 78" is stored as "612345678".
+                                            if (itmpCurrKvp.m_objKey.ToString() != "cp_cli" && valString.StartsWith("0"))
                                                 valString = valString.Substring(1);
                                         }
 

@@ -1210,8 +1210,9 @@ namespace ControleConfigWO
                             DateTime _dateVal = new DateTime(1900, 1, 1);
                             try
                             {
-                                _dateVal = DateTime.Parse(dc.Cells[i].Value.ToString());
-                                if (_dateVal.Year == DateTime.Now.Year) throw new Exception("Année de naissance non paramétrée");
+                                DateTime _dateParsed = DateTime.Parse(dc.Cells[i].Value.ToString());
+                                if (_dateParsed.Year == DateTime.Now.Year) throw new Exception("Année de naissance non paramétrée");
+                                _dateVal = _dateParsed;
                             }
                             catch (Exception ex)
                             {

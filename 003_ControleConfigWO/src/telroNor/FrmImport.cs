@@ -694,10 +694,6 @@ namespace telroNor
         private void btnImporter_Click(object sender, EventArgs e)
         {
 
-            // Conversion runs before the insert because it rewrites the grid cells that
-            // FinaliserImport reads: lookup labels become ids, and dates and ints are normalised.
-            ConversionTypes();
-
             // on vide la table
             if (chkFlush.Checked)
             {
@@ -712,6 +708,10 @@ namespace telroNor
                 cmd.CommandText = "DBCC CHECKIDENT('clients', RESEED, 0)";
                 CBdd.ExecuteCommand(cmd);
             }
+
+            // Conversion runs before the insert because it rewrites the grid cells that
+            // FinaliserImport reads: lookup labels become ids, and dates and ints are normalised.
+            ConversionTypes();
 
             this.Refresh();
 
@@ -938,6 +938,7 @@ namespace telroNor
                 cmd.CommandText += "UPDATE clients SET creation_cli=" + CBdd.SqlDate(tmpMaintenant, true) + ", maj_cli=" + CBdd.SqlDate(tmpMaintenant, true) + " WHERE creation_cli IS NULL AND derniere_visite_cli IS NULL;";
                 cmd.CommandText += "DELETE FROM Clients WHERE nom_cli IS NULL AND prenom_cli IS NULL and societe_cli IS NULL AND badge_cli IS NULL;";
                 cmd.CommandText += "DELETE FROM Clients WHERE nom_cli ='' AND prenom_cli = '' and societe_cli = ''  AND badge_cli = '';";
+                CBdd.ExecuteCommand(cmd);
 
                 frmWorking.Cacher(this);
                 this.Cursor = Cursors.Default;
@@ -1031,8 +1032,9 @@ namespace telroNor
                                 DateTime tmpDt = new DateTime(1900, 1, 1);
                                 try
                                 {
-                                    tmpDt = DateTime.Parse(item.Cells[i].Value.ToString());
-                                    if (tmpDt.Year == DateTime.Now.Year) throw new Exception("Année de naissance non paramétrée");
+                                    DateTime tmpParsed = DateTime.Parse(item.Cells[i].Value.ToString());
+                                    if (tmpParsed.Year == DateTime.Now.Year) throw new Exception("Année de naissance non paramétrée");
+                                    tmpDt = tmpParsed;
                                 }
                                 catch (Exception ex)
                                 {

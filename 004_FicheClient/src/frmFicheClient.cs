@@ -858,7 +858,8 @@ namespace FicheClient
             string prenom = txtPrenom.Text;
 
             string strWhere = " WHERE UPPER(nom_cli) = " + mySession.Cbdd.SqlText(nom).ToUpper() +
-                " AND UPPER(prenom_cli) = " + mySession.Cbdd.SqlText(prenom).ToUpper();
+                " AND UPPER(prenom_cli) = " + mySession.Cbdd.SqlText(prenom).ToUpper() +
+                (_client != null ? " AND id_cli <> " + _client.Code.ToString() : "");
 
             string Sql = "SELECT id_cli FROM Clients " + strWhere;
 
@@ -1525,7 +1526,10 @@ namespace FicheClient
 
             // Whole years from days divided by 365.25, truncated. From 01/01/1980 to 01/01/2020 is
             // 14610 days, which gives 40. DateTime.Parse follows the current culture.
-            int j = (int)(DateTime.Now.Subtract(DateTime.Parse(txtNaissance.Text)).TotalDays / 365.25);
+            DateTime dn;
+            if (!DateTime.TryParse(txtNaissance.Text, out dn))
+                return "";
+            int j = (int)(DateTime.Now.Subtract(dn).TotalDays / 365.25);
             return j.ToString();
         }
 
@@ -1542,6 +1546,7 @@ namespace FicheClient
                 // as permanent. A positive key is a number of days from now, so 30 gives the
                 // current time plus 30 days.
                 int i = ((KeyValuePair<int, string>)this.cboStatutClient.SelectedItem).Key;
+                if (i == -2) return;
 
                 if (i > 0)
                 {
@@ -2201,7 +2206,9 @@ namespace FicheClient
                 // Delete and fidelity commands are shown only for an existing client.
                 this.btDeleteClient.Visible = pnlCommandFidel.Visible = this._client != null;
                 this.lblDateNpaiTitre.Visible = this.lblDateNpai.Visible = false;
+                cboVille.DataSource = null;
                 cboVille.Items.Clear();
+                this.picPhoto.Image = null;
                 ctlNumericOnly = new List<Control>() { txtNaissance, txtFete, txtAge, txtPortable, txtCodePostal };
                 ctlAlphaOnly = new List<Control>() { txtNom, txtPrenom, txtSociete, cboVille };
                 ctlAlphaNumeric = new List<Control>() { txtAdresse, txtAdresseSuite, txtMail, txtComment, txtSociete };
@@ -2221,6 +2228,7 @@ namespace FicheClient
                 {
                     cboCivilite.DroppedDown = true;
                     cboCivilite.Focus();
+                    _no_event = false;
                     return;
                 }
                 InitPhoto();

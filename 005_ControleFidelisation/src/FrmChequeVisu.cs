@@ -437,7 +437,7 @@ namespace ControleFidelisation
                             fTmpSolde = 0;
                         }
                         // On met à jour.
-                        mySession.Cbdd.ExecuteNonQuery("UPDATE clients SET solde_cli=" + mySession.Cbdd.SqlDouble(fTmpSolde) + ", points_cli= " + iTmpPoints.ToString() + " WHERE id_cli= " + tmpClient.Code.ToString());
+                        mySession.Cbdd.ExecuteNonQuery("UPDATE clients SET solde_cli=" + mySession.Cbdd.SqlDouble(fTmpSolde) + ", points_cli= " + iTmpPoints.ToString() + ", need_sync_cli = 1 WHERE id_cli= " + tmpClient.Code.ToString());
 
                         // The customer is reloaded so Result reports the figures after the
                         // deduction.

@@ -962,7 +962,7 @@ namespace LibSynchonize
                                     int newPoints = Convert.ToInt32(newSolde / recup_points);
                                     if (newSolde < 0 || newPoints < 0) { newPoints = 0; newSolde = 0; }
                                     
-                                    MyCmd.CommandText = "UPDATE clients SET solde_cli=@solde, points_cli=@points WHERE id_cli=@id;";
+                                    MyCmd.CommandText = "UPDATE clients SET solde_cli=@solde, points_cli=@points, need_sync_cli = 1 WHERE id_cli=@id;";
                                     MyCmd.Parameters.Add(new SqlParameter("@solde", newSolde));
                                     MyCmd.Parameters.Add(new SqlParameter("@points", newPoints));
                                     MyCmd.Parameters.Add(new SqlParameter("@id", idClient));

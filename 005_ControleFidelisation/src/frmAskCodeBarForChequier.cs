@@ -78,7 +78,7 @@ namespace 	ControleFidelisation
                     throw new Exception("Aucune campagne n'a été trouvée pour ce code");
 
                 // Si le badge à un client
-                if ( client != null && client.CB.BarCode != BeltaRo.WO.BadgeRetourCourrierChéquiers )
+                if ( client != null && client.CB.BarCode != BeltaRo.WO.BadgeRetourCourrierChéquiers && chkMultiCheques.Checked == false )
                 {
                     // On vérifie que le chèque n'est pas déjà utilisé
                     SQL = "SELECT * FROM Cheques WHERE real_id_chq = " + _code_barre_cheque.NumeroOffreChequier.ToString() + " AND client_chq = " + client.Code.ToString();
@@ -218,7 +218,7 @@ namespace 	ControleFidelisation
             // The anonymous badge bypasses the client and badge-type checks.
             if (cb.BarCode != BeltaRo.CodeBarre.BadgeRetourCourrierChéquiers)
             {
-                if (client == null)
+                if (BeltaRo.mySession.Cbdd.GetDataRow("SELECT * FROM Clients WHERE id_cli = " + client.Code.ToString()) == null)
                     Erreur = "Ce badge ne correspond pas à un client de l'établissement";
                 // Both checks write Erreur, so when both fail, this message is the one shown.
                 if (cb.TypeCode != BeltaRo.TypeCodeBarre.Special && cb.TypeCode != BeltaRo.TypeCodeBarre.Normal)

@@ -78,7 +78,21 @@ namespace ControleMediasSpace
             // by calling InitControle again.
             _id_cli = IdClient;
             _type_media = typeMedia;
+            Control[] oldControls = new Control[panelDerniersMedias.Controls.Count];
+            panelDerniersMedias.Controls.CopyTo(oldControls, 0);
+            Font[] oldFonts = new Font[oldControls.Length];
+            for (int i = 0; i < oldControls.Length; i++)
+            {
+                toolTip1.SetToolTip(oldControls[i], null);
+                if (oldControls[i].Font != panelDerniersMedias.Font)
+                    oldFonts[i] = oldControls[i].Font;
+            }
             panelDerniersMedias.Controls.Clear();
+            // The removed rows are released once the current event (often raised by one of them) has finished.
+            if (IsHandleCreated)
+                BeginInvoke((MethodInvoker)delegate { DisposeMediaControls(oldControls, oldFonts); });
+            else
+                DisposeMediaControls(oldControls, oldFonts);
             // Rows are stacked from y = 2, and each Display call moves _y_pos down by 24, so the
             // sections appear in the order of these calls: SMS, then Mail, then the cheque
             // sections. This reset is what lets a rebuild start again at the top.
@@ -101,6 +115,16 @@ namespace ControleMediasSpace
             // name starts with those 4 characters.
             if (typeMedia == TypeHis.CHQ_COURRIER || typeMedia == TypeHis.TOUS)
                 DisplayCheques("Courrier", " SUBSTRING (cadeau_chq, 1, " + Names.RAD_SQL_CAMPAGNES.Length + " ) LIKE '" + BeltaRo.Names.RAD_SQL_CAMPAGNES + "' ");
+        }
+
+        private void DisposeMediaControls(Control[] controls, Font[] fonts)
+        {
+            for (int i = 0; i < controls.Length; i++)
+            {
+                controls[i].Dispose();
+                if (fonts[i] != null)
+                    fonts[i].Dispose();
+            }
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace ControleModuleCaissier
             int tmr = 1000;
             tmrMessToWo.Interval = tmr;
             // Runs the check once right away instead of waiting for the first tick.
-            if (tmrMessToWo.Enabled) tmrMessToWo_Tick(this, null);
+            if (tmrMessToWo.Enabled) Load += (s, ev) => tmrMessToWo_Tick(this, null);
             ctlClavier.SetUpperCase(ControleClavierAlpha.KeyMotion.Monte);
         }
 
@@ -215,7 +215,9 @@ namespace ControleModuleCaissier
 
         private void tmrMessToWo_Tick(object sender, EventArgs e)
         {
+            tmrMessToWo.Stop();
             CheckCloseApp();
+            if (!IsDisposed) tmrMessToWo.Start();
         }
 
         private void btCreaClient_Click(object sender, EventArgs e)

@@ -1826,6 +1826,8 @@ namespace ControleSaisieBorne
                     newenf.Prenom.Text = enf.Prenom.Text;
                     newenf.Prenom.Tag = enf.Prenom.Tag;
                     newenf.NeLe.Text = enf.NeLe.Text;
+                    newenf.Fid = enf.Fid;
+                    newenf.Age = enf.Age;
                     lstEnfants.Add(newenf);
                     x++;
                 }
@@ -2044,7 +2046,7 @@ namespace ControleSaisieBorne
                 BeltaRo.mySession.Cbdd.ExecuteNonQuery(sSql);
                 foreach (Enfant enf in Enfants)
                 {
-                    sSql = "INSERT INTO CLients (creation_cli, nom_cli, prenom_cli, adresse_cli, adresse_2_cli, cp_cli, ville_cli, naissance_cli, TypeFidel_cli, sexe_cli, civilite_cli) " +
+                    sSql = "SET DATEFORMAT dmy;" + "INSERT INTO CLients (creation_cli, nom_cli, prenom_cli, adresse_cli, adresse_2_cli, cp_cli, ville_cli, naissance_cli, TypeFidel_cli, sexe_cli, civilite_cli) " +
                     "VALUES (" +
                         BeltaRo.mySession.Cbdd.SqlText(DateTime.Now.ToShortDateString()) + ", " +
                         BeltaRo.mySession.Cbdd.SqlText(txtNom.Text) + ", " +
@@ -2330,6 +2332,12 @@ namespace ControleSaisieBorne
                     {
                         ctrlFoc = txtAdresse;
                         txtReturn = "L'adresse postale n'est pas correctement renseignée.";
+                        if (DisplayMessage)
+                        {
+                            _active_control = ctrlFoc;
+                            ShowMessage("Attention", txtReturn, MessageBoxButtons.OK);
+                            _active_control.Focus();
+                        }
                     }
                 }
 
@@ -2575,6 +2583,8 @@ namespace ControleSaisieBorne
             pnlInactive.BringToFront(); // avec l'effet masquer les titres....
             tmrInactive.Enabled = true;
             ClearControls(this);
+            Enfants.Clear();
+            RemoveEnfant(btEnfant_0);
             txtBadge.Focus();
         }
 

@@ -289,7 +289,7 @@ namespace telroNor
             try
             {
                 if (FileName == "")
-                    FileName = "Clients WeaponOffice du " + DateTime.Now.ToShortDateString() + "-" + DateTime.Now.ToShortTimeString();
+                    FileName = string.Join("-", ("Clients WeaponOffice du " + DateTime.Now.ToShortDateString() + "-" + DateTime.Now.ToShortTimeString()).Split(Path.GetInvalidFileNameChars()));
 
                 SaveFileDialog fileDlg = new SaveFileDialog();
                 fileDlg.Title = "Exportation fichier client";

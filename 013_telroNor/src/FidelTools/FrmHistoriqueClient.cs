@@ -143,7 +143,14 @@ namespace FidelTools
                     {
                         using (SqlCommand cmd = new SqlCommand())
                         {
-                            cmd.CommandText = "DELETE FROM " + TableName + " WHERE " + Index + " = @id";
+                            string table = TableName, index = Index;
+                            if (dgv == dgvHistoChq)
+                            {
+                                bool isChq = dRow.Cells["Source"].Value.ToString() == "Chèque";
+                                table = isChq ? "Cheques" : "Cadeaux";
+                                index = isChq ? "id_chq" : "id_kdo";
+                            }
+                            cmd.CommandText = "DELETE FROM " + table + " WHERE " + index + " = @id";
                             cmd.Parameters.Add(new SqlParameter("@id", dRow.Cells[0].Value));
                             mySession.Cbdd.ExecuteCommand(cmd);
                         }
@@ -312,7 +319,7 @@ namespace FidelTools
             _fenetre = new Fenetres(this);
             _fenetre.CenterForm();
             // Only users with del_cli_ok get the delete menu items.
-            ctxDeleteChq.Enabled = ctxMenuHisChq.Enabled = ctxDeleteHis.Enabled = mySession.User.del_cli_ok;
+            ctxDeleteChq.Enabled = ctxMenuHisChq.Enabled = ctxDeleteHis.Enabled = ctxDeleteSms.Enabled = mySession.User.del_cli_ok;
             InitHistoriques();
             _frm_org.Show();
         }
@@ -326,8 +333,7 @@ namespace FidelTools
         private void ctxMenuHisDelete_Click(object sender, EventArgs e)
         {
             if (dgvHistoChq.SelectedRows.Count == 0) return;
-            // The first selected row decides whether the whole selection is deleted from Cheques
-            // or Cadeaux.
+            // DeleteHis reads each selected row's Source to delete it from Cheques or Cadeaux.
             if (dgvHistoChq.SelectedRows[0].Cells["Source"].Value.ToString() == "Chèque")
                 DeleteHis(dgvHistoChq, "Cheques", "id_chq");
             else

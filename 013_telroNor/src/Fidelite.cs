@@ -175,7 +175,7 @@ namespace telroNor
             CdLst = new CadeauItem[Lst.Length / 5];
             int indexlisteCadeau = 0;
 
-            for (int i = 0; i < Lst.Length; i += 5)
+            for (int i = 0; i + 4 < Lst.Length; i += 5)
             {
                 CdLst[indexlisteCadeau++] = new CadeauItem(this, Param, i / 5, TpTicket, Lst[i] + ";" 
                 + Lst[i + 1] + ";" + Lst[i + 2] + ";" + Lst[i + 3] + ";" + Lst[i + 4]);
@@ -237,7 +237,7 @@ namespace telroNor
                                 ("sms_option_fid_seuil", "parametres_communs", "", "", "", ""), out NbPoint);
 
                             if (this.PointsVersEuros == 0) break;
-                            int NbPoitRaz = int.Parse((NbPoint / PointsVersEuros).ToString());
+                            int NbPoitRaz = (int)(NbPoint / PointsVersEuros);
                             if(NbPoitRaz == 0) break ;
 
                             Solde -= NbPoint ;

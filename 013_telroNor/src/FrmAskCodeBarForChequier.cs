@@ -141,7 +141,7 @@ namespace telroNor
 
             string nom_cli = dgvClient.SelectedRows[0].Cells["Nom"].Value.ToString();
 
-            string sql = "SELECT * FROM Clients WHERE nom_cli = " + CBdd.SqlText(nom_cli);
+            string sql = "SELECT * FROM Clients WHERE id_cli = " + dgvClient.SelectedRows[0].Cells["id_cli"].Value.ToString();
             _dt_client = CBdd.GetDataRow(sql);
             if (_dt_client == null)
             {
@@ -157,8 +157,16 @@ namespace telroNor
             else
                 cb.CodeClient = int.Parse(_dt_client["id_cli"].ToString());
 
-            // Name search goes straight to the write, without the earlier-use check done in
-            // TreatCodeBarre.
+            // Name search applies the same earlier-use check as TreatCodeBarre before the write.
+            if (!chkMultiCheques.Checked)
+            {
+                sql = "SELECT client_chq FROM Cheques WHERE client_chq = " + cb.CodeClient.ToString() + " AND real_id_chq = " + this._code_barre_cheque.NumeroOffreChequier.ToString();
+                if (CBdd.ExistRow(sql))
+                {
+                    ShowCheque("UTILISE");
+                    return;
+                }
+            }
             WriteCheque(cb);
         }
         //***************************** 
@@ -217,7 +225,7 @@ namespace telroNor
         //***************************** 
         private void FillDataGrigViewClient()
         {
-            string sql = "SELECT nom_cli AS Nom, prenom_cli AS Prénom, naissance_cli AS [Né le], gsm_cli AS Portable FROM Clients "
+            string sql = "SELECT nom_cli AS Nom, prenom_cli AS Prénom, naissance_cli AS [Né le], gsm_cli AS Portable, id_cli FROM Clients "
                        + "WHERE UPPER(nom_cli) LIKE @Nom";
 
             DataTable dt;
@@ -239,6 +247,7 @@ namespace telroNor
             dgvClient.Columns[1].Width = 190;
             dgvClient.Columns[2].Width = 100;
             dgvClient.Columns[3].Width = 100;
+            dgvClient.Columns[4].Visible = false;
         }
         #endregion
 

@@ -387,7 +387,7 @@ namespace telroNor
                                 nb_points = 0;
                                 solde_cheque = 0;
                             }
-                            CBdd.ExecuteNonQuery("UPDATE clients SET solde_cli=" + CBdd.SqlDouble(solde_cheque) + ", points_cli= " + nb_points + " WHERE id_cli= " + client.Code);
+                            CBdd.ExecuteNonQuery("UPDATE clients SET solde_cli=" + CBdd.SqlDouble(solde_cheque) + ", points_cli= " + nb_points + ", need_sync_cli = 1 WHERE id_cli= " + client.Code);
                         }
                     }
                 }

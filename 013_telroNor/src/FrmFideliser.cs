@@ -52,6 +52,7 @@ namespace telroNor
             if (_client.Devalidated)
             {
                 MessageBox.Show("Ce client est dévalidé !", "Attention");
+                clientDevalide = true;
                 this.Close();
                 return;
             }
@@ -149,6 +150,7 @@ namespace telroNor
         private void FrmFideliser_Load(object sender, EventArgs e)
         {
             InitLoad();
+            if (clientDevalide || (_fid.IsPassage && !_fid.IsDepense)) return;
 
 
             // This provisional width is overridden below by the layout method that applies.

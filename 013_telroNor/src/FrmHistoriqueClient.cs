@@ -26,7 +26,7 @@ namespace telroNor
             _user = user;
             // One permission enables deletion in the history grid and the cheque grid. For cheques
             // the whole menu is switched off.
-            ctxDeleteHis.Enabled = ctxMenuHisChq.Enabled = ctxDeleteChq.Enabled = _user.del_cli_ok;
+            ctxDeleteHis.Enabled = ctxMenuHisChq.Enabled = ctxDeleteChq.Enabled = ctxDeleteSms.Enabled = _user.del_cli_ok;
         }
 
         #region Methodes
@@ -66,13 +66,20 @@ namespace telroNor
                 #endregion
                 foreach (DataGridViewRow row in dgv.SelectedRows)
                 {
-                    // Only these two grids use TableName and Index. Rows from dgvHisto always go
-                    // through _client.DelHistorique.
+                    // Only these two grids use a table and index; cheque-grid rows take them from
+                    // their own Source. Rows from dgvHisto always go through _client.DelHistorique.
                     if (dgv == dgvHistoSms || dgv == dgvHistoChq)
                     {
+                        String table = TableName, idx = Index;
+                        if (dgv == dgvHistoChq)
+                        {
+                            Boolean isChq = row.Cells["Source"].Value.ToString() == "Chèque";
+                            table = isChq ? "Cheques" : "Cadeaux";
+                            idx = isChq ? "id_chq" : "id_kdo";
+                        }
                         // Column 0 must hold the numeric id, and it is converted to Int64 before
                         // being put into the statement.
-                        String sql = "DELETE FROM " + TableName + " WHERE " + Index + " = " + Convert.ToInt64(row.Cells[0].Value).ToString();
+                        String sql = "DELETE FROM " + table + " WHERE " + idx + " = " + Convert.ToInt64(row.Cells[0].Value).ToString();
                         CBdd.ExecuteNonQuery(sql);
                     }
                     else
@@ -342,8 +349,8 @@ namespace telroNor
         private void ctxMenuHisDelete_Click(object sender, EventArgs e)
         {
             if (dgvHistoChq.SelectedRows.Count == 0) return;
-            // The table is chosen from the first selected row's Source only, and every selected
-            // row is then deleted from that table.
+            // The first selected row's Source gives the default table; DeleteHis then picks each
+            // selected row's table from its own Source.
             if(dgvHistoChq.SelectedRows[0].Cells["Source"].Value.ToString() == "Chèque")
                 DeleteHis(dgvHistoChq, "Cheques", "id_chq");
             else

@@ -31,7 +31,6 @@ namespace telroNor
         public User(string Pwd)
         {
             InitUser(Pwd);
-            CreatLanlerixUser();
         }
 
         private bool InitUser(string Pwd)

@@ -101,6 +101,12 @@ namespace telroNor
             return new System.Data.SqlClient.SqlParameter(Name, Value);
         }
 
+        private string TexteChamp(Label lbl)
+        {
+            // A label flagged by SetChampVide holds a placeholder, not a value.
+            return toolTip1.GetToolTip(lbl) != "" ? "" : lbl.Text;
+        }
+
         public bool SaveScanIdsRecord()
         {
             // Nothing is written unless MustSave is set, and DisplayAdoImages sets it only when
@@ -112,16 +118,16 @@ namespace telroNor
 
                 System.Data.SqlClient.SqlParameter Param_Date = new System.Data.SqlClient.SqlParameter("@Date", DateTime.Now);
                 DateTime DtNaissance = new DateTime(1900, 1, 1);
-                DateTime.TryParse(lblNaissance.Text, out DtNaissance);
+                if (!DateTime.TryParse(lblNaissance.Text, out DtNaissance)) DtNaissance = new DateTime(1900, 1, 1);
                 System.Data.SqlClient.SqlParameter Param_DateNaiss = new System.Data.SqlClient.SqlParameter("@DateNaissance", DtNaissance);
                 System.Data.SqlClient.SqlParameter Param_ImgPhoto = ParamImage("@ImagePhoto", picPhoto);
                 System.Data.SqlClient.SqlParameter Param_ImgId = ParamImage("@ImageId", picAdoId);
                 System.Data.SqlClient.SqlParameter Param_ImgSign = ParamImage("@ImageSign", picAdoSign);
                 System.Data.SqlClient.SqlParameter Param_Nom = ParamText("@Nom", lblNom.Text, 80);
                 System.Data.SqlClient.SqlParameter Param_Prenom = ParamText("@Prenom", lblPrenom.Text, 80);
-                System.Data.SqlClient.SqlParameter Param_Adresse = ParamText("@Adresse", lblAdresse.Text, 0);
-                System.Data.SqlClient.SqlParameter Param_Ville = ParamText("@Ville", lblVille.Text, 0);
-                System.Data.SqlClient.SqlParameter Param_CodePostal = ParamText("@CodePostal", lblCodePostal.Text, 0);
+                System.Data.SqlClient.SqlParameter Param_Adresse = ParamText("@Adresse", TexteChamp(lblAdresse), 0);
+                System.Data.SqlClient.SqlParameter Param_Ville = ParamText("@Ville", TexteChamp(lblVille), 0);
+                System.Data.SqlClient.SqlParameter Param_CodePostal = ParamText("@CodePostal", TexteChamp(lblCodePostal), 0);
                 int Age;
                 System.Data.SqlClient.SqlParameter Param_Age = new System.Data.SqlClient.SqlParameter("@Age", System.Data.SqlDbType.Int);
                 // If the age label is not a whole number, it is stored as NULL rather than 0.

@@ -84,7 +84,9 @@ namespace telroNor
             // font is passed to getFontFromString along with the string.
             this.FontSaisie = (font != null && font != "") ? Common.getFontFromString(font, this.FontSaisie) : this.FontSaisie;
 
-            int.TryParse(Settings.GetValueFromParamCommun("alerte_montant", "parametres_communs", "", "", "", ""), out this.AlertMontant);
+            int alerte;
+            if (int.TryParse(Settings.GetValueFromParamCommun("alerte_montant", "parametres_communs", "", "", "", ""), out alerte))
+                this.AlertMontant = alerte;
 
             // Only the exact value "1" turns these flags on. Any other value, or a missing key,
             // leaves them false.

@@ -83,7 +83,7 @@ namespace BrareTra
                     // Item ids count from 0.
                     resultat.AppendLine("        <item id=\"" + i1 + "\">");
                     resultat.AppendLine("            <UAN>" + r1.UAN + "</UAN>");
-                    resultat.AppendLine("            <Name>" + r1.Name + "</Name>");
+                    resultat.AppendLine("            <Name>" + System.Security.SecurityElement.Escape(r1.Name) + "</Name>");
                     resultat.AppendLine("            <PLUType>" + r1.PLUType + "</PLUType>");
                     resultat.AppendLine("            <ArticleWeight>" + r1.ArticleWeight + "</ArticleWeight>");
                     resultat.AppendLine("            <NoOfItems>" + r1.NoOfItems + "</NoOfItems>");

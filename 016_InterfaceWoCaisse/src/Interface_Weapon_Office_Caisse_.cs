@@ -395,7 +395,7 @@ namespace InterfaceWoCaisse
                 // The address is split at 45 characters across two columns. For example, a
                 // 60-character address gives 45 and 15 characters. Anything past 90 characters is
                 // cut by the 45-character limit passed to SqlText.
-                if (Adresse[0].Length > 45)
+                if (Adresse[0] != null && Adresse[0].Length > 45)
                 {
                     Adresse[1] = Adresse[0].Substring(45);
                     Adresse[0] = Adresse[0].Substring(0, 45);

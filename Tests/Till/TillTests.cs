@@ -100,12 +100,14 @@ namespace Tests
 
             FicheClientCaisse fc = Fiche(idCaisse, "Caisse" + idCaisse, "Anne-Marie", badge);
             fc.Ville = "LYON";
+            fc.Adresse = null; // a till may send a card without address
             ReturnFicheClientCaisse r2 = new InterfaceWoCaisse.FicheClient().ManageFicheClientCaisse(fc);
             Assert.Equal(TypeCodeRetour.Valide, r2.CodeRetour);
             Assert.Equal(r.IdLanlerix, r2.IdLanlerix);
             cli = Row("SELECT * FROM Clients WHERE id_caisse_cli = " + idCaisse);
             Assert.Equal("Anne-Marie", cli["prenom_cli"].ToString());
             Assert.Equal("LYON", cli["ville_cli"].ToString());
+            Assert.Equal("", cli["adresse_cli"].ToString());
             Assert.Equal(1, Convert.ToInt32(Row("SELECT COUNT(*) FROM Clients WHERE id_caisse_cli = " + idCaisse)[0]));
         }
 

@@ -356,7 +356,7 @@ namespace ControleAskBadge
                 return;
             }
 
-            bool Sens = e.KeyMotion == ControleClavierAlpha.KeyMotion.Up;
+            bool Sens = e.KeyMotion != ControleClavierAlpha.KeyMotion.Up;
             SelectNextControl(_active_control, Sens, true, true, true);
         }
 

@@ -277,7 +277,7 @@ namespace InterfaceWoCaisse
             // BACK moves to the previous tab stop and any other motion to the next, wrapping
             // around.
             bool is_bwd = (e.KeyMotion == telroNor.ControleClavierAlpha.KeyMotion.BACK) ? true : false;
-            SelectNextControl(_active_control, is_bwd, true, true, true);
+            SelectNextControl(_active_control, !is_bwd, true, true, true);
         }
 
 

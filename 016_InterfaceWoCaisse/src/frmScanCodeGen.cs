@@ -595,7 +595,7 @@ namespace InterfaceWoCaisse
                 // Up moves focus backwards through the tab order.
                 bool shift = e.KeyMotion == ControleClavierAlpha.KeyMotion.Up;
 
-                this.SelectNextControl(_active_control, shift, true, true, true);
+                this.SelectNextControl(_active_control, !shift, true, true, true);
 
 
             }

@@ -160,6 +160,7 @@ namespace InterfaceWoCaisse
                 ResultScan.CodeBarre = _cb_old.Code;
 
                 FideliseCommun();
+                if (ResultScan.CodeRetour == TypeCodeRetour.CLIENT_DEVALIDE || ResultScan.CodeRetour == TypeCodeRetour.STOP_OPERATION) return;
 
                 // Card from another point of sale: the amount is asked for. If the dialog is
                 // cancelled (Tag null) we throw, and the catch turns that into ERROR.

@@ -55,9 +55,10 @@ namespace LibSynchonize
         }
         public void Run()
         {
-            // Run creates a second timer with due time 0 and drops the reference to the first one;
+            // Run disposes the current timer and creates a new one with due time 0;
             // ForceRun is read by the job during that run.
             ForceRun = true;
+            _timer.Dispose();
             _timer = new System.Threading.Timer(Start, autoEvent, 0, Interval);
         }
       

@@ -22,9 +22,9 @@ namespace LibSynchonize
 
         public void DoJobSync(mThread ParentThread)
         {
+            if (ParentThread.IsActive) return;
             try
             {
-                if (ParentThread.IsActive) return;
                 ParentThread.IsActive = true;
 
                 if (mySession.ParamsCommuns.CodeEtablissement <= 0) return;

@@ -16,11 +16,11 @@ namespace LibSynchonize
         /// </summary>
         public List<string> DoJobSync(mThread ParentThread)
         {
+            if (ParentThread.IsActive)
+                return null;
+
             try
             {
-                if (ParentThread.IsActive)
-                    return null;
-
                 ParentThread.IsActive = true;
                 if (mySession.ParamsCommuns.CodeEtablissement <= 0)
                 {
@@ -181,9 +181,9 @@ namespace LibSynchonize
                     string wName = dr["Name"].ToString();
                     if (wName == FileName)
                     {
-                        string _versionMin = wFileInfo.ProductVersion.Replace(".", "");
-                        string _versionMAJ = dr["Version"].ToString().Replace(".", "");
-                        if (Int32.Parse(_versionMin) < Int32.Parse(_versionMAJ))
+                        Version _versionMin = new Version(wFileInfo.ProductVersion);
+                        Version _versionMAJ = new Version(dr["Version"].ToString());
+                        if (_versionMin.CompareTo(_versionMAJ) < 0)
                             return false;
 
                         //on a la bonne version. fichier déja chargé

@@ -16,11 +16,10 @@ namespace LibSynchonize
 
         public void DoJobSync(mThread ParentThread)
         {
+            if (ParentThread.IsActive)
+                return;
             try
             {
-                if (ParentThread.IsActive)
-                    return;
-
 
                 ParentThread.IsActive = true;
 

@@ -147,9 +147,12 @@ namespace PDV4
             P_PropertyGrid.Item[i].Tag = sKey;
             P_PropertyGrid.Refresh();
 
-            // Also tags the currently selected grid row with the key. This needs a selected row
-            // after the refresh, or it throws.
-            P_PropertyGrid.SelectedGridItem.Tag = sKey;
+            // Also tags the currently selected grid row with the key, when the row selected
+            // after the refresh carries the new text.
+            if (P_PropertyGrid.SelectedGridItem != null && P_PropertyGrid.SelectedGridItem.Label == sText)
+            {
+                P_PropertyGrid.SelectedGridItem.Tag = sKey;
+            }
 
             return i;
         }

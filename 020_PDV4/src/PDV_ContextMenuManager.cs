@@ -332,8 +332,9 @@ namespace PDV4
       ctrl.SnapsToDevicePixels = true;
       // Both corners are converted to screen coordinates and min/max are taken, so the bounds stay
       // correct when a FlowDirection or transform makes the converted corners arrive swapped.
-      Point topleft_loc = ctrl.PointToScreen(new Point(0, 0));
-      Point botright_loc = ctrl.PointToScreen(new Point(ctrl.ActualWidth, ctrl.ActualHeight));
+      Matrix fromDevice = PresentationSource.FromVisual(ctrl).CompositionTarget.TransformFromDevice;
+      Point topleft_loc = fromDevice.Transform(ctrl.PointToScreen(new Point(0, 0)));
+      Point botright_loc = fromDevice.Transform(ctrl.PointToScreen(new Point(ctrl.ActualWidth, ctrl.ActualHeight)));
       Point pos;
       System.Windows.Shapes.Rectangle recB;
       System.Windows.Shapes.Rectangle recR;
@@ -359,7 +360,8 @@ namespace PDV4
           // After opening, the popup may have been moved by the system to stay on screen.
           // Comparing its actual origin with the requested one detects that move, and the menu is
           // then flipped to the other side of the control.
-          pos = this.P_ContextMenu.PointToScreen(new Point(0, 0));
+          pos = fromDevice.Transform(this.P_ContextMenu.PointToScreen(new Point(0, 0)));
+          pos = new Point(Math.Round(pos.X), Math.Round(pos.Y));
           if ((int)pos.X != (int)ctrl_minX)
           {
             if (opened)
@@ -393,7 +395,8 @@ namespace PDV4
             recR.Height = ctrl.ActualHeight - 2;
             recR.VerticalAlignment = VerticalAlignment.Top;
           }
-          pos = this.P_ContextMenu.PointToScreen(new Point(0, 0));
+          pos = fromDevice.Transform(this.P_ContextMenu.PointToScreen(new Point(0, 0)));
+          pos = new Point(Math.Round(pos.X), Math.Round(pos.Y));
           Point pmax = this.P_ContextMenu.PointToScreen(new Point(this.P_ContextMenu.ActualWidth, this.P_ContextMenu.ActualHeight));
           // Mirror of the bottom case. A vertical move aligns the menu's bottom with the control's
           // bottom plus 5; a horizontal move puts the menu to the left of the control and hides

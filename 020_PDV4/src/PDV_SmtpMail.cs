@@ -22,6 +22,7 @@ namespace PDV4
 
         public void PDV_IniMessage()
         {
+            if (P_MailMessage != null) P_MailMessage.Dispose();
             P_MailMessage = new MailMessage();
         }
 

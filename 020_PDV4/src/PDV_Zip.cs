@@ -40,12 +40,14 @@ namespace PDV4
 
         public void PDV_Open()
         {
+            if (P_ZipFile != null) PDV_Close();
             P_ZipFile = new ZipFile();
             P_ZipFile.ZipError += new EventHandler<ZipErrorEventArgs>(P_ZipFile_ZipError);
         }
 
         public void PDV_Open(string fileName)
         {
+            if (P_ZipFile != null) PDV_Close();
             P_ZipFile = new ZipFile(fileName);
             P_ZipFile.ZipError += new EventHandler<ZipErrorEventArgs>(P_ZipFile_ZipError);
         }
@@ -141,6 +143,7 @@ namespace PDV4
         public void PDV_Close()
         {
             P_ZipFile.ZipError -= new EventHandler<ZipErrorEventArgs>(P_ZipFile_ZipError);
+            P_ZipFile.Dispose();
             P_ZipFile = null;
         }
 

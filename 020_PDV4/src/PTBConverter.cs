@@ -61,7 +61,7 @@ namespace PDV4
 			}
 
 			// RGB(n,n,n) ?
-			if (value.Substring(0, 4).ToLower() == "rgb(")
+			if (value.Length >= 4 && value.Substring(0, 4).ToLower() == "rgb(")
 			{
 				// All parentheses and commas become the separator, so "rgb(10,20,30)" splits into
 				// "rgb", "10", "20", "30", "" and items 1 to 3 are the channels.
@@ -79,7 +79,7 @@ namespace PDV4
 			}
 
 			// ARGB(n,n,n,n) ?
-			if (value.Substring(0, 5).ToLower() == "argb(")
+			if (value.Length >= 5 && value.Substring(0, 5).ToLower() == "argb(")
 			{
 				value = value.Replace("(", "|"); value = value.Replace(",", "|"); value = value.Replace(")", "|");
 				try
@@ -97,7 +97,7 @@ namespace PDV4
 			}
 
 			// LG|20,20|200,30|0,#221144EE|100,#33AAAAEE|50,#11112222
-			if (value.Substring(0, 2) == "LG")
+			if (value.Length >= 2 && value.Substring(0, 2) == "LG")
 			{
 				// Item 1 is the start point, item 2 the end point, and each later item is
 				// "offset,colour" with the offset in percent, e.g. "50,#11112222" becomes a stop

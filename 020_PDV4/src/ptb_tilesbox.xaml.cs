@@ -179,9 +179,11 @@ namespace PDV4
       T_BorderThicknessIsDisabled = new Thickness(0);
 
       T_Background1 = PTBConverter.StringToBrush("[transparent]");
-      // States 1 and 2 read T_Background3 and T_BorderColor3 before these are assigned further
-      // down. They get whatever those held before this call, not the "#0078D7" set below. Keep
-      // this order in mind when reordering these blocks.
+      // States 1 and 2 read T_Background3 and T_BorderColor3, so these are assigned here first
+      // with the same "#0078D7" colour that is set again below. Keep this order in mind when
+      // reordering these blocks.
+      T_Background3 = PTBConverter.StringToBrush("#0078D7");
+      T_BorderColor3 = T_Background3;
       T_BackgroundIsOver1 = T_Background3;
       T_BackgroundIsPressed1 = T_Background3;
       T_BackgroundIsSelected1 = T_Background3;

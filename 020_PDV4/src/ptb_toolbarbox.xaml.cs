@@ -480,6 +480,7 @@ namespace PDV4
 		ctxparentkey[ctxparentkey.Length -1] = ctxitemKey;
 
 		MyMenuItem item2 = tbi.P_ContextMenu.PDV_GetItem(tbi.P_ContextMenu.P_ContextMenu, ctxparentkey);
+			if (item2 == null) return false;
             item2.MyParentFullKey = tbi.PDV_GetFullKey();
             item2.Click += new RoutedEventHandler(PDV_ToolbarBox_Click);
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.IO;
 using System.Management;
 using System.Runtime.CompilerServices;
@@ -755,7 +756,7 @@ namespace telroNor
         {
             ColumnDefinition cd = GetColumnDefinition(TableName, Columnname, MySqlConnection);
             // Only datetime and the three text types are quoted. Every other type is written with
-            // Value.ToString(), so the numeric format depends on the current culture.
+            // the invariant culture.
             switch (cd.ColumnType)
             {
                 case "datetime":
@@ -772,7 +773,7 @@ namespace telroNor
                     return (SqlText(Value.ToString(), 0, true));
 
                 default:
-                    return (Value.ToString());
+                    return (Convert.ToString(Value, CultureInfo.InvariantCulture));
             }
         }
 
@@ -1045,12 +1046,16 @@ namespace telroNor
             // Double quotes are replaced with spaces, so the stored text differs from the input.
             LString = LString.Replace(Convert.ToString(QUOTE), " ");
 
-            // Truncation runs after quote doubling. A cut can split a doubled '' and leave a lone
-            // quote. For example, "ab'c" becomes "ab''c", and with Length 3 that is "ab'".
+            // Truncation runs after quote doubling. A doubled '' split by the cut is dropped
+            // whole.
             if (Length > 0)
             {
                 if (LString.Length > Length)
+                {
                     LString = LString.Substring(0, Length);
+                    int q = LString.Length - LString.TrimEnd('\'').Length;
+                    if (q % 2 == 1) LString = LString.Substring(0, LString.Length - 1);
+                }
             }
 
             if (Withcomma)

@@ -720,7 +720,12 @@ namespace BeltaRo
             char chrdbl = Convert.ToChar(34);
             // Character 34 is the double quote; it becomes a space instead of being escaped.
             tmp = tmp.Replace(Convert.ToString(chrdbl), " ");
-            if (Length > 0 && tmp.Length > Length) tmp = tmp.Substring(0, Length);
+            if (Length > 0 && tmp.Length > Length)
+            {
+                tmp = tmp.Substring(0, Length);
+                // A doubled '' split by the cut is dropped whole.
+                if ((tmp.Length - tmp.TrimEnd('\'').Length) % 2 == 1) tmp = tmp.Substring(0, tmp.Length - 1);
+            }
             return "'" + tmp + "'";
         }
 

@@ -391,8 +391,9 @@ namespace telroNor
             //
             try
             {
-                WebRequest request = WebRequest.Create(GetDirectory() + Repertoire);
+                FtpWebRequest request = (FtpWebRequest)WebRequest.Create(GetDirectory() + Repertoire);
                 request.Method = WebRequestMethods.Ftp.MakeDirectory;
+                request.EnableSsl = _ssl;
                 request.Credentials = new NetworkCredential(_user, _pwd);
                 request.GetResponse().Close();
                 return true;

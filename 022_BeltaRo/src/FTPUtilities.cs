@@ -510,11 +510,12 @@ namespace BeltaRo
             {
 
                 Uri _uri = new Uri(GetDirectory() + Repertoire);
-                // This request keeps the WebRequest defaults for passive mode, SSL and timeout,
-                // unlike the other operations.
-                WebRequest Request = WebRequest.Create(_uri);
+                // This request keeps the WebRequest defaults for passive mode and timeout, unlike
+                // the other operations.
+                FtpWebRequest Request = (FtpWebRequest)WebRequest.Create(_uri);
 
                 Request.Method = WebRequestMethods.Ftp.MakeDirectory;
+                Request.EnableSsl = _ssl;
                 Request.Credentials = new NetworkCredential(_user, _pwd);
 
                 Request.GetResponse().Close();

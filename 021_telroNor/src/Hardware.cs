@@ -21,7 +21,7 @@ namespace telroNor
                     Cmp.Model = var["Model"].ToString();
                     Cmp.Name = var["Name"].ToString();
                     Cmp.SystemType = var["SystemType"].ToString();
-                    Cmp.UserName = var["UserName"].ToString();
+                    Cmp.UserName = Convert.ToString(var["UserName"]);
                 }
                 // The serial number lives in a separate WMI class, so a second query is needed
                 // here.

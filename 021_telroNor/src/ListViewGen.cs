@@ -89,16 +89,16 @@ public class ListViewItemComparer : System.Collections.IComparer
                         if (s1 == "") s1 = "0";
                         if (s2 == "") s2 = "0";
                         if (_modesort == System.Windows.Forms.SortOrder.Ascending)
-                            returnVal = System.Convert.ToDecimal(s1) >= System.Convert.ToDecimal(s2) ? 1 : -1;
+                            returnVal = Decimal.Compare(System.Convert.ToDecimal(s1), System.Convert.ToDecimal(s2));
                         else
-                            returnVal = System.Convert.ToDecimal(s1) <= System.Convert.ToDecimal(s2) ? 1 : -1;
+                            returnVal = Decimal.Compare(System.Convert.ToDecimal(s2), System.Convert.ToDecimal(s1));
 
                         break;
                     case ListViewGen.ListViewTypeSort.Date:
                         if (_modesort == System.Windows.Forms.SortOrder.Ascending)
-                            returnVal = System.Convert.ToDateTime(s1) >= System.Convert.ToDateTime(s2) ? 1 : -1;
+                            returnVal = DateTime.Compare(System.Convert.ToDateTime(s1), System.Convert.ToDateTime(s2));
                         else
-                            returnVal = System.Convert.ToDateTime(s1) <= System.Convert.ToDateTime(s2) ? 1 : -1;
+                            returnVal = DateTime.Compare(System.Convert.ToDateTime(s2), System.Convert.ToDateTime(s1));
 
                         break;
                 }

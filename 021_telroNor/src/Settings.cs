@@ -20,9 +20,9 @@ namespace telroNor
       public static string GetValueFromParamCommun(string ParamName, string TableName = "parametres_communs", string ConnectionString = "", string DataBaseName="",string  Poste = "",string  TypeFidel = "")
       {
           SqlConnection cnn = null;
+          string OldDbName = CBdd.DataBaseName;
           try
           {
-              string OldDbName = CBdd.DataBaseName;
               if (DataBaseName != "") CBdd.DataBaseName = DataBaseName;
               if (ConnectionString == "") ConnectionString = CBdd.ConnectionString;
               cnn = new SqlConnection(ConnectionString);
@@ -50,6 +50,7 @@ namespace telroNor
               }
               catch { }
               cnn = null;
+              CBdd.DataBaseName = OldDbName;
               throw new Exception("Settings.GetValueFromParamCommun",Err);
           }
       }

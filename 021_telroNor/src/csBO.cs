@@ -66,7 +66,17 @@ namespace telroNor
             _id_etab = IdEtab;
             if (Mode == BackupMode.Thread)
             {
-                threadBackup = new Thread(new ThreadStart(DoJobBackup));
+                threadBackup = new Thread(new ThreadStart(() =>
+                {
+                    try
+                    {
+                        DoJobBackup();
+                    }
+                    catch (Exception e)
+                    {
+                        _error.WriteError("GetBackupClients", e, false);
+                    }
+                }));
                 threadBackup.Start();
             }
             else
@@ -77,7 +87,7 @@ namespace telroNor
         {
             if (_id_etab != "")
             {
-                // A non-numeric id makes int.Parse throw, which nothing here catches.
+                // A non-numeric id makes int.Parse throw; in thread mode the thread wrapper catches it.
                 Etablissement eta = new Etablissement(int.Parse(_id_etab));
                 Treatment(eta.Server);
             }
@@ -112,6 +122,7 @@ namespace telroNor
                     return;
 
                 string cur_idetab = "";
+                string cur_trace = "";
                 foreach (string remoteBckFileName in files)
                 {
                     string fileName = remoteBckFileName;
@@ -139,11 +150,13 @@ namespace telroNor
                     if (_id_etab != "" && idetab != _id_etab)
                         continue;
 
+                    string traceName = fileName.Substring(poslead + 1).Replace(Names.ExtFileCompressed, "").Replace(Names.ExtFileMaj, "");
+
                     // The list is handled in order and only the first file of a run of files with
-                    // the same id is downloaded; the following ones are deleted from the server
-                    // unread. If the same id appears again after another id, it is downloaded
-                    // again.
-                    if (cur_idetab != idetab)
+                    // the same id and trace is downloaded; the following ones are deleted from the
+                    // server unread. If the same id and trace appear again after another one, it
+                    // is downloaded again.
+                    if (cur_idetab != idetab || cur_trace != traceName)
                     {
                         _journal_log.WriteJouralLog("GetBackupClients", "Download backup client " + idetab);
                     }
@@ -161,6 +174,7 @@ namespace telroNor
                     }
 
                     cur_idetab = idetab;
+                    cur_trace = traceName;
 
                     // The part after the last dash, without compressed or update extension, names
                     // the trace; local files containing it are replaced. Example:

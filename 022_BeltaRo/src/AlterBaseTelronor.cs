@@ -25,7 +25,7 @@ namespace BeltaRo
 
 
                 // Supprimer la procédure si elle existe
-                string req = "DROP PROC DeleteChequesDoublons";
+                string req = "IF OBJECT_ID('DeleteChequesDoublons', 'P') IS NOT NULL DROP PROC DeleteChequesDoublons";
                 mySession.Cbdd.ExecuteNonQuery(req);
 
                 // The procedure groups loyalty ("Fidélité") and birthday ("Anniversaire") vouchers
@@ -49,7 +49,7 @@ namespace BeltaRo
                         "       IF @NB_CHQ = 1 BREAK" + Environment.NewLine +
                         "       PRINT @PT" + Environment.NewLine +
                         "       SET @PT = @PT + 1" + Environment.NewLine +
-                        "       DELETE FROM telronor.dbo.cheques WHERE real_id_chq = @REAL_CHQ AND id_chq<>(SELECT TOP 1 id_chq FROM telronor.dbo.cheques WHERE real_id_chq = @REAL_CHQ)" + Environment.NewLine +
+                        "       DELETE FROM telronor.dbo.cheques WHERE real_id_chq = @REAL_CHQ AND (cadeau_chq like 'Fidélité' OR cadeau_chq like 'Anniversaire') AND id_chq<>(SELECT TOP 1 id_chq FROM telronor.dbo.cheques WHERE real_id_chq = @REAL_CHQ AND (cadeau_chq like 'Fidélité' OR cadeau_chq like 'Anniversaire'))" + Environment.NewLine +
                         "       FETCH NEXT FROM CURS_GEN INTO @REAL_CHQ, @NB_CHQ" + Environment.NewLine +
                         "   END" + Environment.NewLine +
                         "   CLOSE CURS_GEN" + Environment.NewLine +
@@ -57,7 +57,7 @@ namespace BeltaRo
                 mySession.Cbdd.ExecuteNonQuery(req);
 
                 // Supprimer le trigger si il existe
-                req = "DROP TRIGGER trgDeleteDoublonsCheques";
+                req = "IF OBJECT_ID('trgDeleteDoublonsCheques', 'TR') IS NOT NULL DROP TRIGGER trgDeleteDoublonsCheques";
                 mySession.Cbdd.ExecuteNonQuery(req);
 
                 // Insérer le trigger

@@ -392,7 +392,7 @@ namespace BeltaRo
                                 + "BEGIN"+ System.Environment.NewLine
                                 + "    IF @NB_CHQ = 1 BREAK" + System.Environment.NewLine
                                 + "    SET @PT = @PT + 1"+ System.Environment.NewLine
-                                + "    DELETE FROM " + TableName + " WHERE real_id_chq = @REAL_CHQ AND id_chq<>(SELECT TOP 1 id_chq FROM " + TableName + " WHERE real_id_chq = @REAL_CHQ)"+ System.Environment.NewLine
+                                + "    DELETE FROM " + TableName + " WHERE real_id_chq = @REAL_CHQ AND (cadeau_chq like 'Fidélité' OR cadeau_chq like 'Anniversaire') AND id_chq<>(SELECT TOP 1 id_chq FROM " + TableName + " WHERE real_id_chq = @REAL_CHQ AND (cadeau_chq like 'Fidélité' OR cadeau_chq like 'Anniversaire'))"+ System.Environment.NewLine
                                 + "    FETCH NEXT FROM CURS_GEN INTO @REAL_CHQ, @NB_CHQ"+ System.Environment.NewLine
                                 + "END"+ System.Environment.NewLine
                                 + "CLOSE CURS_GEN"+ System.Environment.NewLine

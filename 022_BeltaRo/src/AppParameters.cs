@@ -21,9 +21,8 @@ namespace BeltaRo
                      // With no row and no default, nothing is written and an empty string comes
                      // back.
                      if (DefaultValue=="") return "";
-                     // The update matches the key only, so the default lands in every
-                     // workstation's row for it. No row is created.
-                     req= "UPDATE parametres_communs SET str_param = "+mySession.Cbdd.SqlText(DefaultValue,0)+" WHERE nom_param = "+ mySession.Cbdd.SqlText(Key,0);
+                     // The default is stored in a new row for the current workstation.
+                     req= "INSERT INTO parametres_communs (nom_param, Poste, str_param) VALUES ("+ mySession.Cbdd.SqlText(Key,0)+", "+mySession.Cbdd.SqlText(mySession.Conf.Poste,0)+", "+mySession.Cbdd.SqlText(DefaultValue,0)+")";
                      mySession.Cbdd.ExecuteNonQuery(req);
                      return DefaultValue;}
                  return r[0].ToString();
@@ -59,8 +58,12 @@ namespace BeltaRo
             try
             {
                 string req;
-                // Matches the key only, and returns true even when no row was changed.
-                req = "UPDATE parametres_communs SET str_param = " + mySession.Cbdd.SqlText(Value, 0) + " WHERE nom_param = "+ mySession.Cbdd.SqlText(Key, 0);
+                // Updates the current workstation's row for the key, or creates it when missing.
+                req = "SELECT str_param FROM  parametres_communs WHERE nom_param = " + mySession.Cbdd.SqlText(Key, 0) + " AND Poste = " + mySession.Cbdd.SqlText(mySession.Conf.Poste, 0);
+                if (mySession.Cbdd.GetDataRow(req) == null)
+                    req = "INSERT INTO parametres_communs (nom_param, Poste, str_param) VALUES (" + mySession.Cbdd.SqlText(Key, 0) + ", " + mySession.Cbdd.SqlText(mySession.Conf.Poste, 0) + ", " + mySession.Cbdd.SqlText(Value, 0) + ")";
+                else
+                    req = "UPDATE parametres_communs SET str_param = " + mySession.Cbdd.SqlText(Value, 0) + " WHERE nom_param = "+ mySession.Cbdd.SqlText(Key, 0) + " AND Poste = " + mySession.Cbdd.SqlText(mySession.Conf.Poste, 0);
                 mySession.Cbdd.ExecuteNonQuery(req);
                 return true ;
             }

@@ -911,6 +911,7 @@ namespace BeltaRo
                 // cannot reuse it.
                 conn = GetConnection();
                 cmd.Connection = conn;
+                cmd.Transaction = _transaction;
 
                 using (DataSet ds = new DataSet())
                 {
@@ -1178,6 +1179,14 @@ namespace BeltaRo
             catch (Exception errTmp)
             {
                 throw new Exception("GetDescriptionFields", errTmp);
+            }
+            finally
+            {
+                if (_connection == null && conn != null)
+                {
+                    conn.Close();
+                    conn.Dispose();
+                }
             }
 
 

@@ -552,6 +552,7 @@ namespace BeltaRo
         public void DelHistorique(string IdHistorique, bool ShowMessage = true)
         {
             string SqlQ = "";
+            bool soldesCorriges = false;
             try
             {
                 int ValeurH = -1;
@@ -602,6 +603,7 @@ namespace BeltaRo
                         mCmd.CommandText = "UPDATE clients SET points_entree_cli=points_entree_cli-@pts, solde_entree_cli=solde_entree_cli-@solde, need_sync_cli=@sync WHERE id_cli=@id";
 
                     mySession.Cbdd.ExecuteCommand(mCmd);
+                    soldesCorriges = true;
 
                     // Only the spending columns are clamped at zero here. The entry columns are
                     // not.
@@ -617,11 +619,14 @@ namespace BeltaRo
             catch (Exception ex)
             {
                 // Nettoyage au cas où...
-                SqlQ = "DELETE FROM historique WHERE id_his = @idhis";
-                using (SqlCommand delCmd = new SqlCommand(SqlQ))
+                if (soldesCorriges)
                 {
-                    delCmd.Parameters.Add(new SqlParameter("@idhis", IdHistorique));
-                    mySession.Cbdd.ExecuteCommand(delCmd);
+                    SqlQ = "DELETE FROM historique WHERE id_his = @idhis";
+                    using (SqlCommand delCmd = new SqlCommand(SqlQ))
+                    {
+                        delCmd.Parameters.Add(new SqlParameter("@idhis", IdHistorique));
+                        mySession.Cbdd.ExecuteCommand(delCmd);
+                    }
                 }
                 this._error.WriteError("Client.DelHistorique", ex, false);
             }

@@ -164,7 +164,7 @@ namespace BeltaRo
                 try
                 {
                     if (!File.Exists(_file_name)) return null;
-                    return _dt.Rows;
+                    return (_dt ?? GetDataTable()).Rows;
                 }
                 catch (Exception er)
                 {

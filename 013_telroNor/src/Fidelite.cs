@@ -354,10 +354,10 @@ namespace telroNor
             if (!IsPassage) return 0;
             if (IsOptionDate)
             {
-                // The cast truncates toward zero, so any moment less than one day before or after
-                // FideliserDate counts as the special date. The date option is checked before the
+                // Whole days are rounded down, so only a time within 24 hours after FideliserDate
+                // counts as the special date. The date option is checked before the
                 // weekday option and takes precedence.
-                if ((int)(DateTime.Now.Subtract(FideliserDate)).TotalDays == 0)
+                if ((int)Math.Floor(DateTime.Now.Subtract(FideliserDate).TotalDays) == 0)
                 {
                     return FideliserDatePoints;
                 }
@@ -523,7 +523,7 @@ namespace telroNor
                 LastFid.tmpSolde = solde;
                 LastFid.tmpPointsAAjouter = tmpPoints;
 
-                CheckSendSmsFideliteSeuil(tmpSolde);
+                CheckSendSmsFideliteSeuil(IsPassage && montant == 0 && IsFidel_Local ? ClientFid.SoldeDepense : tmpSolde);
 
                 // The client is reloaded before the summary so it shows the updated row.
                 ClientFid.InitClient();

@@ -275,8 +275,8 @@ namespace BeltaRo
  
         /// <summary>
         /// The parameter holds groups of five ';'-separated fields
-        /// (name;threshold;reset;print;ticket). With 12 fields the array gets 12 / 5 = 2 slots, but
-        /// the loop reaches i = 10 and reads index 14, out of range.
+        /// (name;threshold;reset;print;ticket). With 12 fields the array gets 12 / 5 = 2 slots and
+        /// the incomplete trailing group is skipped.
         /// </summary>
         private void GetCadeauListe(TypeTicket TpTicket, string Param, out CadeauItem[] CdLst)
         {
@@ -291,7 +291,7 @@ namespace BeltaRo
 
             CdLst = new CadeauItem[ParamSplit.Length / 5];
             int k = 0;
-            for (int i = 0; i < ParamSplit.Length; i += 5)
+            for (int i = 0; i + 4 < ParamSplit.Length; i += 5)
             {
                 CdLst[k++] = new CadeauItem(this, Param, i / 5, TpTicket, ParamSplit[i] + ";" + ParamSplit[i + 1] + ";" + ParamSplit[i + 2] + ";" + ParamSplit[i + 3] + ";" + ParamSplit[i + 4]);
             }
@@ -351,10 +351,9 @@ namespace BeltaRo
                             if (this.PointsVersEuros == 0)
                                 break;
                             // Points to remove for one threshold step, e.g. threshold 50 with 0.5
-                            // euro per point gives 100. The float's text must parse as an int: 50
-                            // / 0.3 gives a fraction, int.Parse throws, and the catch only logs
-                            // it.
-                            int PtToRaz = int.Parse((this.SmsFideliteSeuil / this.PointsVersEuros).ToString());
+                            // euro per point gives 100. A fractional result, e.g. 50 / 0.3, is
+                            // truncated.
+                            int PtToRaz = (int)(this.SmsFideliteSeuil / this.PointsVersEuros);
                             if (PtToRaz == 0)
                                 break;
 
@@ -450,9 +449,9 @@ namespace BeltaRo
 
             if (IsOptionDate)
             {
-                // Whole days since FideliserDate truncate toward zero, so any time within 24 hours
+                // Whole days since FideliserDate are rounded down, so only a time within 24 hours
                 // after it counts as day 0.
-                if ((int)(DateTime.Now.Subtract(this.FideliserDate).TotalDays) == 0)
+                if ((int)Math.Floor(DateTime.Now.Subtract(this.FideliserDate).TotalDays) == 0)
                 {
                     return FideliserDatePoints;
                 }
@@ -587,14 +586,12 @@ namespace BeltaRo
                     cmd.Parameters.Add(new SqlParameter("@valeur", montant));
                     cmd.Parameters.Add(new SqlParameter("@solde_his", _euroAGenerer));
                     cmd.Parameters.Add(new SqlParameter("@valeur_point_his", fEurosGeneres));
-                    // Ok is set before the command runs, so a failed execution that does not throw
-                    // still reports success.
-                    this._result.Ok = true;
+                    // Ok is set from the command's outcome, so a failed execution reports failure.
                     this._result.Points = _pointsAAjouter;
                     this._result.Solde = _euroAGenerer;
                     cmd.Parameters.Add(new SqlParameter("@date", date));
                     cmd.CommandText += SqlClient;
-                    mySession.Cbdd.ExecuteCommand(cmd);
+                    this._result.Ok = mySession.Cbdd.ExecuteCommand(cmd) != -1;
                 }
 
                 // The pre-crediting values are kept so callers can show the before and after
@@ -603,7 +600,8 @@ namespace BeltaRo
                 this.LastFid.tmpSolde = _soldeInitial;
                 this.LastFid.tmpPointsAAjouter = _pointsAAjouter;
                 //ENVOI SMS SEUIL
-                CheckSendSmsFideliteSeuil(_soldeFinal);
+                // The threshold is on the spending balance, which a passage does not change.
+                CheckSendSmsFideliteSeuil(IsPassage ? this.ClientFid.SoldeDepense : _soldeFinal);
                 // Reloads the client so RowCli reflects the new balance before the next crediting;
                 // the client's new Fidelite keeps LastFid for the summary.
                 this.ClientFid.InitClient(false);

@@ -29,7 +29,7 @@ namespace BeltaRo
                     inf.Name = cmp_object["Name"].ToString();
 
                     inf.SystemType = cmp_object["SystemType"].ToString();
-                    inf.UserName = cmp_object["UserName"].ToString();
+                    inf.UserName = Convert.ToString(cmp_object["UserName"]);
                 }
 
                 // The serial number comes from the product class, not from Win32_ComputerSystem.

@@ -112,15 +112,15 @@ namespace BeltaRo
                         if (TextOne == "") TextOne = "0";
                         if (TextTwo == "") TextTwo = "0";
                         if (_modesort == System.Windows.Forms.SortOrder.Ascending)
-                            returnVal = Convert.ToDecimal(TextOne) >= Convert.ToDecimal(TextTwo) ? 1 : -1;
+                            returnVal = Convert.ToDecimal(TextOne).CompareTo(Convert.ToDecimal(TextTwo));
                         else
-                            returnVal = Convert.ToDecimal(TextOne) <= Convert.ToDecimal(TextTwo) ? 1 : -1;
+                            returnVal = Convert.ToDecimal(TextTwo).CompareTo(Convert.ToDecimal(TextOne));
                         break;
                     case ListViewGen.ListViewTypeSort.Date:
                         if (_modesort == System.Windows.Forms.SortOrder.Ascending)
-                            returnVal = Convert.ToDateTime(TextOne) >= Convert.ToDateTime(TextTwo) ? 1 : -1;
+                            returnVal = Convert.ToDateTime(TextOne).CompareTo(Convert.ToDateTime(TextTwo));
                         else
-                            returnVal = Convert.ToDateTime(TextOne) <= Convert.ToDateTime(TextTwo) ? 1 : -1;
+                            returnVal = Convert.ToDateTime(TextTwo).CompareTo(Convert.ToDateTime(TextOne));
                         break;
                     case ListViewGen.ListViewTypeSort.String:
                         if (_modesort == System.Windows.Forms.SortOrder.Ascending)

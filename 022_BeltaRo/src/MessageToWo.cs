@@ -55,9 +55,11 @@ namespace BeltaRo
             Clipboard.SetText(Titre + _sep_titre);
             Rtf.Paste();
 
-            // The title stays at the start of the box after saving, so a second save adds another
-            // title.
+            // The title is removed from the start of the box after saving, so the box shows only
+            // the message.
             Rtf.SaveFile(oMemoryStream, RichTextBoxStreamType.RichText);
+            Rtf.Select(0, (Titre + _sep_titre).Length);
+            Rtf.SelectedText = "";
 
             File.WriteAllBytes(Path, oMemoryStream.ToArray());
 

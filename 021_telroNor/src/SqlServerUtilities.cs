@@ -123,7 +123,8 @@ namespace telroNor
                 string pathDatabase = strDir + "\\DATA";
 
                 //récupération du nom exact du fichier log
-                string logFilePath = Directory.GetFiles(pathDatabase, BddName + "*.ldf")[0];
+                string[] ldfFiles = Directory.GetFiles(pathDatabase, BddName + "*.ldf");
+                string logFilePath = ldfFiles.Length > 0 ? ldfFiles[0] : BddName + "_log.ldf";
                 FileInfo fi = new FileInfo(logFilePath);
                 string logFileName = fi.Name;
 

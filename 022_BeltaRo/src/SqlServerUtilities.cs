@@ -152,10 +152,10 @@ namespace BeltaRo
                 string Directory = SqlServerDir + "\\DATA";
                 string MdfFileName = BddName + ".mdf";
                 
-                // This throws when no matching .ldf exists in DATA. The catch below wraps that
-                // error.
+                // When no matching .ldf exists in DATA, the default log file name is taken
+                // instead.
                 string[] LdfArray = System.IO.Directory.GetFiles(Directory, BddName + "*.ldf");
-                string LdfFileName = LdfArray[0]; //Prendre la première 
+                string LdfFileName = LdfArray.Length > 0 ? LdfArray[0] : BddName + "_log.ldf"; //Prendre la première 
                 FileInfo FileInfo = new FileInfo(LdfFileName); 
                 LdfFileName = FileInfo.Name;
 

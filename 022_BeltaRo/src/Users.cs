@@ -86,13 +86,12 @@ namespace BeltaRo
                     dtRow = mySession.Cbdd.GetDataRow(SqlText);
                 }
                 InitUserRights(dtRow);
-                CreateLanlerixUser();
             }
             catch (Exception er)
             {
                 _error.WriteError("Erreur User.InitUser", er, false);
                 ErrorMessage = er.Message;
-                UserName = null;
+                this.UserName = null;
             }
         }
         ~User()
@@ -133,7 +132,7 @@ namespace BeltaRo
             }
             catch 
             {
-                TypeUser = TypeUtilisateur.Administrateur;
+                TypeUser = btn_parametres_ok ? TypeUtilisateur.Administrateur : (mode_caissier ? TypeUtilisateur.Caissier : TypeUtilisateur.Normal);
             }
         }
         public void SetAllParamsOk()
@@ -185,7 +184,7 @@ namespace BeltaRo
                     }
                     catch
                     {
-                        SqlText = "INSERT INTO utilisateurs (id_user, nom_user, system, pass_user, pref_user, stat_user, list_user, sms_user, mail_user, histo_cli_user, del_cli_user, mod_cli_user, credit_fid_user, debit_fid_user, export_user, sql_request, mode_caissier) VALUES (" + idUser.ToString() + ", " + mySession.Cbdd.SqlText(User) + ", 0, " + mySession.Cbdd.SqlText(Pwd) + ", " + (tpUser == TypeUtilisateur.Administrateur ? "1, " : "0, ") + "1, 1, 1, 1, 1, 1, 1, 1, 1, 1, " + (tpUser == TypeUtilisateur.Administrateur ? "1, " : "0, ") + (tpUser == TypeUtilisateur.Caissier ? "1" : "0") + ")";
+                        SqlText = "INSERT INTO utilisateurs (nom_user, system, pass_user, pref_user, stat_user, list_user, sms_user, mail_user, histo_cli_user, del_cli_user, mod_cli_user, credit_fid_user, debit_fid_user, export_user, sql_request, mode_caissier) VALUES (" + mySession.Cbdd.SqlText(User) + ", 0, " + mySession.Cbdd.SqlText(Pwd) + ", " + (tpUser == TypeUtilisateur.Administrateur ? "1, " : "0, ") + "1, 1, 1, 1, 1, 1, 1, 1, 1, 1, " + (tpUser == TypeUtilisateur.Administrateur ? "1, " : "0, ") + (tpUser == TypeUtilisateur.Caissier ? "1" : "0") + ")";
                         mySession.Cbdd.ExecuteNonQuery(SqlText);
                     }
                     string sqlClause = " WHERE LOWER (nom_user) = " + mySession.Cbdd.SqlText(User.ToLower());
@@ -229,7 +228,7 @@ namespace BeltaRo
                     }
                     catch
                     {
-                        SqlText = "SET IDENTITY_INSERT utilisateurs ON;" + Environment.NewLine + "INSERT INTO utilisateurs (nom_user, system, pass_user, pref_user, stat_user, list_user, sms_user, mail_user, histo_cli_user, del_cli_user, mod_cli_user, credit_fid_user, debit_fid_user, export_user, sql_request, mode_caissier) VALUES (" + mySession.Cbdd.SqlText(User) + ", 0, " + mySession.Cbdd.SqlText(Pwd) + ", " + (Parametres ? "1, " : "0, ") + "1, 1, 1, 1, 1, 1, 1, 1, 1, 1, " + (Parametres ? "1, " : "0, ") + (Caissier ? "1" : "0") + ")";
+                        SqlText = "INSERT INTO utilisateurs (nom_user, system, pass_user, pref_user, stat_user, list_user, sms_user, mail_user, histo_cli_user, del_cli_user, mod_cli_user, credit_fid_user, debit_fid_user, export_user, sql_request, mode_caissier) VALUES (" + mySession.Cbdd.SqlText(User) + ", 0, " + mySession.Cbdd.SqlText(Pwd) + ", " + (Parametres ? "1, " : "0, ") + "1, 1, 1, 1, 1, 1, 1, 1, 1, 1, " + (Parametres ? "1, " : "0, ") + (Caissier ? "1" : "0") + ")";
                         mySession.Cbdd.ExecuteNonQuery(SqlText);
                     }
                 }

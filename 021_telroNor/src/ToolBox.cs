@@ -502,7 +502,7 @@ namespace telroNor
         {
             try
             {
-                if (FileName == "") FileName = "Clients WeaponOffice du " + DateTime.Now.ToShortDateString() + "-" + DateTime.Now.ToShortTimeString();
+                if (FileName == "") FileName = "Clients WeaponOffice du " + DateForFileName();
 
                 SaveFileDialog exportClients = new SaveFileDialog();
                 exportClients.Title = "Exportation fichier client";

@@ -602,7 +602,7 @@ namespace BeltaRo
             try
             {
                 if (FileName == "")
-                    FileName = "Clients WeaponOffice du " + DateTime.Now.ToShortDateString() + "-" + DateTime.Now.ToShortTimeString();
+                    FileName = "Clients WeaponOffice du " + DateForFileName();
 
                 SaveFileDialog sfd = new SaveFileDialog();
                 sfd.Title = "Exportation fichier client";

@@ -351,7 +351,7 @@ namespace BeltaRo
                                 + "       WHERE client_his = @ID_CLI AND type_his = 2" + System.Environment.NewLine
                                 + "        AND DATEPART(year, date_his) = @YEAR AND DATEPART(month, date_his) = @MONTH AND DATEPART(DAY, date_his) = @DAY" + System.Environment.NewLine
                                 + "        AND valeur_his = @VALEUR" + System.Environment.NewLine
-                                + "        AND id_his<>(SELECT TOP 1 id_his FROM " + TableName + " WHERE client_his = @ID_CLI " + System.Environment.NewLine
+                                + "        AND id_his<>(SELECT TOP 1 id_his FROM " + TableName + " WHERE client_his = @ID_CLI AND type_his = 2 AND valeur_his = @VALEUR " + System.Environment.NewLine
                                 + "        AND DATEPART(year, date_his) = @YEAR AND DATEPART(month, date_his) = @MONTH AND DATEPART(DAY, date_his) = @DAY)" + System.Environment.NewLine
                                 + "    FETCH NEXT FROM CURS_GEN INTO @ID_CLI, @NB_HIS, @YEAR, @MONTH, @DAY, @VALEUR"  + System.Environment.NewLine
                                 + "END"  + System.Environment.NewLine

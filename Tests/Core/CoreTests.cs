@@ -109,6 +109,18 @@ namespace Tests
         }
 
         [Fact]
+        public void A_day_s_duplicate_spend_rows_are_cut_to_one_and_its_other_rows_kept()
+        {
+            // Runs at every start (ManageConfig.AlterConfigOld): the row kept must be one of the duplicates
+            int id = NewClient("2000042000199", "GENERAL");
+            foreach (int type in new[] { 1, 2, 2 })
+                mySession.Cbdd.ExecuteNonQuery("INSERT INTO historique (client_his, date_his, type_his, valeur_his) VALUES (" + id + ", GETDATE(), " + type + ", 10)");
+            mySession.Common.DeleteDoublonsHistoriques();
+            Assert.Equal(1, Convert.ToInt32(CoreSession.Scalar("SELECT COUNT(*) FROM historique WHERE type_his = 2 AND client_his = " + id)));
+            Assert.Equal(1, Convert.ToInt32(CoreSession.Scalar("SELECT COUNT(*) FROM historique WHERE type_his = 1 AND client_his = " + id)));
+        }
+
+        [Fact]
         public void AlterConfigOld_upgrades_a_fresh_database()
         {
             // Database/telroNor.sql has neither these tables nor the default users: the upgrade makes them

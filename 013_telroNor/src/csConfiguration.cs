@@ -74,10 +74,10 @@ namespace telroNor
             int.TryParse(Settings.GetValueFromParamCommun("id_cli", "parametres_communs", "", "", "", ""), out this.IdEtablissement);
             int.TryParse(Settings.GetValueFromParamCommun("dernier_bon_cnil", "parametres_communs", "", "", "", ""), out this.lastBonCnil);
             int back = Color.Aqua.ToArgb();
-            int.TryParse(Settings.GetValueFromParamCommun("thm_couleur_fond", "parametres_communs", "", "", "", ""), out back);
+            if (!int.TryParse(Settings.GetValueFromParamCommun("thm_couleur_fond", "parametres_communs", "", "", "", ""), out back)) back = Color.Aqua.ToArgb();
             this.BackColorSaisie = Color.FromArgb(back);
             int fore = Color.Green.ToArgb();
-            int.TryParse(Settings.GetValueFromParamCommun("thm_couleur_texte", "parametres_communs", "", "", "", ""), out fore);
+            if (!int.TryParse(Settings.GetValueFromParamCommun("thm_couleur_texte", "parametres_communs", "", "", "", ""), out fore)) fore = Color.Green.ToArgb();
             this.ForeColorSaisie = Color.FromArgb(fore);
             string font = Settings.GetValueFromParamCommun("thm_font", "parametres_communs", "", "", "", "");
             // A null or empty thm_font keeps the Palatino Linotype default. Otherwise the current

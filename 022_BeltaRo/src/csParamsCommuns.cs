@@ -57,10 +57,10 @@ namespace BeltaRo
 
             int Col = Color.White.ToArgb();
             // Colours are stored as signed ARGB integers, e.g. -1 is opaque white.
-            Int32.TryParse(GetValueFromParamCommun("thm_couleur_tactile_couleur_fidelisation", ""), out Col);
+            if (!Int32.TryParse(GetValueFromParamCommun("thm_couleur_tactile_couleur_fidelisation", ""), out Col)) Col = Color.White.ToArgb();
             BackGroundFidelisation = Color.FromArgb(Col);
             Col = Color.LemonChiffon.ToArgb();
-            Int32.TryParse(GetValueFromParamCommun("thm_couleur_tactile_couleur_confirmation", ""), out Col);
+            if (!Int32.TryParse(GetValueFromParamCommun("thm_couleur_tactile_couleur_confirmation", ""), out Col)) Col = Color.LemonChiffon.ToArgb();
             BackGroundResumeFidelisation = Color.FromArgb(Col);
         }
 
@@ -194,8 +194,8 @@ namespace BeltaRo
         }
 
         /// <summary>
-        /// When no row matches both name and TypeFidel, DefaultValue (even "") is written by name
-        /// only, without TypeFidel, and returned.
+        /// When no row matches both name and TypeFidel, DefaultValue (even "") is inserted for that
+        /// TypeFidel and returned.
         /// </summary>
         public string GetValueFromFidelite(string ParamName, string TypeFidel, string DefaultValue = "")
         {
@@ -205,7 +205,7 @@ namespace BeltaRo
                 var r = mySession.Cbdd.GetDataRow(sSQL);
                 if (r == null)
                 {
-                    SetValueToParamCommun(ParamName, DefaultValue);
+                    SetValueToFidelite(ParamName, TypeFidel, DefaultValue);
                     return DefaultValue;
                 }
                 string ret = r[0].ToString();
@@ -358,10 +358,10 @@ namespace BeltaRo
             public FontSaisie()
             {
                 int Col = Color.Aqua.ToArgb();
-                Int32.TryParse(mySession.ParamsCommuns.GetValueFromParamCommun("thm_couleur_fond", ""), out Col);
+                if (!Int32.TryParse(mySession.ParamsCommuns.GetValueFromParamCommun("thm_couleur_fond", ""), out Col)) Col = Color.Aqua.ToArgb();
                 Backcolor = Color.FromArgb(Col);
                 Col = Color.Green.ToArgb();
-                Int32.TryParse(mySession.ParamsCommuns.GetValueFromParamCommun("thm_couleur_texte", ""), out Col);
+                if (!Int32.TryParse(mySession.ParamsCommuns.GetValueFromParamCommun("thm_couleur_texte", ""), out Col)) Col = Color.Green.ToArgb();
                 ForeColor = Color.FromArgb(Col);
                 string SFont = mySession.ParamsCommuns.GetValueFromParamCommun("thm_font", "");
                 Font DefaultFont = new Font("Arial", 9);
@@ -376,7 +376,7 @@ namespace BeltaRo
             /// </summary>
             ~FontSaisie()
             {
-                Font.Dispose();
+                if (Font != null) Font.Dispose();
                 Font = null;
             }
         }

@@ -384,7 +384,8 @@ namespace BeltaRo
                 if (DT.Rows.Count > 1)
                 {
                     sql = "SELECT str_param FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%' AND nom_param NOT LIKE 'perso_fidel_valeur_%' ORDER BY nom_param";
-                    DT = mySession.Cbdd.GetDataTable(sql);
+                    DataTable persoDT = mySession.Cbdd.GetDataTable(sql);
+                    if (persoDT != null) DT = persoDT;
                 }
         
                 return DT;

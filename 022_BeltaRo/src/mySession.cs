@@ -169,7 +169,8 @@ namespace BeltaRo
                 if (Rows != null && Rows.Count > 1)
                 {
                     SQLfidel = "SELECT str_param FROM parametres_communs WHERE nom_param LIKE 'perso_fidel_%' AND nom_param NOT LIKE 'perso_fidel_valeur_%' ORDER BY nom_param";
-                    Rows = Cbdd.GetDataRows(SQLfidel);
+                    System.Data.DataRowCollection persoRows = Cbdd.GetDataRows(SQLfidel);
+                    if (persoRows != null && persoRows.Count > 0) Rows = persoRows;
                 }
                 return Rows;
             }

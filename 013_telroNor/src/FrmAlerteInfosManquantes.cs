@@ -57,24 +57,22 @@ namespace telroNor
                 }
             }
 
-            // Despite its name, this becomes true when the address is incomplete: both address
-            // lines empty, or no postal code, or no city.
-            var presencetAdresse = false;
+            var adresseIncomplete = false;
             // These four columns are read without a column check, so the row must contain them.
             if (dtInfos["adresse_cli"] == null || dtInfos["adresse_cli"].ToString() == "")
             {
                 if (dtInfos["adresse_2_cli"] == null || dtInfos["adresse_2_cli"].ToString() == "")
-                    presencetAdresse = true;
+                    adresseIncomplete = true;
             }
             if (dtInfos["cp_cli"] == null || dtInfos["cp_cli"].ToString() == "")
             {
-                presencetAdresse = true;
+                adresseIncomplete = true;
             }
             if (dtInfos["ville_cli"] == null || dtInfos["ville_cli"].ToString() == "")
             {
-                presencetAdresse = true;
+                adresseIncomplete = true;
             }
-            if (presencetAdresse) lstAlertes.Items.Add("L'adresse postale est mal renseignée.");
+            if (adresseIncomplete) lstAlertes.Items.Add("L'adresse postale est mal renseignée.");
 
             if (dtInfos.Table.Columns.Contains("npai_cli"))
                 if (dtInfos["npai_cli"] != null)

@@ -462,8 +462,8 @@ namespace telroNor
                 }
                 // The credit in money is points times PointsVersEuros, e.g. 15 points at 0.1 give
                 // 1.50.
-                float newsolde = valPoint * tmpPoints;
-                float tmpSolde = solde + newsolde;
+                float soldeCredite = valPoint * tmpPoints;
+                float nouveauSolde = solde + soldeCredite;
                 int tmpnewpoints = points + tmpPoints;
 
                 using (SqlCommand cmd = new SqlCommand())
@@ -472,7 +472,7 @@ namespace telroNor
                     // parameters, @date and @id included.
                     cmd.CommandText = "INSERT INTO historique(client_his, date_his, type_his, infos_his, valeur_his, solde_his, valeur_point_his, user_his, poste_his) VALUES(@id, @date, @type, @infos, @valeur, @solde_his, @valeur_point_his, @user_his, @poste_his); ";
                     string cmd2 = "UPDATE clients SET solde_cli=@new_solde, points_cli=@new_points, derniere_visite_cli=@date, need_sync_cli=@sync WHERE id_cli=@id;";
-                    cmd.Parameters.Add(new SqlParameter("@new_solde", tmpSolde));
+                    cmd.Parameters.Add(new SqlParameter("@new_solde", nouveauSolde));
                     cmd.Parameters.Add(new SqlParameter("@new_points", tmpnewpoints));
                     cmd.Parameters.Add(new SqlParameter("@id", ClientFid.Code));
                     cmd.Parameters.Add(new SqlParameter("@sync", true));
@@ -490,9 +490,9 @@ namespace telroNor
                         }
                         else
                             cmd.Parameters.Add(new SqlParameter("@type", (int)TypeHis.Passage));
-                        cmd.Parameters.Add(new SqlParameter("@infos", "+" + tmpPoints + " points, +" + (newsolde).ToString("0.00") + "€"));
+                        cmd.Parameters.Add(new SqlParameter("@infos", "+" + tmpPoints + " points, +" + (soldeCredite).ToString("0.00") + "€"));
                         cmd.Parameters.Add(new SqlParameter("@valeur", tmpPoints));
-                        cmd.Parameters.Add(new SqlParameter("@solde_his", newsolde));
+                        cmd.Parameters.Add(new SqlParameter("@solde_his", soldeCredite));
                         cmd.Parameters.Add(new SqlParameter("@valeur_point_his", valPoint));
                     }
                     else
@@ -500,17 +500,17 @@ namespace telroNor
                         if (IsDepense)
                         {
                             ClientFid.WriteVisiteInHistorique(_user);
-                            cmd.Parameters.Add(new SqlParameter("@infos", "+" + montant.ToString() + "€ dépensés : +" + tmpPoints + " points, +" + newsolde.ToString() + "€"));
+                            cmd.Parameters.Add(new SqlParameter("@infos", "+" + montant.ToString() + "€ dépensés : +" + tmpPoints + " points, +" + soldeCredite.ToString() + "€"));
                         }
                         else
                         {
                             // When no amount was given, valeur_his records the points instead.
                             if (montant == 0) montant = tmpPoints;
-                            cmd.Parameters.Add(new SqlParameter("@infos", "+" + tmpPoints.ToString() + " points, +" + newsolde.ToString() + "€"));
+                            cmd.Parameters.Add(new SqlParameter("@infos", "+" + tmpPoints.ToString() + " points, +" + soldeCredite.ToString() + "€"));
                         }
                         cmd.Parameters.Add(new SqlParameter("@type", (IsPassage ? (int)TypeHis.Passage : (int)TypeHis.Depense)));
                         cmd.Parameters.Add(new SqlParameter("@valeur", montant));
-                        cmd.Parameters.Add(new SqlParameter("@solde_his", newsolde));
+                        cmd.Parameters.Add(new SqlParameter("@solde_his", soldeCredite));
                         cmd.Parameters.Add(new SqlParameter("@valeur_point_his", valPoint));
                     }
                     cmd.Parameters.Add(new SqlParameter("@date", DateTime.Now));
@@ -523,7 +523,7 @@ namespace telroNor
                 LastFid.tmpSolde = solde;
                 LastFid.tmpPointsAAjouter = tmpPoints;
 
-                CheckSendSmsFideliteSeuil(IsPassage && montant == 0 && IsFidel_Local ? ClientFid.SoldeDepense : tmpSolde);
+                CheckSendSmsFideliteSeuil(IsPassage && montant == 0 && IsFidel_Local ? ClientFid.SoldeDepense : nouveauSolde);
 
                 // The client is reloaded before the summary so it shows the updated row.
                 ClientFid.InitClient();

@@ -546,8 +546,8 @@ namespace telroNor
                 int newpoints = LastFid.tmpPoints + LastFid.tmpPointsAAjouter;
 
                 FrmFideliserResume frm = new FrmFideliserResume(this, solde, LastFid.tmpPointsAAjouter, newsolde, newpoints, User);
-                CadeauItem Ticket1 = GetCadeauListe(client, this.CadeauxPassageListe, "solde_entree_cli");
-                CadeauItem Ticket2 = GetCadeauListe(client, this.CadeauxDepenseListe, "solde_cli");
+                CadeauItem Ticket1 = GetCadeauAtteint(client, this.CadeauxPassageListe, "solde_entree_cli");
+                CadeauItem Ticket2 = GetCadeauAtteint(client, this.CadeauxDepenseListe, "solde_cli");
                 frm.CadeauPassage = Ticket1;
                 frm.CadeauDepense = Ticket2;
                 frm.ShowDialog();
@@ -592,7 +592,7 @@ namespace telroNor
             }
         }
 
-        CadeauItem GetCadeauListe(Client client, CadeauItem[] lst, string Param)
+        CadeauItem GetCadeauAtteint(Client client, CadeauItem[] lst, string colonneSolde)
         {
 
             // The row is read again from the database because Fideliser has just changed the
@@ -605,7 +605,7 @@ namespace telroNor
             float solde = 0;
             // The balance is read only in passage mode; otherwise it stays 0 and only entries with
             // a threshold of 0 or less can match.
-            if (IsPassage && !float.TryParse(dr[Param].ToString(), out solde))
+            if (IsPassage && !float.TryParse(dr[colonneSolde].ToString(), out solde))
                 return null;
 
             // The list is scanned from the end and the first entry with Seuil not above the

@@ -546,10 +546,10 @@ namespace telroNor
                 int newpoints = LastFid.tmpPoints + LastFid.tmpPointsAAjouter;
 
                 FrmFideliserResume frm = new FrmFideliserResume(this, solde, LastFid.tmpPointsAAjouter, newsolde, newpoints, User);
-                CadeauItem Ticket1 = GetCadeauAtteint(client, this.CadeauxPassageListe, "solde_entree_cli");
-                CadeauItem Ticket2 = GetCadeauAtteint(client, this.CadeauxDepenseListe, "solde_cli");
-                frm.CadeauPassage = Ticket1;
-                frm.CadeauDepense = Ticket2;
+                CadeauItem cadeauPassage = GetCadeauAtteint(client, this.CadeauxPassageListe, "solde_entree_cli");
+                CadeauItem cadeauDepense = GetCadeauAtteint(client, this.CadeauxDepenseListe, "solde_cli");
+                frm.CadeauPassage = cadeauPassage;
+                frm.CadeauDepense = cadeauDepense;
                 frm.ShowDialog();
                 if (frm.Tag == null) return;
                 if (!frm.Tag.ToString().StartsWith("OK")) return;
@@ -558,26 +558,26 @@ namespace telroNor
 
                 // Once the form returns a tag starting with "OK", both tickets that were found are
                 // reset and logged. Printing happens only for the one that matches the tag.
-                if (Ticket1 != null)
+                if (cadeauPassage != null)
                 {
-                    if (Ticket1.RazTicket(PointsVersEuros))
+                    if (cadeauPassage.RazTicket(PointsVersEuros))
                     {
-                        if (Ticket1.PrintTicket && frm.Tag.ToString() == "OK_PASSAGE")
+                        if (cadeauPassage.PrintTicket && frm.Tag.ToString() == "OK_PASSAGE")
                         {
                             prnt = new PrintRtf
-                            (Ticket1.MiseEnFormeTicket(ClientFid.RowCli));
+                            (cadeauPassage.MiseEnFormeTicket(ClientFid.RowCli));
                         }
                     }
                 }
 
-                if (Ticket2 != null)
+                if (cadeauDepense != null)
                 {
-                    if (Ticket2.RazTicket(PointsVersEuros))
+                    if (cadeauDepense.RazTicket(PointsVersEuros))
                     {
-                        if (Ticket2.PrintTicket && frm.Tag.ToString() == "OK_DEPENSE")
+                        if (cadeauDepense.PrintTicket && frm.Tag.ToString() == "OK_DEPENSE")
                         {
                             prnt = new PrintRtf
-                            (Ticket2.MiseEnFormeTicket(ClientFid.RowCli));
+                            (cadeauDepense.MiseEnFormeTicket(ClientFid.RowCli));
                         }
                     }
                 }

@@ -541,7 +541,7 @@ namespace telroNor
         {
             try
             {
-                float solde = (float)(PointsVersEuros * LastFid.tmpPointsAAjouter);
+                float solde = PointsVersEuros * LastFid.tmpPointsAAjouter;
                 float newsolde = LastFid.tmpSolde + solde;
                 int newpoints = LastFid.tmpPoints + LastFid.tmpPointsAAjouter;
 

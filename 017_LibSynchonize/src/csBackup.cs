@@ -163,7 +163,7 @@ namespace LibSynchonize
             _ftp_backup = new FTPUtilities(FTPUtilities.FtpIpFileServer, FTPUtilities.FtpUser, FTPUtilities.FtpPwd, false);
         }
 
-        private void DeleteFileFromFtp(string FileDest)
+        private void DeleteFileFromFtp(string prefixe)
         {
             string[] _files = _ftp_backup.GetFileList(Names.BackupDir, true);
 
@@ -172,7 +172,7 @@ namespace LibSynchonize
 
             foreach (string file in _files)
             {
-                if (!file.StartsWith(FileDest))
+                if (!file.StartsWith(prefixe))
                 {
                     continue;
                 }

@@ -181,9 +181,9 @@ namespace LibSynchonize
                     string wName = dr["Name"].ToString();
                     if (wName == FileName)
                     {
-                        Version _versionMin = new Version(wFileInfo.ProductVersion);
-                        Version _versionMAJ = new Version(dr["Version"].ToString());
-                        if (_versionMin.CompareTo(_versionMAJ) < 0)
+                        Version versionInstallee = new Version(wFileInfo.ProductVersion);
+                        Version versionMaj = new Version(dr["Version"].ToString());
+                        if (versionInstallee.CompareTo(versionMaj) < 0)
                             return false;
 
                         //on a la bonne version. fichier déja chargé

@@ -38,7 +38,6 @@ namespace LibSynchonize
                 File.Delete(FileMaj);
                 File.Delete(FileXml);
 
-                string localWoMAJ = FileMaj;
                 // déclaration du nouveau FTPClient
                 _ftp = new FTPUtilities(FTPUtilities.FtpIpFileServer, FTPUtilities.FtpUser, FTPUtilities.FtpPwd, false);
 
@@ -58,7 +57,7 @@ namespace LibSynchonize
                 bool ValidationOk = false;
 
                 DataSet fileDs = new DataSet();
-                fileDs.ReadXml(localWoMAJ);
+                fileDs.ReadXml(FileMaj);
 
                 foreach (DataRow dr in fileDs.Tables[0].Rows)
                 {

@@ -1121,9 +1121,9 @@ namespace LibSynchonize
                                 string poste = "Etab : " + row["PV"].ToString();
 
                                 query = "SELECT * FROM EtablissementsAutorises WHERE Code_etab = " + mySession.Cbdd.SqlText(row["PV"].ToString());
-                                DataRow activity = mySession.Cbdd.GetDataRow(query);
-                                if (activity != null)
-                                    poste = "Etab : " + activity["Societe_etab"].ToString();
+                                DataRow etab = mySession.Cbdd.GetDataRow(query);
+                                if (etab != null)
+                                    poste = "Etab : " + etab["Societe_etab"].ToString();
 
                                 MyCmd.CommandText = "INSERT INTO historique(client_his, date_his, type_his, infos_his, valeur_his, valeur_point_his, poste_his) VALUES(@id, @date, @type, @infos, @valeur, @valeur_point_his, @poste)";
                                 MyCmd.Parameters.Add(new SqlParameter("@date", d));

@@ -794,7 +794,7 @@ namespace LibSynchonize
                             MyCmd.Parameters.Add(new SqlParameter("@Date", row["Date_camp"]));
                             MyCmd.Parameters.Add(new SqlParameter("@DateValide", row["Date_validite_camp"]));
                             MyCmd.Parameters.Add(new SqlParameter("@Total_clients", row["Total_clients_camp"]));
-                            MyCmd.Parameters.Add(new SqlParameter("@TypeCmp", 1));
+                            MyCmd.Parameters.Add(new SqlParameter("@TypeCmp", (int)Names.TypeCampagneBdd.WEB_RETOURS));
                             MyCmd.Parameters.Add(new SqlParameter("@LstEtabs", row["Etabs_camp"]));
 
                             MyCmd.ExecuteNonQuery();

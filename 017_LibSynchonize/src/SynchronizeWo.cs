@@ -261,7 +261,7 @@ namespace LibSynchonize
 
                     row["type_job"] = Convert.ToInt32(Names.TypeJobManual.Sms).ToString();
                     txt_sms = row[4].ToString();
-                    _journal_log.WriteJouralLog("SetFileJobsInTemp", "Envoie SMS fidelité - " + mySession.ParamsCommuns.CodeEtablissement.ToString() + " : " + txt_sms.ToString());
+                    _journal_log.WriteJouralLog("SetFileJobsInTemp", "Envoie SMS fidelité - " + mySession.ParamsCommuns.CodeEtablissement.ToString() + " : " + txt_sms);
                 }
 
                 ds.WriteXml(FichierActuel, System.Data.XmlWriteMode.WriteSchema);
@@ -343,7 +343,7 @@ namespace LibSynchonize
         // -----------------------------------------------
         private void SetFileConfigInTemp()
         {
-            if ((string)mySession.ParamsCommuns.GetValueFromParamCommun("need_sync", "") != "1") return;
+            if (mySession.ParamsCommuns.GetValueFromParamCommun("need_sync", "") != "1") return;
 
             DataSet ds = new DataSet();
             try
@@ -1376,7 +1376,7 @@ namespace LibSynchonize
                 if (dr == null) return;
 
                 double seuilFid = 0.0;
-                if (!double.TryParse((string)mySession.ParamsCommuns.GetValueFromParamCommun("sms_option_fid_seuil", ""), out seuilFid)) return;
+                if (!double.TryParse(mySession.ParamsCommuns.GetValueFromParamCommun("sms_option_fid_seuil", ""), out seuilFid)) return;
 
                 double soldeCli = 0.0;
                 if (!double.TryParse(dr["solde_cli"].ToString(), out soldeCli)) return;

@@ -454,7 +454,7 @@ namespace InterfaceWoCaisse
                     // A null choice stores the type "_Générale_" and skips the associated field
                     // update.
                     Fidel = GetFidelite();
-                    string Fd = (Fidel == null ? "_Générale_" : Fidel.TypeFidel);
+                    string Fd = (Fidel == null ? BeltaRo.Fidelite.TYPE_FIDELISATION_GENERAL : Fidel.TypeFidel);
 
                     // SET DATEFORMAT dmy makes the server read the creation and birth date strings
                     // as day/month/year, matching the dd/MM/yyyy form built above. Removing it

@@ -350,19 +350,19 @@ namespace InterfaceWoCaisse
                 // A valid badge must be internal, internet or PriceMinister. An invalid badge is
                 // accepted only when it is an empty string, so a client may be created without a
                 // badge.
-                BeltaRo.CodeBarre CbDummy = new BeltaRo.CodeBarre(FC.Badge);
-                if (CbDummy.EstCodeBarreValide())
+                BeltaRo.CodeBarre cbBadge = new BeltaRo.CodeBarre(FC.Badge);
+                if (cbBadge.EstCodeBarreValide())
                 {
-                    if (CbDummy.TypeCode != TypeCodeBarre.Interne && CbDummy.TypeCode != TypeCodeBarre.Internet && CbDummy.TypeCode != TypeCodeBarre.PriceMinister)
+                    if (cbBadge.TypeCode != TypeCodeBarre.Interne && cbBadge.TypeCode != TypeCodeBarre.Internet && cbBadge.TypeCode != TypeCodeBarre.PriceMinister)
                     {
                         throw new Exception("Le code barre est mal renseigné");
                     }
 
                     // Internet cards skip the establishment check. Every other accepted type must
                     // carry this site's establishment code.
-                    if (CbDummy.TypeCode != TypeCodeBarre.Internet) // la verif de l'établissement n'est pas effectuee pour les cartes internet 
+                    if (cbBadge.TypeCode != TypeCodeBarre.Internet) // la verif de l'établissement n'est pas effectuee pour les cartes internet 
                     {
-                        if (mySession.Conf.CodeEtablissement != CbDummy.CodeEtablissement)
+                        if (mySession.Conf.CodeEtablissement != cbBadge.CodeEtablissement)
                         {
                             throw new Exception("Ce badge ne correspond pas à cet établissement");
                         }

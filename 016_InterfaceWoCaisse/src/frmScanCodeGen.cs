@@ -205,7 +205,7 @@ namespace InterfaceWoCaisse
                     {
                         if (!mySession.Conf.DoitFideliserRapide)
                         {
-                            FrmFideliserDepense fid = new FrmFideliserDepense(_client, _client.Fidelite.User, (Form) this);
+                            FrmFideliserDepense fid = new FrmFideliserDepense(_client, _client.Fidelite.User, this);
                             fid.ShowDialog();
                             // CONTINUE_ASK only on TRAITEMENT_OK, otherwise CodeRetour keeps the
                             // value set by FideliseCommun.
@@ -216,7 +216,7 @@ namespace InterfaceWoCaisse
                         {
 
                             //Calcul des points rapide
-                            FrmFideliserDepense fid = new FrmFideliserDepense(_client, _client.Fidelite.User, (Form)this);
+                            FrmFideliserDepense fid = new FrmFideliserDepense(_client, _client.Fidelite.User, this);
                             fid.ShowDialog();
 
                             double dep = 0;

@@ -381,7 +381,7 @@ namespace InterfaceWoCaisse
                 }
                 else
                 {
-                    _client = _client = new telroNor.Client(_cb_new.BarCode, true);
+                    _client = new telroNor.Client(_cb_new.BarCode, true);
 
                 }
 

@@ -660,7 +660,7 @@ namespace InterfaceWoCaisse
 
         private void mnuUser_Click(object sender, EventArgs e)
         {
-            ChageUser();
+            ChangeUser();
         }
 
         private void InitUserLevel()
@@ -701,7 +701,7 @@ namespace InterfaceWoCaisse
             txtCode.Focus();
         }
 
-        private void ChageUser()
+        private void ChangeUser()
         {
             InitFidelisation.ResultValideLogin result = InitFidelisation.Login(_frm_mdi);
 

@@ -49,8 +49,8 @@ namespace FidelTools
                 return;
             }
             // A direct motion moves focus forward, and any other motion moves it backward.
-            bool flag = e.KeyMotion == ControleClavierAlpha.KeyMotion.direct;
-            this.SelectNextControl(this._active_control, flag, true, true, true);
+            bool moveForward = e.KeyMotion == ControleClavierAlpha.KeyMotion.direct;
+            this.SelectNextControl(this._active_control, moveForward, true, true, true);
         }
 
 
@@ -243,15 +243,15 @@ namespace FidelTools
             // Buttons are stacked 40 high with a 10 gap, starting 10 below the label. With the
             // label 31 high at top 0 and two schemes, the buttons sit at 41 and 91, and the panel
             // ends up 141 high.
-            int num2 = (this.lblFidel.Top + this.lblFidel.Height) + 10;
-            int num = 0;
+            int buttonTop = (this.lblFidel.Top + this.lblFidel.Height) + 10;
+            int buttonIndex = 0;
             Button button = new Button();
             foreach (OneFidelite fid in mySession.AllFidelites)
             {
                 button = new Button();
                 this.pnlFidel.Controls.Add(button);
                 button.Click += new EventHandler(this.btnValid_Click);
-                button.Name = "bt_" + num.ToString();
+                button.Name = "bt_" + buttonIndex.ToString();
                 button.Text = fid.TypeFidel;
                 button.BackColor = Color.DarkSlateGray;
                 button.ForeColor = Color.White;
@@ -259,9 +259,9 @@ namespace FidelTools
                 button.Left = 10;
                 button.Width = button.Parent.Width - 20;
                 button.Height = 40;
-                button.Top = num2;
-                num2 += button.Height + 10;
-                num++;
+                button.Top = buttonTop;
+                buttonTop += button.Height + 10;
+                buttonIndex++;
             }
             // The panel height is the bottom of the last button plus 10. The keypad and the form
             // are then pushed below it.
@@ -294,8 +294,8 @@ namespace FidelTools
                     throw new Exception("Le code barre sacnné n'est pas valable pour cet établissement");
                 }
                 // Check if the badge is not already used
-                string qu = "SELECT id_cli FROM clients WHERE badge_cli = " + mySession.Cbdd.SqlText(CB.BarCode, 0);
-                if (mySession.Cbdd.ExistRow(qu))
+                string query = "SELECT id_cli FROM clients WHERE badge_cli = " + mySession.Cbdd.SqlText(CB.BarCode, 0);
+                if (mySession.Cbdd.ExistRow(query))
                 {
                     throw new Exception("Impossible d'affecter ce badge. Il est déjà utilisé pour un autre client.");
                 }

@@ -265,8 +265,7 @@ namespace FidelTools
             }
             // The panel height is the bottom of the last button plus 10. The keypad and the form
             // are then pushed below it.
-            int num3 = (button.Top + button.Height) + 10;
-            this.pnlFidel.Height = num3;
+            this.pnlFidel.Height = (button.Top + button.Height) + 10;
             this.pnlFidel.Visible = true;
             this.ctlAlpha.Top = (this.pnlFidel.Top + this.pnlFidel.Height) + 10;
             this.Height = (this.ctlAlpha.Top + this.ctlAlpha.Height) + 10;

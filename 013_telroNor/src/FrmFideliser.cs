@@ -375,14 +375,14 @@ namespace telroNor
                 int testIdCli = -1;
                 if (int.TryParse(infosOrigines[AppSettings.ut_cli.id_cli.ToString()].ToString(), out testIdCli))
                 {
-                    bool isTChecked = tmrAutoClose.Enabled;
-                    if (isTChecked) tmrAutoClose.Stop();
+                    bool isTimerEnabled = tmrAutoClose.Enabled;
+                    if (isTimerEnabled) tmrAutoClose.Stop();
 
                     FrmNouveauClient fenNouveauClient = new FrmNouveauClient(_client, false, _user);
                     fenNouveauClient.Tag = Names.FormOrigin.FromFidelTools;
                     fenNouveauClient.ShowDialog();
 
-                    if (isTChecked) tmrAutoClose.Start();
+                    if (isTimerEnabled) tmrAutoClose.Start();
                     txtMontantDep.Focus();
                     
                     

@@ -496,7 +496,7 @@ namespace telroNor
             this.btFicheClient.Text = "Voir la fiche client";
             this.btFicheClient.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.btFicheClient.UseVisualStyleBackColor = true;
-            this.btFicheClient.Click += new System.EventHandler(this.button1_Click);
+            this.btFicheClient.Click += new System.EventHandler(this.btFicheClient_Click);
             // 
             // panelTest
             // 

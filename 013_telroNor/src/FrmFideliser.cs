@@ -368,7 +368,7 @@ namespace telroNor
             e.Graphics.FillRectangle(brush, rect);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btFicheClient_Click(object sender, EventArgs e)
         {
             if (infosOrigines.Table.Columns.Contains(AppSettings.ut_cli.id_cli.ToString()) && infosOrigines[AppSettings.ut_cli.id_cli.ToString()] != null)
             {

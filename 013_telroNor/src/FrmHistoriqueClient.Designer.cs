@@ -81,7 +81,7 @@ namespace telroNor
             this.ctxDeleteHis.Name = "ctxDeleteHis";
             this.ctxDeleteHis.Size = new System.Drawing.Size(179, 22);
             this.ctxDeleteHis.Text = "Supprimer cet historique";
-            this.ctxDeleteHis.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+            this.ctxDeleteHis.Click += new System.EventHandler(this.ctxDeleteHis_Click);
             // 
             // dgvHistoChq
             // 
@@ -180,7 +180,7 @@ namespace telroNor
             this.ctxDeleteSms.Name = "ctxDeleteSms";
             this.ctxDeleteSms.Size = new System.Drawing.Size(155, 22);
             this.ctxDeleteSms.Text = "Supprimer ce media";
-            this.ctxDeleteSms.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.ctxDeleteSms.Click += new System.EventHandler(this.ctxDeleteSms_Click);
             // 
             // pnlMediasAll
             // 

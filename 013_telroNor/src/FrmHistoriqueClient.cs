@@ -357,12 +357,12 @@ namespace telroNor
                 DeleteHis(dgvHistoChq, "Cadeaux", "id_kdo");
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void ctxDeleteSms_Click(object sender, EventArgs e)
         {
             DeleteHis(dgvHistoSms, "Historique", "id_his");
         }
 
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void ctxDeleteHis_Click(object sender, EventArgs e)
         {
             DeleteHis(dgvHisto, "Historique", "id_his");
         }

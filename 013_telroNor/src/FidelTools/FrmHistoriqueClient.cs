@@ -347,12 +347,12 @@ namespace FidelTools
                 dgv.ContextMenuStrip = null;
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void ctxDeleteSms_Click(object sender, EventArgs e)
         {
             DeleteHis(dgvHistoSms, "Historique", "id_his");
         }
 
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void ctxDeleteHis_Click(object sender, EventArgs e)
         {
             DeleteHis(dgvHisto, "Historique", "id_his");
         }
@@ -493,7 +493,7 @@ namespace FidelTools
             ctxDeleteHis.Name = "ctxDeleteHis";
             ctxDeleteHis.Size = new Size(179, 22);
             ctxDeleteHis.Text = "Supprimer cet historique";
-            ctxDeleteHis.Click += new EventHandler(toolStripMenuItem2_Click);
+            ctxDeleteHis.Click += new EventHandler(ctxDeleteHis_Click);
             // 
             // dgvHistoChq
             // 
@@ -590,7 +590,7 @@ namespace FidelTools
             ctxDeleteSms.Name = "ctxDeleteSms";
             ctxDeleteSms.Size = new Size(155, 22);
             ctxDeleteSms.Text = "Supprimer ce media";
-            ctxDeleteSms.Click += new EventHandler(toolStripMenuItem1_Click);
+            ctxDeleteSms.Click += new EventHandler(ctxDeleteSms_Click);
             // 
             // pnlMediasAll
             // 

@@ -82,12 +82,12 @@ namespace telroNor
             
         }
 
-        private void FrmShowClientsRechercheCaissier_Load(object sender, EventArgs e)
+        private void FrmRechercheClients_Load(object sender, EventArgs e)
         {
             Fenetres.CenterForm(this);
         }
 
-        private void FrmShowClientsRechercheCaissier_FormClosing(object sender, FormClosingEventArgs e)
+        private void FrmRechercheClients_FormClosing(object sender, FormClosingEventArgs e)
         {
             Fenetres.SetFormSettings(this);
         }
@@ -164,8 +164,8 @@ namespace telroNor
             this.Name = "FrmRechercheClients";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Résultats de la recherche";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmShowClientsRechercheCaissier_FormClosing);
-            this.Load += new System.EventHandler(this.FrmShowClientsRechercheCaissier_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmRechercheClients_FormClosing);
+            this.Load += new System.EventHandler(this.FrmRechercheClients_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dgvClients)).EndInit();
             this.ResumeLayout(false);
 

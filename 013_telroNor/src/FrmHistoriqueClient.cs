@@ -311,11 +311,11 @@ namespace telroNor
                 {
                     if (e.Value != null)
                     {
-                        if (e.Value.ToString() == "5")
+                        if (e.Value.ToString() == ((Int32)TypeHis.Visite).ToString())
                         {
                             e.Value = "Visite";
                         }
-                        else if (e.Value.ToString() == "1")
+                        else if (e.Value.ToString() == ((Int32)TypeHis.Passage).ToString())
                         {
                             e.Value = "Gain au passage";
                         }
@@ -323,15 +323,15 @@ namespace telroNor
                         {
                             e.Value = "Débit sur carte";
                         }
-                        else if (e.Value.ToString() == "2")
+                        else if (e.Value.ToString() == ((Int32)TypeHis.Depense).ToString())
                         {
                             e.Value = "Dépense";
                         }
-                        else if (e.Value.ToString() == "13")
+                        else if (e.Value.ToString() == ((Int32)TypeHis.Sms).ToString())
                         {
                             e.Value = "SMS";
                         }
-                        else if (e.Value.ToString() == "14")
+                        else if (e.Value.ToString() == ((Int32)TypeHis.Mail).ToString())
                         {
                             e.Value = "Mail";
                         }

@@ -371,11 +371,11 @@ namespace FidelTools
                 {
                     if (e.Value != null)
                     {
-                        if (e.Value.ToString() == "5")
+                        if (e.Value.ToString() == ((int)Fidelite.TypeHis.Visite).ToString())
                         {
                             e.Value = "Visite";
                         }
-                        else if (e.Value.ToString() == "1")
+                        else if (e.Value.ToString() == ((int)Fidelite.TypeHis.Passage).ToString())
                         {
                             e.Value = "Gain au passage";
                         }
@@ -384,15 +384,15 @@ namespace FidelTools
                             e.Value = "Débit sur carte";
                         }
 
-                        else if (e.Value.ToString() == "2")
+                        else if (e.Value.ToString() == ((int)Fidelite.TypeHis.Depense).ToString())
                         {
                             e.Value = "Dépense";
                         }
-                        else if (e.Value.ToString() == "13")
+                        else if (e.Value.ToString() == ((int)Fidelite.TypeHis.Sms).ToString())
                         {
                             e.Value = "SMS";
                         }
-                        else if (e.Value.ToString() == "14")
+                        else if (e.Value.ToString() == ((int)Fidelite.TypeHis.Mail).ToString())
                         {
                             e.Value = "Mail";
                         }

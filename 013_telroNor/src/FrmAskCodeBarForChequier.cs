@@ -223,7 +223,7 @@ namespace telroNor
 
         }
         //***************************** 
-        private void FillDataGrigViewClient()
+        private void FillDataGridViewClient()
         {
             string sql = "SELECT nom_cli AS Nom, prenom_cli AS Prénom, naissance_cli AS [Né le], gsm_cli AS Portable, id_cli FROM Clients "
                        + "WHERE UPPER(nom_cli) LIKE @Nom";
@@ -281,7 +281,7 @@ namespace telroNor
             if (e.KeyData != Keys.Return)
                 return;
 
-            FillDataGrigViewClient();
+            FillDataGridViewClient();
         }
         //***************************** 
         private void FrmAskCodeBarForChequier_Load(object sender, EventArgs e)
@@ -327,7 +327,7 @@ namespace telroNor
             if (txtNom.Text.Trim() == "")
                 return;
 
-            FillDataGrigViewClient(); 
+            FillDataGridViewClient(); 
 
         }
         //*****************************

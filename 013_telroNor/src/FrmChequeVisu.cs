@@ -116,7 +116,7 @@ namespace telroNor
         /// Looks for rows recorded with an origin shop other than this one. A non-numeric number or
         /// a query error is logged and read as "not used elsewhere".
         /// </summary>
-        private bool EstUtilseAutreEtab(string tmpChqNume)
+        private bool EstUtiliseAutreEtab(string tmpChqNume)
         {
             try
             {
@@ -171,7 +171,7 @@ namespace telroNor
                 //********************************
                 if (pasCheque == true)
                 {
-                    if (EstUtilseAutreEtab(tmpChqNume))
+                    if (EstUtiliseAutreEtab(tmpChqNume))
                     {
                         ResultScan.CodeRetour = TypeCodeRetour.Cheque_Inconnu;
                         ResultScan.Comment = "UTILISÉ AUTRE ETABLISSEMENT";
@@ -264,7 +264,7 @@ namespace telroNor
 
                 // Checked again just before marking, so a voucher already recorded by another shop
                 // is not marked used here.
-                if (EstUtilseAutreEtab(tmpChqNume))
+                if (EstUtiliseAutreEtab(tmpChqNume))
                 {
                     lblAlerte.Text = "DEJA UTILISÉ";
                     return;
@@ -287,7 +287,7 @@ namespace telroNor
                     ResultScan.Comment = "Chèque " + dtCheque.Rows[0]["cadeau_chq"].ToString();
 
                     // Records the use with this shop as origin, so partner shops see it through
-                    // EstUtilseAutreEtab. The return value is ignored; the voucher still shows as
+                    // EstUtiliseAutreEtab. The return value is ignored; the voucher still shows as
                     // valid here if sharing fails.
                     SendChequeForOtherEtab(tmpChqNume, _id_etab);
 

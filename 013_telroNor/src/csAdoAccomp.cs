@@ -30,18 +30,18 @@ namespace telroNor
         /// </summary>
         public csAdoAccomp(Client client, TypeAdoAccomp tpAdoaccomp)
         {
-            InitAdoAccolmp();
+            InitAdoAccomp();
             this.Client = client;
             TpAdoAccomp = tpAdoaccomp;
         }
 
         public csAdoAccomp()
         {
-            InitAdoAccolmp();
+            InitAdoAccomp();
             this.Client = null;
         }
 
-        private void InitAdoAccolmp()
+        private void InitAdoAccomp()
         {
             //Garder un contrôle global par le poste de caisse
             Actif = Settings.GetValueFromParamCommun("ado_ctl_actif", "parametres_communs") == "1" &&

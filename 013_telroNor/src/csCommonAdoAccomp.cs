@@ -312,7 +312,7 @@ namespace telroNor
             this.adoAccomp.CodeIdentity =int.Parse(Row["id"].ToString());
         }
 
-        public bool CheckValide(bool DisplayMesssage = false)
+        public bool CheckValide(bool DisplayMessage = false)
         {
             string Err = "";
             this.can_close_window = true;
@@ -346,7 +346,7 @@ namespace telroNor
             }
             // Validation passes when no required scan is missing, and can_close_window stays true.
             if (Err == "") return true;
-            if (DisplayMesssage)
+            if (DisplayMessage)
             {
                 MessageBox.Show(Err);
             }

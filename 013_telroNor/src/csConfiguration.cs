@@ -191,32 +191,32 @@ namespace telroNor
         public void InitForeAndBackColorText(Control Ctrl, float SizeFont = -1)
         {
            
-            foreach (Control crtl in Ctrl.Controls)
+            foreach (Control ctrl in Ctrl.Controls)
             {
                 // Children are recursed before the keyboard check below, so controls inside a
                 // ControleClavierAlpha are still restyled.
-                if (crtl.Controls.Count > 0)
-                    InitForeAndBackColorText(crtl, -1);
+                if (ctrl.Controls.Count > 0)
+                    InitForeAndBackColorText(ctrl, -1);
 
                 try
                 {
-                    if (crtl is ControleClavierAlpha)
+                    if (ctrl is ControleClavierAlpha)
                     {
                         continue;
                     }
                     
                     if (SizeFont == -1)
-                        SizeFont = crtl.Font.Size;
+                        SizeFont = ctrl.Font.Size;
 
                     // Every non-keyboard control gets the theme font. Only the text-entry types
                     // below also get the colours.
-                    crtl.Font = new Font(FontSaisie.Name, SizeFont, FontSaisie.Style);
+                    ctrl.Font = new Font(FontSaisie.Name, SizeFont, FontSaisie.Style);
                     
-                    if (!(crtl is TextBox) && !(crtl is RichTextBox) && !(crtl is MaskedTextBox) && !(crtl is ComboBox))
+                    if (!(ctrl is TextBox) && !(ctrl is RichTextBox) && !(ctrl is MaskedTextBox) && !(ctrl is ComboBox))
                         continue;
 
-                    crtl.BackColor = Color.White;
-                    crtl.ForeColor = this.ForeColorSaisie;
+                    ctrl.BackColor = Color.White;
+                    ctrl.ForeColor = this.ForeColorSaisie;
                 }
                 catch (Exception exc)
                 {

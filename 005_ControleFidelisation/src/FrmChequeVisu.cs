@@ -129,7 +129,7 @@ namespace ControleFidelisation
             }
         }
 
-        private bool EstUtilseAutreEtab(string tmpChqNume)
+        private bool EstUtiliseAutreEtab(string tmpChqNume)
         {
             try
             {
@@ -197,7 +197,7 @@ namespace ControleFidelisation
                     // An unknown voucher is first checked against other sites, then broadcast to
                     // the sharing sites. Only when there is no sharing site, or the broadcast
                     // fails, does it go on to customer assignment.
-                    if (EstUtilseAutreEtab(tmpChqNume))
+                    if (EstUtiliseAutreEtab(tmpChqNume))
                     {
                         lblAlerte.Text = "DEJA UTILISÉ AUTRE ETABLISSEMENT";
                         lblAlerte.Font = new Font("Arial", 17, FontStyle.Bold);
@@ -303,7 +303,7 @@ namespace ControleFidelisation
 
                 // A known voucher is checked again against other sites just before it is marked
                 // used.
-                if (EstUtilseAutreEtab(tmpChqNume))
+                if (EstUtiliseAutreEtab(tmpChqNume))
                 {
                     lblAlerte.Text = "DEJA UTILISÉ";
                     return;

@@ -175,7 +175,7 @@ namespace 	ControleFidelisation
             if (dgvClient.SelectedRows.Count == 0)
                 return;
 
-            // "No" is the hidden id_cli column that FillDataGrigViewClient fills.
+            // "No" is the hidden id_cli column that FillDataGridViewClient fills.
             string NumClient = dgvClient.SelectedRows[0].Cells["No"].Value.ToString(); ;
 
             // Controle du client
@@ -257,7 +257,7 @@ namespace 	ControleFidelisation
         /// <summary>
         /// Remplit la DataGridView avec les clients dont le nom commence par le nom tapé par l'utilisateur
         /// </summary>
-        private void FillDataGrigViewClient()
+        private void FillDataGridViewClient()
         {
             if ( txtNom.Text.Trim() == "" )
                 return;
@@ -306,7 +306,7 @@ namespace 	ControleFidelisation
         private void txtNom_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyData == Keys.Return)
-                FillDataGrigViewClient();
+                FillDataGridViewClient();
         }
 
         private void FrmAskCodeBarForChequier_Load(object sender, EventArgs e)
@@ -413,7 +413,7 @@ namespace 	ControleFidelisation
         private void ctlAlpha_BoutonKey_Move(object sender, ControleClavierAlphaSpace.ControleClavierAlpha.ControlClavierEventArgs e)
         {
             if( _active_control == this.txtNom )
-                FillDataGrigViewClient(); 
+                FillDataGridViewClient(); 
 
             // A move key on the badge box runs the lookup before focus leaves it.
             if( _active_control == this.txtBadge )

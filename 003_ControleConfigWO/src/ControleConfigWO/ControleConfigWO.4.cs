@@ -39,13 +39,13 @@ namespace ControleConfigWO
                     // not a setting.
                     if (c.Tag == null || !(c.Tag.ToString().Length > 2)) continue;
                     //  Sinon on stocke les valeurs en string en virgules décimales avec le point.
-                    String strParam = "";
-                    String strValue = c.Tag.ToString();
-                    if (c is CheckBox) strParam = ((CheckBox)c).Checked ? "1" : "0";
-                    else if (c is RadioButton) strParam = ((RadioButton)c).Checked ? "1" : "0";
-                    else if (c is TextBox) strParam = ((TextBox)c).Text;
-                    else if (c is RichTextBox) strParam = ((RichTextBox)c).Rtf;
-                    else if (c is Label) strParam = ((Label)c).Text;
+                    String paramValue = "";
+                    String paramName = c.Tag.ToString();
+                    if (c is CheckBox) paramValue = ((CheckBox)c).Checked ? "1" : "0";
+                    else if (c is RadioButton) paramValue = ((RadioButton)c).Checked ? "1" : "0";
+                    else if (c is TextBox) paramValue = ((TextBox)c).Text;
+                    else if (c is RichTextBox) paramValue = ((RichTextBox)c).Rtf;
+                    else if (c is Label) paramValue = ((Label)c).Text;
                     else if (c is ComboBox)
                     {
                         ComboBox cbo = (ComboBox)c;
@@ -54,21 +54,21 @@ namespace ControleConfigWO
                         // string when nothing is selected.
                         if (cbo == cboTypeFidelConfig || cbo == cboImprimantePort || c == cboFenetreSaisieCnil)
                         {
-                            strParam = cbo.Text;
+                            paramValue = cbo.Text;
                         }
                         else
                         {
                             if (((ComboBox)c).SelectedIndex >= 0)
-                                strParam = ((KeyValuePair<string, string>)((ComboBox)c).Items[((ComboBox)c).SelectedIndex]).Key;
+                                paramValue = ((KeyValuePair<string, string>)((ComboBox)c).Items[((ComboBox)c).SelectedIndex]).Key;
                         }
                     }
-                    else if (c is DateTimePicker) strParam = ((DateTimePicker)c).Value.ToShortDateString();
+                    else if (c is DateTimePicker) paramValue = ((DateTimePicker)c).Value.ToShortDateString();
                     else if (c is NumericUpDown)
                     {
                         // Whatever separator the culture produced, a dot becomes a comma before
                         // SetDecimalSeparator runs. For example, 12.5 becomes "12,5" first.
-                        strParam = ((NumericUpDown)c).Value.ToString().Replace(".", ",");
-                        strParam = BeltaRo.WO.SetDecimalSeparator(strParam);
+                        paramValue = ((NumericUpDown)c).Value.ToString().Replace(".", ",");
+                        paramValue = BeltaRo.WO.SetDecimalSeparator(paramValue);
                     }
                     else if (c == lstChampsAssocies)
                     {
@@ -77,22 +77,22 @@ namespace ControleConfigWO
                             if (!item.Checked) continue;
                             // These item tags are the non-generic KeyValuePair with m_objKey, not
                             // the generic pair the combos use. Checked keys A and B give "A;B".
-                            strParam += ((KeyValuePair)item.Tag).m_objKey.ToString() + ";";
+                            paramValue += ((KeyValuePair)item.Tag).m_objKey.ToString() + ";";
                         }
                         // The trailing ';' is dropped. With no checked item, an empty string is
                         // still saved.
-                        if (strParam.Length > 0) strParam = strParam.Substring(0, strParam.Length - 1);
+                        if (paramValue.Length > 0) paramValue = paramValue.Substring(0, paramValue.Length - 1);
                     }
                     else if (c is ListView)
                     {
                         //  Les paliers (montant;points;...) vont dans str_param, où OneFidelite les lit
-                        if (strValue == "fidel_depense_liste")
+                        if (paramName == "fidel_depense_liste")
                         {
-                            foreach (ListViewItem item in ((ListView)c).Items) strParam += item.Text + ";" + item.SubItems[1].Text + ";";
-                            if (strParam.Length > 0) strParam = strParam.Substring(0, strParam.Length - 1);
+                            foreach (ListViewItem item in ((ListView)c).Items) paramValue += item.Text + ";" + item.SubItems[1].Text + ";";
+                            if (paramValue.Length > 0) paramValue = paramValue.Substring(0, paramValue.Length - 1);
                         }
                         //  Lecture / écriture dans la table des Cadeaux seulement
-                        if (strValue == "fidel_passage_cadeau_liste" || strValue == "fidel_depense_cadeau_liste")
+                        if (paramName == "fidel_passage_cadeau_liste" || paramName == "fidel_depense_cadeau_liste")
                         {
                             ListView myList = (ListView)c;
                             foreach (ListViewItem item in myList.Items)
@@ -102,12 +102,12 @@ namespace ControleConfigWO
                                 for (int i = 0; i < item.SubItems.Count; i++)
                                 {
                                     ListViewItem.ListViewSubItem subItem = item.SubItems[i];
-                                    strParam += subItem.Text + ";";
+                                    paramValue += subItem.Text + ";";
                                 }
                             }
                             // An empty list still runs the delete but inserts no row, so emptying
                             // the list on screen removes the previously stored list from the table.
-                            if (strParam.Length > 0) strParam = strParam.Substring(0, strParam.Length - 1);
+                            if (paramValue.Length > 0) paramValue = paramValue.Substring(0, paramValue.Length - 1);
                             // Supprime dans la base
                             SqlCommand myCommand = new SqlCommand();
                             myCommand.CommandText = "";
@@ -115,11 +115,11 @@ namespace ControleConfigWO
                             // The delete and the insert are sent as one command, so the stored
                             // list is replaced rather than appended to. The text goes to TexteRtf
                             // and str_param is NULL.
-                            myCommand.CommandText = "DELETE FROM [" + _conf_table_name + "] WHERE nom_param LIKE " + BeltaRo.mySession.Cbdd.SqlText(strValue) + strFiltreFidel + ";" + Environment.NewLine
-                                                + (strParam != "" ? "INSERT INTO [" + _conf_table_name + "] (nom_param, str_param, TypeFidel, TexteRtf) VALUES (@nom, @str, @TypeFidel, @texte);" : "");
-                            myCommand.Parameters.Add(new SqlParameter("@nom", strValue));
+                            myCommand.CommandText = "DELETE FROM [" + _conf_table_name + "] WHERE nom_param LIKE " + BeltaRo.mySession.Cbdd.SqlText(paramName) + strFiltreFidel + ";" + Environment.NewLine
+                                                + (paramValue != "" ? "INSERT INTO [" + _conf_table_name + "] (nom_param, str_param, TypeFidel, TexteRtf) VALUES (@nom, @str, @TypeFidel, @texte);" : "");
+                            myCommand.Parameters.Add(new SqlParameter("@nom", paramName));
                             myCommand.Parameters.Add(new SqlParameter("@str", DBNull.Value));
-                            myCommand.Parameters.Add(new SqlParameter("@texte", strParam));
+                            myCommand.Parameters.Add(new SqlParameter("@texte", paramValue));
                             myCommand.Parameters.Add(new SqlParameter("@TypeFidel", TypeFidel));
                             BeltaRo.mySession.Cbdd.ExecuteCommand(myCommand);
                             // This skips the common-table write at the end of the loop.
@@ -132,7 +132,7 @@ namespace ControleConfigWO
                         myCommand.CommandText = "";
 
                         //  Spécifiquement les images de logo
-                        if (strValue == "thm_logo")
+                        if (paramName == "thm_logo")
                         {
                             // The logo is written only when an image is loaded and the source is
                             // not BackOffice. It is always stored under Poste 'ALL'.
@@ -145,18 +145,18 @@ namespace ControleConfigWO
                             // removed too.
                             myCommand.CommandText = "DELETE FROM [" + _conf_table_name + "] WHERE nom_param LIKE 'thm_logo';" + Environment.NewLine
                                                     + "INSERT INTO ["+ _conf_table_name  +"] (nom_param,str_param,img_param, Poste) VALUES(@nom,@str,@img, 'ALL');";
-                            myCommand.Parameters.Add(new SqlParameter("@nom", strValue));
+                            myCommand.Parameters.Add(new SqlParameter("@nom", paramName));
                             myCommand.Parameters.Add(new SqlParameter("@str", DBNull.Value));
                             myCommand.Parameters.Add(new SqlParameter("@img", imageContent));
                         }
-                        if (strValue.StartsWith("thm_couleur"))
+                        if (paramName.StartsWith("thm_couleur"))
                         {
                             // The colour is stored as a signed ARGB integer. Opaque red gives
                             // "-65536".
-                            strParam = ((PictureBox)c).BackColor.ToArgb().ToString();
-                            myCommand.CommandText = "DELETE FROM [" + _conf_table_name + "] WHERE nom_param = " + BeltaRo.mySession.Cbdd.SqlText(strValue) + ";" + Environment.NewLine
-                                                    + "INSERT INTO [" + _conf_table_name + "] (nom_param, str_param, Poste) VALUES (" + BeltaRo.mySession.Cbdd.SqlText(strValue) + ", "
-                                                        + BeltaRo.mySession.Cbdd.SqlText(strParam) + ", 'ALL')";
+                            paramValue = ((PictureBox)c).BackColor.ToArgb().ToString();
+                            myCommand.CommandText = "DELETE FROM [" + _conf_table_name + "] WHERE nom_param = " + BeltaRo.mySession.Cbdd.SqlText(paramName) + ";" + Environment.NewLine
+                                                    + "INSERT INTO [" + _conf_table_name + "] (nom_param, str_param, Poste) VALUES (" + BeltaRo.mySession.Cbdd.SqlText(paramName) + ", "
+                                                        + BeltaRo.mySession.Cbdd.SqlText(paramValue) + ", 'ALL')";
                             // Colour statements are added to the text forwarded to the peer. The
                             // logo command is not, so the image does not travel through that text.
                             _STR_SQL += myCommand.CommandText + ";" + Environment.NewLine;
@@ -173,13 +173,13 @@ namespace ControleConfigWO
                     string altPoste = "ALL";
                     string strTexteRtf = "";
 
-                    if (strValue.StartsWith("Serveur")) altPoste = "ALL";
+                    if (paramName.StartsWith("Serveur")) altPoste = "ALL";
                     //  spécial CNIL
                     if (c == rtbCnil)
                     {
                         // Because strTexteRtf is now non-empty, the insert below writes NULL to
                         // str_param. The plain text read here is therefore not stored.
-                        strParam = rtbCnil.Text;
+                        paramValue = rtbCnil.Text;
                         strTexteRtf = rtbCnil.Rtf;
                     }
 
@@ -193,11 +193,11 @@ namespace ControleConfigWO
                     }
                     // The delete matches name, Poste and type, so after a save each such
                     // combination holds one row.
-                    string strSQL = "DELETE FROM [" + _conf_table_name + "] WHERE nom_param = " + BeltaRo.mySession.Cbdd.SqlText(strValue) + " AND Poste = " + BeltaRo.mySession.Cbdd.SqlText(altPoste) + " " + strFiltreFidel + ";" + Environment.NewLine;
+                    string strSQL = "DELETE FROM [" + _conf_table_name + "] WHERE nom_param = " + BeltaRo.mySession.Cbdd.SqlText(paramName) + " AND Poste = " + BeltaRo.mySession.Cbdd.SqlText(altPoste) + " " + strFiltreFidel + ";" + Environment.NewLine;
                     // The value goes to str_param unless RTF text was set, in which case it goes
                     // to TexteRtf. An empty TypeFidel is written as NULL, which the IS NULL OR ''
                     // filter above matches.
-                    strSQL += "INSERT INTO [" + _conf_table_name + "] (nom_param, str_param, poste, TypeFidel, TexteRtf) VALUES (" + BeltaRo.mySession.Cbdd.SqlText(strValue) + ", " + (strTexteRtf == "" ? BeltaRo.mySession.Cbdd.SqlText(strParam) : "NULL") + "," +
+                    strSQL += "INSERT INTO [" + _conf_table_name + "] (nom_param, str_param, poste, TypeFidel, TexteRtf) VALUES (" + BeltaRo.mySession.Cbdd.SqlText(paramName) + ", " + (strTexteRtf == "" ? BeltaRo.mySession.Cbdd.SqlText(paramValue) : "NULL") + "," +
                         BeltaRo.mySession.Cbdd.SqlText(altPoste) + ", " + (TypeFidel == "" ? "NULL" : BeltaRo.mySession.Cbdd.SqlText(TypeFidel)) + "," + (strTexteRtf == "" ? "NULL" : BeltaRo.mySession.Cbdd.SqlText(strTexteRtf)) + ")";
                     BeltaRo.mySession.Cbdd.ExecuteNonQuery(strSQL);
                     // Each statement is appended to _STR_SQL. The button handlers reset it before

@@ -182,8 +182,8 @@ namespace ControleConfigWO
                             return false;
                     }
                     string Bdd = UploadDirectory + "\\telroNor.bak";
-                    FileInfo FileDst = new FileInfo(Src);
-                    if (FileDst.FullName.ToUpper() != Bdd.ToUpper())
+                    FileInfo FileSrc = new FileInfo(Src);
+                    if (FileSrc.FullName.ToUpper() != Bdd.ToUpper())
                     {
                         if (File.Exists(Bdd))
                             File.Delete(Bdd);
@@ -564,9 +564,9 @@ namespace ControleConfigWO
         {
             string Tex = "";
             string strSQL = "SELECT TexteRtf FROM " + _conf_table_name + " WHERE nom_param LIKE 'fidel_local_bon_cnil'";
-            DataRow drc = mySession.Cbdd.GetDataRow(strSQL);
-            if (drc != null)
-                Tex = drc[0].ToString();
+            DataRow dr = mySession.Cbdd.GetDataRow(strSQL);
+            if (dr != null)
+                Tex = dr[0].ToString();
             if (Tex == "")
             {
                 Tex = Names.TexteCnil;
@@ -584,11 +584,11 @@ namespace ControleConfigWO
         {
             lblAgeFid.Visible = false;
             string strSQL = "SELECT str_param FROM " + _conf_table_name + " WHERE TypeFidel = " + mySession.Cbdd.SqlText(TypeFidel) + " AND nom_param LIKE 'perso_fidel_valeur_%'";
-            DataRow drc = mySession.Cbdd.GetDataRow(strSQL);
-            if (drc == null)
+            DataRow dr = mySession.Cbdd.GetDataRow(strSQL);
+            if (dr == null)
                 return;
             lblAgeFid.Visible = true;
-            lblAgeFid.Text = ((drc[0].ToString().Length > 0) ? "Age >=" : "") + drc[0].ToString();
+            lblAgeFid.Text = ((dr[0].ToString().Length > 0) ? "Age >=" : "") + dr[0].ToString();
         }
 
         private void AddTypeFidel()

@@ -456,9 +456,9 @@ namespace ControleConfigWO
             this.toolTip1.SetToolTip(this.txtPrinterCnil, this.txtPrinterCnil.Text);
             this.chkPhotoCNIL.Visible = this.chkPhoto.Checked;
             InitFicheClientCaisse();
-            SetSatusButtonSqlServerLocal();
+            SetStatusButtonSqlServerLocal();
         }
-        private void SetSatusButtonSqlServerLocal()
+        private void SetStatusButtonSqlServerLocal()
         {
             lblSqlServerState.Visible = false;
             try

@@ -172,7 +172,7 @@ namespace ControleConfigWO
 
         private void lstPassageFid_DoubleClick(object sender, EventArgs e)
         {
-            SetTickettext((ListView)sender);
+            SetTicketText((ListView)sender);
         }
         #endregion
 
@@ -620,7 +620,7 @@ namespace ControleConfigWO
 
         private void rdbPosteAlone_MouseUp(object sender, MouseEventArgs e)
         {
-            SetSatusButtonSqlServerLocal();
+            SetStatusButtonSqlServerLocal();
         }
 
         private void btStopServiceSql_Click(object sender, EventArgs e)
@@ -635,7 +635,7 @@ namespace ControleConfigWO
                 this.Cursor = Cursors.WaitCursor;
                 ss.StopSqlService();
                 btStopServiceSql.Enabled = false;
-                SetSatusButtonSqlServerLocal();
+                SetStatusButtonSqlServerLocal();
                 this.Cursor = Cursors.Default;
             }
             catch(Exception ex)

@@ -95,7 +95,7 @@ namespace ControleConfigWO
 
         #region Sauvegarde Restauration Base telroNor
 
-        private void SetProgressBare(bool Visible)
+        private void SetProgressBar(bool Visible)
         {
             prgbBackupBdd.Value = 0;
             prgbBackupBdd.Visible = Visible;
@@ -109,7 +109,7 @@ namespace ControleConfigWO
         {
             if (ctlMessageBox.ShowMessage("Voulez-vous sauvegarder la base de données ?", "Sauvegarde des données", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
-            SetProgressBare(true);
+            SetProgressBar(true);
             this.Cursor = Cursors.WaitCursor;
             string SqlUser = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlUser", "sa");
             string SqlPwd = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlPwd", "SQL_PASSWORD_PLACEHOLDER");
@@ -118,7 +118,7 @@ namespace ControleConfigWO
             else
                 ctlMessageBox.ShowMessage("La sauvegarde de la base de données s'est bien effectuée", "Fin de sauvegarde", MessageBoxButtons.OK, MessageBoxIcon.Information);
             this.Cursor = Cursors.Default;
-            SetProgressBare(false);
+            SetProgressBar(false);
         }
 
         private string GetBackupFtp()
@@ -190,13 +190,13 @@ namespace ControleConfigWO
                         File.Copy(Src, Bdd);
                     }
 
-                    SetProgressBare(true);
+                    SetProgressBar(true);
                     this.Cursor = Cursors.WaitCursor;
                     string SqlUser = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlUser", "sa");
                     string SqlPwd = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlPwd", "SQL_PASSWORD_PLACEHOLDER");
                     this.Cursor = Cursors.Default;
                     bool Ok = SqlServerUtilities.RestoreBdd("telroNor", SqlUser, SqlPwd, prgbBackupBdd);
-                    SetProgressBare(false);
+                    SetProgressBar(false);
 
                     if (!Ok)
                     {
@@ -377,7 +377,7 @@ namespace ControleConfigWO
             try
             {
                 string index = (mySession.Cbdd.GetLastId("utilisateurs", "id_user") + 1).ToString();
-                string strpwx = mySession.Crypt.GenerateMD5(user);
+                string strpwd = mySession.Crypt.GenerateMD5(user);
                 string strSQL = "SELECT nom_user FROM utilisateurs WHERE UPPER (nom_user) = " + mySession.Cbdd.SqlText(user).ToUpper();
                 // Ajout du test d'existance de l'utilisateur pour éviter les doublons.
                 if (mySession.Cbdd.ExistRow(strSQL))
@@ -389,12 +389,12 @@ namespace ControleConfigWO
                 {
                     try
                     {
-                        strSQL = "INSERT INTO utilisateurs (nom_user, mode_caissier, pass_user) VALUES (" + mySession.Cbdd.SqlText(user) + ", 1, " + mySession.Cbdd.SqlText(strpwx) + ")";
+                        strSQL = "INSERT INTO utilisateurs (nom_user, mode_caissier, pass_user) VALUES (" + mySession.Cbdd.SqlText(user) + ", 1, " + mySession.Cbdd.SqlText(strpwd) + ")";
                         mySession.Cbdd.ExecuteNonQuery(strSQL);
                     }
                     catch
                     {
-                        strSQL = "INSERT INTO utilisateurs (id_user, nom_user, mode_caissier, pass_user) VALUES (" + index + ", " + mySession.Cbdd.SqlText(user) + ", 1, " + mySession.Cbdd.SqlText(strpwx) + ")";
+                        strSQL = "INSERT INTO utilisateurs (id_user, nom_user, mode_caissier, pass_user) VALUES (" + index + ", " + mySession.Cbdd.SqlText(user) + ", 1, " + mySession.Cbdd.SqlText(strpwd) + ")";
                         mySession.Cbdd.ExecuteNonQuery(strSQL);        
                     }
                     ctlMessageBox.ShowMessage("L'utilisateur '" + user + "' a été ajouté.", "Enregistrement", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -526,7 +526,7 @@ namespace ControleConfigWO
             return rtb.Rtf.Replace(";", "²");
         }
 
-        private void SetTickettext(ListView lst)
+        private void SetTicketText(ListView lst)
         {
             TypeTicket tpTicket = (lst == lstPassageFid) ? TypeTicket.Passage : TypeTicket.Cheque;
             if (lst.SelectedItems.Count == 0)

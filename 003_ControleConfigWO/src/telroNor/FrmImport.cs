@@ -510,17 +510,17 @@ namespace telroNor
         {
             // Matching ignores case, and since the loop does not stop, the last matching entry
             // wins. -1 means not found.
-            int iOUt = -1;
+            int iOut = -1;
 
             foreach (KeyValuePair tmpKvp in mActivites)
             {
                 if (tmpKvp.m_strValue.ToLowerInvariant() == libActiv.ToLowerInvariant())
                 {
-                    iOUt = int.Parse(tmpKvp.m_objKey.ToString());
+                    iOut = int.Parse(tmpKvp.m_objKey.ToString());
                 }
             }
 
-            return iOUt;
+            return iOut;
         }
 
         /// <summary>
@@ -591,17 +591,17 @@ namespace telroNor
         private int GetIdCivilite(string libCiv)
         {
             // Same rule as GetIdActivite: case-insensitive, last match wins, -1 when not found.
-            int iOUt = -1;
+            int iOut = -1;
 
             foreach (KeyValuePair tmpKvp in mCivilites)
             {
                 if (tmpKvp.m_strValue.ToLowerInvariant() == libCiv.ToLowerInvariant())
                 {
-                    iOUt = int.Parse(tmpKvp.m_objKey.ToString());
+                    iOut = int.Parse(tmpKvp.m_objKey.ToString());
                 }
             }
 
-            return iOUt;
+            return iOut;
         }
 
         /// <summary>
@@ -788,11 +788,11 @@ namespace telroNor
 
                                     #region cas spécifique
 
-                                    KeyValuePair itmpCurrKvp = (KeyValuePair)((ComboBox)panelCols.Controls[iCellIndex.ToString()]).SelectedItem;
+                                    KeyValuePair currKvp = (KeyValuePair)((ComboBox)panelCols.Controls[iCellIndex.ToString()]).SelectedItem;
                                     // Phone, fax, mobile and postcode values stay off the int path
                                     // so they are kept as text, unless the column's own SQL type
                                     // below forces the int path.
-                                    if (itmpCurrKvp.m_objKey.ToString() == "tel_cli" || itmpCurrKvp.m_objKey.ToString() == "fax_cli" || itmpCurrKvp.m_objKey.ToString() == "gsm_cli" || itmpCurrKvp.m_objKey.ToString() == "cp_cli")
+                                    if (currKvp.m_objKey.ToString() == "tel_cli" || currKvp.m_objKey.ToString() == "fax_cli" || currKvp.m_objKey.ToString() == "gsm_cli" || currKvp.m_objKey.ToString() == "cp_cli")
                                         { isInt = false; }
 
                                     if (tmpCD.ColumnType == "tinyint" || tmpCD.ColumnType == "bigint " || tmpCD.ColumnType == "int " || tmpCD.ColumnType == "smallint ")
@@ -801,8 +801,8 @@ namespace telroNor
                                     DateTime valDate = new DateTime(1900, 1, 1);
                                     bool isDate = DateTime.TryParse(li.Cells[iCellIndex].Value.ToString(), out valDate);
 
-                                    bool isISexe = false;
-                                    if (((KeyValuePair)((ComboBox)panelCols.Controls[iCellIndex.ToString()]).SelectedItem).m_objKey.ToString() == "sexe_cli") isISexe = true;
+                                    bool isSexe = false;
+                                    if (((KeyValuePair)((ComboBox)panelCols.Controls[iCellIndex.ToString()]).SelectedItem).m_objKey.ToString() == "sexe_cli") isSexe = true;
                                     #endregion
                                     #region types different
 
@@ -839,7 +839,7 @@ namespace telroNor
                                         else
                                             strVals += valInt.ToString() + ",";
                                     }
-                                    else if (isISexe)
+                                    else if (isSexe)
                                     {
                                         // sexe car
                                         if (li.Cells[iCellIndex].Value != null && li.Cells[iCellIndex].Value.ToString().Length > 0)
@@ -866,13 +866,13 @@ namespace telroNor
                                         if (valString.Length > tmpCD.ColumnLength)
                                             valString = valString.Substring(0, tmpCD.ColumnLength - 1);
 
-                                        if (itmpCurrKvp.m_objKey.ToString() == "tel_cli" || itmpCurrKvp.m_objKey.ToString() == "fax_cli" || itmpCurrKvp.m_objKey.ToString() == "gsm_cli" || itmpCurrKvp.m_objKey.ToString() == "cp_cli")
+                                        if (currKvp.m_objKey.ToString() == "tel_cli" || currKvp.m_objKey.ToString() == "fax_cli" || currKvp.m_objKey.ToString() == "gsm_cli" || currKvp.m_objKey.ToString() == "cp_cli")
                                         {
                                             // suppression des espaces et du zéro initial
                                             valString = valString.Replace(" ", "");
                                             // Spaces are removed, and one leading zero from phone
                                             // numbers, so "06 12 34 56 78" is stored as "612345678".
-                                            if (itmpCurrKvp.m_objKey.ToString() != "cp_cli" && valString.StartsWith("0"))
+                                            if (currKvp.m_objKey.ToString() != "cp_cli" && valString.StartsWith("0"))
                                                 valString = valString.Substring(1);
                                         }
 

@@ -28,7 +28,7 @@ namespace ControleConfigWO
 
             private string[] SecuredWords = new string[] { "DELETE", "UPDATE", "ALTER" };
 
-            public void Initalize(DataRow dtRow)
+            public void Initialize(DataRow dtRow)
             {
                 Id = int.Parse(dtRow["id_filtre"].ToString());
                 // The column value is compared as text, so only the exact string "True" sets the
@@ -504,12 +504,12 @@ namespace ControleConfigWO
             // index 0 as a reset.
             ListeDonnees.Add(new KeyValuePair<string, string>("", ""));
 
-            DataTable dtForms = mySession.Cbdd.GetDataTable("SELECT nom_filtre, sql_filtre FROM filtres WHERE sql_request = 1;");
+            DataTable dtFiltres = mySession.Cbdd.GetDataTable("SELECT nom_filtre, sql_filtre FROM filtres WHERE sql_request = 1;");
             // A null table returns before binding, leaving the combo empty, without even the blank
             // item.
-            if (dtForms == null) return;
+            if (dtFiltres == null) return;
 
-            foreach (DataRow dtRow in dtForms.Rows)
+            foreach (DataRow dtRow in dtFiltres.Rows)
             {
                 ListeDonnees.Add(new KeyValuePair<string, string>(dtRow["sql_filtre"].ToString(), dtRow["nom_filtre"].ToString()));
             }
@@ -548,7 +548,7 @@ namespace ControleConfigWO
             {
                 if (!_req.CheckRequest(true)) return;
 
-                LoadDataGrigView();
+                LoadDataGridView();
             }
             catch (Exception Ex)
             {
@@ -576,7 +576,7 @@ namespace ControleConfigWO
             try
             {
                 // Reset first. The text assignments below then fill the fresh _req through the
-                // TextChanged handlers, and Initalize adds Id and IsFromRequest afterwards.
+                // TextChanged handlers, and Initialize adds Id and IsFromRequest afterwards.
                 ResetForm();
 
                 string Filtre = ((KeyValuePair<string,string>)cboRequest.SelectedItem).Value.ToString();
@@ -593,7 +593,7 @@ namespace ControleConfigWO
                 Sql = Sql.ToUpper().StartsWith(" WHERE") ? "SELECT * FROM Clients " + Sql : Sql;
                 txtRequest.Text = Sql;
 
-                _req.Initalize(Dr);
+                _req.Initialize(Dr);
 
                 // The original is cloned after everything is loaded, so Save stays disabled until
                 // the user changes something.
@@ -608,7 +608,7 @@ namespace ControleConfigWO
             }
         }
 
-        private void LoadDataGrigView()
+        private void LoadDataGridView()
         {
             try
             {

@@ -92,12 +92,12 @@ namespace ControleConfigWO
                 return;
             try{
                 // Deletes by the displayed name, so every model with that name is removed.
-                string STR = "DELETE FROM models_sms WHERE nom_model_sms = " + mySession.Cbdd.SqlText(cmbModeleSMS.Text);
+                string strSql = "DELETE FROM models_sms WHERE nom_model_sms = " + mySession.Cbdd.SqlText(cmbModeleSMS.Text);
                 
-                mySession.Cbdd.ExecuteNonQuery(STR);
+                mySession.Cbdd.ExecuteNonQuery(strSql);
 
                 // The peer receives the same statement that was run locally.
-                SendConfigToPeer(STR, true);
+                SendConfigToPeer(strSql, true);
 
                 // Rebinds all five model combos so the deleted model disappears from every picker,
                 // not only cmbModeleSMS.
@@ -371,8 +371,8 @@ namespace ControleConfigWO
                 // The delete runs before SaveConfiguration so the rewritten parameters do not sit
                 // next to old rows.
                 mySession.Cbdd.ExecuteNonQuery(strSql);
-                string TypeFideOnSms = chkFidelSmsAll.Checked ? "" : cboTypeFidelSms.Text;
-                SaveConfiguration(btSaveSms, tabPageSms, "", TypeFideOnSms, true);
+                string typeFidelSms = chkFidelSmsAll.Checked ? "" : cboTypeFidelSms.Text;
+                SaveConfiguration(btSaveSms, tabPageSms, "", typeFidelSms, true);
             }
             catch (Exception ex) { System.Windows.Forms.MessageBox.Show("Erreur : " + mySession.Error.GetFullErrorMessage(ex), "ERREUR"); }
         }

@@ -12,7 +12,7 @@ namespace BeltaRo
         /// Writes DisableFileSync under the machine-wide OneDrive policy key. This needs write
         /// access to HKEY_LOCAL_MACHINE, and any failure is rethrown to the caller.
         /// </summary>
-        public static void EnableOnDrive(bool Enabled)
+        public static void EnableOneDrive(bool Enabled)
         {
             try
             {

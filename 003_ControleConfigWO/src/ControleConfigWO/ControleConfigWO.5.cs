@@ -686,7 +686,7 @@ namespace ControleConfigWO
             // The registry switches are applied before the tactile configuration is saved,
             // whatever the outcome of that save.
             RegEdit.EnableTactileSwip(chkEnableSwipScreen.Checked);
-            RegEdit.EnableOnDrive(chkEnableOneDrive.Checked);
+            RegEdit.EnableOneDrive(chkEnableOneDrive.Checked);
             SaveConfiguration(btSaveTactile, tabPageTactile, cboConfigTactile.Text, "", true);
         }
 
@@ -720,8 +720,8 @@ namespace ControleConfigWO
         private void chkEnableOneDrive_CheckedChanged(object sender, EventArgs e)
         {
             if (chkEnableOneDrive.Checked)
-                RegEdit.EnableOnDrive(true);
-            else RegEdit.EnableOnDrive(false);
+                RegEdit.EnableOneDrive(true);
+            else RegEdit.EnableOneDrive(false);
         }
 
         private void chkEnableKeyboard_CheckedChanged(object sender, EventArgs e)

@@ -39,7 +39,7 @@ namespace ControleAskBadge
                     // puts a comma before the next assignment.
                     if (FrmA.Return.Fidelite.DoitFideliser)
                     {
-                        req = req + "badge_cli = " + mySession.Cbdd.SqlText(FrmA.Return.CB.BarCode.ToString()) + " ";
+                        req = req + "badge_cli = " + mySession.Cbdd.SqlText(FrmA.Return.CB.BarCode) + " ";
                         RajVirgule = ", ";
                     }
 

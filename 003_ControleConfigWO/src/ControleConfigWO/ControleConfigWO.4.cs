@@ -789,7 +789,7 @@ namespace ControleConfigWO
             {
                 
                 String url = "http://" + BeltaRo.WEBUtilities.IPServeurWeb + "/womails/" + 
-                    ((KeyValuePair<String, String>)comboModele.Items[comboModele.SelectedIndex]).Key.ToString();
+                    ((KeyValuePair<String, String>)comboModele.Items[comboModele.SelectedIndex]).Key;
                 // Navigation errors are ignored, and the preview keeps its previous page.
                 webPreviewMail.Navigate(url);
                 

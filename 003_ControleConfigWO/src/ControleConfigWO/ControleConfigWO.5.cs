@@ -303,7 +303,7 @@ namespace ControleConfigWO
             float valPoint = 0f;
             float.TryParse(txtValCheque.Text, out valCheque);
             float.TryParse(txtValPoint.Text, out valPoint);
-            WO.MajSoldes(this, (Client)null, valCheque, valPoint, chkRazSolde.Checked, mySession.Cbdd.Connection);
+            WO.MajSoldes(this, null, valCheque, valPoint, chkRazSolde.Checked, mySession.Cbdd.Connection);
         }
 
         #endregion

@@ -250,7 +250,7 @@ namespace ControleConfigWO
                 {
                     for (int i=0; i<Cbo.Items.Count; i++)
                     {
-                        if (((KeyValuePair<string, string>)Cbo.Items[i]).Key.ToString() == Mail)
+                        if (((KeyValuePair<string, string>)Cbo.Items[i]).Key == Mail)
                         {
                             Cbo.SelectedIndex = i;
                             break;

@@ -1002,9 +1002,9 @@ namespace ControleConfigWO
                                     if (_fieldName != "cp_cli" && _val.StartsWith("0"))
                                         _val = _val.Substring(1);
 
-                                    if (_fieldName != "cp_cli" && _val.ToString().StartsWith("33"))
-                                        _val = _val.ToString().Substring(2);
-                                    _val = _val.ToString().Replace(".", "");
+                                    if (_fieldName != "cp_cli" && _val.StartsWith("33"))
+                                        _val = _val.Substring(2);
+                                    _val = _val.Replace(".", "");
                                 }
 
                                 // A value longer than the column was cut to ColumnLength - 1

@@ -579,7 +579,7 @@ namespace ControleConfigWO
                 // TextChanged handlers, and Initialize adds Id and IsFromRequest afterwards.
                 ResetForm();
 
-                string Filtre = ((KeyValuePair<string,string>)cboRequest.SelectedItem).Value.ToString();
+                string Filtre = ((KeyValuePair<string,string>)cboRequest.SelectedItem).Value;
                 
                 string Sql = "SELECT * FROM filtres WHERE nom_filtre = " + mySession.Cbdd.SqlText(Filtre);
                 DataRow Dr = mySession.Cbdd.GetDataRow(Sql);

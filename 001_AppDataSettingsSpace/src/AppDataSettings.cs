@@ -303,11 +303,6 @@ namespace AppDataSettingsSpace
                 dtColumn = new DataColumn("Value", typeof(string));
                 _dt.Columns.Add(dtColumn);
 
-                DataRowCollection dr = _dt.Rows;
-
-                // Not used by anything after this line.
-                string[] _cols = new string[_dt.Columns.Count];
-
                 // Rows are encrypted per the instance flag, so a file created unencrypted cannot
                 // later be read by an instance opened with Crypted true.
                 if (InitConfig)

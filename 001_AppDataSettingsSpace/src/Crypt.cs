@@ -33,9 +33,8 @@ namespace AppDataSettingsSpace {
 
                 //byte array to hold the keybytes
                 byte[] Hash_Key, Buff;
-                string mKey = strKey;
 
-                Hash_Key = hashMD5.ComputeHash(UTF8Encoding.UTF8.GetBytes(mKey));
+                Hash_Key = hashMD5.ComputeHash(UTF8Encoding.UTF8.GetBytes(strKey));
                 hashMD5 = null; //libère les ressources
                 des.Key = Hash_Key;
                 des.Mode = CipherMode.ECB;
@@ -59,9 +58,8 @@ namespace AppDataSettingsSpace {
 
                 //byte array to hold the keybytes
                 byte[] Hash_Key, Buff;
-                string mKey = strKey;
 
-                Hash_Key = hashMD5.ComputeHash(UTF8Encoding.UTF8.GetBytes(mKey));
+                Hash_Key = hashMD5.ComputeHash(UTF8Encoding.UTF8.GetBytes(strKey));
                 hashMD5 = null;
                 des.Key = Hash_Key;
                 des.Mode = CipherMode.ECB;

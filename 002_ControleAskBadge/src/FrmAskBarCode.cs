@@ -329,9 +329,7 @@ namespace ControleAskBadge
             // Remembers the focused field so on-screen key clicks write into it.
             _active_control = (Control)sender;
 
-            String str = ((TextBox)sender).Text;
-
-            ctlClavier.Value = str;
+            ctlClavier.Value = ((TextBox)sender).Text;
         }
         
         private void ctlAlpha_BoutonKey_Click(object sender, ControleClavierAlpha.ControlClavierEventArgs e)

@@ -19,7 +19,7 @@ namespace ControleAskBadge
             Hide,
             All = Show,
             Authorize = Hide,
-            // 011 après création : la fiche n'a pas encore de type (TypeFidel_cli vide en multi-fidélité), on le choisit ici
+            // FrmSaisieCnil (ControleSaisieBorne), après création : la fiche n'a pas encore de type (TypeFidel_cli vide en multi-fidélité), on le choisit ici
             No = Show
         }
         /// <summary>

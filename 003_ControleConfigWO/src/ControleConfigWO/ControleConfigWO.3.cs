@@ -132,7 +132,7 @@ namespace ControleConfigWO
                 cbo.DataSource = null;
                 // On the womaster database the combo stays unbound. The finally block still resets
                 // _no_event after this early return.
-                if (_data_base_name == "womaster") return;
+                if (_data_base_name == CBDD.SqlBaseWoMaster) return;
                 string strSql = "SELECT * FROM models_sms";
                 cbo.DataSource = mySession.Cbdd.GetDataTable(strSql);
                 cbo.DisplayMember = "nom_model_sms";
@@ -272,7 +272,7 @@ namespace ControleConfigWO
         }
         private void SetControlsEnabled()
         {
-            bool blnMaster = _data_base_name == "womaster";
+            bool blnMaster = _data_base_name == CBDD.SqlBaseWoMaster;
             // In BackOffice, the logo and establishment name are read-only, utilities depend on
             // womaster, and the utilities tab is removed.
             if (this._application_source == FromApplication.BackOffice)

@@ -113,7 +113,7 @@ namespace ControleConfigWO
             this.Cursor = Cursors.WaitCursor;
             string SqlUser = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlUser", "sa");
             string SqlPwd = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlPwd", "SQL_PASSWORD_PLACEHOLDER");
-            if (!SqlServerUtilities.BackupBdd("telroNor", SqlUser, SqlPwd, null))
+            if (!SqlServerUtilities.BackupBdd(CBDD.SqlBaseTelronor, SqlUser, SqlPwd, null))
                 ctlMessageBox.ShowMessage("La sauvegarde de vos données n'a pas pu être effectuée.", "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Error);
             else
                 ctlMessageBox.ShowMessage("La sauvegarde de la base de données s'est bien effectuée", "Fin de sauvegarde", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -195,7 +195,7 @@ namespace ControleConfigWO
                     string SqlUser = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlUser", "sa");
                     string SqlPwd = BeltaRo.mySession.Conf.LocalSettings.GetParameter("SqlPwd", "SQL_PASSWORD_PLACEHOLDER");
                     this.Cursor = Cursors.Default;
-                    bool Ok = SqlServerUtilities.RestoreBdd("telroNor", SqlUser, SqlPwd, prgbBackupBdd);
+                    bool Ok = SqlServerUtilities.RestoreBdd(CBDD.SqlBaseTelronor, SqlUser, SqlPwd, prgbBackupBdd);
                     SetProgressBar(false);
 
                     if (!Ok)

@@ -401,11 +401,11 @@ namespace ControleConfigWO
                     if (dgvrow.Cells[_indexColinDGV].Value != null && dgvrow.Cells[_indexColinDGV].Value.ToString().Length > 0)
                     {
 
-                        if (!dgvrow.Cells[_indexColinDGV].Value.ToString().StartsWith("0") && dgvrow.Cells[_indexColinDGV].Value.ToString().Length == 9)
+                        if (!dgvrow.Cells[_indexColinDGV].Value.ToString().StartsWith("0") && dgvrow.Cells[_indexColinDGV].Value.ToString().Length == BeltaRo.Telephone.LongueurNumero)
                         {
                             dgvrow.Cells[_indexColinDGV].Value = dgvrow.Cells[_indexColinDGV].Value.ToString();
                         }
-                        else if (dgvrow.Cells[_indexColinDGV].Value.ToString().StartsWith("0") && dgvrow.Cells[_indexColinDGV].Value.ToString().Length == 10)
+                        else if (dgvrow.Cells[_indexColinDGV].Value.ToString().StartsWith("0") && dgvrow.Cells[_indexColinDGV].Value.ToString().Length == BeltaRo.Telephone.LongueurNumero + 1)
                         {
                             dgvrow.Cells[_indexColinDGV].Value = dgvrow.Cells[_indexColinDGV].Value.ToString().Substring(1);
                         }

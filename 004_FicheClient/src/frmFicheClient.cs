@@ -185,19 +185,17 @@ namespace FicheClient
             }
         }
 
-        private void SetFormatedDate(TextBox sender, bool Format)
+        private void SetFormatedDate(TextBox txt, bool Format)
         {
-            TextBox dt = (TextBox)sender;
-
             // Eight digits "JJMMAAAA" become "JJ/MM/AAAA", e.g. "25121980" gives "25/12/1980", and
             // the age is refreshed. With Format false a ten-character date loses its slashes.
-            if (dt.Text.Length == 8 & Format)
+            if (txt.Text.Length == 8 & Format)
             {
-                dt.Text = dt.Text.Substring(0, 2) + "/" + dt.Text.Substring(2, 2) + "/" + dt.Text.Substring(4, 4);
-                txtAge.Text = GetAgeClient().ToString();
+                txt.Text = txt.Text.Substring(0, 2) + "/" + txt.Text.Substring(2, 2) + "/" + txt.Text.Substring(4, 4);
+                txtAge.Text = GetAgeClient();
             }
-            else if (dt.Text.Length == 10 && !Format)
-                dt.Text = dt.Text.Replace("/", "");
+            else if (txt.Text.Length == 10 && !Format)
+                txt.Text = txt.Text.Replace("/", "");
         }
         #endregion
 
@@ -1294,13 +1292,13 @@ namespace FicheClient
                 #region Vérification du type des numéros téléphone / fax / portable
                 Adresse adr = new Adresse(txtAdresse.Text, txtAdresseSuite.Text, txtCodePostal.Text, cboVille.Text, cboPays.Text);
 
-                Adresse.AdresseInvalid Setting = adr.IsAdresseValid;
+                Adresse.AdresseInvalid adresseInvalide = adr.IsAdresseValid;
 
                 // Address, mail and mobile are checked only when the settings make them mandatory,
                 // and the mobile only when something was typed.
-                if (mySession.ParamsCommuns.ChampsObl.CmpOblAdresse && Setting != Adresse.AdresseInvalid.Valid)
+                if (mySession.ParamsCommuns.ChampsObl.CmpOblAdresse && adresseInvalide != Adresse.AdresseInvalid.Valid)
                 {
-                    switch (Setting)
+                    switch (adresseInvalide)
                     {
                         case Adresse.AdresseInvalid.Adresse:
                             ctlCheck = txtAdresse;
@@ -1315,7 +1313,7 @@ namespace FicheClient
                             ctlCheck = cboPays;
                             break;
                     }
-                    CtrlIncorrects.Add("L'adresse postale est incorrecte (" + Setting.ToString() + ")");
+                    CtrlIncorrects.Add("L'adresse postale est incorrecte (" + adresseInvalide.ToString() + ")");
                 }
 
                 _mail = new AdresseMail(txtMail.Text);
@@ -1586,11 +1584,11 @@ namespace FicheClient
                 string CP = txtCodePostal.Text;
                 // One leading zero is removed before the lookup, so "01000" is searched as "1000".
                 if (CP.StartsWith("0")) CP = CP.Substring(1);
-                DataTable dtPortables = mySession.Cbdd.GetDataTable("SELECT Ville from CodePostaux WHERE CodePostal = " + mySession.Cbdd.SqlText(CP));
-                if (dtPortables == null) return;
-                if (dtPortables.Rows.Count == 0) return;
+                DataTable dtVilles = mySession.Cbdd.GetDataTable("SELECT Ville from CodePostaux WHERE CodePostal = " + mySession.Cbdd.SqlText(CP));
+                if (dtVilles == null) return;
+                if (dtVilles.Rows.Count == 0) return;
 
-                cboVille.DataSource = dtPortables;
+                cboVille.DataSource = dtVilles;
                 cboVille.DisplayMember = cboVille.ValueMember = cboVille.DisplayMember = "Ville";
                 cboVille.SelectedIndex = -1;
                 cboVille.DroppedDown = true;

@@ -529,7 +529,7 @@ namespace FicheClient
         {
             try
             {
-                string Sql = "SELECT TOP 1 * FROM historique WHERE type_his <=" + 2.ToString() +
+                string Sql = "SELECT TOP 1 * FROM historique WHERE type_his <=" + ((int)TypeHis.Depense).ToString() +
                     " AND client_his= " + _client.Code.ToString() + " AND hide_media = 0 ORDER BY id_his DESC;";
 
                 DataRow dr = mySession.Cbdd.GetDataRow(Sql);
@@ -746,7 +746,7 @@ namespace FicheClient
 
             if (_client.IdParent == -1 && _client.IdEnfants.Count == 0)
             {
-                this.pnlAddEnfant.Visible = _client.Fidelite.AgeMaximal == 150;
+                this.pnlAddEnfant.Visible = _client.Fidelite.AgeMaximal == OneFidelite.AGE_MAXIMAL;
                 return;
             }
             if (_client.IdParent != -1)
@@ -757,15 +757,15 @@ namespace FicheClient
                 this.pnlParent.Location = new Point(6, 22);
                 return;
             }
-            if (_client.Fidelite.AgeMaximal != 150)
+            if (_client.Fidelite.AgeMaximal != OneFidelite.AGE_MAXIMAL)
             {
                 this.grpEnfants.Visible = false;
                 return;
             }
 
-            btAddEnfant.Visible = (mySession.ParamsCommuns.FicheEnfant && _client.Fidelite.AgeMaximal == 150);
+            btAddEnfant.Visible = (mySession.ParamsCommuns.FicheEnfant && _client.Fidelite.AgeMaximal == OneFidelite.AGE_MAXIMAL);
             btEnfant0.Visible = btEnfant1.Visible = btEnfant2.Visible = btEnfant3.Visible = false;
-            if (_client.IdEnfants.Count > 0 || _client.Fidelite.AgeMaximal == 150)
+            if (_client.IdEnfants.Count > 0 || _client.Fidelite.AgeMaximal == OneFidelite.AGE_MAXIMAL)
             {
                 this.txtComment.Height = 66;
                 grpEnfants.Visible = true;

@@ -1404,8 +1404,7 @@ namespace FicheClient
                 // Whatever format was loaded, the photo is stored re-encoded as JPEG. A removed
                 // photo is stored as NULL.
                 picPhoto.Image.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
-                byte[] photo_aray = ms.ToArray();
-                param.Value = photo_aray;
+                param.Value = ms.ToArray();
             }
 
             using (SqlCommand cmd = new SqlCommand())

@@ -899,7 +899,7 @@ namespace FicheClient
 
                 SetFormatedDate(this.txtNaissance, true);
 
-                if (!CheckFieldsComputories())
+                if (!CheckChampsObligatoires())
                     return saveFrom == SaveFrom.Button ? DialogResult.Cancel : DialogResult.No;
 
                 // An unchanged card counts as saved, so the caller closes the window.
@@ -1197,7 +1197,7 @@ namespace FicheClient
         /// one in this order. Priority runs civility, name, first name, street address, postal
         /// code, city, mobile, feast day, birth date, mail.
         /// </summary>
-        private bool CheckFieldsComputories()
+        private bool CheckChampsObligatoires()
         {
             string Message = "";
             Control ctl = null;

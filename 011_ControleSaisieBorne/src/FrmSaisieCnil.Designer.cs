@@ -1920,7 +1920,7 @@ namespace ControleSaisieBorne
             }
         }
 
-        private bool CheckFieldsComputories()
+        private bool CheckChampsObligatoires()
         {
             string mes = "";
             Control ctrFocus = null;
@@ -1994,7 +1994,7 @@ namespace ControleSaisieBorne
         {
             Refresh();
             Application.DoEvents();
-            if (!CheckFieldsComputories()) return;
+            if (!CheckChampsObligatoires()) return;
             if (!CheckValide(true)) return;
             if (ExistClient()) return;
             if (!AcceptCnil()) return;
@@ -2112,16 +2112,16 @@ namespace ControleSaisieBorne
                 SqlCommand cmd = new SqlCommand();
                 SqlParameter sqlParam = null;
 
-                string dt = BeltaRo.mySession.Cbdd.SqlText(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
+                string sMaintenant = BeltaRo.mySession.Cbdd.SqlText(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
                 // colonne date de création
                 sTexteInsert += ", creation_cli";
-                sValues += ", " + dt;
+                sValues += ", " + sMaintenant;
 
                 sTexteInsert += ", maj_cli";
                 sValues += ", " + BeltaRo.mySession.Cbdd.SqlText(new DateTime(1900, 1, 1).ToShortDateString() + " " + new DateTime(1900, 1, 1).ToShortTimeString());
 
                 sTexteInsert += ", derniere_visite_cli";
-                sValues += ", " + dt;
+                sValues += ", " + sMaintenant;
 
                 sTexteInsert += ", pays_cli";
                 sValues += ", 1";
@@ -2148,9 +2148,9 @@ namespace ControleSaisieBorne
                 cmd = new SqlCommand(sSql);
                 if (sqlParam != null) cmd.Parameters.Add(sqlParam);
 
-                DataTable dt2 = BeltaRo.mySession.Cbdd.GetDataTableFromCommand(cmd);
-                if (dt2 == null) throw new Exception("Erreur à la création de la fiche");
-                string id_cli = dt2.Rows[0][0].ToString();
+                DataTable dt = BeltaRo.mySession.Cbdd.GetDataTableFromCommand(cmd);
+                if (dt == null) throw new Exception("Erreur à la création de la fiche");
+                string id_cli = dt.Rows[0][0].ToString();
                 _client = new Client(int.Parse(id_cli), true);
                 return true;
             }
@@ -2201,8 +2201,8 @@ namespace ControleSaisieBorne
                 }
                 if (FormFrom == FormCallSaisieCnil.Caisse)
                 {
-                    ControleAskBadge.ControleAskBadge frmParent = new ControleAskBadge.ControleAskBadge();
-                    frmParent.AskCodeBadge(_client, ControleAskBadge.FrmAskBarCode.ShowFidelites.No);
+                    ControleAskBadge.ControleAskBadge ctlAskBadge = new ControleAskBadge.ControleAskBadge();
+                    ctlAskBadge.AskCodeBadge(_client, ControleAskBadge.FrmAskBarCode.ShowFidelites.No);
                     Close();
                 }
                 if (FormFrom == FormCallSaisieCnil.Administration) Close();

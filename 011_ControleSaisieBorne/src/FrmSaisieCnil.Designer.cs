@@ -2128,10 +2128,9 @@ namespace ControleSaisieBorne
 
                 if (mySession.AllFidelites.Count > 1)
                 {
-                    string sLienEnfant = "";
                     // colonne fidélité
                     sTexteInsert += ", TypeFidel_cli";
-                    sValues += ", " + BeltaRo.mySession.Cbdd.SqlText(sLienEnfant);
+                    sValues += ", " + BeltaRo.mySession.Cbdd.SqlText("");
                 }
 
                 // colonne établissement
@@ -2630,8 +2629,7 @@ namespace ControleSaisieBorne
             _quit = false;
             _dt_active = DateTime.Now;
             pnlInactive.Visible = false;
-            int i = 1000;
-            tmrInactive.Interval = BeltaRo.mySession.Conf.ConfTactile.Temporisation * i;
+            tmrInactive.Interval = BeltaRo.mySession.Conf.ConfTactile.Temporisation * 1000;
             tmrInactive.Enabled = true;
             _fenetre.SetEnabledProperty(pnlCivilite, true);
             pnlCivilite.Visible = true;

@@ -24,8 +24,7 @@ namespace ControleModuleCaissier
             // The close-hour check runs only when a sync direction is configured. The designer's
             // 60000 ms interval is replaced by one second.
             tmrMessToWo.Enabled = mySession.Conf.MustSyncDn || mySession.Conf.MustSyncUp;
-            int tmr = 1000;
-            tmrMessToWo.Interval = tmr;
+            tmrMessToWo.Interval = 1000;
             // Runs the check once right away instead of waiting for the first tick.
             if (tmrMessToWo.Enabled) Load += (s, ev) => tmrMessToWo_Tick(this, null);
             ctlClavier.SetUpperCase(ControleClavierAlpha.KeyMotion.Monte);

@@ -393,8 +393,8 @@ namespace ControleMediasSpace
 
                 if (tmpChk.Tag != null)
                 {
-                    int utilise_chq = 0;
-                    if (int.TryParse(tmpChk.Tag.ToString(), out utilise_chq))
+                    int id_chq = 0;
+                    if (int.TryParse(tmpChk.Tag.ToString(), out id_chq))
                     {
                         using (System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand())
                         {
@@ -403,7 +403,7 @@ namespace ControleMediasSpace
                             string tmpChecked = (tmpChk.Checked ? "1" : "0");
                             cmd.CommandText = @"UPDATE Cheques SET  utilise_chq = " + tmpChecked + ", " +
                                 "date_utilise_chq = @date_utilise_chq WHERE id_chq=@id;";
-                            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@id", utilise_chq));
+                            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@id", id_chq));
                             if (tmpChk.Checked)
                                 cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@date_utilise_chq", DateTime.Now));
                             else

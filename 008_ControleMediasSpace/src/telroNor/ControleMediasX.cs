@@ -250,13 +250,13 @@ namespace telroNor
         {
             try
             {
-                Button chk = (Button)sender;
+                Button bt = (Button)sender;
                 if (MessageBox.Show("Voulez-vous supprimer ce chèque de la liste des médias ?", "Attention", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
 
-                if (chk.Tag != null)
+                if (bt.Tag != null)
                 {
                     int id;
-                    if (int.TryParse(chk.Tag.ToString(), out id))
+                    if (int.TryParse(bt.Tag.ToString(), out id))
                     {
                         using (System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand())
                         {
@@ -315,13 +315,13 @@ namespace telroNor
         {
             try
             {
-                Button chk = (Button)sender;
+                Button bt = (Button)sender;
                 if (MessageBox.Show("Voulez-vous supprimer ce média de la liste des médias ?", "Attention", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
 
-                if (chk.Tag != null)
+                if (bt.Tag != null)
                 {
                     int id;
-                    if (int.TryParse(chk.Tag.ToString(), out id))
+                    if (int.TryParse(bt.Tag.ToString(), out id))
                     {
                         using (System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand())
                         {

@@ -150,11 +150,11 @@ namespace ControleMediasSpace
                   " AND " + LikeCondition + " AND (Utilise_chq IS NULL OR utilise_chq = 0) AND hide_media = 0 ORDER BY Date_Chq DESC";
 
                 // A null result leaves this section empty.
-                var dataTable = BeltaRo.mySession.Cbdd.GetDataRows(srequest);
+                var rows = BeltaRo.mySession.Cbdd.GetDataRows(srequest);
 
-                if (dataTable != null)
+                if (rows != null)
                 {
-                    foreach (DataRow dr in dataTable)
+                    foreach (DataRow dr in rows)
                     {
                         AddChequesToMedia(Text, _y_pos, dr);
                         // _y_pos advances even when adding the row failed, which leaves a blank
@@ -187,11 +187,11 @@ namespace ControleMediasSpace
                 string srequest = "SELECT date_his,infos_his,id_his FROM historique WHERE client_his = " +
                     idClient + " AND type_his = " + (int)TypeHis + " AND utilise_his = 0 AND hide_media = 0 ORDER BY id_his DESC;";
 
-                var dataTable = BeltaRo.mySession.Cbdd.GetDataRows(srequest);
+                var rows = BeltaRo.mySession.Cbdd.GetDataRows(srequest);
 
-                if (dataTable != null)
+                if (rows != null)
                 {
-                    foreach (DataRow dr in dataTable)
+                    foreach (DataRow dr in rows)
                     {
                         AddSmsMailToMedia((TypeHis == BeltaRo.TypeHis.SMS_RECU)?"Sms":"Mail", _y_pos, dr);
                           _y_pos += 24;

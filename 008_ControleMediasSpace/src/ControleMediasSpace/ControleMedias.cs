@@ -380,7 +380,7 @@ namespace ControleMediasSpace
         /// Cette procédure permet de marquer un média comme lu
         /// </summary>
         /// <param name="sender"></param>
-        private void SetMediaReaden(object sender)
+        private void SetChequeUtilise(object sender)
         {
             try
             {
@@ -430,7 +430,7 @@ namespace ControleMediasSpace
         /// Cette procédure permet de marquer un média de type sms ou mail comme à supprimer.
         /// </summary>
         /// <param name="sender"></param>
-        private void DeteleSmsMail(object sender)
+        private void DeleteSmsMail(object sender)
         {
             try
             {
@@ -468,7 +468,7 @@ namespace ControleMediasSpace
 
         private void tmpChk_Click(object sender, EventArgs e)
         {
-            SetMediaReaden(sender);
+            SetChequeUtilise(sender);
             // The host receives Keys.Return for a cheque check. The event is raised even when the
             // user answered No or the update failed.
             if (Media_Click != null) Media_Click(this, new ControlMediaEventArgs(Keys.Return));
@@ -476,7 +476,7 @@ namespace ControleMediasSpace
 
         private void tmpBtSmsMailDelete_Click(object sender, EventArgs e)
         {
-            DeteleSmsMail(sender);
+            DeleteSmsMail(sender);
             // The host receives Keys.Decimal when an SMS or mail is hidden.
             if (Media_Click != null) Media_Click(this, new ControlMediaEventArgs(Keys.Decimal));
         }

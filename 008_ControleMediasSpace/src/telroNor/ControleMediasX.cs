@@ -274,7 +274,7 @@ namespace telroNor
 
         }
 
-        private void SetMediaReaden(Object sender)
+        private void SetChequeUtilise(Object sender)
         {
             try
             {
@@ -311,7 +311,7 @@ namespace telroNor
             catch (Exception er) { MessageBox.Show("Erreur dans la modification du chèque.", "Attention"); _error.WriteError("FrmNouveauClient.tmpChk_Click", er, false); }
         }
 
-        private void DeteleSmsMail(Object sender)
+        private void DeleteSmsMail(Object sender)
         {
             try
             {
@@ -355,12 +355,12 @@ namespace telroNor
 
         /// <summary>
         /// Media_Click is raised even when the user answered No or the update failed, because
-        /// SetMediaReaden handles both itself. Listeners get Keys.Enter here and Keys.Decimal for a
+        /// SetChequeUtilise handles both itself. Listeners get Keys.Enter here and Keys.Decimal for a
         /// hidden message. Hiding a voucher and visiting a message raise no event.
         /// </summary>
         private void tmpChk_Click(object sender, EventArgs e)
         {
-            SetMediaReaden(sender);
+            SetChequeUtilise(sender);
 
             if (Media_Click != null)
                 Media_Click(this, new ControlMediaEventArgs(Keys.Enter));
@@ -368,7 +368,7 @@ namespace telroNor
 
         private void tmpBtSmsMailDelete_Click(object sender, EventArgs e)
         {
-            DeteleSmsMail(sender);
+            DeleteSmsMail(sender);
             if (Media_Click != null)
                 Media_Click(this, new ControlMediaEventArgs(Keys.Decimal));
         }

@@ -356,7 +356,7 @@ namespace ControleMediasSpace
         /// <summary>
         /// Marque le chèque comme utilisé 
         /// </summary>
-        private void SetMediaReaden(object sender)
+        private void SetChequeUtilise(object sender)
         {
             try
             {
@@ -409,7 +409,7 @@ namespace ControleMediasSpace
         /// <summary>
         /// Suppression du sms ou mail
         /// </summary>
-        private void DeteleSmsMail(object sender)
+        private void DeleteSmsMail(object sender)
         {
             try
             {
@@ -451,16 +451,16 @@ namespace ControleMediasSpace
 
         private void tmpChk_Click(object sender, EventArgs e)
         {
-            SetMediaReaden(sender);
+            SetChequeUtilise(sender);
 
-            // Raised once SetMediaReaden returns, whether the user answered Yes or No.
+            // Raised once SetChequeUtilise returns, whether the user answered Yes or No.
             if (this.Media_Click != null)
                 this.Media_Click(this, new ControlMediaEventArgs(Keys.Enter));
         }
 
         private void tmpBtSmsMailDelete_Click(object sender, EventArgs e)
         {
-            DeteleSmsMail(sender);
+            DeleteSmsMail(sender);
 
             if (this.Media_Click != null)
                 this.Media_Click(this, new ControlMediaEventArgs(Keys.Decimal));

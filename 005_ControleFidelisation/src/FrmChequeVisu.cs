@@ -99,26 +99,26 @@ namespace ControleFidelisation
                 foreach (DataRow r in rows)
                 {
                     etablissement = r["code_etab"].ToString();
-                    using (SqlCommand SqlComSelect = new SqlCommand())
+                    using (SqlCommand cmd = new SqlCommand())
                     {
-                        SqlComSelect.Parameters.Add(new SqlParameter("@Date_cae", DateTime.Now));
-                        SqlComSelect.Parameters.Add(new SqlParameter("@Etab_cae", etablissement));
-                        SqlComSelect.Parameters.Add(new SqlParameter("@EtabOrg_cae", EtabOrg));
-                        SqlComSelect.Parameters.Add(new SqlParameter("@IdCheque_cae", int.Parse(IdCheque)));
-                        SqlComSelect.CommandText = "INSERT INTO ChequesAutreEtab VALUES (@Date_cae, @Etab_cae, @EtabOrg_cae, @IdCheque_cae, 0)";
-                        mySession.Cbdd.ExecuteCommand(SqlComSelect);
+                        cmd.Parameters.Add(new SqlParameter("@Date_cae", DateTime.Now));
+                        cmd.Parameters.Add(new SqlParameter("@Etab_cae", etablissement));
+                        cmd.Parameters.Add(new SqlParameter("@EtabOrg_cae", EtabOrg));
+                        cmd.Parameters.Add(new SqlParameter("@IdCheque_cae", int.Parse(IdCheque)));
+                        cmd.CommandText = "INSERT INTO ChequesAutreEtab VALUES (@Date_cae, @Etab_cae, @EtabOrg_cae, @IdCheque_cae, 0)";
+                        mySession.Cbdd.ExecuteCommand(cmd);
                     }
                 }
 
-                using (SqlCommand SqlComSelect = new SqlCommand())
+                using (SqlCommand cmd = new SqlCommand())
                 {
 
-                    SqlComSelect.Parameters.Add(new SqlParameter("@Date_cae", DateTime.Now));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@Etab_cae", _id_etab));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@EtabOrg_cae", EtabOrg));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@IdCheque_cae", int.Parse(IdCheque)));
-                    SqlComSelect.CommandText = "INSERT INTO ChequesAutreEtab VALUES (@Date_cae, @Etab_cae, @EtabOrg_cae, @IdCheque_cae, 0)";
-                    mySession.Cbdd.ExecuteCommand(SqlComSelect);
+                    cmd.Parameters.Add(new SqlParameter("@Date_cae", DateTime.Now));
+                    cmd.Parameters.Add(new SqlParameter("@Etab_cae", _id_etab));
+                    cmd.Parameters.Add(new SqlParameter("@EtabOrg_cae", EtabOrg));
+                    cmd.Parameters.Add(new SqlParameter("@IdCheque_cae", int.Parse(IdCheque)));
+                    cmd.CommandText = "INSERT INTO ChequesAutreEtab VALUES (@Date_cae, @Etab_cae, @EtabOrg_cae, @IdCheque_cae, 0)";
+                    mySession.Cbdd.ExecuteCommand(cmd);
                 }
                 return true;
             }
@@ -310,12 +310,12 @@ namespace ControleFidelisation
                 }
 
                 lblAlerte.ForeColor = Color.Green;
-                using (SqlCommand SqlComSelect = new SqlCommand())
+                using (SqlCommand cmd = new SqlCommand())
                 {
-                    SqlComSelect.CommandText = "UPDATE cheques SET utilise_chq=1, date_utilise_chq=@date_utilise_chq WHERE real_id_chq=@id_cheque;";
-                    SqlComSelect.Parameters.Add(new SqlParameter("@id_cheque", _num_cheque));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@date_utilise_chq", DateTime.Now));
-                    mySession.Cbdd.ExecuteCommand(SqlComSelect);
+                    cmd.CommandText = "UPDATE cheques SET utilise_chq=1, date_utilise_chq=@date_utilise_chq WHERE real_id_chq=@id_cheque;";
+                    cmd.Parameters.Add(new SqlParameter("@id_cheque", _num_cheque));
+                    cmd.Parameters.Add(new SqlParameter("@date_utilise_chq", DateTime.Now));
+                    mySession.Cbdd.ExecuteCommand(cmd);
 
                     // On envoie que s'il est encore valable... 
                     SendChequeForOtherEtab(tmpChqNume, _id_etab);
@@ -381,28 +381,28 @@ namespace ControleFidelisation
                 Result.CodeRetour = lblKdo.Text == "Fidélité" ? TypeCodeRetour.ChequeFidelite : TypeCodeRetour.ChequeAnniversaire;
 
                 // On l'insère dans Cheques.
-                using (SqlCommand SqlComSelect = new SqlCommand())
+                using (SqlCommand cmd = new SqlCommand())
                 {
-                    SqlComSelect.Connection = mySession.Cbdd.SqlConnectionTmp();
+                    cmd.Connection = mySession.Cbdd.SqlConnectionTmp();
 
                     // The values are positional, so their order must match the column order of
                     // Cheques.
-                    SqlComSelect.CommandText = "INSERT INTO Cheques VALUES (@Date, @IdCli, @DateValide, @Cadeau, @Valeur, @Real_id, @Utilise, @hide_media, @date_utilise_chq, @campagne_manuelle_chq, @Etab_scan_chq)";
-                    SqlComSelect.Parameters.Add(new SqlParameter("@Date", DateTime.Now));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@IdCli", tmpClient.Code));
+                    cmd.CommandText = "INSERT INTO Cheques VALUES (@Date, @IdCli, @DateValide, @Cadeau, @Valeur, @Real_id, @Utilise, @hide_media, @date_utilise_chq, @campagne_manuelle_chq, @Etab_scan_chq)";
+                    cmd.Parameters.Add(new SqlParameter("@Date", DateTime.Now));
+                    cmd.Parameters.Add(new SqlParameter("@IdCli", tmpClient.Code));
                     // The voucher is created already used, valid for 30 days, and tagged "Origine"
                     // as the scanning site.
-                    SqlComSelect.Parameters.Add(new SqlParameter("@DateValide", DateTime.Now.AddDays(30)));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@Cadeau", rdbFidel.Checked ? "Fidélité" : "Anniversaire"));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@valeur", rdbFidel.Checked ? _valeur_cheque.ToString("0.00") : "0"));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@Real_id", _num_cheque));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@Utilise", "1"));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@hide_media", false));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@date_utilise_chq", DateTime.Now));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@campagne_manuelle_chq", false));
-                    SqlComSelect.Parameters.Add(new SqlParameter("@Etab_scan_chq", "Origine"));
-                    SqlComSelect.ExecuteNonQuery();
-                    SqlComSelect.Connection.Close();
+                    cmd.Parameters.Add(new SqlParameter("@DateValide", DateTime.Now.AddDays(30)));
+                    cmd.Parameters.Add(new SqlParameter("@Cadeau", rdbFidel.Checked ? "Fidélité" : "Anniversaire"));
+                    cmd.Parameters.Add(new SqlParameter("@valeur", rdbFidel.Checked ? _valeur_cheque.ToString("0.00") : "0"));
+                    cmd.Parameters.Add(new SqlParameter("@Real_id", _num_cheque));
+                    cmd.Parameters.Add(new SqlParameter("@Utilise", "1"));
+                    cmd.Parameters.Add(new SqlParameter("@hide_media", false));
+                    cmd.Parameters.Add(new SqlParameter("@date_utilise_chq", DateTime.Now));
+                    cmd.Parameters.Add(new SqlParameter("@campagne_manuelle_chq", false));
+                    cmd.Parameters.Add(new SqlParameter("@Etab_scan_chq", "Origine"));
+                    cmd.ExecuteNonQuery();
+                    cmd.Connection.Close();
                 }
 
                 // The balance is deducted only for Fidélité vouchers, and only when the

@@ -198,7 +198,7 @@ namespace ControleFidelisation
                 if (dr == null)
                 {
                     // Gestion des CNIL WEB
-                    if (Return.CB.BarCode.StartsWith("81"))
+                    if (Return.CB.BarCode.StartsWith(CodeBarre.RAD_CNIL_WEB))
                     {
                         ctlMessageBox.ShowMessage("Ce code cnil ne correspond pas à un Return.Client inscrit sur le site WEB.", "ATTENTION", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;

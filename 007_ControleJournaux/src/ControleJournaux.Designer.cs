@@ -27,8 +27,8 @@ namespace ControleJournaux
             if (ctlMessageBox.ShowMessage("Voulez-vous purger toutes les tables et journaux d'erreur ?", "Attention", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No) return;
             try
             {
-                GetTbaleNames("errors");
-                GetTbaleNames("journal");
+                AddTableNames("errors");
+                AddTableNames("journal");
                 System.Data.SqlClient.SqlConnection Connexion = new System.Data.SqlClient.SqlConnection(_connection_string);
                 Connexion.Open();
                 foreach (string Item in cboTables.Items)
@@ -47,10 +47,10 @@ namespace ControleJournaux
             }
         }
         // Récupérer les noms des tables s'ils existent
-        public void GetTbaleNames(string TableName)
+        public void AddTableNames(string prefix)
         {
             string SQL = "USE " + QuoteName(_data_base_name) + ";" + Environment.NewLine;
-            SQL = SQL + "SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE LOWER (TABLE_NAME) LIKE '" + TableName.ToLower().Replace("'", "''") + "%'";
+            SQL = SQL + "SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE LOWER (TABLE_NAME) LIKE '" + prefix.ToLower().Replace("'", "''") + "%'";
             System.Data.SqlClient.SqlConnection Connexion = new System.Data.SqlClient.SqlConnection(_connection_string);
             System.Data.DataRowCollection Result = null;
             Result = BeltaRo.mySession.Cbdd.GetDataRows(SQL);
@@ -66,8 +66,8 @@ namespace ControleJournaux
         public void InitCboTables()
         {
             cboTables.Items.Clear();
-            GetTbaleNames("errors");
-            GetTbaleNames("journal");
+            AddTableNames("errors");
+            AddTableNames("journal");
             if (cboTables.Items.Count > 0) cboTables.SelectedIndex = 0;
         }
         // Affichage des journaux

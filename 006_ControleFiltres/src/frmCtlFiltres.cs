@@ -454,92 +454,92 @@ namespace ControleFiltres
          {
             try
             {
-               string s = "";
-               string s2 = ((KeyValuePair)comboChamps.SelectedItem).m_strValue;
-               string s3 = ((KeyValuePair)comboOperateur.SelectedItem).m_objKey.ToString();
-               string s4 = ((KeyValuePair)comboChamps.SelectedItem).m_objKey.ToString();
+               string sCondition = "";
+               string sLibelle = ((KeyValuePair)comboChamps.SelectedItem).m_strValue;
+               string sOperateur = ((KeyValuePair)comboOperateur.SelectedItem).m_objKey.ToString();
+               string sChamp = ((KeyValuePair)comboChamps.SelectedItem).m_objKey.ToString();
 
                string sLiaison = "";
                if (comboANDorOR.SelectedItem == null || comboANDorOR.SelectedItem.ToString() == "ET")
                {
                   sLiaison += "AND ";
-                  s2 = "ET ";
+                  sLibelle = "ET ";
                }
                else
                {
                   sLiaison += "OR ";
-                  s2 = "OU ";
+                  sLibelle = "OU ";
                }
 
                if (txtConditions.Text == "" || txtConditions.Text == "(")
                {
                   sLiaison = "WHERE ";
-                  s2 = "";
+                  sLibelle = "";
                }
 
                if (txtConditions.Text.EndsWith("("))
                {
                   sLiaison += "( ";
-                  s2 += "( ";
+                  sLibelle += "( ";
                   if (txtConditions.Text.Length > 1)
                      txtConditions.Text = txtConditions.Text.Substring(0, txtConditions.Text.Length - 1);
                   else
                      txtConditions.Text = "";
                }
-               s2 += ((KeyValuePair)comboChamps.SelectedItem).m_strValue;
+               sLibelle += ((KeyValuePair)comboChamps.SelectedItem).m_strValue;
 
                ChampBdd cb = ChampActuel();
                if (cb.type == typeof(System.DateTime))
                {
-                  s4 = "CONVERT (datetime, " +
-                    "convert(varchar(4), datepart(year, " + s4 + ")) " +
-                    "+ RIGHT('00' + convert(varchar(2), datepart(month, " + s4 + ")), 2)" +
-                    " + RIGHT('00' + convert (varchar(2), datepart(day, " + s4 + ")), 2))";
+                  sChamp = "CONVERT (datetime, " +
+                    "convert(varchar(4), datepart(year, " + sChamp + ")) " +
+                    "+ RIGHT('00' + convert(varchar(2), datepart(month, " + sChamp + ")), 2)" +
+                    " + RIGHT('00' + convert (varchar(2), datepart(day, " + sChamp + ")), 2))";
                }
-               if (s3 == "LIKE ''")
+               if (sOperateur == "LIKE ''")
                {
-                  s3 = "(" + s4 + " LIKE ''  OR " + s4 + " IS NULL)";
-                  s4 = "";
+                  sOperateur = "(" + sChamp + " LIKE ''  OR " + sChamp + " IS NULL)";
+                  sChamp = "";
                }
-               if (s3 == "NOT LIKE ''")
+               if (sOperateur == "NOT LIKE ''")
                {
-                  s3 = "(" + s4 + " NOT LIKE ''  OR " + s4 + " IS NOT NULL)";
-                  s4 = "";
+                  sOperateur = "(" + sChamp + " NOT LIKE ''  OR " + sChamp + " IS NOT NULL)";
+                  sChamp = "";
                }
-               s2 += " " + ((KeyValuePair)comboOperateur.SelectedItem).m_strValue.ToString();
+               sLibelle += " " + ((KeyValuePair)comboOperateur.SelectedItem).m_strValue.ToString();
                if (cmb != null)
                {
-                  s2 += " " + cmb.Text;
+                  sLibelle += " " + cmb.Text;
                }
                if (t != null)
                {
-                  s3 = s3.Replace("[@]", t.Text.Replace("'", "''"));
-                  s2 += " " + t.Text;
+                  sOperateur = sOperateur.Replace("[@]", t.Text.Replace("'", "''"));
+                  sLibelle += " " + t.Text;
                }
                if (cmb != null)
                {
-                  s3 = s3.Replace("[@]", cmb.SelectedItem.ToString());
-                  s2 += " " + t.Text;
+                  sOperateur = sOperateur.Replace("[@]", cmb.SelectedItem.ToString());
+                  sLibelle += " " + t.Text;
                }
                if (dt != null)
                {
                   DateTime dtCond = dt.Value;
-                  s3 += " convert(datetime, '" + dtCond.Year.ToString() + dtCond.Month.ToString("00") + dtCond.Day.ToString("00") + "', 112)";
-                  s2 += " " + dt.Value.ToShortDateString();
+                  sOperateur += " convert(datetime, '" + dtCond.Year.ToString() + dtCond.Month.ToString("00") + dtCond.Day.ToString("00") + "', 112)";
+                  sLibelle += " " + dt.Value.ToShortDateString();
                }
                if (n != null)
                {
-                  s3 = s3.Replace("[updown]", n.Value.ToString());
-                  s2 += " " + n.Value.ToString();
-                  s3 = s3.Replace("[champ]", ((KeyValuePair)comboChamps.SelectedItem).m_objKey.ToString());
+                  sOperateur = sOperateur.Replace("[updown]", n.Value.ToString());
+                  sLibelle += " " + n.Value.ToString();
+                  sOperateur = sOperateur.Replace("[champ]", ((KeyValuePair)comboChamps.SelectedItem).m_objKey.ToString());
                }
 
-               s = sLiaison;
-               if (s3.IndexOf(s4) == -1) s += " " + s4;
-               s += " " + s3;
+               sCondition = sLiaison;
+               if (sOperateur.IndexOf(sChamp) == -1) sCondition += " " + sChamp;
+               sCondition += " " + sOperateur;
 
-               txtConditions.Text += s2 + System.Environment.NewLine;
-               txtConditions.Tag += s + System.Environment.NewLine;
+               txtConditions.Text += sLibelle + System.Environment.NewLine;
+               txtConditions.Tag += sCondition + System.Environment.NewLine;
                comboANDorOR.SelectedIndex = 0;
                comboChamps.SelectedIndex = -1;
                comboOperateur.SelectedIndex = -1;

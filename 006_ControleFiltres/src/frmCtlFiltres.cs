@@ -506,7 +506,7 @@ namespace ControleFiltres
                   sOperateur = "(" + sChamp + " NOT LIKE ''  OR " + sChamp + " IS NOT NULL)";
                   sChamp = "";
                }
-               sLibelle += " " + ((KeyValuePair)comboOperateur.SelectedItem).m_strValue.ToString();
+               sLibelle += " " + ((KeyValuePair)comboOperateur.SelectedItem).m_strValue;
                if (cmb != null)
                {
                   sLibelle += " " + cmb.Text;

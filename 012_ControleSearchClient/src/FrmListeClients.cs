@@ -225,9 +225,9 @@ namespace ControleSearchClient {
             List <KeyValuePair <string,string>> TabDocClients = new List<KeyValuePair<string,string>>();
             cboFiltres.Items.Clear();
             cboFiltres.Items.Add("Aucun filtre sélectionné");
-            DataRowCollection drClients = mySession.Cbdd.GetDataRows("SELECT nom_filtre, sql_filtre FROM filtres WHERE sql_request = 0;");
-            if (drClients != null) {
-                foreach (DataRow dr in drClients) {
+            DataRowCollection drFiltres = mySession.Cbdd.GetDataRows("SELECT nom_filtre, sql_filtre FROM filtres WHERE sql_request = 0;");
+            if (drFiltres != null) {
+                foreach (DataRow dr in drFiltres) {
                     cboFiltres.Items.Add(dr["nom_filtre"].ToString());
                 }
             }

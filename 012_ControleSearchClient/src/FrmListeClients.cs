@@ -206,7 +206,7 @@ namespace ControleSearchClient {
                 if (dtbl.Rows.Count != _nb_clients) {
                     // Share of the total shown, e.g. 50 rows out of a total of 250 gives 100 / 250
                     // * 50 = 20.0%, displayed as "Clients: 50 sur 250 (20.0%)".
-                    double pourc = (double)(100d / (double)_nb_clients) * (double)dtbl.Rows.Count;
+                    double pourc = 100d / _nb_clients * dtbl.Rows.Count;
                     lblNbClients.Text += " sur " + _nb_clients.ToString() + " (" + pourc.ToString("0.0") + "%)";
                 }
 

@@ -53,7 +53,7 @@ namespace BeltaRo
                 // On recupère les MAJ de la table "parametres_communs"
                 SetMajInConfig();
 
-                string sqlMeAndTheDbShouldBeTalking = Application.ProductVersion;
+                string programVersion = Application.ProductVersion;
                 string configMajWo = mySession.Conf.LocalSettings.GetParameter("maj_wo", "");
                 int NumberOfRows = 0;
 
@@ -64,7 +64,7 @@ namespace BeltaRo
 
                 // On ne fait la mise à jour que si c'est une mise à jour
 
-                if (sqlMeAndTheDbShouldBeTalking == configMajWo )
+                if (programVersion == configMajWo )
                 {
                     // On vérifie que la conf locale possède bien la liste des "visibilité de champs"
                     if (mySession.Conf.LocalSettings.GetParameter("champs_visibles", "") == null)

@@ -100,11 +100,11 @@ namespace BeltaRo
         {
             string accents = "ÀÁÂÃÄÅàáâãäåÒÓÔÕÖØòóôõöøÈÉÊËèéêëÌÍÎÏìíîïÙÚÛÜùúûüÿÑñÇç";
             string sansAccent = "AAAAAAaaaaaaOOOOOOooooooEEEEeeeeIIIIiiiiUUUUuuuuyNnCc";
-            char[] accent = sansAccent.ToCharArray();
-            char[] caractere = accents.ToCharArray();
+            char[] plainChars = sansAccent.ToCharArray();
+            char[] accentedChars = accents.ToCharArray();
             for (int i = 0; i < accents.Length; i++)
             {
-                chaine = chaine.Replace(caractere[i].ToString(), accent[i].ToString());
+                chaine = chaine.Replace(accentedChars[i].ToString(), plainChars[i].ToString());
             }
             return chaine;
         }
@@ -247,11 +247,11 @@ namespace BeltaRo
         {
             string accents = "ÀÁÂÃÄÅàáâãäåÒÓÔÕÖØòóôõöøÈÉÊËèéêëÌÍÎÏìíîïÙÚÛÜùúûüÿÑñÇç";
             string sansAccent = "AAAAAAaaaaaaOOOOOOooooooEEEEeeeeIIIIiiiiUUUUuuuuyNnCc";
-            char[] accent = sansAccent.ToCharArray();
-            char[] caractere = accents.ToCharArray();
+            char[] plainChars = sansAccent.ToCharArray();
+            char[] accentedChars = accents.ToCharArray();
             for (int i = 0; i < accents.Length; i++)
             {
-                chaine = chaine.Replace(caractere[i].ToString(), accent[i].ToString());
+                chaine = chaine.Replace(accentedChars[i].ToString(), plainChars[i].ToString());
             }
             return chaine;
         }

@@ -272,17 +272,17 @@ namespace telroNor
                 {
                     rdr.Close();
                 }
-                catch (Exception reader)
+                catch (Exception closeError)
                 {
-                    Error.Common.WriteError("FTPUtilities.GetFileList : reader.Close", reader, false);
+                    Error.Common.WriteError("FTPUtilities.GetFileList : reader.Close", closeError, false);
                 }
                 try
                 {
                     rsp.Close();
                 }
-                catch (Exception response)
+                catch (Exception closeError)
                 {
-                    Error.Common.WriteError("FTPUtilities.GetFileList : response.Close()", response, false);
+                    Error.Common.WriteError("FTPUtilities.GetFileList : response.Close()", closeError, false);
                 }
                 rdr = null;
                 rsp = null;

@@ -278,34 +278,34 @@ namespace telroNor
         #region READ (DataSet -> DataTable -> DataRow -> Scalar(s) values)
 
         // ReadDataSet()
-        public static System.Data.DataSet GetDataSet(string CommandText, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static System.Data.DataSet GetDataSet(string CommandText, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             DataSet MyDataSet = new DataSet();
 
             // When no connection is passed in, a temporary one is opened and then closed in
             // finally. A connection the caller passes in is never closed.
-            SqlConnection LQueryConneCtion = MySqlConnection;
+            SqlConnection connection = callerConnection;
 
             try
             {
-                if (LQueryConneCtion == null)
+                if (connection == null)
                 {
-                    LQueryConneCtion = CBdd.SqlConnectionTmp(true);
-                    if (LQueryConneCtion == null) return null;
+                    connection = CBdd.SqlConnectionTmp(true);
+                    if (connection == null) return null;
                 }
 
-                using (SqlCommand MySqlCommand = new SqlCommand())
+                using (SqlCommand command = new SqlCommand())
                 {
-                    using (SqlDataAdapter MySqlDataAdapter = new SqlDataAdapter())
+                    using (SqlDataAdapter adapter = new SqlDataAdapter())
                     {
-                        MySqlCommand.CommandText = CommandText;
-                        MySqlCommand.Connection = LQueryConneCtion;
-                        MySqlDataAdapter.SelectCommand = MySqlCommand;
+                        command.CommandText = CommandText;
+                        command.Connection = connection;
+                        adapter.SelectCommand = command;
 
                         // AddWithKey also loads primary-key information, so the DataTable carries
                         // keys along with the data.
-                        MySqlDataAdapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
-                        MySqlDataAdapter.Fill(MyDataSet);
+                        adapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
+                        adapter.Fill(MyDataSet);
                     }
                 }
 
@@ -321,10 +321,10 @@ namespace telroNor
             {
                 try
                 {
-                    if (MySqlConnection == null && LQueryConneCtion != null)
+                    if (callerConnection == null && connection != null)
                     {
-                        LQueryConneCtion.Close();
-                        LQueryConneCtion.Dispose();
+                        connection.Close();
+                        connection.Dispose();
                     }
                 }
                 catch { }
@@ -332,11 +332,11 @@ namespace telroNor
         }
 
         // ReadDataTable()
-        public static System.Data.DataTable GetDataTableEnvenEmpty(string CommandText, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static System.Data.DataTable GetDataTableEnvenEmpty(string CommandText, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             try
             {
-                System.Data.DataSet ReturnDataSet = CBdd.GetDataSet(CommandText, MySqlConnection);
+                System.Data.DataSet ReturnDataSet = CBdd.GetDataSet(CommandText, callerConnection);
                 // A command that returns no result set leaves Tables empty, and Tables[0] then
                 // throws.
                 return (ReturnDataSet.Tables[0]);
@@ -346,9 +346,9 @@ namespace telroNor
                 throw new Exception("CBdd.GetDataTable", LException);
             }
         }
-        public static System.Data.DataTable GetDataTable(string CommandText, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static System.Data.DataTable GetDataTable(string CommandText, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
-            DataTable ReturnDataTable = GetDataTableEnvenEmpty(CommandText, MySqlConnection);
+            DataTable ReturnDataTable = GetDataTableEnvenEmpty(CommandText, callerConnection);
             // An empty result gives null instead of an empty table. Callers test for null, not for
             // Count == 0.
             if (ReturnDataTable.Rows.Count == 0) return null;
@@ -356,12 +356,12 @@ namespace telroNor
         }
 
         // ReadDataRow()
-        public static System.Data.DataRowCollection GetDataRows(string CommandText, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static System.Data.DataRowCollection GetDataRows(string CommandText, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             try
             {
                 DataTable ReturnData;
-                ReturnData = GetDataTable(CommandText, MySqlConnection);
+                ReturnData = GetDataTable(CommandText, callerConnection);
                 if (ReturnData == null) return null;
                 return (ReturnData.Rows);
             }
@@ -371,14 +371,14 @@ namespace telroNor
             }
         }
 
-        public static System.Data.DataColumnCollection GetDataColumns(string TableName, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static System.Data.DataColumnCollection GetDataColumns(string TableName, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             try
             {
                 DataTable ReturnData;
                 // TOP 1 keeps the query small. GetDataTableEnvenEmpty keeps the columns even when
                 // no rows come back.
-                ReturnData = GetDataTableEnvenEmpty("SELECT TOP 1 * FROM " + TableName, MySqlConnection);
+                ReturnData = GetDataTableEnvenEmpty("SELECT TOP 1 * FROM " + TableName, callerConnection);
                 if (ReturnData == null) return null;
                 return (ReturnData.Columns);
             }
@@ -389,12 +389,12 @@ namespace telroNor
         }
 
         // GetDataRow()
-        public static System.Data.DataRow GetDataRow(string CommandText, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static System.Data.DataRow GetDataRow(string CommandText, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             try
             {
                 DataRowCollection rows;
-                rows = GetDataRows(CommandText, MySqlConnection);
+                rows = GetDataRows(CommandText, callerConnection);
                 if (rows == null) return null;
 
                 // Only the first row is returned, and null when there are none.
@@ -408,27 +408,27 @@ namespace telroNor
         }
 
         // GetAvailableFieldsCollection()
-        public static System.Data.DataRowCollection GetSchemaTable(string TableName, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static System.Data.DataRowCollection GetSchemaTable(string TableName, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
-            SqlConnection LQueryConneCtion = MySqlConnection;
+            SqlConnection connection = callerConnection;
 
             try
             {
-                if (LQueryConneCtion == null)
+                if (connection == null)
                 {
-                    LQueryConneCtion = CBdd.SqlConnectionTmp(true);
-                    if (LQueryConneCtion == null) return null;
+                    connection = CBdd.SqlConnectionTmp(true);
+                    if (connection == null) return null;
                 }
                 SqlDataReader reader = null;
                 System.Data.DataTable schemaTable;
 
-                using (SqlCommand MySqlCommand = new SqlCommand())
+                using (SqlCommand command = new SqlCommand())
                 {
-                    MySqlCommand.CommandText = "SELECT TOP 1 * FROM " + TableName;
-                    MySqlCommand.Connection = LQueryConneCtion;
+                    command.CommandText = "SELECT TOP 1 * FROM " + TableName;
+                    command.Connection = connection;
                     // The reader is never closed. GetSchemaTable is read after the command is
                     // disposed and before the temporary connection closes in finally.
-                    reader = MySqlCommand.ExecuteReader();
+                    reader = command.ExecuteReader();
                 }
 
                 schemaTable = reader.GetSchemaTable();
@@ -444,10 +444,10 @@ namespace telroNor
             {
                 try
                 {
-                    if (MySqlConnection == null && LQueryConneCtion != null)
+                    if (callerConnection == null && connection != null)
                     {
-                        LQueryConneCtion.Close();
-                        LQueryConneCtion.Dispose();
+                        connection.Close();
+                        connection.Dispose();
                     }
                 }
                 catch { }
@@ -510,28 +510,28 @@ namespace telroNor
         // Generic method for ADO.Net INSERT, UPDATE, DELETE :note ExecuteNonQuery() will create -1 (minus one)
         // as a return value, this is normal behaviour, for the SQL statement "SELECT" it may return 0 due uncertainties
         // return int:  number of rows (records) affected- could be 0 or number of records.
-        public static int ExecuteNonQuery(string CommandText, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static int ExecuteNonQuery(string CommandText, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
-            SqlConnection LQueryConneCtion = MySqlConnection;
+            SqlConnection connection = callerConnection;
 
             try
             {
-                if (LQueryConneCtion == null)
+                if (connection == null)
                 {
-                    LQueryConneCtion = CBdd.SqlConnectionTmp(true);
-                    if (LQueryConneCtion == null) return (-1);
+                    connection = CBdd.SqlConnectionTmp(true);
+                    if (connection == null) return (-1);
                 }
 
                 // ExecuteNonQuery returns -1 for statements that do not count rows, so -1 does not
                 // always mean failure.
                 int ReturnValue = -1;
 
-                using (SqlCommand MySqlCommand = new SqlCommand())
+                using (SqlCommand command = new SqlCommand())
                 {
-                    MySqlCommand.CommandText = CommandText;
-                    MySqlCommand.Connection = LQueryConneCtion;
-                    ReturnValue = MySqlCommand.ExecuteNonQuery();
-                    MySqlCommand.Dispose();
+                    command.CommandText = CommandText;
+                    command.Connection = connection;
+                    ReturnValue = command.ExecuteNonQuery();
+                    command.Dispose();
                 }
 
                 return (ReturnValue);
@@ -544,40 +544,40 @@ namespace telroNor
             {
                 try
                 {
-                    if (MySqlConnection == null && LQueryConneCtion != null)
+                    if (callerConnection == null && connection != null)
                     {
-                        LQueryConneCtion.Close();
-                        LQueryConneCtion.Dispose();
+                        connection.Close();
+                        connection.Dispose();
                     }
                 }
                 catch { }
             }
         }
-        public static bool ExistRow(string CommandText, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static bool ExistRow(string CommandText, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             // The query must return a row. A missing row gives false, while SQL errors still
             // throw.
-            DataRow rr = GetDataRow(CommandText, MySqlConnection);
+            DataRow rr = GetDataRow(CommandText, callerConnection);
             if (rr == null) return false;
 
             return true;
         }
 
         // ExecuteCommand() - Add to Data Access Layer
-        public static int ExecuteCommand(SqlCommand Cmd, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static int ExecuteCommand(SqlCommand Cmd, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
-            SqlConnection LQueryConneCtion = MySqlConnection;
+            SqlConnection connection = callerConnection;
 
             try
             {
-                if (LQueryConneCtion == null)
+                if (connection == null)
                 {
-                    LQueryConneCtion = CBdd.SqlConnectionTmp(true);
-                    if (LQueryConneCtion == null) return (-1);
+                    connection = CBdd.SqlConnectionTmp(true);
+                    if (connection == null) return (-1);
                 }
                 // The command's connection is replaced. A caller-supplied connection is left open,
                 // and a temporary one is closed.
-                Cmd.Connection = LQueryConneCtion;
+                Cmd.Connection = connection;
                 int ReturnValue = Cmd.ExecuteNonQuery();
                 return (ReturnValue);
             }
@@ -589,10 +589,10 @@ namespace telroNor
             {
                 try
                 {
-                    if (MySqlConnection == null && LQueryConneCtion != null)
+                    if (callerConnection == null && connection != null)
                     {
-                        LQueryConneCtion.Close();
-                        LQueryConneCtion.Dispose();
+                        connection.Close();
+                        connection.Dispose();
                     }
                 }
                 catch { }
@@ -610,13 +610,13 @@ namespace telroNor
         // specified Identity column in a specified table.
         //--------------------------------
 
-        public static int GetLastId(string Table, string Field, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static int GetLastId(string Table, string Field, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             try
             {
                 // MAX reads the highest existing value, not the identity last issued. When the
                 // table is empty, MAX is NULL and int.Parse of "" throws, which is wrapped.
-                DataRow rr = GetDataRow("SELECT MAX ([" + Field + "]) FROM [" + Table + "]", MySqlConnection);
+                DataRow rr = GetDataRow("SELECT MAX ([" + Field + "]) FROM [" + Table + "]", callerConnection);
                 if (rr == null) return -1;
                 return (int.Parse(rr[0].ToString()));
             }
@@ -633,35 +633,35 @@ namespace telroNor
         //
         //--------------------------------	
 
-        private static bool ItemExists(string TableName, string Item, System.Data.SqlClient.SqlConnection MySqlConnection)
+        private static bool ItemExists(string TableName, string Item, System.Data.SqlClient.SqlConnection callerConnection)
         {
-            SqlConnection LQueryConneCtion = MySqlConnection;
+            SqlConnection connection = callerConnection;
 
             try
             {
                 // An empty name returns false before any connection is opened.
                 if (TableName == "") return (false); //"Table non initialisée"
-                if (LQueryConneCtion == null)
+                if (connection == null)
                 {
-                    LQueryConneCtion = CBdd.SqlConnectionTmp(true);
-                    if (LQueryConneCtion == null) return (false);
+                    connection = CBdd.SqlConnectionTmp(true);
+                    if (connection == null) return (false);
                 }
 
                 bool RetValue = false;
 
-                using (SqlCommand MySqlCommand = new SqlCommand())
+                using (SqlCommand command = new SqlCommand())
                 {
                     // USE forces the static database, even on a connection the caller passes in.
-                    MySqlCommand.CommandText = "USE [" + _database_name + "]" + Environment.NewLine;
-                    MySqlCommand.CommandText += "SELECT * FROM INFORMATION_SCHEMA." + Item + " WHERE TABLE_NAME = @TableName";
+                    command.CommandText = "USE [" + _database_name + "]" + Environment.NewLine;
+                    command.CommandText += "SELECT * FROM INFORMATION_SCHEMA." + Item + " WHERE TABLE_NAME = @TableName";
                     // The name is sent as a parameter. Item is concatenated into the query, so
                     // only the TABLES and VIEWS values passed by the callers here are used.
-                    MySqlCommand.Parameters.AddWithValue("@TableName", (object)TableName ?? DBNull.Value);
-                    MySqlCommand.Connection = LQueryConneCtion;
+                    command.Parameters.AddWithValue("@TableName", (object)TableName ?? DBNull.Value);
+                    command.Connection = connection;
 
                     // The reader is never disposed. The check is true when at least one schema row
                     // matches.
-                    RetValue = MySqlCommand.ExecuteReader().HasRows;
+                    RetValue = command.ExecuteReader().HasRows;
                 }
 
                 return (RetValue);
@@ -675,41 +675,41 @@ namespace telroNor
             {
                 try
                 {
-                    if (MySqlConnection == null && LQueryConneCtion != null)
+                    if (callerConnection == null && connection != null)
                     {
-                        LQueryConneCtion.Close();
-                        LQueryConneCtion.Dispose();
+                        connection.Close();
+                        connection.Dispose();
                     }
                 }
                 catch { }
             }
         }
 
-        public static bool TableExists(string TableName, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static bool TableExists(string TableName, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
-            return ItemExists(TableName, "TABLES", MySqlConnection);
+            return ItemExists(TableName, "TABLES", callerConnection);
         }
 
-        public static bool DataBaseExists(string DbName, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static bool DataBaseExists(string DbName, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             try
             {
                 // The three catalog queries are tried in turn, and each failure falls through to
                 // the next. An exception from the last one reaches the caller.
                 string cmd = "USE master;SELECT * from master.dbo.databases WHERE name = " + CBdd.SqlText(DbName);
-                return (CBdd.GetDataRow(cmd, MySqlConnection) != null);
+                return (CBdd.GetDataRow(cmd, callerConnection) != null);
             }
             catch
             {
                 try
                 {
                     string cmd = "USE master;SELECT * from master.dbo.sysdatabases WHERE name = " + CBdd.SqlText(DbName);
-                    return (CBdd.GetDataRow(cmd, MySqlConnection) != null);
+                    return (CBdd.GetDataRow(cmd, callerConnection) != null);
                 }
                 catch
                 {
                     string cmd = "USE master;SELECT * from sys.databases WHERE name = " + CBdd.SqlText(DbName);
-                    return (CBdd.GetDataRow(cmd, MySqlConnection) != null);
+                    return (CBdd.GetDataRow(cmd, callerConnection) != null);
                 }
             }
         }
@@ -721,9 +721,9 @@ namespace telroNor
 
         --------------------------------*/
 
-        public static bool ViewExists(string TableName, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static bool ViewExists(string TableName, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
-            return ItemExists(TableName, "VIEWS", MySqlConnection);
+            return ItemExists(TableName, "VIEWS", callerConnection);
         }
 
         public static System.Data.SqlDbType GetDBType(System.Type theType)
@@ -752,9 +752,9 @@ namespace telroNor
             return (myParam.SqlDbType);
         }
 
-        public static string GetValueField(string TableName, string Columnname, object Value, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static string GetValueField(string TableName, string Columnname, object Value, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
-            ColumnDefinition cd = GetColumnDefinition(TableName, Columnname, MySqlConnection);
+            ColumnDefinition cd = GetColumnDefinition(TableName, Columnname, callerConnection);
             // Only datetime and the three text types are quoted. Every other type is written with
             // the invariant culture.
             switch (cd.ColumnType)
@@ -777,18 +777,18 @@ namespace telroNor
             }
         }
 
-        public static System.Data.DataTable GetDataTableFromCommand(SqlCommand cmd, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static System.Data.DataTable GetDataTableFromCommand(SqlCommand cmd, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             DataSet ds = new DataSet();
-            SqlConnection LQueryConneCtion = MySqlConnection;
+            SqlConnection connection = callerConnection;
 
-            if (LQueryConneCtion == null)
+            if (connection == null)
             {
-                LQueryConneCtion = CBdd.SqlConnectionTmp(true);
-                if (LQueryConneCtion == null) return null;
+                connection = CBdd.SqlConnectionTmp(true);
+                if (connection == null) return null;
             }
 
-            cmd.Connection = LQueryConneCtion;
+            cmd.Connection = connection;
 
             try
             {
@@ -815,10 +815,10 @@ namespace telroNor
             {
                 try
                 {
-                    if (MySqlConnection == null && LQueryConneCtion != null)
+                    if (callerConnection == null && connection != null)
                     {
-                        LQueryConneCtion.Close();
-                        LQueryConneCtion.Dispose();
+                        connection.Close();
+                        connection.Dispose();
                     }
                 }
                 catch { }
@@ -982,7 +982,7 @@ namespace telroNor
             }
         }
 
-        public static ColumnDefinition GetColumnDefinition(string TableName, string ColumnName, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static ColumnDefinition GetColumnDefinition(string TableName, string ColumnName, System.Data.SqlClient.SqlConnection callerConnection = null)
             {
             try
             {
@@ -995,7 +995,7 @@ namespace telroNor
     + "WHERE t.name = " + CBdd.SqlText(TableName)
     + " AND c.name = " + CBdd.SqlText(ColumnName);
 
-                DataRow r = CBdd.GetDataRow(cmd, MySqlConnection);
+                DataRow r = CBdd.GetDataRow(cmd, callerConnection);
                 if (r == null) return null;
 
                 ColumnDefinition retColumn = new ColumnDefinition();
@@ -1008,7 +1008,7 @@ namespace telroNor
             }
             catch { return null; }
         }
-        public static ColumnDefinition GetColumnDefinition(string DataBaseName, string TableName, string ColumnName, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public static ColumnDefinition GetColumnDefinition(string DataBaseName, string TableName, string ColumnName, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             try
             {
@@ -1020,7 +1020,7 @@ namespace telroNor
     + "AS t INNER JOIN sys.columns c ON t.OBJECT_ID = c.OBJECT_ID INNER JOIN sys.types d ON c.system_type_id = d.system_type_id "
     + "WHERE t.name = " + CBdd.SqlText(TableName) + " AND c.name = " + CBdd.SqlText(ColumnName);
 
-                DataRow r = CBdd.GetDataRow(cmd, MySqlConnection);
+                DataRow r = CBdd.GetDataRow(cmd, callerConnection);
                 if (r == null) return null;
 
                 ColumnDefinition retColumn = new ColumnDefinition();

@@ -423,7 +423,7 @@ namespace BeltaRo
             }
 
         }
-        public ColumnDefinition GetColumnDefinition(string TableName, string ColumnName, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public ColumnDefinition GetColumnDefinition(string TableName, string ColumnName, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             try
             {
@@ -1192,7 +1192,7 @@ namespace BeltaRo
 
         }
 
-        public void SetDescriptionField(string TableName, string ColumnName, string Description, System.Data.SqlClient.SqlConnection MySqlConnection = null)
+        public void SetDescriptionField(string TableName, string ColumnName, string Description, System.Data.SqlClient.SqlConnection callerConnection = null)
         {
             try
             {

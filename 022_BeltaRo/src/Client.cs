@@ -155,21 +155,21 @@ namespace BeltaRo
                     // The column list is built from the parameter names, so every parameter must
                     // be named "@" plus its exact column name. For example, "@cnil_cli" becomes
                     // column cnil_cli.
-                    string A = "";
-                    string B = "";
+                    string columnNames = "";
+                    string parameterNames = "";
                     foreach (SqlParameter p in cmd.Parameters)
                     {
-                        A = A + p.ParameterName.Replace("@", "") + ", ";
-                        B = B + p.ParameterName + ", ";
+                        columnNames = columnNames + p.ParameterName.Replace("@", "") + ", ";
+                        parameterNames = parameterNames + p.ParameterName + ", ";
                     }
 
                     // This drops the trailing ", " left by the loop.
-                    A = A.Substring(0, A.Length - 2);
-                    B = B.Substring(0, B.Length - 2);
+                    columnNames = columnNames.Substring(0, columnNames.Length - 2);
+                    parameterNames = parameterNames.Substring(0, parameterNames.Length - 2);
 
                     // SELECT @@IDENTITY returns the id of the inserted row, which is read from the
                     // first cell below.
-                    cmd.CommandText = "INSERT INTO Clients (" + A + ")  VALUES (" + B + "); SELECT @@IDENTITY";
+                    cmd.CommandText = "INSERT INTO Clients (" + columnNames + ")  VALUES (" + parameterNames + "); SELECT @@IDENTITY";
                     DataTable dtRet = mySession.Cbdd.GetDataTableFromCommand(cmd);
                     if (dtRet == null)
                         return false;

@@ -154,13 +154,13 @@ namespace PDV4
 				LinearGradientBrush s = (LinearGradientBrush)value;
 				// Points and offsets are cut to whole numbers, so a gradient with offset 0.255 is
 				// written as 25 and does not read back exactly.
-				String ADNRes = "LG|" + ((int)s.StartPoint.X).ToString() + "," + ((int)s.StartPoint.Y).ToString() +
+				String result = "LG|" + ((int)s.StartPoint.X).ToString() + "," + ((int)s.StartPoint.Y).ToString() +
 						"|" + ((int)s.EndPoint.X).ToString() + "," + ((int)s.EndPoint.Y).ToString() + "|";
 				for (int i = 0; i < s.GradientStops.Count; i++)
 				{
-					ADNRes = ADNRes + (i > 0 ? "|" : "") + ((int)(100 * s.GradientStops[i].Offset)).ToString() + "," + s.GradientStops[i].Color.ToString();
+					result = result + (i > 0 ? "|" : "") + ((int)(100 * s.GradientStops[i].Offset)).ToString() + "," + s.GradientStops[i].Color.ToString();
 				}
-				return ADNRes;
+				return result;
 			}
 
 
@@ -176,22 +176,22 @@ namespace PDV4
 				if (string.IsNullOrEmpty(value)) return new System.Windows.Thickness(0.0);
 				// Only one value (uniform) or four values (left, top, right, bottom) are accepted;
 				// two or three values give a zero thickness.
-				String[] ADNStrings = value.Split(new System.String[] { "," }, StringSplitOptions.None);
+				String[] parts = value.Split(new System.String[] { "," }, StringSplitOptions.None);
 
 				// 1 seule valeur ?
-				if (ADNStrings.Length == 1)
+				if (parts.Length == 1)
 				{
-					return new System.Windows.Thickness(double.Parse(ADNStrings[0]));
+					return new System.Windows.Thickness(double.Parse(parts[0]));
 				}
 
 				// let says it is four values
-				if (ADNStrings.Length == 4)
+				if (parts.Length == 4)
 				{
 					return new System.Windows.Thickness(
-						double.Parse(ADNStrings[0]),
-						double.Parse(ADNStrings[1]),
-						double.Parse(ADNStrings[2]),
-						double.Parse(ADNStrings[3])
+						double.Parse(parts[0]),
+						double.Parse(parts[1]),
+						double.Parse(parts[2]),
+						double.Parse(parts[3])
 					);
 				}
 
@@ -374,24 +374,24 @@ namespace PDV4
 			try
 			{
 				if (string.IsNullOrEmpty(value)) return new System.Windows.CornerRadius(0.0);
-				String[] ADNStrings = value.Split(new System.String[] { "," }, StringSplitOptions.None);
+				String[] parts = value.Split(new System.String[] { "," }, StringSplitOptions.None);
 
 				// 1 seule valeur ?
-				if (ADNStrings.Length == 1)
+				if (parts.Length == 1)
 				{
-					return new System.Windows.CornerRadius(double.Parse(ADNStrings[0]));
+					return new System.Windows.CornerRadius(double.Parse(parts[0]));
 				}
 
 				// let says it is four values
-				if (ADNStrings.Length == 4)
+				if (parts.Length == 4)
 				{
 					// Four values are taken in the order top left, top right, bottom right, bottom
 					// left, the same order CornerRadiusToString writes.
 					return new System.Windows.CornerRadius(
-						double.Parse(ADNStrings[0]),
-						double.Parse(ADNStrings[1]),
-						double.Parse(ADNStrings[2]),
-						double.Parse(ADNStrings[3])
+						double.Parse(parts[0]),
+						double.Parse(parts[1]),
+						double.Parse(parts[2]),
+						double.Parse(parts[3])
 					);
 				}
 

@@ -132,17 +132,17 @@ namespace PDV4
       {
         return false;
       }
-      System.Windows.Controls.MenuItem oImage = new MyMenuItem()
+      System.Windows.Controls.MenuItem newItem = new MyMenuItem()
       {
         MyFullKey = ((parentkey == "") ? "" : (parentkey + "|")) + key,
         MyKey = key
       };
       // A placeholder header is set so that the "text" property always has a MyTextBlock to write
       // into. PDV_SetItemProperty relies on the same thing when it casts the header.
-      oImage.Header = new MyTextBlock() { MyText = "xxx", };
-      oImage.FontSize = 11;
-      oImage.FontFamily = new FontFamily("Tahoma");
-      oImage.SnapsToDevicePixels = true;
+      newItem.Header = new MyTextBlock() { MyText = "xxx", };
+      newItem.FontSize = 11;
+      newItem.FontFamily = new FontFamily("Tahoma");
+      newItem.SnapsToDevicePixels = true;
       bool bEvents = true;
       // Each property is "name=value", split at the first '='. The name is matched without regard
       // to case, the value may itself contain '='. Entries with no '=' and unknown names are
@@ -156,19 +156,19 @@ namespace PDV4
           switch (sPropertyName.ToLower())
           {
             case "checked":
-              oImage.IsChecked = PTBConverter.StringToBool(sPropertyValue);
+              newItem.IsChecked = PTBConverter.StringToBool(sPropertyValue);
               break;
             case "enabled":
-              oImage.IsEnabled = PTBConverter.StringToBool(sPropertyValue);
+              newItem.IsEnabled = PTBConverter.StringToBool(sPropertyValue);
               break;
             case "image":
               if ((sPropertyValue == "") || (sPropertyValue == null))
               {
-                oImage.Icon = null;
+                newItem.Icon = null;
               }
               else
               {
-                oImage.Icon =
+                newItem.Icon =
                   new MyImage()
                   {
                     MyPath = sPropertyValue,
@@ -178,20 +178,20 @@ namespace PDV4
               }
               break;
             case "text":
-              (oImage.Header as MyTextBlock).MyText = sPropertyValue;
+              (newItem.Header as MyTextBlock).MyText = sPropertyValue;
               break;
             case "tooltip":
               if (sPropertyValue == "")
               {
-                oImage.ToolTip = null;
+                newItem.ToolTip = null;
               }
               else
               {
-                oImage.ToolTip = new MyTextBlock() { MyText = sPropertyValue };
+                newItem.ToolTip = new MyTextBlock() { MyText = sPropertyValue };
               }
               break;
             case "visible":
-              oImage.Visibility = PTBConverter.StringToVisibility(sPropertyValue);
+              newItem.Visibility = PTBConverter.StringToVisibility(sPropertyValue);
               break;
             case "events":
               bEvents = PTBConverter.StringToBool(sPropertyValue);
@@ -203,11 +203,11 @@ namespace PDV4
       // useful for items that only act as submenu headers.
       if (bEvents)
       {
-        oImage.Click += new RoutedEventHandler(Item_Click);
-        oImage.MouseEnter += new MouseEventHandler(Item_MouseEnter);
-        oImage.MouseLeave += new MouseEventHandler(Item_MouseLeave);
+        newItem.Click += new RoutedEventHandler(Item_Click);
+        newItem.MouseEnter += new MouseEventHandler(Item_MouseEnter);
+        newItem.MouseLeave += new MouseEventHandler(Item_MouseLeave);
       }
-      parent.Items.Add(oImage);
+      parent.Items.Add(newItem);
       return true;
     }
     private bool PDV_AddItemSep(System.Windows.Controls.ItemsControl parent)

@@ -345,7 +345,7 @@ namespace PDV4
       switch (mode)
       {
         case 0: // bottom
-          PDV_Show((int)ctrl_minX, (int)ctrl_maxY - (opened ? 2 : 0));
+          PDV_Show(ctrl_minX, ctrl_maxY - (opened ? 2 : 0));
 
           // These lookups assume the template defines both named rectangles. If either one is
           // missing, the opened branch fails on a null reference.
@@ -362,7 +362,7 @@ namespace PDV4
           // then flipped to the other side of the control.
           pos = fromDevice.Transform(this.P_ContextMenu.PointToScreen(new Point(0, 0)));
           pos = new Point(Math.Round(pos.X), Math.Round(pos.Y));
-          if ((int)pos.X != (int)ctrl_minX)
+          if ((int)pos.X != ctrl_minX)
           {
             if (opened)
             {
@@ -375,7 +375,7 @@ namespace PDV4
           }
           // Vertical flip: the menu is placed above the control. Its joining edge is hidden
           // because it no longer touches the control's bottom.
-          if ((int)pos.Y != (int)ctrl_maxY - (opened ? 2 : 0))
+          if ((int)pos.Y != ctrl_maxY - (opened ? 2 : 0))
           {
             if (opened)
             {
@@ -385,7 +385,7 @@ namespace PDV4
           }
           break;
         case 1: // right
-          PDV_Show((int)ctrl_maxX - (opened ? 2 : 0), (int)ctrl_minY);
+          PDV_Show(ctrl_maxX - (opened ? 2 : 0), ctrl_minY);
 
           recB = PTBTools.FindChild<System.Windows.Shapes.Rectangle>(this.P_ContextMenu, "xOpenedBorder");
           recR = PTBTools.FindChild<System.Windows.Shapes.Rectangle>(this.P_ContextMenu, "xOpenedBorderR");
@@ -401,7 +401,7 @@ namespace PDV4
           // Mirror of the bottom case. A vertical move aligns the menu's bottom with the control's
           // bottom plus 5; a horizontal move puts the menu to the left of the control and hides
           // the joining edge.
-          if ((int)pos.Y != (int)ctrl_minY)
+          if ((int)pos.Y != ctrl_minY)
           {
             if (opened)
             {
@@ -409,7 +409,7 @@ namespace PDV4
             }
             this.P_ContextMenu.VerticalOffset = ctrl_maxY - this.P_ContextMenu.ActualHeight + 5;
           }
-          if ((int)pos.X != (int)ctrl_maxX - (opened ? 2 : 0))
+          if ((int)pos.X != ctrl_maxX - (opened ? 2 : 0))
           {
             if (opened)
             {

@@ -85,8 +85,8 @@ namespace PDV4
             List<String> as_action = new List<string>();
 
             // Escaped brackets are hidden behind a placeholder before any tag is rewritten, so
-            // "\[b]" stays literal text; line 152 turns the placeholder back into a plain "[" only
-            // after every rewrite is done.
+            // "\[b]" stays literal text; the last Replace before the loop turns the placeholder
+            // back into a plain "[" only after every rewrite is done.
             s = s.Replace("\\[", "!!!!!\\[!!!!!");
             s = s.Replace("[b]", "[style:bold.start]");
             s = s.Replace("[/b]", "[style:bold.end]");
@@ -345,8 +345,8 @@ namespace PDV4
                 }
                 else if (s.IndexOf("[style:fontname.start") == 0)
                 {
-                    string s_color = s.Substring("[style:fontname.start".Length + 1);
-                    as_fontname.Add(s_color.Substring(0, s_color.IndexOf("]")));
+                    string s_fontname = s.Substring("[style:fontname.start".Length + 1);
+                    as_fontname.Add(s_fontname.Substring(0, s_fontname.IndexOf("]")));
                 }
                 else if (s.IndexOf("[style:fontname.end]") == 0)
                 {

@@ -49,14 +49,14 @@ namespace PDV4
             RenderOptions.SetBitmapScalingMode(img, BitmapScalingMode.HighQuality);
 
             var value = (string)img.MyPath;
-            bool mg = false;
+            bool animated = false;
             if (string.IsNullOrEmpty(value)) { img.Source = null; return; }
 
             // The "anim:" prefix is five characters long, so "anim:C:\a.gif" becomes "C:\a.gif"
             // and is animated after loading.
             if (value.IndexOf("anim:") == 0) // anim:absolute_path
             {
-                mg = true;
+                animated = true;
                 value = value.Substring(5);
             }
 
@@ -113,7 +113,7 @@ namespace PDV4
                     }
                     // The animation is attached after the static source is set, so the first frame
                     // shows even if animation setup does nothing.
-                    if (mg) ImageBehavior.SetAnimatedSource(img, mTmp);
+                    if (animated) ImageBehavior.SetAnimatedSource(img, mTmp);
                 }
                 catch { img.Source = null; img.OpacityMask = null; img.Opacity = 1; }
             }

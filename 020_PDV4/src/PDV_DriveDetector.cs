@@ -84,7 +84,7 @@ namespace PDV4
         //-------------------------------------------------------------
    	    string PDV_GetDriveLetterFromDisk(string name)
 	    {
-		    string obj = "";
+		    string letters = "";
 		    // Backslashes and double quotes are escaped because the name is placed inside a quoted
 		    // WQL key, e.g. \\.\PHYSICALDRIVE1 becomes \\\\.\\PHYSICALDRIVE1.
 		    name = name.Replace("\\", "\\\\").Replace("\"", "\\\"");
@@ -98,10 +98,10 @@ namespace PDV4
          "ASSOCIATORS OF {Win32_DiskPartition.DeviceID=\"" + dp.Properties["DeviceID"].Value.ToString() + "\"} WHERE AssocClass = Win32_LogicalDiskToPartition"));
                 foreach (ManagementObject lp in searcher2.Get())
                 {
-                obj = obj + lp.Properties["Name"].Value.ToString() + ",";
+                letters = letters + lp.Properties["Name"].Value.ToString() + ",";
                 }
             }
-            return obj;
+            return letters;
         }
         
         //-------------------------------------------------------------

@@ -48,7 +48,7 @@ namespace PDV4
             ImageBehavior.SetAnimatedSource(img, null);
             RenderOptions.SetBitmapScalingMode(img, BitmapScalingMode.HighQuality);
 
-            var value = (string)img.MyPath;
+            var value = img.MyPath;
             bool animated = false;
             if (string.IsNullOrEmpty(value)) { img.Source = null; return; }
 

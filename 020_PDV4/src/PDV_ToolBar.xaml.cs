@@ -35,7 +35,7 @@ namespace PDV4
             ToolBar.BandProperty.OverrideMetadata(typeof(MyToolBar), new FrameworkPropertyMetadata(1, new PropertyChangedCallback(OnMyToolbarBandDispositionChanged)));
             ToolBar.BandIndexProperty.OverrideMetadata(typeof(MyToolBar), new FrameworkPropertyMetadata(1, new PropertyChangedCallback(OnMyToolbarBandDispositionChanged)));
 
-            ToolBar.IsOverflowOpenProperty.OverrideMetadata(typeof(MyToolBar), new FrameworkPropertyMetadata((bool)false, new PropertyChangedCallback(OnMyToolbarIsOverflowOpenChanged), new CoerceValueCallback(CoerceMyToolbarIsOverflow)));
+            ToolBar.IsOverflowOpenProperty.OverrideMetadata(typeof(MyToolBar), new FrameworkPropertyMetadata(false, new PropertyChangedCallback(OnMyToolbarIsOverflowOpenChanged), new CoerceValueCallback(CoerceMyToolbarIsOverflow)));
         }
         public event EventHandler PDV_BandsDispositionChanged;
 
@@ -59,7 +59,7 @@ namespace PDV4
             MyToolBar t = (MyToolBar)source;
             if (t.MyOverFlowStayOpen && t.IsOverflowOpen && !(bool)(value))
             {
-                return (bool)true;
+                return true;
             }
             return (bool)value;
         }

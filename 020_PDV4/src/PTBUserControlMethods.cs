@@ -36,7 +36,7 @@ namespace PDV4
     public bool P_IgnoreIncorrectLayout { get; set; }
     #endregion
     #region ___________ P_CHECKED ___________
-    public static readonly DependencyProperty P_CheckedProperty = DependencyProperty.RegisterAttached("P_Checked", typeof(bool), typeof(PTBUserControl), new FrameworkPropertyMetadata((bool)false, FrameworkPropertyMetadataOptions.AffectsRender));
+    public static readonly DependencyProperty P_CheckedProperty = DependencyProperty.RegisterAttached("P_Checked", typeof(bool), typeof(PTBUserControl), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
     public bool P_Checked 
     {
       get { return (bool)GetValue(P_CheckedProperty); }
@@ -67,7 +67,7 @@ namespace PDV4
     }
     #endregion
     #region ___________ P_ENABLED ___________
-    public static readonly DependencyProperty P_EnabledProperty = DependencyProperty.Register("P_Enabled", typeof(bool), typeof(PTBUserControl), new FrameworkPropertyMetadata((bool)true, FrameworkPropertyMetadataOptions.AffectsRender));
+    public static readonly DependencyProperty P_EnabledProperty = DependencyProperty.Register("P_Enabled", typeof(bool), typeof(PTBUserControl), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.AffectsRender));
     public bool P_Enabled 
     { 
       get { return (bool)GetValue(P_EnabledProperty); } 
@@ -129,7 +129,7 @@ namespace PDV4
     }
     #endregion
     #region ___________ P_SELECTED ___________
-    public static readonly DependencyProperty P_SelectedProperty = DependencyProperty.RegisterAttached("P_Selected", typeof(bool), typeof(PTBUserControl), new FrameworkPropertyMetadata((bool)false, FrameworkPropertyMetadataOptions.AffectsRender));
+    public static readonly DependencyProperty P_SelectedProperty = DependencyProperty.RegisterAttached("P_Selected", typeof(bool), typeof(PTBUserControl), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
     public bool P_Selected 
     {
       get { return (bool)GetValue(P_SelectedProperty); }
@@ -147,7 +147,7 @@ namespace PDV4
     }
     #endregion
     #region ___________ P_SELECTING ___________
-    public static readonly DependencyProperty P_SelectingProperty = DependencyProperty.RegisterAttached("P_Selecting", typeof(bool), typeof(PTBUserControl), new FrameworkPropertyMetadata((bool)false, FrameworkPropertyMetadataOptions.AffectsRender));
+    public static readonly DependencyProperty P_SelectingProperty = DependencyProperty.RegisterAttached("P_Selecting", typeof(bool), typeof(PTBUserControl), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
     public bool P_Selecting
     {
       get { return (bool)GetValue(P_SelectingProperty); }

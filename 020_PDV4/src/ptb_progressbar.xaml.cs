@@ -27,7 +27,7 @@ namespace PDV4
         }
         public static readonly DependencyProperty P_IsIndeterminateProperty =
                 DependencyProperty.Register("P_IsIndeterminate", typeof(bool), typeof(PDV_ProgressBar),
-                new FrameworkPropertyMetadata((bool)false));
+                new FrameworkPropertyMetadata(false));
 
         public double P_Maximum
         {
@@ -167,10 +167,10 @@ namespace PDV4
             switch (sName.ToLower())
             {
                 case "isindeterminate": P_IsIndeterminate= PTBConverter.StringToBool(sValue) ;break;
-                case "maximum": P_Maximum = (double)double.Parse(sValue); break;
-                case "minimum": P_Minimum = (double)double.Parse(sValue); break;
+                case "maximum": P_Maximum = double.Parse(sValue); break;
+                case "minimum": P_Minimum = double.Parse(sValue); break;
                 case "text": P_Text = sValue; break;
-                case "value": P_Value = (double)double.Parse(sValue); break;
+                case "value": P_Value = double.Parse(sValue); break;
                 case "fontfamily": T_FontFamily = sValue; break;
                 case "fontsize": T_FontSize = (double)Int32.Parse(sValue); break;
                 case "progresscolor": T_ProgressColor = PTBConverter.StringToBrush(sValue); break;

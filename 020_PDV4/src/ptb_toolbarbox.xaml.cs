@@ -217,7 +217,7 @@ namespace PDV4
             // Overflow styling depends on the theme brushes, so it is refreshed after they are
             // set.
             for (int i = 0; i < P_Items.Count; i++) {
-            MyToolBar toolbar = PTBTools.FindChild<MyToolBar>((PDV_ToolbarBox) this, "xToolBar" + i);
+            MyToolBar toolbar = PTBTools.FindChild<MyToolBar>(this, "xToolBar" + i);
                 if (toolbar != null) toolbar.CustomizeOverflow();
             }
 		}
@@ -269,7 +269,7 @@ namespace PDV4
 
                     for (int i = 0; i < P_Items.Count; i++)
                     {
-                        MyToolBar toolbar = PTBTools.FindChild<MyToolBar>((PDV_ToolbarBox) this, "xToolBar" + i);
+                        MyToolBar toolbar = PTBTools.FindChild<MyToolBar>(this, "xToolBar" + i);
                         if (toolbar != null) toolbar.CustomizeOverflow();
                     }
                     break;

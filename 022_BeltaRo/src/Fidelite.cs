@@ -566,11 +566,11 @@ namespace BeltaRo
                 using (SqlCommand cmd = new SqlCommand())
                 {
                     cmd.CommandText = @"INSERT INTO historique(client_his, date_his, type_his, infos_his, valeur_his, solde_his, valeur_point_his, user_his, poste_his) VALUES(@id, @date, @type, @infos, @valeur, @solde_his, @valeur_point_his, @user_his, @poste_his); ";
-                    string SqlClient = "UPDATE clients SET solde_cli=@new_solde, points_cli=@new_points";
+                    string updateClientSql = "UPDATE clients SET solde_cli=@new_solde, points_cli=@new_points";
                     if (IsPassage)
-                        SqlClient = "UPDATE clients SET solde_entree_cli = @new_solde, points_entree_cli=@new_points";
+                        updateClientSql = "UPDATE clients SET solde_entree_cli = @new_solde, points_entree_cli=@new_points";
 
-                    SqlClient += ", derniere_visite_cli=@date, need_sync_cli=@sync WHERE id_cli=@id;";
+                    updateClientSql += ", derniere_visite_cli=@date, need_sync_cli=@sync WHERE id_cli=@id;";
 
                     cmd.Parameters.Add(new SqlParameter("@new_solde", _soldeFinal));
                     cmd.Parameters.Add(new SqlParameter("@new_points", _pointsFinaux));
@@ -590,7 +590,7 @@ namespace BeltaRo
                     this._result.Points = _pointsAAjouter;
                     this._result.Solde = _euroAGenerer;
                     cmd.Parameters.Add(new SqlParameter("@date", date));
-                    cmd.CommandText += SqlClient;
+                    cmd.CommandText += updateClientSql;
                     this._result.Ok = mySession.Cbdd.ExecuteCommand(cmd) != -1;
                 }
 
@@ -782,18 +782,18 @@ namespace BeltaRo
 
             private bool RazSoldeEtpoints(float PointsVersEuros)
             {
-                string TablePoints = "";
-                string TableSolde = "";
+                string pointsColumn = "";
+                string soldeColumn = "";
 
                 if (TpTicket == TypeTicket.Passage)
                 {
-                    TablePoints = "points_entree_cli";
-                    TableSolde = "solde_entree_cli";
+                    pointsColumn = "points_entree_cli";
+                    soldeColumn = "solde_entree_cli";
                 }
                 if (TpTicket == TypeTicket.Depense)
                 {
-                    TablePoints = "points_cli";
-                    TableSolde = "solde_cli";
+                    pointsColumn = "points_cli";
+                    soldeColumn = "solde_cli";
                 }
 
                 if (Raz)
@@ -801,7 +801,7 @@ namespace BeltaRo
                     // Seuil is in euros, so the points taken off are Seuil / PointsVersEuros, e.g.
                     // 10 euros at 0.5 gives 20 points. A zero PointsVersEuros gives an infinite
                     // value.
-                    string request = "UPDATE Clients SET " + TablePoints + " = " + TablePoints + " - " + mySession.Cbdd.SqlDouble(Seuil / PointsVersEuros) + ", " + TableSolde + " = " + TableSolde + " - " + Seuil.ToString() + " WHERE id_cli = " + ParentFidelite.ClientFid.Code.ToString();
+                    string request = "UPDATE Clients SET " + pointsColumn + " = " + pointsColumn + " - " + mySession.Cbdd.SqlDouble(Seuil / PointsVersEuros) + ", " + soldeColumn + " = " + soldeColumn + " - " + Seuil.ToString() + " WHERE id_cli = " + ParentFidelite.ClientFid.Code.ToString();
                     mySession.Cbdd.ExecuteNonQuery(request);
                     // A reset clears every gift flag of the scheme so all tiers can be earned
                     // again; without a reset only this gift is marked as given.

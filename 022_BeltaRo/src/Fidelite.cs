@@ -580,9 +580,9 @@ namespace BeltaRo
                     cmd.Parameters.Add(new SqlParameter("@poste_his", mySession.Conf.Poste));
                     cmd.Parameters.Add(new SqlParameter("@infos", Header));
                     if (tpHis == TypeHis.Parrainage)
-                        cmd.Parameters.Add(new SqlParameter("@type", 6));
+                        cmd.Parameters.Add(new SqlParameter("@type", (int)TypeHis.Parrainage));
                     else
-                        cmd.Parameters.Add(new SqlParameter("@type", this.IsPassage ? 1 : 2));
+                        cmd.Parameters.Add(new SqlParameter("@type", (int)(this.IsPassage ? TypeHis.Passage : TypeHis.Depense)));
                     cmd.Parameters.Add(new SqlParameter("@valeur", montant));
                     cmd.Parameters.Add(new SqlParameter("@solde_his", _euroAGenerer));
                     cmd.Parameters.Add(new SqlParameter("@valeur_point_his", fEurosGeneres));

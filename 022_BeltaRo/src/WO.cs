@@ -620,24 +620,24 @@ namespace BeltaRo
 
                 sql = "SELECT " + strCols + sql + strWhere;
 
-                DataRowCollection dr = mySession.Cbdd.GetDataRows(sql);
-                if (dr == null) throw new Exception("Aucune fiche client n'a été trouvée");
-                if (dr.Count == 0) throw new Exception("Aucune fiche client n'a été trouvée");
+                DataRowCollection rows = mySession.Cbdd.GetDataRows(sql);
+                if (rows == null) throw new Exception("Aucune fiche client n'a été trouvée");
+                if (rows.Count == 0) throw new Exception("Aucune fiche client n'a été trouvée");
 
                 strCols = "";
                 bool header = false;
 
                 System.IO.StreamWriter sw = new System.IO.StreamWriter(FileName, false, Encoding.Default);
-                foreach (DataRow d in dr)
+                foreach (DataRow row in rows)
                 {
                     string sData = "";
 
-                    foreach (DataColumn c in d.Table.Columns)
+                    foreach (DataColumn c in row.Table.Columns)
                     {
                         if (!header)
                             strCols += mySession.Cbdd.tradChampsBDD[c.ColumnName].ToString().Replace(";", " ") + ";";
 
-                        sData += d[c.ColumnName].ToString().Replace(";", " ") + ";";
+                        sData += row[c.ColumnName].ToString().Replace(";", " ") + ";";
                     }
 
                     if (!header & WithHeader)

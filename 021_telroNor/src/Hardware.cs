@@ -15,20 +15,20 @@ namespace telroNor
 
                 System.Management.ManagementObjectSearcher CmpSearcher = new System.Management.ManagementObjectSearcher(CmpQuery);
 
-                foreach (System.Management.ManagementObject var in CmpSearcher.Get())
+                foreach (System.Management.ManagementObject wmiObject in CmpSearcher.Get())
                 {
-                    Cmp.Brand = var["Manufacturer"].ToString();
-                    Cmp.Model = var["Model"].ToString();
-                    Cmp.Name = var["Name"].ToString();
-                    Cmp.SystemType = var["SystemType"].ToString();
-                    Cmp.UserName = Convert.ToString(var["UserName"]);
+                    Cmp.Brand = wmiObject["Manufacturer"].ToString();
+                    Cmp.Model = wmiObject["Model"].ToString();
+                    Cmp.Name = wmiObject["Name"].ToString();
+                    Cmp.SystemType = wmiObject["SystemType"].ToString();
+                    Cmp.UserName = Convert.ToString(wmiObject["UserName"]);
                 }
                 // The serial number lives in a separate WMI class, so a second query is needed
                 // here.
                 CmpQuery = new System.Management.WqlObjectQuery("select * from Win32_ComputerSystemProduct");
                 CmpSearcher = new System.Management.ManagementObjectSearcher( CmpQuery);
-                foreach (System.Management.ManagementObject var in CmpSearcher.Get())
-                    Cmp.SerialNumver = var["IdentifyingNumber"].ToString();
+                foreach (System.Management.ManagementObject wmiObject in CmpSearcher.Get())
+                    Cmp.SerialNumver = wmiObject["IdentifyingNumber"].ToString();
                 return Cmp;
             }
         }
@@ -41,14 +41,14 @@ namespace telroNor
                 System.Management.ManagementObjectSearcher OSSearcher = new System.Management.ManagementObjectSearcher(OSQuery);
                 // If more than one instance is returned, each one overwrites the previous values,
                 // so the last one wins.
-                foreach (System.Management.ManagementObject var in OSSearcher.Get())
+                foreach (System.Management.ManagementObject wmiObject in OSSearcher.Get())
                 {
                     // WMI returns the name as the caption followed by '|'-separated install paths.
                     // Only the part before the first '|' is kept.
-                    OS.OsName = var["Name"].ToString().Split(new char[] { '|' })[0];
-                    OS.OsVersion = var["Version"].ToString();
-                    OS.Achitecture = var["OSArchitecture"].ToString();
-                    OS.SystemDrive = var["SystemDrive"].ToString();
+                    OS.OsName = wmiObject["Name"].ToString().Split(new char[] { '|' })[0];
+                    OS.OsVersion = wmiObject["Version"].ToString();
+                    OS.Achitecture = wmiObject["OSArchitecture"].ToString();
+                    OS.SystemDrive = wmiObject["SystemDrive"].ToString();
                    
                 }
                 // Records the folder the program started from, not a drive. The disk figures below
@@ -64,12 +64,12 @@ namespace telroNor
                 MemoryInfo Mem = new MemoryInfo();
                 System.Management.WqlObjectQuery OSQuery = new System.Management.WqlObjectQuery("select * from win32_OperatingSystem");
                 System.Management.ManagementObjectSearcher OSSearcher = new System.Management.ManagementObjectSearcher(OSQuery);
-                foreach (System.Management.ManagementObject var in OSSearcher.Get())
+                foreach (System.Management.ManagementObject wmiObject in OSSearcher.Get())
                 {
                     // WMI reports both memory values in kilobytes. The number is only regrouped
                     // with spaces and never rescaled.
-                    Mem.TotalMemory = FormatBytetoMega(var["TotalVisibleMemorySize"].ToString()).ToString()+" Ko";
-                    Mem.LogicalMemory = FormatBytetoMega(var["FreePhysicalMemory"].ToString()).ToString()+" Ko";
+                    Mem.TotalMemory = FormatBytetoMega(wmiObject["TotalVisibleMemorySize"].ToString()).ToString()+" Ko";
+                    Mem.LogicalMemory = FormatBytetoMega(wmiObject["FreePhysicalMemory"].ToString()).ToString()+" Ko";
                     // Only the first operating system instance is read.
                     break;
                 }

@@ -68,8 +68,8 @@ namespace telroNor
                 {
                     // WMI reports both memory values in kilobytes. The number is only regrouped
                     // with spaces and never rescaled.
-                    Mem.TotalMemory = FormatBytetoMega(wmiObject["TotalVisibleMemorySize"].ToString()).ToString()+" Ko";
-                    Mem.LogicalMemory = FormatBytetoMega(wmiObject["FreePhysicalMemory"].ToString()).ToString()+" Ko";
+                    Mem.TotalMemory = FormatBytetoMega(wmiObject["TotalVisibleMemorySize"].ToString())+" Ko";
+                    Mem.LogicalMemory = FormatBytetoMega(wmiObject["FreePhysicalMemory"].ToString())+" Ko";
                     // Only the first operating system instance is read.
                     break;
                 }
@@ -121,9 +121,9 @@ namespace telroNor
 
                 // Integer division truncates to whole mebibytes. For example, 500107862016 bytes /
                 // 1048576 = 476940, which is formatted as "476 940 Mo".
-                Dsk.Size = FormatBytetoMega((Int64)Size / (1024 * 1024) )+ " Mo";
-                Dsk.UsedSpace = FormatBytetoMega((Int64)UsedSpace / (1024 * 1024)) + " Mo";
-                Dsk.FreeSpace = FormatBytetoMega((Int64)FreeSpace / (1024 * 1024))+ " Mo";
+                Dsk.Size = FormatBytetoMega(Size / (1024 * 1024) )+ " Mo";
+                Dsk.UsedSpace = FormatBytetoMega(UsedSpace / (1024 * 1024)) + " Mo";
+                Dsk.FreeSpace = FormatBytetoMega(FreeSpace / (1024 * 1024))+ " Mo";
                 return Dsk;
 
             }

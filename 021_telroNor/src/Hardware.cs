@@ -68,8 +68,8 @@ namespace telroNor
                 {
                     // WMI reports both memory values in kilobytes. The number is only regrouped
                     // with spaces and never rescaled.
-                    Mem.TotalMemory = FormatBytetoMega(wmiObject["TotalVisibleMemorySize"].ToString())+" Ko";
-                    Mem.LogicalMemory = FormatBytetoMega(wmiObject["FreePhysicalMemory"].ToString())+" Ko";
+                    Mem.TotalMemory = FormatThousands(wmiObject["TotalVisibleMemorySize"].ToString())+" Ko";
+                    Mem.LogicalMemory = FormatThousands(wmiObject["FreePhysicalMemory"].ToString())+" Ko";
                     // Only the first operating system instance is read.
                     break;
                 }
@@ -80,7 +80,7 @@ namespace telroNor
         /// Parses WMI's decimal string and groups the digits with spaces. For example, "8388608"
         /// becomes "8 388 608". Short values are zero-padded, so "512" becomes "0 000 512".
         /// </summary>
-        private String FormatBytetoMega(String Val)
+        private String FormatThousands(String Val)
         {       
                 // converts the string to an integer, then formats it with separators
               Val = (Convert.ToInt32(Val)).ToString("0 000 000");
@@ -92,7 +92,7 @@ namespace telroNor
         /// so 476 becomes "000 476" and 953869 becomes "953 869". From 1,000,000 up, 1907729
         /// becomes "1 907 729".
         /// </summary>
-        private String FormatBytetoMega(Int64 Val)
+        private String FormatThousands(Int64 Val)
         {
             string S = Val.ToString("000 000");
             if(Val >=1000000)
@@ -121,9 +121,9 @@ namespace telroNor
 
                 // Integer division truncates to whole mebibytes. For example, 500107862016 bytes /
                 // 1048576 = 476940, which is formatted as "476 940 Mo".
-                Dsk.Size = FormatBytetoMega(Size / (1024 * 1024) )+ " Mo";
-                Dsk.UsedSpace = FormatBytetoMega(UsedSpace / (1024 * 1024)) + " Mo";
-                Dsk.FreeSpace = FormatBytetoMega(FreeSpace / (1024 * 1024))+ " Mo";
+                Dsk.Size = FormatThousands(Size / (1024 * 1024) )+ " Mo";
+                Dsk.UsedSpace = FormatThousands(UsedSpace / (1024 * 1024)) + " Mo";
+                Dsk.FreeSpace = FormatThousands(FreeSpace / (1024 * 1024))+ " Mo";
                 return Dsk;
 
             }

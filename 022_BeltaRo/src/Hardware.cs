@@ -82,8 +82,8 @@ namespace BeltaRo
                 {
                     // WMI gives these sizes in kilobytes, so the suffix is "Ko". For example,
                     // "8388608" becomes "8 388 608 Ko".
-                    mem_inf.TotalMemory = this.FormatBytetoMega(os_object["TotalVisibleMemorySize"].ToString()) + " Ko";
-                    mem_inf.LogicalMemory = this.FormatBytetoMega(os_object["FreePhysicalMemory"].ToString()) + " Ko";   
+                    mem_inf.TotalMemory = this.FormatThousands(os_object["TotalVisibleMemorySize"].ToString()) + " Ko";
+                    mem_inf.LogicalMemory = this.FormatThousands(os_object["FreePhysicalMemory"].ToString()) + " Ko";   
                     // Only the first operating system instance is read.
                     break;
                 }
@@ -94,7 +94,7 @@ namespace BeltaRo
         /// <summary>
         /// Formatage d'une valeur avec séparateurs de milliers
         /// </summary>
-        string FormatBytetoMega(string Val)
+        string FormatThousands(string Val)
         {
             // The spaces in the format are literal, which gives groups of three digits.
             // Convert.ToInt32 throws on values above Int32.MaxValue.
@@ -104,7 +104,7 @@ namespace BeltaRo
         /// <summary>
         /// Formatage d'une valeur avec séparateurs de milliers
         /// </summary>
-        string FormatBytetoMega(long Val)
+        string FormatThousands(long Val)
         {
             // The format pads to six digits, so 512 becomes "000 512". Values from one million up
             // take the seven-digit pattern instead, so 1500000 becomes "1 500 000".
@@ -133,9 +133,9 @@ namespace BeltaRo
                 long LUsedSpace = LSize - LFreeSpace;
                 
                 // On le transforme en Moctets pour le formatage
-                infos.Size = this.FormatBytetoMega(LSize / 1048576) + " Mo";
-                infos.UsedSpace = this.FormatBytetoMega(LUsedSpace / 1048576) + " Mo";
-                infos.FreeSpace = this.FormatBytetoMega(LFreeSpace / 1048576) + " Mo";
+                infos.Size = this.FormatThousands(LSize / 1048576) + " Mo";
+                infos.UsedSpace = this.FormatThousands(LUsedSpace / 1048576) + " Mo";
+                infos.FreeSpace = this.FormatThousands(LFreeSpace / 1048576) + " Mo";
 
                 return infos;
             }

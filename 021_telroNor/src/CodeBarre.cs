@@ -128,31 +128,31 @@ namespace telroNor
 
         private string CalculerCheckSumCB(string cb)
         {
-            string strCheckMeth = "";
+            string checkDigit = "";
             try
             {
-                int iCodeMeth = 0;
-                int iCodeBarre = 0;
+                int weightedSum = 0;
+                int digit = 0;
                 // Walks digits from the right end of the string but weights by position from the
                 // left: even positions count three times, odd once.
                 for (int i = cb.Length; i >= 1; i--)
                 {
-                    iCodeBarre = Convert.ToInt32(cb.Substring(i - 1, 1));
+                    digit = Convert.ToInt32(cb.Substring(i - 1, 1));
 
                     if (i % 2 == 0)
-                        iCodeMeth = iCodeMeth + iCodeBarre * 3;
+                        weightedSum = weightedSum + digit * 3;
                     else
-                        iCodeMeth = iCodeMeth + iCodeBarre;
+                        weightedSum = weightedSum + digit;
                 }
                 // Example: a weighted sum of 47 gives (10 - 7) % 10 = 3; a sum of 50 gives 0, not
                 // 10.
-                int iResReste = (10 - iCodeMeth % 10) % 10;
-                strCheckMeth = iResReste.ToString();
+                int checkValue = (10 - weightedSum % 10) % 10;
+                checkDigit = checkValue.ToString();
             }
             catch
             {
             }
-            return strCheckMeth;
+            return checkDigit;
         }
 
         //________________________________________________________________________

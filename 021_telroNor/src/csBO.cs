@@ -134,23 +134,23 @@ namespace telroNor
                     if (remoteBckFileName == "done")
                         continue;
 
-                    FileInfo uncp_fi = null;
+                    FileInfo downloadedFile = null;
 
-                    int posfs = fileName.IndexOf("-");
-                    int poslead = fileName.LastIndexOf("-");
+                    int firstDash = fileName.IndexOf("-");
+                    int lastDash = fileName.LastIndexOf("-");
 
 
 
                     // Names must start with "<idEtab>-"; files without a dash are skipped.
-                    if (posfs == -1)
+                    if (firstDash == -1)
                         continue;
 
-                    string idetab = fileName.Substring(0, posfs);
+                    string idetab = fileName.Substring(0, firstDash);
 
                     if (_id_etab != "" && idetab != _id_etab)
                         continue;
 
-                    string traceName = fileName.Substring(poslead + 1).Replace(Names.ExtFileCompressed, "").Replace(Names.ExtFileMaj, "");
+                    string traceName = fileName.Substring(lastDash + 1).Replace(Names.ExtFileCompressed, "").Replace(Names.ExtFileMaj, "");
 
                     // The list is handled in order and only the first file of a run of files with
                     // the same id and trace is downloaded; the following ones are deleted from the
@@ -179,7 +179,7 @@ namespace telroNor
                     // The part after the last dash, without compressed or update extension, names
                     // the trace; local files containing it are replaced. Example:
                     // "12-x-Journal.gz" gives "Journal" if the compressed extension is ".gz".
-                    string localBackupTracesFile = fileName.Substring(poslead + 1).Replace(Names.ExtFileCompressed, "").Replace(Names.ExtFileMaj, "");
+                    string localBackupTracesFile = fileName.Substring(lastDash + 1).Replace(Names.ExtFileCompressed, "").Replace(Names.ExtFileMaj, "");
 
                     string saveDirClient = Names.PATH_ROOT_BACKUP_CLIENTS + "\\" + idetab;
                     // A master-shop report goes straight into the root backup folder instead of a
@@ -228,9 +228,9 @@ namespace telroNor
                         // The remote file is removed only after the download succeeded.
                         ftp.DeleteFile(remoteBckFileName, Names.BackupDir);
 
-                        uncp_fi = new FileInfo(fullNameFile);
+                        downloadedFile = new FileInfo(fullNameFile);
                         // Décompression s'il y a backup de base
-                        if (uncp_fi.Extension == Names.ExtFileCompressed)
+                        if (downloadedFile.Extension == Names.ExtFileCompressed)
                         {
                             // Compressed files are expanded to ".xml", except assembly-version
                             // files which become ".txt".
@@ -241,11 +241,11 @@ namespace telroNor
                             File.Delete(fullNameFile);
                         }
                         // Retrait de l'extension des fichiers de mise à jour
-                        if (uncp_fi.Extension == Names.ExtFileMaj)
+                        if (downloadedFile.Extension == Names.ExtFileMaj)
                         {
 
-                            fullNameFile = uncp_fi.FullName.Replace(Names.ExtFileMaj, "");
-                            File.Move(uncp_fi.FullName, fullNameFile);
+                            fullNameFile = downloadedFile.FullName.Replace(Names.ExtFileMaj, "");
+                            File.Move(downloadedFile.FullName, fullNameFile);
                         }
 
                     }

@@ -184,7 +184,7 @@ namespace telroNor
                     string saveDirClient = Names.PATH_ROOT_BACKUP_CLIENTS + "\\" + idetab;
                     // A master-shop report goes straight into the root backup folder instead of a
                     // per-client folder.
-                    if (localBackupTracesFile.EndsWith("Rapport Client MAJ.xml"))
+                    if (localBackupTracesFile.EndsWith(Names.ErrorReportMajFile))
                         // On est magasin maitre
                         saveDirClient = Names.PATH_ROOT_BACKUP_CLIENTS;
 

@@ -58,7 +58,7 @@ namespace BeltaRo
                 if (dt.Rows.Count > 0)
                 {
                     ds.WriteXml(path, XmlWriteMode.WriteSchema);
-                    GZipCompressor.CompresssFile(path, path + ".wogz");
+                    GZipCompressor.CompresssFile(path, path + Names.ExtFileCompressed);
                     System.IO.File.Delete(path);
                 }
 

@@ -567,7 +567,7 @@ namespace BeltaRo
                 //on enregistre aussi les données en archivage
                 String longFn = Names.PATH_TEMP + "\\" + mySession.ParamsCommuns.CodeEtablissement.ToString() + "." + System.DateTime.Now.ToString("yyyyMMdd_HHmmss") + Names.ExtSupClients;
                 ds.WriteXml(longFn, XmlWriteMode.WriteSchema);
-                GZipCompressor.CompresssFile(longFn, longFn + ".wogz");
+                GZipCompressor.CompresssFile(longFn, longFn + Names.ExtFileCompressed);
                 System.IO.File.Delete(longFn); // On efface le fichier temporaire
 
                 frmEn.Cacher();

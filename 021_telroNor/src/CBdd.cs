@@ -902,10 +902,10 @@ namespace telroNor
                 SetTableLimits(TableName, "Id", rowMax);
                 string machine;
 
-                AppConfiguration des = new AppConfiguration(false);
+                AppConfiguration conf = new AppConfiguration(false);
                 // The Etablissement setting is stored as Machine. Unlike WriteJournal, a null
                 // value becomes '' through SqlText.
-                machine = des.GetAppSettings("Etablissement", null);
+                machine = conf.GetAppSettings("Etablissement", null);
 
                 using (SqlCommand Command = new SqlCommand())
                 {
@@ -936,8 +936,8 @@ namespace telroNor
                 CreateLogTable(TableName, TypeJournal.Journal);
                 SetTableLimits(TableName, "Id", rowmax);
 
-                AppConfiguration des = new AppConfiguration(false);
-                string machine = des.GetAppSettings("Etablissement", null);
+                AppConfiguration conf = new AppConfiguration(false);
+                string machine = conf.GetAppSettings("Etablissement", null);
 
                 // An empty Etablissement becomes "SERVER". The inline note says views refer to the
                 // master database.

@@ -35,8 +35,6 @@ namespace telroNor
                     throw (new Exception("SQL Server n'a pas été touvé dans le répertoire '" + strDir + "'"));
                 }
 
-                string svrUserId = UserId;
-                string svrPassword = PassWord;
                 // Example: directory "C:\Sql" and database "Shop" give
                 // "C:\Sql\<BackupDir>\Shop.bak".
                 string sqlBackupFile = strDir + "\\" + Names.BackupDir + "\\" + BddName + ".bak";
@@ -55,7 +53,7 @@ namespace telroNor
                 }
 
                //créer une connexion sur SqlServer
-                ServerConnection connection = new ServerConnection(CBdd.SqlServerName, svrUserId, svrPassword);
+                ServerConnection connection = new ServerConnection(CBdd.SqlServerName, UserId, PassWord);
 
                 //créer une connexion au serveur de sql
                 Server server = new Server(connection);
@@ -118,8 +116,6 @@ namespace telroNor
                 // Restore assumes the data and log files live under the "DATA" subfolder of the
                 // SQL Server directory.
                 string strDir = CBdd.SqlServerDirectory;
-                string svrUserId = UserId;
-                string svrPassword = PassWord;
                 string pathDatabase = strDir + "\\DATA";
 
                 //récupération du nom exact du fichier log
@@ -129,7 +125,7 @@ namespace telroNor
                 string logFileName = fi.Name;
 
                 //créer une connexion sur SqlServer
-                ServerConnection connection = new ServerConnection(CBdd.SqlServerName, svrUserId, PassWord);
+                ServerConnection connection = new ServerConnection(CBdd.SqlServerName, UserId, PassWord);
 
                 //créer une connexion au serveur de sql
                 Microsoft.SqlServer.Management.Smo.Server server = new Microsoft.SqlServer.Management.Smo.Server(connection);

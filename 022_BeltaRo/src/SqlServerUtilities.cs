@@ -74,8 +74,6 @@ namespace BeltaRo
                     //Arrete le démarrage si SQL Server n'est pas trouvé.
                     throw new Exception("SQL Server n'a pas été touvé dans le répertoire '" + SqlServerDir + "'");
                 }
-                string mUserId = UserId;
-                string mPassWord = PassWord;
                 //===============================================================================
                 //Copie de sauvegarde AVANT
                 //===============================================================================
@@ -92,7 +90,7 @@ namespace BeltaRo
                 //==========================================================================================================================
                 // Réalisation du backup
                 //==========================================================================================================================
-                ServerConnection connection = new ServerConnection(SqlServerIP, mUserId, mPassWord);
+                ServerConnection connection = new ServerConnection(SqlServerIP, UserId, PassWord);
                 // Both timeouts are in seconds, which allows up to one hour for connecting and for
                 // running the backup statement.
                 connection.ConnectTimeout = 3600;
@@ -147,8 +145,6 @@ namespace BeltaRo
                 // Recupère les paramètres 
                 //--------------------------------------------------------
                 string SqlServerDir = SqlServerDirectory;
-                string mUserId = UserId;
-                string mPassWord = PassWord;
                 string Directory = SqlServerDir + "\\DATA";
                 string MdfFileName = BddName + ".mdf";
                 
@@ -162,7 +158,7 @@ namespace BeltaRo
                 //--------------------------------------------------------------
                 // Connection au serveur SQL
                 //--------------------------------------------------------------
-                ServerConnection connection = new ServerConnection(SqlServerIP, mUserId, PassWord);
+                ServerConnection connection = new ServerConnection(SqlServerIP, UserId, PassWord);
                 Server MSSQLServer = new Server(connection);
 
                 //-------------------------------------------------------------

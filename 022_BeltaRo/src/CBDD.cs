@@ -717,9 +717,8 @@ namespace BeltaRo
             // Length is applied after the quotes are doubled, so each single quote counts as two
             // characters toward the limit.
             tmp = tmp.Replace("'", "''");										//éliminer les '
-            char chrdbl = Convert.ToChar(34);
-            // Character 34 is the double quote; it becomes a space instead of being escaped.
-            tmp = tmp.Replace(Convert.ToString(chrdbl), " ");
+            // A double quote becomes a space instead of being escaped.
+            tmp = tmp.Replace("\"", " ");
             if (Length > 0 && tmp.Length > Length)
             {
                 tmp = tmp.Substring(0, Length);
@@ -808,7 +807,7 @@ namespace BeltaRo
             // The text depends on the current culture's short date and time patterns, and the
             // server must read it the same way.
             dt = DateOrg.ToShortDateString() + " " + DateOrg.ToShortTimeString();
-            return "'" + dt.ToString() + "'";
+            return "'" + dt + "'";
         }
 
         /// <summary>

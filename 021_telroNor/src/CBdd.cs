@@ -1121,9 +1121,9 @@ namespace telroNor
             dt = DateOrg.Year.ToString("0000") + DateOrg.Month.ToString("00") + DateOrg.Day.ToString("00");
 
             if (InsertQuote)
-                return ("'" + dt.ToString() + "'");
+                return ("'" + dt + "'");
             else
-                return (dt.ToString());
+                return (dt);
         }
 
         #endregion Fonctions diverses

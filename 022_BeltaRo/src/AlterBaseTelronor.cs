@@ -423,8 +423,8 @@ namespace BeltaRo
                     mySession.Cbdd.ExecuteNonQuery("ALTER TABLE jobs_manuels ADD designation_job VARCHAR(60) NOT NULL DEFAULT ''");
                 }
 
-                // Each call passes a setting name and a default value. The same pattern is used at
-                // 841 to insert a setting if it is not there yet.
+                // Each call passes a setting name and a default value. The same pattern is used in
+                // InitTableConfig (for stop_text_sms_cli) to insert a setting if it is not there yet.
                 mySession.ParamsCommuns.GetValueFromParamCommun("ServeurWeb1", "server.example");
                 mySession.ParamsCommuns.GetValueFromParamCommun("ServeurFtp1", "server.example");
                 mySession.ParamsCommuns.GetValueFromParamCommun("ServeurWeb2", "server.example");

@@ -28,7 +28,7 @@ namespace telroNor
                 CmpQuery = new System.Management.WqlObjectQuery("select * from Win32_ComputerSystemProduct");
                 CmpSearcher = new System.Management.ManagementObjectSearcher( CmpQuery);
                 foreach (System.Management.ManagementObject wmiObject in CmpSearcher.Get())
-                    Cmp.SerialNumver = wmiObject["IdentifyingNumber"].ToString();
+                    Cmp.SerialNumber = wmiObject["IdentifyingNumber"].ToString();
                 return Cmp;
             }
         }
@@ -47,7 +47,7 @@ namespace telroNor
                     // Only the part before the first '|' is kept.
                     OS.OsName = wmiObject["Name"].ToString().Split(new char[] { '|' })[0];
                     OS.OsVersion = wmiObject["Version"].ToString();
-                    OS.Achitecture = wmiObject["OSArchitecture"].ToString();
+                    OS.Architecture = wmiObject["OSArchitecture"].ToString();
                     OS.SystemDrive = wmiObject["SystemDrive"].ToString();
                    
                 }
@@ -153,7 +153,7 @@ namespace telroNor
                         p.NumberOfCores = mobj.Properties["NumberOfCores"].Value.ToString();
                         p.NumberOfLogicalProcessors = mobj.Properties["NumberOfLogicalProcessors"].Value.ToString();
                         p.Speed = mobj.Properties["CurrentClockSpeed"].Value.ToString() + " Mhz";
-                        p.Achitecture = mobj.Properties["DataWidth"].Value.ToString() + " bits";
+                        p.Architecture = mobj.Properties["DataWidth"].Value.ToString() + " bits";
                     }
              
 
@@ -173,7 +173,7 @@ namespace telroNor
                 AppConfiguration AC = new AppConfiguration(false);
                 AC.SetAppSettings("sys_cmp_brand", CMP_Infos.Brand);
                 AC.SetAppSettings("sys_cmp_model", CMP_Infos.Model);
-                AC.SetAppSettings("sys_cmp_serial_number", CMP_Infos.SerialNumver);
+                AC.SetAppSettings("sys_cmp_serial_number", CMP_Infos.SerialNumber);
                 AC.SetAppSettings("sys_cmp_name", CMP_Infos.Name);
                 // The system type is stored under two keys, "SystemType" and
                 // "sys_cmp_system_type", and both receive the same value.
@@ -184,7 +184,7 @@ namespace telroNor
 
                 AC.SetAppSettings("sys_name", OS_Infos.OsName);
                 AC.SetAppSettings("sys_version", OS_Infos.OsVersion);
-                AC.SetAppSettings("sys_architecture", OS_Infos.Achitecture);
+                AC.SetAppSettings("sys_architecture", OS_Infos.Architecture);
                 AC.SetAppSettings("sys_drive_system", OS_Infos.SystemDrive);
                 AC.SetAppSettings("sys_drive_wo", OS_Infos.WO_Drive);
 
@@ -193,7 +193,7 @@ namespace telroNor
                 AC.SetAppSettings("sys_cpu_cores", CPU_Infos.NumberOfCores);
                 AC.SetAppSettings("sys_cpu_logical_cores", CPU_Infos.NumberOfLogicalProcessors);
                 AC.SetAppSettings("sys_cpu_frequence", CPU_Infos.Speed);
-                AC.SetAppSettings("sys_cpu_architecture", CPU_Infos.Achitecture);
+                AC.SetAppSettings("sys_cpu_architecture", CPU_Infos.Architecture);
 
                 AC.SetAppSettings("sys_mem_physical", Memory_Infos.TotalMemory);
                 AC.SetAppSettings("sys_mem_logical", Memory_Infos.LogicalMemory);
@@ -219,14 +219,14 @@ namespace telroNor
             public String Model;
             public String SystemType;
             public String UserName;
-            public String SerialNumver;
+            public String SerialNumber;
         }
 
         public struct OsInfo
         {
             public String OsName;
             public String OsVersion;
-            public String Achitecture;
+            public String Architecture;
             public String SystemDrive;
             public String WO_Drive;
         }
@@ -251,7 +251,7 @@ namespace telroNor
             public String NumberOfCores;
             public String NumberOfLogicalProcessors;
             public String Speed;
-            public String Achitecture;
+            public String Architecture;
         }
     }
 }

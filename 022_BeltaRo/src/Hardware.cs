@@ -36,7 +36,7 @@ namespace BeltaRo
                 query = new WqlObjectQuery("select * from Win32_ComputerSystemProduct");
                 searcher = new ManagementObjectSearcher(query);
                 foreach (ManagementObject cmp_object in searcher.Get())
-                    inf.SerialNumver = cmp_object["IdentifyingNumber"].ToString();
+                    inf.SerialNumber = cmp_object["IdentifyingNumber"].ToString();
 
                 return inf;
             }
@@ -57,7 +57,7 @@ namespace BeltaRo
                     // is kept.
                     os_inf.OsName = os_object["Name"].ToString().Split('|')[0];
                     os_inf.OsVersion = os_object["Version"].ToString();
-                    os_inf.Achitecture = os_object["OSArchitecture"].ToString();
+                    os_inf.Architecture = os_object["OSArchitecture"].ToString();
                     os_inf.SystemDrive = os_object["SystemDrive"].ToString();
                 }
                 
@@ -166,7 +166,7 @@ namespace BeltaRo
                         infos.Speed = mo.Properties["CurrentClockSpeed"].Value.ToString() + " Mhz";
                         // DataWidth is the processor's data width in bits, not the operating
                         // system's architecture.
-                        infos.Achitecture = mo.Properties["DataWidth"].Value.ToString() + " bits";
+                        infos.Architecture = mo.Properties["DataWidth"].Value.ToString() + " bits";
 
                     }
                 }
@@ -186,7 +186,7 @@ namespace BeltaRo
                 AppLocalSettings config = mySession.Conf.LocalSettings;
                 config.SetParameter("sys_cmp_brand", this.CMP_Infos.Brand); 
                 config.SetParameter("sys_cmp_model", this.CMP_Infos.Model);
-                config.SetParameter("sys_cmp_serial_number", this.CMP_Infos.SerialNumver);
+                config.SetParameter("sys_cmp_serial_number", this.CMP_Infos.SerialNumber);
                 config.SetParameter("sys_cmp_name", this.CMP_Infos.Name);
                 // The system type is written under two keys, the plain "SystemType" and
                 // "sys_cmp_system_type".
@@ -196,7 +196,7 @@ namespace BeltaRo
 
                 config.SetParameter("sys_name", this.OS_Infos.OsName);
                 config.SetParameter("sys_version", this.OS_Infos.OsVersion);
-                config.SetParameter("sys_architecture", this.OS_Infos.Achitecture);
+                config.SetParameter("sys_architecture", this.OS_Infos.Architecture);
                 config.SetParameter("sys_drive_system", this.OS_Infos.SystemDrive);
                 config.SetParameter("sys_drive_wo", this.OS_Infos.WO_Drive);
 
@@ -205,7 +205,7 @@ namespace BeltaRo
                 config.SetParameter("sys_cpu_cores", this.CPU_Infos.NumberOfCores);
                 config.SetParameter("sys_cpu_logical_cores", this.CPU_Infos.NumberOfLogicalProcessors);
                 config.SetParameter("sys_cpu_frequence", this.CPU_Infos.Speed);
-                config.SetParameter("sys_cpu_architecture", this.CPU_Infos.Achitecture);
+                config.SetParameter("sys_cpu_architecture", this.CPU_Infos.Architecture);
 
                 config.SetParameter("sys_mem_physical", this.Memory_Infos.TotalMemory);
                 config.SetParameter("sys_mem_logical", this.Memory_Infos.LogicalMemory);
@@ -234,14 +234,14 @@ namespace BeltaRo
             public string Model;
             public string SystemType;
             public string UserName;          
-            public string SerialNumver;
+            public string SerialNumber;
             
         }
         public struct OsInfo
         {
             public string OsName;
             public string OsVersion;
-            public string Achitecture;
+            public string Architecture;
             public string SystemDrive;
             public string WO_Drive;
             
@@ -268,7 +268,7 @@ namespace BeltaRo
             public string NumberOfCores;
             public string NumberOfLogicalProcessors;
             public string Speed;
-            public string Achitecture;
+            public string Architecture;
             
         }
 

@@ -31,7 +31,7 @@ namespace telroNor
             return s;
         }
 
-        #region TripeDES Encryption.Decryption
+        #region TripleDES Encryption.Decryption
 
         public static string EncryptKey = "<ENCRYPT_KEY>"; 
 

@@ -39,7 +39,7 @@ namespace InterfaceWoCaisse
 
             ctlConfigWO.ConfTableName = "parametres_communs";
             ctlConfigWO.ClientsTableName = "Clients";
-            ctlConfigWO.ConnectionString = mySession.Cbdd.GetConnctionString();
+            ctlConfigWO.ConnectionString = mySession.Cbdd.GetConnectionString();
             ctlConfigWO.DataBaseName = mySession.Cbdd.DataBaseName;
             ctlConfigWO.SaveConfigEnabled = true;
 

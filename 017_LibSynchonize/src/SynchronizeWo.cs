@@ -36,7 +36,7 @@ namespace LibSynchonize
 
                 _ftp = new FTPUtilities(FTPUtilities.FtpIpFileServer, FTPUtilities.FtpUser, FTPUtilities.FtpPwd, false);
 
-                mConn = new SqlConnection( mySession.Cbdd.GetConnctionString());
+                mConn = new SqlConnection( mySession.Cbdd.GetConnectionString());
                 mConn.Open();
 
                 bool GetServeurOK = true;

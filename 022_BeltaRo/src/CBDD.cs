@@ -42,7 +42,7 @@ namespace BeltaRo
         /// <param name="brConnectOnCreate">indique si l'on doit se connecter apres creation flase par defaut</param>
         public CBDD(Boolean ConnectOnCreate = false)
         {
-            _connection_string = GetConnctionString();												//obtenir la chaine de connexion
+            _connection_string = GetConnectionString();												//obtenir la chaine de connexion
 
             if (!_is_connected) _is_connected = false;
             if (ConnectOnCreate) Open();															//ouvrir la connexion si necessaire
@@ -858,7 +858,7 @@ namespace BeltaRo
         /// Méthode construisant la chaine de connexion à la base de donnees
         /// </summary>
         /// <returns></returns>
-        public String GetConnctionString()
+        public String GetConnectionString()
         {
             // MultipleActiveResultSets=True lets the shared connection run further commands while
             // a reader opened by ExistTable or GetSchemaTable is still open; TCP/IP is the only

@@ -271,7 +271,7 @@ namespace telroNor
         //***************************** 
         private void FrmAskCodeBarForChequier_Paint(object sender, PaintEventArgs e)
         {
-            Fenetres.PaintControlGragient(this, WO.mColor, Color.White, e);
+            Fenetres.PaintControlGradient(this, WO.mColor, Color.White, e);
         }
         //***************************** 
         private void txtNom_KeyUp(object sender, KeyEventArgs e)

@@ -137,7 +137,7 @@ namespace telroNor
             return null;
         }
 
-        public static void PaintControlGragient(Control Ctl, System.Drawing.Color ColorStart, System.Drawing.Color ColorEnd, PaintEventArgs e)
+        public static void PaintControlGradient(Control Ctl, System.Drawing.Color ColorStart, System.Drawing.Color ColorEnd, PaintEventArgs e)
         {
             System.Drawing.Rectangle clientRect = new System.Drawing.Rectangle(0, 0, Ctl.Width - 1, Ctl.Height - 1);
             System.Drawing.Brush linearGradientBrush = new System.Drawing.Drawing2D.LinearGradientBrush(clientRect, ColorStart, ColorEnd, System.Drawing.Drawing2D.LinearGradientMode.ForwardDiagonal);

@@ -145,7 +145,7 @@ namespace telroNor
 
         private void FrmAlerteInfosManquantes_Load(object sender, EventArgs e)
         {
-            if (Common.StringFromObect(Tag) == Names.FormOrigin.Client.ToString())
+            if (Common.StringFromObject(Tag) == Names.FormOrigin.Client.ToString())
                 btnVoirClient.Visible = false;
 
             ShowInfos();

@@ -193,7 +193,7 @@ namespace telroNor
 
             Fenetres.CenterForm(this);
 
-            if (Common.StringFromObect(Tag) == Names.FormOrigin.FromMenuPrincipal.ToString()) btFicheClient.Visible = false;
+            if (Common.StringFromObject(Tag) == Names.FormOrigin.FromMenuPrincipal.ToString()) btFicheClient.Visible = false;
 
             // The timer is paused while the modal alert is open, so the window cannot close behind
             // it. It is restarted only if it was running before.

@@ -735,7 +735,7 @@ namespace telroNor
             }
         }
 
-        public static string StringFromObect(object Obj)
+        public static string StringFromObject(object Obj)
         {
             if (Obj == null) return "";
             else return Obj.ToString();

@@ -2,7 +2,7 @@
 """Stand-in for the scale gateway (the weighing-scale checkout service that BrareTra.exe, 014, calls).
 
 A small SOAP 1.1 service, document/literal/wrapped, namespace http://ws.gw.mt.com/, that answers the operation
-BrareTra calls of 014_BrareTra/src/Pelsanor/CheckoutTafPort.cs from the receipts of a data file:
+BrareTra calls of BrareTra/Pelsanor/CheckoutTafPort.cs from the receipts of a data file:
   scanTaf(checkoutTafRequestCmd) -> <scanTafResponse><return>the stored receipt</return></scanTafResponse>
 A receipt matches when its ReceiptID equals the request's, and its DepartmentID, ScaleID and ReceiptDate equal
 the request's where the request carries them (BrareTra leaves DepartmentID/ScaleID out for -1); the first match

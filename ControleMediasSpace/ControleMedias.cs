@@ -78,21 +78,7 @@ namespace ControleMediasSpace
             // by calling InitControle again.
             _id_cli = IdClient;
             _type_media = typeMedia;
-            Control[] oldControls = new Control[panelDerniersMedias.Controls.Count];
-            panelDerniersMedias.Controls.CopyTo(oldControls, 0);
-            Font[] oldFonts = new Font[oldControls.Length];
-            for (int i = 0; i < oldControls.Length; i++)
-            {
-                toolTip1.SetToolTip(oldControls[i], null);
-                if (oldControls[i].Font != panelDerniersMedias.Font)
-                    oldFonts[i] = oldControls[i].Font;
-            }
-            panelDerniersMedias.Controls.Clear();
-            // The removed rows are released once the current event (often raised by one of them) has finished.
-            if (IsHandleCreated)
-                BeginInvoke((MethodInvoker)delegate { DisposeMediaControls(oldControls, oldFonts); });
-            else
-                DisposeMediaControls(oldControls, oldFonts);
+            ClearMediaRows(this, panelDerniersMedias, toolTip1);
             // Rows are stacked from y = 2, and each Display call moves _y_pos down by 24, so the
             // sections appear in the order of these calls: SMS, then Mail, then the cheque
             // sections. This reset is what lets a rebuild start again at the top.
@@ -117,7 +103,30 @@ namespace ControleMediasSpace
                 DisplayCheques("Courrier", " SUBSTRING (cadeau_chq, 1, " + Names.RAD_SQL_CAMPAGNES.Length + " ) LIKE '" + BeltaRo.Names.RAD_SQL_CAMPAGNES + "' ");
         }
 
-        private void DisposeMediaControls(Control[] controls, Font[] fonts)
+        /// <summary>
+        /// Empties a media list's panel. Its rows, with the fonts they were given and their tooltips, are
+        /// released once the current event (often raised by one of them) has finished. The three media lists
+        /// (this one, ControleMediasCaisse and telroNor's copy) rebuild their rows through it.
+        /// </summary>
+        internal static void ClearMediaRows(Control owner, Panel panel, ToolTip toolTip)
+        {
+            Control[] oldControls = new Control[panel.Controls.Count];
+            panel.Controls.CopyTo(oldControls, 0);
+            Font[] oldFonts = new Font[oldControls.Length];
+            for (int i = 0; i < oldControls.Length; i++)
+            {
+                toolTip.SetToolTip(oldControls[i], null);
+                if (oldControls[i].Font != panel.Font)
+                    oldFonts[i] = oldControls[i].Font;
+            }
+            panel.Controls.Clear();
+            if (owner.IsHandleCreated)
+                owner.BeginInvoke((MethodInvoker)delegate { DisposeMediaControls(oldControls, oldFonts); });
+            else
+                DisposeMediaControls(oldControls, oldFonts);
+        }
+
+        private static void DisposeMediaControls(Control[] controls, Font[] fonts)
         {
             for (int i = 0; i < controls.Length; i++)
             {

@@ -62,16 +62,6 @@ namespace ControleMediasSpace
         #endregion
 
         #region "PublicMethods"
-        private void DisposeMediaControls(Control[] controls, Font[] fonts)
-        {
-            for (int i = 0; i < controls.Length; i++)
-            {
-                controls[i].Dispose();
-                if (fonts[i] != null)
-                    fonts[i].Dispose();
-            }
-        }
-
         /// <summary>
         /// Rebuilds the whole list for one client and one view. MEDIA shows every section, SMS_MAIL
         /// shows both message kinds, and CAMPAGNE shows both the loyalty and the mail-campaign
@@ -82,21 +72,7 @@ namespace ControleMediasSpace
             _id_cli = IdClient;
             _type_media = typeMedia;
 
-            Control[] oldControls = new Control[panelDerniersMedias.Controls.Count];
-            panelDerniersMedias.Controls.CopyTo(oldControls, 0);
-            Font[] oldFonts = new Font[oldControls.Length];
-            for (int i = 0; i < oldControls.Length; i++)
-            {
-                toolTip1.SetToolTip(oldControls[i], null);
-                if (oldControls[i].Font != panelDerniersMedias.Font)
-                    oldFonts[i] = oldControls[i].Font;
-            }
-            panelDerniersMedias.Controls.Clear();
-            // The removed rows are released once the current event (often raised by one of them) has finished.
-            if (IsHandleCreated)
-                BeginInvoke((MethodInvoker)delegate { DisposeMediaControls(oldControls, oldFonts); });
-            else
-                DisposeMediaControls(oldControls, oldFonts);
+            ControleMedias.ClearMediaRows(this, panelDerniersMedias, toolTip1);
             // Rows stack from the top in this order: text messages, e-mails, birthday, loyalty,
             // then mail campaign. Each row moves _y_pos down by 24 pixels, so the third row starts
             // at 2 + 2 × 24 = 50.

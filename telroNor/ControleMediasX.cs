@@ -23,16 +23,6 @@ namespace telroNor
         {
             InitializeComponent();
         }
-        private void DisposeMediaControls(Control[] controls, Font[] fonts)
-        {
-            for (int i = 0; i < controls.Length; i++)
-            {
-                controls[i].Dispose();
-                if (fonts[i] != null)
-                    fonts[i].Dispose();
-            }
-        }
-
         /// <summary>
         /// This clears the panel and rebuilds every section for the given filter. Every update
         /// handler calls it again with the stored client and filter.
@@ -42,21 +32,7 @@ namespace telroNor
 
             _id_cli = IdClient;
             _type_media = typeMedia;
-            Control[] oldControls = new Control[panelDerniersMedias.Controls.Count];
-            panelDerniersMedias.Controls.CopyTo(oldControls, 0);
-            Font[] oldFonts = new Font[oldControls.Length];
-            for (int i = 0; i < oldControls.Length; i++)
-            {
-                toolTip1.SetToolTip(oldControls[i], null);
-                if (oldControls[i].Font != panelDerniersMedias.Font)
-                    oldFonts[i] = oldControls[i].Font;
-            }
-            this.panelDerniersMedias.Controls.Clear();
-            // The removed rows are released once the current event (often raised by one of them) has finished.
-            if (IsHandleCreated)
-                BeginInvoke((MethodInvoker)delegate { DisposeMediaControls(oldControls, oldFonts); });
-            else
-                DisposeMediaControls(oldControls, oldFonts);
+            ControleMediasSpace.ControleMedias.ClearMediaRows(this, this.panelDerniersMedias, toolTip1);
             // Each row takes 24 px, a 20 px box plus a 4 px gap, starting at y = 2. The third row
             // sits at 2 + 2 * 24 = 50. Rows stack in the order of the calls below.
             _y_pos = 2;

@@ -1849,7 +1849,7 @@ internal partial class Module1
     internal unsafe static string Encrypt(CPBNILinker* self, SymmetricAlgorithm algo, string value, string key)
     {
       key = ComputeSha512(self, key).Substring(0, algo.KeySize / 8);
-      ICryptoTransform cryptoTransform = algo.CreateEncryptor(Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(key));
+      ICryptoTransform cryptoTransform = algo.CreateEncryptor(Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(key.Substring(0, algo.BlockSize / 8)));
       byte[] bytes = Encoding.UTF8.GetBytes(value);
       MemoryStream memoryStream = new MemoryStream();
       CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoTransform, CryptoStreamMode.Write);

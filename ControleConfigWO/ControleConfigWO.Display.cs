@@ -471,6 +471,7 @@ namespace ControleConfigWO
                 this.btStopServiceSql.Enabled = this.rdbPosteClient.Checked;
                 string instanceName = "MSSQL$" + this.txtServiceSqlServerName.Text;
                 ServiceSqlServer myService = new ServiceSqlServer();
+                myService.mySC = new System.ServiceProcess.ServiceController(instanceName);
                 if (myService.mySC.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
                 {
                     txtServiceSqlServerName.ForeColor = System.Drawing.Color.Gray;

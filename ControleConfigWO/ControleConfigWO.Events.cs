@@ -628,10 +628,12 @@ namespace ControleConfigWO
 
             try
             {
-                // The SQL service is stopped whether or not the service name is valid. The cursor
-                // is reset on both the success and the error path.
+                // The service of the instance named in the box is stopped. The cursor is reset on
+                // both the success and the error path.
                 string name = "MSSQL$" + txtServiceSqlServerName.Text;
                 ServiceSqlServer ss = new ServiceSqlServer();
+                ss._service_name = name;
+                ss.mySC = new System.ServiceProcess.ServiceController(name);
                 this.Cursor = Cursors.WaitCursor;
                 ss.StopSqlService();
                 btStopServiceSql.Enabled = false;

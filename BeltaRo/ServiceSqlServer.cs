@@ -79,8 +79,8 @@ namespace BeltaRo
                     try
                     {
                         mySC.Start();
-                        // No timeout is passed, so this blocks until the service reports Running.
-                        mySC.WaitForStatus(ServiceControllerStatus.Running);
+                        // A service not Running within 30 seconds is reported as an error below.
+                        mySC.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
                         mySession.Common.Sleep(10000);
                         // A successful start sets the start mode to Automatic (2). A successful
                         // stop sets it to Manual (3). Both need write access to

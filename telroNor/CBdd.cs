@@ -138,9 +138,8 @@ namespace telroNor
                 try
                 {
                     objInstance.Start();
-                    // WaitForStatus has no timeout here, so this call can block for as long as the
-                    // service never reaches Running.
-                    objInstance.WaitForStatus(ServiceControllerStatus.Running);
+                    // A service not Running within 30 seconds ends in the error box below.
+                    objInstance.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
                     // A fixed 10-second pause follows after the service reports Running.
                     Common.Sleep(10000);
                     return true;

@@ -626,6 +626,9 @@ namespace BeltaRo
             Ctrl.Width = (int)((float)Ctrl.Width / Coefx);
             Ctrl.Height = (int)((float)Ctrl.Height / Coefy);
 
+            // Children that inherit this font keep it as their own, so each is scaled once below.
+            foreach (Control ct in Ctrl.Controls)
+                try { ct.Font = ct.Font; } catch { }
             try
             {
                 // Font is scaled by the larger coefficient so text never grows relative to the
@@ -726,12 +729,16 @@ namespace BeltaRo
         {
             if (mySession.Conf.ConfTactile.IsTactile)
             {
-                // Title bits may throw if ParamsCommuns is not loaded yet; only the desktop branch
-                // guards against that.
-                _frm.Text = "Weapon Office - Votre partenaire fidélité, ";
-                _frm.Text += "Etablissement : " + mySession.ParamsCommuns.CodeEtablissement.ToString() + " - " + mySession.ParamsCommuns.NomEtablissement + ", ";
-                _frm.Text += " [version : " + System.Windows.Forms.Application.ProductVersion + "]";
-                if (mySession.User != null) _frm.Text += " [utilisateur : " + mySession.User.UserName + "]";
+                // Title bits throw if ParamsCommuns is not loaded yet; both branches then keep the
+                // title built so far.
+                try
+                {
+                    _frm.Text = "Weapon Office - Votre partenaire fidélité, ";
+                    _frm.Text += "Etablissement : " + mySession.ParamsCommuns.CodeEtablissement.ToString() + " - " + mySession.ParamsCommuns.NomEtablissement + ", ";
+                    _frm.Text += " [version : " + System.Windows.Forms.Application.ProductVersion + "]";
+                    if (mySession.User != null) _frm.Text += " [utilisateur : " + mySession.User.UserName + "]";
+                }
+                catch { }
             }
             else
             {

@@ -124,7 +124,7 @@ namespace BeltaRo
 
             FidelisationAssociee = LocalSettings.GetParameter("type_fidelisation_associee", Names.TYPE_FIDELISATION_GENERAL);
             TypeFidelisation = FidelisationAssociee;
-            ForceFidelisation = LocalSettings.GetParameter("type_fidelisation_forcee", "") == "0";
+            ForceFidelisation = LocalSettings.GetParameter("type_fidelisation_forcee", "") == "1";
             EtablissementSelectionne = LocalSettings.GetParameter("current_etablissement", "");
 
             DoitFideliser = IsOn("doit_fideliser", "1");

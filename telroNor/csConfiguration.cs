@@ -106,7 +106,7 @@ namespace telroNor
             this.EtablissementSelectionne = cfg.GetAppSettings("current_etablissement");
 
             this.TypeFidelisation = cfg.GetAppSettings("type_fidelisation_associee");
-            this.ForceFidelisation = (cfg.GetAppSettings("type_fidelisation_forcee") == "0" ? true : false);
+            this.ForceFidelisation = (cfg.GetAppSettings("type_fidelisation_forcee") == "1" ? true : false);
 
             this.FrmSaisieCnil = cfg.GetAppSettings("fenetre_saisie_cnil");
 

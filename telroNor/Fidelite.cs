@@ -603,9 +603,8 @@ namespace telroNor
             if (!IsFidel_Local) return null;
             if (lst == null) return null;
             float solde = 0;
-            // The balance is read only in passage mode; otherwise it stays 0 and only entries with
-            // a threshold of 0 or less can match.
-            if (IsPassage && !float.TryParse(dr[colonneSolde].ToString(), out solde))
+            // The balance of the given column is compared with each entry's threshold.
+            if (!float.TryParse(dr[colonneSolde].ToString(), out solde))
                 return null;
 
             // The list is scanned from the end and the first entry with Seuil not above the

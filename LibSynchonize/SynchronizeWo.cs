@@ -704,6 +704,7 @@ namespace LibSynchonize
                                 sql += " WHERE web_cnil_cli = " + mySession.Cbdd.SqlText(cnil_cli);
                                 MyCmd.CommandText = sql;
                                 mySession.Cbdd.ExecuteCommand(MyCmd);
+                                idClient = exist_row["id_cli"].ToString();
                             }
 
                             ////Pas de need sync car les infos que l'on synchronise sont celles qui viennent du web

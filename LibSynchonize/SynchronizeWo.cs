@@ -152,7 +152,7 @@ namespace LibSynchonize
                                 continue;
                             }
 
-                            string FichierActuel = Names.PATH_TEMP + @"\" + EtabDest + "-" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + Names.ExtChequesAutreEtab;
+                            string FichierActuel = Names.PATH_TEMP + @"\" + EtabDest + "-" + row[0].ToString() + "-" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + Names.ExtChequesAutreEtab;
 
                             DataTable dt = new DataTable();
                             dt.Columns.Add("Date_cae", typeof(DateTime));

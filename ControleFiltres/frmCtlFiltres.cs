@@ -118,13 +118,13 @@ namespace ControleFiltres
 
       public void CreateTableFiltre()
       {
-         string sSql = "CREATE TABLE [dbo].[Filtres]([id_etab][int] IDENTITY(1, 1) NOT NULL DEFAULT 0," +
+         string sSql = "CREATE TABLE [dbo].[Filtres]([id_etab][int] NOT NULL DEFAULT 0," +
          "[id_filtre][smallint] IDENTITY(1, 1) NOT NULL," +
          "[nom_filtre] [varchar] (50) NULL," +
          "[sql_filtre] [text] NULL," +
-         "[sql_request] [bit] NOT NULL," +
+         "[sql_request] [bit] NOT NULL DEFAULT 0," +
          "[sql_text] [text] NULL," +
-         "[mod_filtre] [bit] NOT NULL) ON[PRIMARY] TEXTIMAGE_ON[PRIMARY]";
+         "[mod_filtre] [bit] NOT NULL DEFAULT 1) ON[PRIMARY] TEXTIMAGE_ON[PRIMARY]";
          BeltaRo.mySession.Cbdd.ExecuteNonQuery(sSql);
       }
       private void SaveRecord()
@@ -162,10 +162,10 @@ namespace ControleFiltres
                else
                {
                   // Insert
-                  cmd.CommandText = "INSERT INTO filtres(nom_filtre, sql_filtre, sql_text) VALUES(@nom, @sql, @text);";
+                  cmd.CommandText = "INSERT INTO filtres(nom_filtre, sql_filtre, sql_text, sql_request, mod_filtre) VALUES(@nom, @sql, @text, 0, 1);";
                   if (Params.IdEtab != null && Params.ForThisEtab)
                   {
-                     cmd.CommandText = "INSERT INTO filtres(id_etab, nom_filtre, sql_filtre, sql_text, mod_filtre) VALUES(@IdEtab, @nom, @sql, @text, 1);";
+                     cmd.CommandText = "INSERT INTO filtres(id_etab, nom_filtre, sql_filtre, sql_text, sql_request, mod_filtre) VALUES(@IdEtab, @nom, @sql, @text, 0, 1);";
                   }
                }
                Cursor.Current = Cursors.WaitCursor;
@@ -503,7 +503,7 @@ namespace ControleFiltres
                }
                if (sOperateur == "NOT LIKE ''")
                {
-                  sOperateur = "(" + sChamp + " NOT LIKE ''  OR " + sChamp + " IS NOT NULL)";
+                  sOperateur = "(" + sChamp + " NOT LIKE ''  AND " + sChamp + " IS NOT NULL)";
                   sChamp = "";
                }
                sLibelle += " " + ((KeyValuePair)comboOperateur.SelectedItem).m_strValue;
@@ -595,6 +595,8 @@ namespace ControleFiltres
          {
             sRetValue += tab[i] + " ";
          }
+         // The valid-address box ticked before any condition leaves its AND first: it opens the WHERE.
+         if (sRetValue.StartsWith("AND ")) sRetValue = "WHERE " + sRetValue.Substring(4);
          if (_transact)
          {
             sRetValue = txtConditions.Text;

@@ -169,20 +169,28 @@ namespace BeltaRo
             try
             {
                 if (PosteName == "") PosteName = Poste;
-                using (SqlCommand cmd = new SqlCommand("DELETE FROM parametres_communs WHERE Poste = @Poste"))
+                // The delete and the inserts make one transaction: one that fails leaves the rows
+                // the workstation had (closing the connection uncommitted rolls it back).
+                using (System.Data.SqlClient.SqlConnection cnx = mySession.Cbdd.SqlConnectionTmp())
                 {
-                    cmd.Parameters.AddWithValue("@Poste", PosteName);
-                    mySession.Cbdd.ExecuteCommand(cmd);
-                }
-                foreach (KeyValuePair<string, string> kv in LocalSettings.ParamCollection)
-                {
-                    using (SqlCommand cmd = new SqlCommand("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES (@nom_param, @str_param, @Poste)"))
+                    cnx.ChangeDatabase(SqlConnection.DataBaseName);
+                    SqlTransaction tr = cnx.BeginTransaction();
+                    using (SqlCommand cmd = new SqlCommand("DELETE FROM parametres_communs WHERE Poste = @Poste", cnx, tr))
                     {
-                        cmd.Parameters.AddWithValue("@nom_param", kv.Key);
-                        cmd.Parameters.AddWithValue("@str_param", kv.Value);
                         cmd.Parameters.AddWithValue("@Poste", PosteName);
-                        mySession.Cbdd.ExecuteCommand(cmd);
+                        cmd.ExecuteNonQuery();
                     }
+                    foreach (KeyValuePair<string, string> kv in LocalSettings.ParamCollection)
+                    {
+                        using (SqlCommand cmd = new SqlCommand("INSERT INTO parametres_communs (nom_param, str_param, Poste) VALUES (@nom_param, @str_param, @Poste)", cnx, tr))
+                        {
+                            cmd.Parameters.AddWithValue("@nom_param", kv.Key);
+                            cmd.Parameters.AddWithValue("@str_param", kv.Value);
+                            cmd.Parameters.AddWithValue("@Poste", PosteName);
+                            cmd.ExecuteNonQuery();
+                        }
+                    }
+                    tr.Commit();
                 }
             }
             catch (Exception ex)

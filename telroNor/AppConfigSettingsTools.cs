@@ -41,6 +41,7 @@ namespace telroNor
 
         public void zSaveConfigFileInTable(string myPoste = "")
         {
+            System.Data.SqlClient.SqlConnection cnx = null;
             try
             {
                 // An empty station name means the current machine, so both directions use the same
@@ -48,11 +49,13 @@ namespace telroNor
                 if (myPoste == "")
                     myPoste = System.Environment.MachineName;
 
-                // All rows for this station are deleted before any insert. If an insert fails
-                // partway, the table is left with only part of the settings, because nothing here
-                // runs in a transaction.
+                // All rows for this station are deleted before any insert, in one transaction with
+                // them: if the file cannot be read, a value cannot be decrypted or an insert fails,
+                // the station keeps the rows it had.
+                cnx = CBdd.SqlConnectionTmp();
+                CBdd.ExecuteNonQuery("BEGIN TRANSACTION", cnx);
                 string s = "DELETE FROM parametres_communs WHERE Poste = " + CBdd.SqlText(myPoste);
-                CBdd.ExecuteNonQuery(s, null);
+                CBdd.ExecuteNonQuery(s, cnx);
 
                 AppDataSettings lfic = new AppDataSettings("WeaponOffice.xml", false);
               
@@ -67,18 +70,25 @@ namespace telroNor
                     {
                         Cle = Crypt.Decrypte(Cle, Crypt.EncryptKey);
                         Valeu = Crypt.Decrypte(Valeu, Crypt.EncryptKey);
+                        if (Cle == null || Valeu == null) throw new Exception("Paramètre illisible : " + dtRow["Key"]);
                     }
 
                     s = "INSERT INTO parametres_communs (nom_param, str_param, img_param, Poste) VALUES (" +
                         CBdd.SqlText(Cle) + ", " + CBdd.SqlText(Valeu) + ", NULL," + CBdd.SqlText(myPoste) +")";
-                    CBdd.ExecuteNonQuery(s, null);
+                    CBdd.ExecuteNonQuery(s, cnx);
                 }
+                CBdd.ExecuteNonQuery("COMMIT TRANSACTION", cnx);
             }
             catch (System.Exception E)
             {
+                if (cnx != null) try { CBdd.ExecuteNonQuery("IF @@TRANCOUNT > 0 ROLLBACK TRANSACTION", cnx); } catch { }
                 // Errors are logged and swallowed, so the caller cannot tell whether the copy
                 // finished.
                 Error.WeaponOffice.WriteError("SaveConfigFileInTable", E, false);
+            }
+            finally
+            {
+                if (cnx != null) cnx.Close();
             }
         }
 

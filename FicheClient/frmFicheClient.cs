@@ -946,14 +946,16 @@ namespace FicheClient
 
                 GetFieldsAndValues(this);
 
+                // The id the photo is saved under: a new card's comes from its insert.
+                string idCli = _client != null ? _client.Code.ToString() : "";
                 if (_client == null)
                 {
                     // Drops the trailing comma each field adds, e.g. "nom_cli,prenom_cli," becomes
                     // "nom_cli,prenom_cli".
                     _strFields = _strFields.Substring(0, _strFields.Length - 1);
                     _strValues = _strValues.Substring(0, _strValues.Length - 1);
-                    _cmd.CommandText = "INSERT INTO Clients (" + _strFields + ") VALUES (" + _strValues + ")";
-                    mySession.Cbdd.ExecuteCommand(_cmd);
+                    _cmd.CommandText = "INSERT INTO Clients (" + _strFields + ") VALUES (" + _strValues + "); SELECT @@IDENTITY";
+                    idCli = mySession.Cbdd.GetDataTableFromCommand(_cmd).Rows[0][0].ToString();
                 }
                 else
                     if (_strUpDate != "")
@@ -975,7 +977,7 @@ namespace FicheClient
                 _strFields = "";
                 _strValues = "";
                 _strUpDate = "";
-                SavePhoto();
+                SavePhoto(idCli);
 
                 // Custom fields are saved only for an existing client, and only when their tab was
                 // kept.
@@ -1388,7 +1390,7 @@ namespace FicheClient
         /// <summary>
         /// Enregistrement de la photo du compte
         /// </summary>
-        private void SavePhoto()
+        private void SavePhoto(string idCli)
         {
             if (!_photo_changed)
                 return;
@@ -1410,7 +1412,7 @@ namespace FicheClient
             using (SqlCommand cmd = new SqlCommand())
             {
                 cmd.Parameters.Add(param);
-                cmd.CommandText = "UPDATE clients SET photo_cli = @photo WHERE id_cli = " + _client.Code.ToString();
+                cmd.CommandText = "UPDATE clients SET photo_cli = @photo WHERE id_cli = " + idCli;
                 mySession.Cbdd.ExecuteCommand(cmd);
             }
         }

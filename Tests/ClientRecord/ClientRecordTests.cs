@@ -244,6 +244,61 @@ namespace Tests
             finally { Tactile(tactile, photo); }
         }
 
+        [Fact]
+        public void New_record_is_created_with_the_photo_taken_on_it()
+        {
+            var local = mySession.Conf.LocalSettings;
+            string tactile = local.GetParameter("tactile", "0"), photo = local.GetParameter("tactile_photo", "0");
+            Tactile("1", "1");
+            try
+            {
+                string nom = Nom();
+                On("frmFicheClient", f =>
+                {
+                    Ctl<ComboBox>(f, "cboCivilite").SelectedIndex = 0;
+                    Ctl<TextBox>(f, "txtNom").Text = nom;
+                    Ctl<TextBox>(f, "txtPrenom").Text = "Photo";
+                    Click(f, "btCamera");
+                })
+                .On("FrmWebcam", f => Click(f, "btnTakeShot"))
+                .On("FrmWebcam", f => Click(f, "btnConfirmPhoto"))
+                .On("frmFicheClient", f => Click(f, "btSave"));
+                // A new card: the control opens the record on no client.
+                Run(() => new ControleFicheClient.ControleFicheClient().ShowFicheClient(null, ControleFicheClient.FromForm.Saisie), 30000);
+                Assert.NotEqual(DBNull.Value, Row("SELECT photo_cli FROM Clients WHERE nom_cli = " + Q(nom))[0]);
+            }
+            finally { Tactile(tactile, photo); }
+        }
+
+        [Fact]
+        public void Record_of_1024_width_scales_each_font_once()
+        {
+            // The till's 1024-pixel client record (the local setting fiche_client_caisse) shrinks its container to 1024x550.
+            var local = mySession.Conf.LocalSettings;
+            string tactile = local.GetParameter("tactile", "0"), photo = local.GetParameter("tactile_photo", "0");
+            local.SetParameter("fiche_client_caisse", "1");
+            Tactile(tactile, photo);
+            try
+            {
+                float conteneur = 0, badge = 0, forme = 0;
+                On("frmFicheClient", f =>
+                {
+                    forme = f.Font.Size;
+                    conteneur = Ctl<Panel>(f, "pnlCont").Font.Size;
+                    badge = Ctl<Panel>(f, "pnlBadge").Font.Size;      // pnlCont > pnlCommands > pnlBadge, all with the form's font
+                    Click(f, "btQuit1");
+                });
+                RunFiche(NewClient(Nom()));
+                Assert.True(conteneur < forme);
+                Assert.Equal(conteneur, badge, 2);
+            }
+            finally
+            {
+                local.SetParameter("fiche_client_caisse", "0");
+                Tactile(tactile, photo);
+            }
+        }
+
         static void Tactile(string tactile, string photo)
         {
             mySession.Conf.LocalSettings.SetParameter("tactile", tactile);
@@ -361,6 +416,79 @@ namespace Tests
             Ctl<ComboBox>(f, "comboOperateur").SelectedIndex = operateur;
             valeur(Ctl<Control>(f, "gpVariables").Controls[0]);
             Click(f, "btnAjouterCond");
+        }
+
+        [Fact]
+        public void First_filter_saved_creates_the_filter_table_and_is_listed()
+        {
+            string prefixe = "PREM" + (_serial++);
+            NewClient(prefixe + "A");
+            string nom = "Filtre" + (_serial++);
+            List<string> noms = null;
+            bool liste = false;
+            On("FrmListeClients", f =>
+            {
+                // A database where no filter was saved yet: the editor creates the table.
+                mySession.Cbdd.ExecuteNonQuery("DROP TABLE filtres");
+                Click(f, "btFiltres");
+            })
+            .On("frmCtlFiltres", f =>
+            {
+                Ctl<ComboBox>(f, "cboName").Text = nom;
+                Condition(f, "nom_cli", 1, v => v.Text = prefixe);                                          // COMMENCE PAR
+                Click(f, "btnEnregistrer");
+                f.Close();
+            })
+            .On("FrmListeClients", f =>
+            {
+                ComboBox cbo = Ctl<ComboBox>(f, "cboFiltres");
+                cbo.SelectedIndex = cbo.Items.IndexOf(nom);
+                noms = Noms(f);
+                Click(f, "btFiltres");
+            })
+            .On("frmCtlFiltres", f =>
+            {
+                liste = Ctl<ComboBox>(f, "cboName").Items.Contains(nom);
+                f.Close();
+            })
+            .On("FrmListeClients", f => Click(f, "btQuit"));
+            RunListe("");
+            Assert.Equal(new[] { prefixe + "A" }, noms);
+            Assert.True(liste);
+        }
+
+        [Fact]
+        public void Filter_with_the_valid_address_ticked_first_and_a_filled_in_field_selects_those_clients()
+        {
+            string prefixe = "ADR" + (_serial++);
+            int complet = NewClient(prefixe + "A"), sansMail = NewClient(prefixe + "B"), sansAdresse = NewClient(prefixe + "C");
+            mySession.Cbdd.ExecuteNonQuery("UPDATE Clients SET adresse_cli = '1 rue des Filtres', cp_cli = '99999', ville_cli = 'VILLE TEST', mail_cli = 'a@b.fr' WHERE id_cli = " + complet);
+            mySession.Cbdd.ExecuteNonQuery("UPDATE Clients SET adresse_cli = '1 rue des Filtres', cp_cli = '99999', ville_cli = 'VILLE TEST', mail_cli = '' WHERE id_cli = " + sansMail);
+            mySession.Cbdd.ExecuteNonQuery("UPDATE Clients SET adresse_cli = '', cp_cli = '', ville_cli = '', mail_cli = 'c@d.fr' WHERE id_cli = " + sansAdresse);
+            string nom = "Filtre" + (_serial++);
+            List<string> noms = null;
+            // The valid-address box shows for a user with the SQL requests right.
+            mySession.User = new User("Administrateur", "<ADMIN_PASSWORD>");
+            On("FrmListeClients", f => Click(f, "btFiltres"))
+            .On("frmCtlFiltres", f =>
+            {
+                Ctl<ComboBox>(f, "cboName").Text = nom;
+                Click(f, "chkAdresseValide");
+                Condition(f, "nom_cli", 1, v => v.Text = prefixe);                                          // COMMENCE PAR
+                Condition(f, "mail_cli", 5, v => { });                                                     // EST RENSEIGNÉ
+                Click(f, "btnEnregistrer");
+                f.Close();
+            })
+            .On("FrmListeClients", f =>
+            {
+                ComboBox cbo = Ctl<ComboBox>(f, "cboFiltres");
+                cbo.SelectedIndex = cbo.Items.IndexOf(nom);
+                noms = Noms(f);
+                Click(f, "btQuit");
+            });
+            try { RunListe(""); }
+            finally { mySession.User = new User("Caisse", "caisse"); }
+            Assert.Equal(new[] { prefixe + "A" }, noms);
         }
 
         [Fact]

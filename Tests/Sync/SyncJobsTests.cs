@@ -90,7 +90,8 @@ namespace Tests
             mySession.Conf.MustSyncUp = true;
             mySession.Conf.MustSyncDn = true;
             Exec("INSERT INTO Clients (nom_cli, prenom_cli, need_sync_cli) VALUES (@nom, N'Envoi', 1)", "@nom", "UP" + Tag);
-            Exec("INSERT INTO Clients (nom_cli, web_cnil_cli, need_sync_cli) VALUES (N'AVANT', @web, 0)", "@web", "W" + Tag);
+            // the web client already here is flagged as changed on the web; the web file names it by the web's id, not ours
+            Exec("INSERT INTO Clients (nom_cli, web_cnil_cli, need_sync_cli, web_sync_cli) VALUES (N'AVANT', @web, 0, 1)", "@web", "W" + Tag);
             foreach (string f in Directory.GetFiles(Path.Combine(Ftp, "in"))) File.Delete(f);
 
             var ds = new DataSet("NewDataSet");
@@ -110,16 +111,24 @@ namespace Tests
             rt.Columns.Add("NumeroCampagne", typeof(int)); rt.Columns.Add("IdEtab", typeof(int)); rt.Columns.Add("NomEtab"); rt.Columns.Add("IdOffre", typeof(int)); rt.Columns.Add("Date", typeof(DateTime));
             rt.Rows.Add(camp, 2, "Autre", 2, DateTime.Now);
             PutOut(Etab + "-" + Tag + Names.ExtCampagneWebEtabs, f => retours.WriteXml(f, XmlWriteMode.WriteSchema));
+            // two gift cheques of outlet 2 to send in the same run (the same second)
+            long cheque = new Random().Next(100000, 999999) * 10L;
+            foreach (long c in new[] { cheque, cheque + 1 })
+                Exec("INSERT INTO ChequesAutreEtab (Date_cae, EtabDest_cae, EtabOrg_cae, IdCheque_cae, Sent_cae) VALUES (@d, 2, @etab, @c, 0)", "@d", DateTime.Now, "@etab", Etab, "@c", c);
 
             RunOnce(ThreadSynchro.Synchronize);
 
             Assert.Contains(Directory.GetFiles(Path.Combine(Ftp, "in"), "*" + Names.ExtFileCompressed), f => Gunzip(f).Contains("UP" + Tag));
             Assert.Equal("0", Scalar("SELECT COUNT(*) FROM Clients WHERE nom_cli = @nom AND need_sync_cli = 1", "@nom", "UP" + Tag));
             Assert.Equal("APRES", Scalar("SELECT nom_cli FROM Clients WHERE web_cnil_cli = @web", "@web", "W" + Tag));
+            Assert.Equal("0", Scalar("SELECT COUNT(*) FROM Clients WHERE web_cnil_cli = @web AND web_sync_cli = 1", "@web", "W" + Tag));
             Assert.Equal("1", Scalar("SELECT COUNT(*) FROM MessageToWo WHERE Titre = @titre", "@titre", "Titre" + Tag));
             Assert.Empty(Directory.GetFiles(Path.Combine(Ftp, "out"), "*" + Tag + "*", SearchOption.AllDirectories));
             Assert.Contains(Directory.GetFiles(Path.Combine(Ftp, "out", "00002"), "2-*" + Names.ExtCampagneWebEtabs + Names.ExtFileCompressed), f => Gunzip(f).Contains("<NumeroCampagne>" + camp + "<"));
             Assert.Equal("2", Scalar("SELECT IdEtab FROM CampagneWebRetours WHERE NumeroCampagne = @n AND IdOffre = 2", "@n", camp));
+            string[] cheques = Directory.GetFiles(Path.Combine(Ftp, "out", "00002"), "2-*" + Names.ExtChequesAutreEtab + Names.ExtFileCompressed).Select(Gunzip).ToArray();
+            Assert.Contains(cheques, t => t.Contains("<IdCheque_cae>" + cheque + "<"));
+            Assert.Contains(cheques, t => t.Contains("<IdCheque_cae>" + (cheque + 1) + "<"));
         }
 
         [Fact]

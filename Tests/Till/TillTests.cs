@@ -259,6 +259,38 @@ namespace Tests
             Assert.Equal("PASSAGE", cli[1].ToString());
         }
 
+        [Fact]
+        public void FideliseCaisse_coupon_cnil_prend_sans_le_demander_le_type_force_du_poste()
+        {
+            // Réglages du poste : type DEPENSE associé et forcé ("1"), lus à l'ouverture de la session.
+            var local = new AppDataSettingsSpace.AppLocalSettings("WeaponOffice.xml");
+            string force = local.GetParameter("type_fidelisation_forcee", ""), associe = local.GetParameter("type_fidelisation_associee", "");
+            local.SetParameter("type_fidelisation_forcee", "1");
+            local.SetParameter("type_fidelisation_associee", "DEPENSE");
+            try
+            {
+                InitFidelisation.SetSession("", null);
+                Assert.True(InitFidelisation.ValideLogin("", "Caisse", "caisse").Ok);
+                string cnil = Ean("21" + mySession.ParamsCommuns.CodeEtablissement.ToString("00000") + (_serial++ % 100000).ToString("00000"));
+                string badge = Badge();
+                Result r = Scan(cnil).On(() => Open("FrmAskBarCode") != null, () =>
+                {
+                    TextBox t = Ctl<TextBox>(Open("FrmAskBarCode"), "txtBarCode");
+                    t.Text = badge;
+                    Key(t, Keys.Return);
+                }).Run(() => new Fidelisation().FideliseCaisse());
+                Assert.Equal(badge, r.CodeBarre);
+                Assert.Equal("DEPENSE", Row("SELECT TypeFidel_cli FROM Clients WHERE cnil_cli = " + mySession.Cbdd.SqlText(cnil))[0].ToString());
+            }
+            finally
+            {
+                local.SetParameter("type_fidelisation_forcee", force);
+                local.SetParameter("type_fidelisation_associee", associe);
+                InitFidelisation.SetSession("", null);
+                InitFidelisation.ValideLogin("", "Caisse", "caisse");
+            }
+        }
+
         static ToolStripMenuItem Menu(string name)
         {
             return (ToolStripMenuItem)typeof(frmScanCodeGen).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Open("frmScanCodeGen"));
@@ -335,6 +367,29 @@ namespace Tests
                         .Where(f => System.IO.File.GetLastWriteTime(f) >= debut).Select(Pdftotext).Where(t => t.Contains(cadeau.ToLower())).ToArray();
                 Assert.Equal(cadeau.ToLower(), Assert.Single(textes).Trim());
                 Assert.Equal(0, Convert.ToInt32(Row("SELECT solde_entree_cli FROM Clients WHERE badge_cli = " + mySession.Cbdd.SqlText(badge))[0]));
+            }
+            finally { mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE TypeFidel = " + mySession.Cbdd.SqlText(type)); }
+        }
+
+        [Fact]
+        public void Le_cadeau_atteint_d_une_fidelite_de_depense_seule_est_propose()
+        {
+            // Une fidélité locale de dépense seule (1 point = 1 € par euro) et son cadeau à 10 €, remis à zéro, sans ticket.
+            string type = "DEP" + _serial++, badge = Badge(), cadeau = "Bon " + type;
+            foreach (string[] p in new[] { new[] { "fidel_local", "1" }, new[] { "fidel_depense", "1" }, new[] { "fidel_depense_sans_palier", "1" },
+                new[] { "fidel_depense_pts_par_euro", "1" }, new[] { "fidel_pts_vers_euros_pts", "1" } })
+                Param(p[0], p[1], type);
+            mySession.Cbdd.ExecuteNonQuery("INSERT INTO parametres_communs (nom_param, Poste, TypeFidel, TexteRtf) VALUES ('fidel_depense_cadeau_liste', 'ALL', "
+                + mySession.Cbdd.SqlText(type) + ", " + mySession.Cbdd.SqlText(cadeau + ";10;1;0;Ticket") + ")");
+            NewClient(type, badge, "DEPENSE");
+            try
+            {
+                Result r = On(() => Open("FrmFideliserResume") != null, () => Open("FrmFideliserResume").Controls.OfType<FlowLayoutPanel>().Single()
+                        .Controls.OfType<Button>().Single(b => b.Text == "Cadeau : " + cadeau).PerformClick())
+                    .Run(() => new Fidelisation().SetMontantCaisse(badge, 20));
+                Assert.Equal(TypeCodeRetour.Ok, r.CodeRetour);
+                // 20 € dépensés, le cadeau en prend 10.
+                Assert.Equal(10.0, Convert.ToDouble(Row("SELECT solde_cli FROM Clients WHERE badge_cli = " + mySession.Cbdd.SqlText(badge))[0]), 2);
             }
             finally { mySession.Cbdd.ExecuteNonQuery("DELETE FROM parametres_communs WHERE TypeFidel = " + mySession.Cbdd.SqlText(type)); }
         }

@@ -631,8 +631,8 @@ namespace BeltaRo
 
         /// <summary>
         /// Returns the highest-threshold gift the client's total has reached, scanning from the
-        /// end, so the list must be sorted by ascending threshold. Outside passage mode Total stays
-        /// 0, so only gifts with a threshold of 0 or less match.
+        /// end, so the list must be sorted by ascending threshold. Total is the client's balance in
+        /// the given column, whatever the mode.
         /// </summary>
         private CadeauItem GetCadeauListe(Client client, CadeauItem[] lst, string Param)
         {
@@ -646,11 +646,8 @@ namespace BeltaRo
                 return null;
 
             float Total = 0;
-            if (IsPassage)
-            {
-                if (!float.TryParse(dr[Param].ToString(), out Total))
-                    return null;
-            }
+            if (!float.TryParse(dr[Param].ToString(), out Total))
+                return null;
 
             for (int i = lst.Length - 1; i >= 0; i--)
             {

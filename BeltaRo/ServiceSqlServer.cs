@@ -41,11 +41,18 @@ namespace BeltaRo
         /// <summary>
         /// Constructeur
         /// </summary>
-        public ServiceSqlServer()
+        public ServiceSqlServer() : this(mySession.Conf.SqlConnection.ServiceName)
         {
-            // Any "MSSQL$" already in the configured name is removed before the prefix is added,
-            // so "SQLEXPRESS" and "MSSQL$SQLEXPRESS" both give "MSSQL$SQLEXPRESS".
-            _service_name = "MSSQL$" + mySession.Conf.SqlConnection.ServiceName.Replace("MSSQL$","");
+        }
+
+        /// <summary>
+        /// Service of the named instance
+        /// </summary>
+        public ServiceSqlServer(string InstanceName)
+        {
+            // Any "MSSQL$" already in the name is removed before the prefix is added, so
+            // "SQLEXPRESS" and "MSSQL$SQLEXPRESS" both give "MSSQL$SQLEXPRESS".
+            _service_name = "MSSQL$" + InstanceName.Replace("MSSQL$","");
             mySC = new ServiceController(_service_name);
         }
 

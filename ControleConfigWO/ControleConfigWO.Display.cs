@@ -470,8 +470,7 @@ namespace ControleConfigWO
                 // service is already stopped.
                 this.btStopServiceSql.Enabled = this.rdbPosteClient.Checked;
                 string instanceName = "MSSQL$" + this.txtServiceSqlServerName.Text;
-                ServiceSqlServer myService = new ServiceSqlServer();
-                myService.mySC = new System.ServiceProcess.ServiceController(instanceName);
+                ServiceSqlServer myService = new ServiceSqlServer(instanceName);
                 if (myService.mySC.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
                 {
                     txtServiceSqlServerName.ForeColor = System.Drawing.Color.Gray;

@@ -631,9 +631,7 @@ namespace ControleConfigWO
                 // The service of the instance named in the box is stopped. The cursor is reset on
                 // both the success and the error path.
                 string name = "MSSQL$" + txtServiceSqlServerName.Text;
-                ServiceSqlServer ss = new ServiceSqlServer();
-                ss._service_name = name;
-                ss.mySC = new System.ServiceProcess.ServiceController(name);
+                ServiceSqlServer ss = new ServiceSqlServer(name);
                 this.Cursor = Cursors.WaitCursor;
                 ss.StopSqlService();
                 btStopServiceSql.Enabled = false;

@@ -62,6 +62,14 @@ namespace Tests
             if (dgv.DataSource == null) return new List<string>();
             return ((DataTable)dgv.DataSource).Rows.Cast<DataRow>().Select(r => r[1].ToString()).ToList();
         }
+
+        /// <summary>The clients the list shows once the saved filter is chosen in its combo.</summary>
+        static List<string> Noms(Form liste, string filtre)
+        {
+            ComboBox cbo = Ctl<ComboBox>(liste, "cboFiltres");
+            cbo.SelectedIndex = cbo.Items.IndexOf(filtre);
+            return Noms(liste);
+        }
         #endregion
 
         [Fact]
@@ -384,9 +392,7 @@ namespace Tests
             List<string> noms = null;
             On("FrmListeClients", f =>
             {
-                ComboBox cbo = Ctl<ComboBox>(f, "cboFiltres");
-                cbo.SelectedIndex = cbo.Items.IndexOf(filtre);
-                noms = Noms(f);
+                noms = Noms(f, filtre);
                 Click(f, "btQuit");
             });
             RunListe("");
@@ -441,9 +447,7 @@ namespace Tests
             })
             .On("FrmListeClients", f =>
             {
-                ComboBox cbo = Ctl<ComboBox>(f, "cboFiltres");
-                cbo.SelectedIndex = cbo.Items.IndexOf(nom);
-                noms = Noms(f);
+                noms = Noms(f, nom);
                 Click(f, "btFiltres");
             })
             .On("frmCtlFiltres", f =>
@@ -481,9 +485,7 @@ namespace Tests
             })
             .On("FrmListeClients", f =>
             {
-                ComboBox cbo = Ctl<ComboBox>(f, "cboFiltres");
-                cbo.SelectedIndex = cbo.Items.IndexOf(nom);
-                noms = Noms(f);
+                noms = Noms(f, nom);
                 Click(f, "btQuit");
             });
             try { RunListe(""); }
@@ -511,9 +513,7 @@ namespace Tests
             })
             .On("FrmListeClients", f =>
             {
-                ComboBox cbo = Ctl<ComboBox>(f, "cboFiltres");
-                cbo.SelectedIndex = cbo.Items.IndexOf(nom);
-                noms = Noms(f);
+                noms = Noms(f, nom);
                 Click(f, "btQuit");
             });
             RunListe("");

@@ -750,10 +750,11 @@ namespace ControleConfigWO
                         // DATETIME
                         if (_sdbType == SqlDbType.DateTime || _sdbType == SqlDbType.Date)
                         {
-                            // A date that does not parse becomes NULL.
+                            // A date that does not parse, or the 1 January 1900 that ConversionTypes
+                            // put in its place, becomes NULL.
                             _value = null;
                             DateTime _dt;
-                            if (DateTime.TryParse(_dgvr.Cells[i].Value.ToString(), out _dt))
+                            if (DateTime.TryParse(_dgvr.Cells[i].Value.ToString(), out _dt) && _dt != new DateTime(1900, 1, 1))
                                 _value = _dt;
                         }
                             // INT
@@ -1199,10 +1200,10 @@ namespace ControleConfigWO
 
                     // Forcer le type de valeur dans le datatable
                     Type _type = dtReference.Columns[((KeyValuePair)((ComboBox)(panelCols.Controls[i.ToString()])).SelectedItem).m_objKey.ToString()].DataType;
-                    // Dates that fail to parse are replaced by 1 January 1900, and so are dates in
-                    // the current year, through the throw below. FinaliserImport writes NULL for
-                    // exactly that value, so it stands for "no date" and must stay in step with
-                    // the check there.
+                    // Dates that fail to parse are replaced by 1 January 1900, and so are dates
+                    // without a year (DateTime.Parse gives them the current one), through the
+                    // throw below. FinaliserImport writes NULL for exactly that value, so it
+                    // stands for "no date" and must stay in step with the check there.
                     if (_type == typeof(DateTime))
                     {
                         foreach (DataGridViewRow dc in dgvPreview.Rows)  // fait une ligne par ligne de data row
@@ -1211,7 +1212,7 @@ namespace ControleConfigWO
                             try
                             {
                                 DateTime _dateParsed = DateTime.Parse(dc.Cells[i].Value.ToString());
-                                if (_dateParsed.Year == DateTime.Now.Year) throw new Exception("Année de naissance non paramétrée");
+                                if (_dateParsed.Year == DateTime.Now.Year && !dc.Cells[i].Value.ToString().Contains(_dateParsed.ToString("yy"))) throw new Exception("Année de naissance non paramétrée");
                                 _dateVal = _dateParsed;
                             }
                             catch (Exception ex)

@@ -1025,7 +1025,7 @@ namespace telroNor
 
                             foreach (DataGridViewRow item in dgvPreview.Rows)
                             {
-                                // A parse failure or a date in the current year leaves 1900-01-01,
+                                // A parse failure or a date without its year leaves 1900-01-01,
                                 // which FinaliserImport writes as NULL. DateTime.Parse fills a
                                 // missing year with the current one, so a value like "12/05" would
                                 // otherwise pass as a date of this year.
@@ -1033,7 +1033,7 @@ namespace telroNor
                                 try
                                 {
                                     DateTime tmpParsed = DateTime.Parse(item.Cells[i].Value.ToString());
-                                    if (tmpParsed.Year == DateTime.Now.Year) throw new Exception("Année de naissance non paramétrée");
+                                    if (tmpParsed.Year == DateTime.Now.Year && !item.Cells[i].Value.ToString().Contains(tmpParsed.ToString("yy"))) throw new Exception("Année de naissance non paramétrée");
                                     tmpDt = tmpParsed;
                                 }
                                 catch (Exception ex)

@@ -287,19 +287,22 @@ namespace Tests
         [Fact]
         public void A_csv_of_two_clients_is_imported_and_a_duplicate_is_skipped()
         {
-            mySession.Cbdd.ExecuteNonQuery("DELETE FROM Clients WHERE badge_cli LIKE 'TST-IMP-%'");
+            mySession.Cbdd.ExecuteNonQuery("DELETE FROM Clients WHERE badge_cli LIKE 'TST-IMP-%' OR badge_cli = 'TST-IMN-1'");
             string csv = Path.Combine(Path.GetTempPath(), "import" + DateTime.Now.Ticks % 100000 + ".csv");
-            File.WriteAllText(csv, "nom_cli;prenom_cli;badge_cli;cp_cli\r\nIMPORT;Un;TST-IMP-1;01000\r\nIMPORT;Deux;TST-IMP-2;33000\r\n");
+            string visit = "15/03/" + DateTime.Now.Year; // a date of this year, beside one whose year is missing
+            File.WriteAllText(csv, "nom_cli;prenom_cli;badge_cli;cp_cli;derniere_visite_cli\r\nIMPORT;Un;TST-IMP-1;01000;" + visit + "\r\nIMPORT;Deux;TST-IMP-2;33000;15/03\r\n");
+            string byNames = csv + ".noms.csv"; // the "Nom cols" mode, where the file's headers name the columns
+            File.WriteAllText(byNames, "nom_cli;prenom_cli;badge_cli;derniere_visite_cli\r\nIMPORT;Trois;TST-IMN-1;15/03\r\n");
             using (var h = new SettingsHost())
             {
                 mySession.Cbdd.GetDescriptionFields("Clients"); // as at start: gifts added by other tests add client columns
-                for (int pass = 0; pass < 2; pass++)
+                for (int pass = 0; pass < 3; pass++)
                     using (var frm = new ControleConfigWO.FrmImport())
                     try
                     {
                         frm.Show();
                         Control Find(string n) => frm.Controls.Find(n, true)[0];
-                        Find("lblCheminFichier").Text = csv;
+                        Find("lblCheminFichier").Text = pass < 2 ? csv : byNames;
                         SettingsHost.Select((ComboBox)Find("cmbSeparateur"), ((ComboBox)Find("cmbSeparateur")).Items.Cast<object>().Select(o => o.ToString()).First(s => s.Contains(";")));
                         ((CheckBox)Find("chkFlush")).Checked = false;
                         ((CheckBox)Find("chkDoublons")).Checked = true;
@@ -312,16 +315,21 @@ namespace Tests
                             for (int i = 1; i < cbo.Items.Count; i++)
                                 if (Convert.ToString(cbo.Items[i].GetType().GetField("m_objKey").GetValue(cbo.Items[i])) == c.HeaderText) cbo.SelectedIndex = i;
                         }
+                        ((RadioButton)Find("rdbColNom")).Checked = pass == 2;
                         ((Button)Find("btnImporter")).PerformClick();
                     }
                     finally { frm.Close(); }
             }
             File.Delete(csv);
+            File.Delete(byNames);
             Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Clients WHERE badge_cli LIKE 'TST-IMP-%'")));
             Assert.Equal("Deux", Convert.ToString(Scalar("SELECT prenom_cli FROM Clients WHERE badge_cli = 'TST-IMP-2'")));
             // a postcode keeps its leading 0 and 33, which a phone number loses
             Assert.Equal("01000", Convert.ToString(Scalar("SELECT cp_cli FROM Clients WHERE badge_cli = 'TST-IMP-1'")));
             Assert.Equal("33000", Convert.ToString(Scalar("SELECT cp_cli FROM Clients WHERE badge_cli = 'TST-IMP-2'")));
+            Assert.Equal(new DateTime(DateTime.Now.Year, 3, 15), Scalar("SELECT derniere_visite_cli FROM Clients WHERE badge_cli = 'TST-IMP-1'"));
+            Assert.Equal(DBNull.Value, Scalar("SELECT derniere_visite_cli FROM Clients WHERE badge_cli = 'TST-IMP-2'"));
+            Assert.Equal(DBNull.Value, Scalar("SELECT derniere_visite_cli FROM Clients WHERE badge_cli = 'TST-IMN-1'"));
         }
 
         [Fact]

@@ -22,6 +22,8 @@ namespace Tests
             Operateur.Pendant(() =>
             {
                 BeltaRo.mySession.InitSession();
+                // As Donnees.Demarrer: the database may be fresh while this machine's version says upgraded.
+                BeltaRo.mySession.Conf.LocalSettings.SetParameter("maj_wo", "");
                 BeltaRo.ManageConfig.AlterConfigOld();
             });
             BeltaRo.mySession.Conf.DoitFideliser = true;
